@@ -1,0 +1,9 @@
+namespace MELVALIN.Users
+{
+    public class CurrentUser : User
+    {
+        public CurrentUser() :base()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Ixnerix.Common;
+
+namespace Ixnerix.DataAccessLayer
+{
+    public partial class tblEventAddon
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Ixnerix.Common;
+using System.Data.EntityClient;
+
+namespace Ixnerix.DataAccessLayer
+{
+    public partial class tblEventAddonType
+    {
+    }
+}

@@ -1,0 +1,562 @@
+namespace ASP
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Web;
+	using System.Web.SessionState;
+	using System.Data;
+	using System.Linq;
+	using System.Web.Profile;
+	using System.Web.UI;
+	using System.Web.UI.HtmlControls;
+
+	using Ixnerix.BusinessLogic;
+	using Ixnerix.DataAccessLayer;
+	using Ixnerix.Common;
+	using TimeSpan = System.TimeSpan;
+	using DateTime = System.DateTime;
+	using Ixnerix.BusinessLogic.CommonMethods;
+
+	public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+	{
+		public static UserManger um = new UserManger();
+		
+		protected DefaultProfile Profile
+		{
+			get
+			{
+				return (DefaultProfile)this.Context.Profile;
+
+			}
+		}
+
+		protected global_asax ApplicationInstance
+		{
+			get
+			{
+				return (global_asax)this.Context.ApplicationInstance;
+			}
+		}
+
+		private const string RequestBoking = "4D3C4EFD-EED2-476D-880E-D318DCE58C4A";
+		private const string RequestBokingQueue = "";
+
+		public static object userId
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>
+		/// Adds an event to the database.
+		/// Input: eventtypeid, date, userid, row, schemaid
+		/// </summary>
+		private static bool AddEvent(string eventTypeId, string date, string userId, int row, string schemaId, ref string eventId, ref tblEvent newEvent, ref string doubleBookingText, bool checkForDoubleBookings)
+		{
+			// An empty or unparseable date returns false with a user message and does not create
+			// anything.
+			DateTime dt = DateTime.Today;
+			if (!string.IsNullOrEmpty(date) && DateTime.TryParse(date, out dt))
+			{
+				newEvent.Body = "normal";
+				newEvent.Subject = "normal";
+				newEvent.dateEnd = dt.Date;
+				newEvent.dateStart = dt.Date;
+				newEvent.tblSchema = new tblSchema() { pkId = schemaId };
+				newEvent.tblEventType = new tblEventType() { pkId = eventTypeId };
+				newEvent.tblUsers = new tblUsers() { pkId = userId };
+				// The creator is taken from the current web user, so this needs a request context.
+				newEvent.tblUsersCreateBy = new tblUsers() { pkId = IxbeDex.CurrentUser.User.pkId };
+				newEvent.row = row;
+
+				return SchemaManager.Instance.CreateEvent(newEvent, ref eventId, ref doubleBookingText, checkForDoubleBookings);
+			}
+			else
+			{
+				doubleBookingText = "Datum kunde inte hittas för passet. Prova igen.";
+				return false;
+			}
+
+		}
+
+		/// <summary>
+		/// Returns every calendar day from start to end, inclusive, that has no event starting on
+		/// it; on any error it logs and returns an empty list, so no days are filled.
+		/// </summary>
+		private static List<DateTime> CheckForEmptyDates(List<tblEvent> events, DateTime start, DateTime end)
+		{
+			try
+			{
+				List<DateTime> datesMissingEvents = new List<DateTime>();
+				for (DateTime date = start.Date; date.Date <= end.Date; date = date.AddDays(1))
+				{
+					datesMissingEvents.Add(date);
+				}
+				foreach (var item in events)
+				{
+					// Several events on the same day remove that date once; later matches find
+					// nothing left to remove.
+					if (datesMissingEvents.Contains(item.dateStart.Date))
+					{
+						datesMissingEvents.Remove(item.dateStart.Date);
+					}
+				}
+				return datesMissingEvents;
+			}
+			catch (Exception ex)
+			{
+				DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CheckForEmptyDates", ex, new object[] { events });
+				return new List<DateTime>();
+			}
+		}
+		
+		/// <summary>
+		/// Create absence for multiple events
+		/// </summary>
+		/// <param name="absenceId"></param>
+		private static void CreateAbsenceForMultipleEvents(int absenceId, AbsenceInputFromWeb dataObj)
+		{
+			DateTime start = DateTime.Today;
+			DateTime end = DateTime.Today;
+
+			SchemaManager sm = SchemaManager.Instance;
+			List<DateTime> allEventToCreate = new List<DateTime>();
+
+			// Types "3" and "4" cover a date range; for "3" the range is reduced to the edited
+			// event's own day.
+			if(dataObj.selAbsenceType == "4" || dataObj.selAbsenceType == "3")
+			{
+				tblEvent editedEvent = sm.RetrieveEventWithAllInfo(dataObj.eventId);
+				string userId = editedEvent.FkUserId;
+				if (dataObj.selAbsenceType == "3")
+				{
+					dataObj.dp_dpStart = editedEvent.dateStart.Date.ToString();
+					dataObj.dp_dpStop = editedEvent.dateStart.Date.ToString();
+				}
+
+				if (DateTime.TryParse(dataObj.dp_dpStart, out start) && DateTime.TryParse(dataObj.dp_dpStop, out end))
+				{
+					// Events are fetched one day beyond each end of the range, but only days
+					// inside the range are checked for gaps.
+					List<tblEvent> events = sm.GetEventFromDateIdAndUserId(start.AddDays(-1), end.AddDays(1), userId);
+
+					List<DateTime> datesMissingEvents = CheckForEmptyDates(events, start, end);
+
+					foreach (tblEvent eventItem in events)
+					{
+						allEventToCreate.Add(eventItem.WorkStartDateTime.Date);
+						if (eventItem != null)
+						{
+
+							// Clearing the repeater link before the update keeps the event from
+							// being regenerated by its repeater.
+							if (eventItem.fkSchemaRepeaterItemId != null)
+							{
+								eventItem.fkSchemaRepeaterItemId = "";
+								sm.UpdateEvent(eventItem);
+							}
+
+							if (absenceId > 0 && eventItem.tblEventType != null)
+							{
+                                // Events that are already absence or ICA absence are left
+                                // unchanged so that they do not get a second absence.
+                                if (eventItem.tblEventType.tblEventTypeClassification == null || (eventItem.tblEventType.tblEventTypeClassification.pkId != (int)GlobalEnums.eEventType.ABSENCE && eventItem.tblEventType.tblEventTypeClassification.pkId != (int)GlobalEnums.eEventType.ICA_ABSENCE))
+								{
+									UpdateEventAddAbsence(eventItem.pkId, absenceId, null, null, dataObj.hfHadOriginEvent, eventItem.tblEventType.TimeStart.ToString(), eventItem.tblEventType.TimeEnd.ToString(), dataObj.selAbsenceType, eventItem.tblEventType.TimeEnd.ToString(), eventItem.tblEventType.TimeStart.ToString(), eventItem.tblEventType.BreakInMinutes.ToString());
+                                }
+							}
+							else
+							{
+								// A non-positive absence id removes the existing absence instead
+								// of adding one.
+								sm.RemoveEventAbsence(eventItem.pkId);
+							}
+
+						}
+
+					}
+
+					if (dataObj.hfCreateNewAbsenceEvents == "true" || dataObj.hfCreateNewAbsenceEventsOnEmpty == "true")
+					{
+						foreach (DateTime emptyDate in datesMissingEvents)
+						{
+							// Each empty day becomes a new absence event of the long type; dataObj
+							// is changed in place, so its absence type stays long after the loop.
+							dataObj.hbCurrentUserDate = emptyDate.ToShortDateString();
+							dataObj.selAbsenceType = ((int)GlobalEnums.AbsenceType.Long).ToString();
+							CreateAbsenceEvent(dataObj);
+						}
+					}
+									
+				}
+			}
+			
+      
+		}
+
+		/// <summary>
+		/// Create absence for single event
+		/// </summary>
+		/// <param name="absenceId"></param>
+		private static void CreateAbsenceForSingleEvent(int absenceId, AbsenceInputFromWeb dataObj)
+		{
+			SchemaManager sm = SchemaManager.Instance;
+			tblEvent evt = sm.RetriveEvent(dataObj.eventId);
+
+			// skapar orginalpass för det som eventuellt ska avbrytas
+			if (evt != null && evt.fkSchemaRepeaterItemId != null)
+			{
+				evt.fkSchemaRepeaterItemId = "";
+				sm.UpdateEvent(evt);
+			}
+
+            if (absenceId > 0)
+            {
+                UpdateEventAddAbsence(dataObj.eventId, absenceId, null, null, dataObj.hfHadOriginEvent, dataObj.tpAbsenceStartTime_hf, dataObj.tpAbsenceEndTime_hf, dataObj.selAbsenceType, dataObj.hfEventTypeTimeEnd, dataObj.hfEventTypeTimeStart, dataObj.hfEventBreakInMinutes);
+
+                // Weekend medical leave keeps the overtime just written by UpdateEventAddAbsence;
+                // every other cause returns overtime tied to the event.
+                if (absenceId != (int)GlobalEnums.AbsenceCause.MedicalLeaveWeekend)
+                {
+                    //if evt = null return
+                    if (evt == null) return;
+                    //remove ovt stuff, for some reason needs to remove overtime on connected event
+                    Overtime.RemoveAbsenceAndReturnOvertime(evt.pkId, evt.FkUserId);
+                }
+            }
+            else
+            {
+               // IF ORIGNINAL IS ALIVE
+                if (!string.IsNullOrEmpty(dataObj.hfHadOriginEvent))
+                {
+                    //IF ORIGNINAL IS GUARD, DO NOT REMOVE ABSENCE, REMOVE THE ABSENCE EVENT
+                    if(evt.tblEventType.tblEventTypeClassification.pkId != 12)
+                    {//update if sick or other
+                        var x = sm.RemoveEventAbsence(dataObj.eventId);
+
+                        // Overtime is only returned when removing the absence succeeded.
+                        if (!x) return;
+
+                        if (evt == null) return;
+                        //remove ovt stuff, for some reason needs to remove overtime on connected event
+                        Overtime.RemoveAbsenceAndReturnOvertime(evt.pkId, evt.FkUserId);
+                    }
+                else
+                {   //if absence is guard, remove absence (prob. redundant) and event altogheter
+                        // For classification 12 the absence and then the whole event are deleted.
+                        sm.RemoveEventAbsence(dataObj.eventId);
+                        DeleteEvent(dataObj.eventId);
+                }
+                }
+
+            }
+
+			
+
+        }
+    
+		private static bool UpdateEventAddAbsence(string eventId, int absenceId, TimeSpan? eventTypeEndTime, TimeSpan? eventTypeStartTime, string hfHadOriginEvent, string tpAbsenceStartTimeHf, string tpAbsenceEndTimeHf, string selAbsenceType, string hfEventTypeTimeEnd, string hfEventTypeTimeStart, string hfEventBreakInMinutes)
+		{
+			SchemaManager sm = SchemaManager.Instance;
+			tblEventAbsence eventAbsence = new tblEventAbsence() { tblAbsence = new tblAbsence() { pkId = absenceId }, tblEvent = new tblEvent() { pkId = eventId } };					
+
+			// Update start and stop time
+			string[] toCheckIfZero = tpAbsenceEndTimeHf.Split(':');
+			// An end time posted as "24:mm" cannot be parsed by Convert.ToDateTime, so it is
+			// rewritten to "00:mm", which the midnight-crossing rule later treats as the next day.
+			if (toCheckIfZero[0] == "24")
+				tpAbsenceEndTimeHf = "00:" + toCheckIfZero[1];
+
+			// Without explicit event type times the absence falls back to the posted event type
+			// start and end; an origin event marked "1" then overrides them with the absence
+			// picker times, except for paid other absence.
+			if (!eventTypeEndTime.HasValue)
+			{
+				eventAbsence.stopTime = Convert.ToDateTime(hfEventTypeTimeEnd).TimeOfDay;
+				eventAbsence.startTime = Convert.ToDateTime(hfEventTypeTimeStart).TimeOfDay;
+			}
+			else
+			{
+				eventAbsence.stopTime = eventTypeEndTime;
+				eventAbsence.startTime = eventTypeStartTime;
+			}
+
+			if (selAbsenceType == "2")
+				eventAbsence.isWholeEvent = true;
+			else
+				eventAbsence.isWholeEvent = false;
+
+			// Paid other absence is saved with zero minutes unless a start time is present, in
+			// which case the calculation below overwrites it.
+			if (absenceId == (int)GlobalEnums.AbsenceCause.OtherAbsencePaid)
+			{
+				eventAbsence.timeInMinutes = 0;
+				if (hfHadOriginEvent != null && !string.IsNullOrEmpty(hfHadOriginEvent) && hfHadOriginEvent == "1")
+					eventAbsence.hadOriginEvent = true;
+				else
+					eventAbsence.hadOriginEvent = false;
+			}
+			else if (hfHadOriginEvent != null && !string.IsNullOrEmpty(hfHadOriginEvent) && hfHadOriginEvent == "1")
+			{
+				eventAbsence.startTime = Convert.ToDateTime(tpAbsenceStartTimeHf).TimeOfDay;
+				eventAbsence.stopTime = Convert.ToDateTime(tpAbsenceEndTimeHf).TimeOfDay;
+				eventAbsence.hadOriginEvent = true;
+			}
+			else
+				eventAbsence.hadOriginEvent = false;
+
+			// if either if fails, timeinminutes = 0
+			try
+			{
+				if (eventAbsence.startTime.HasValue)
+				{
+					eventAbsence.timeInMinutes = DateHelper.GetTimeInMinutesFromTimeSpan(eventAbsence.startTime.Value, eventAbsence.stopTime.Value);
+
+					//if which event type connected to the event it should work depending on the event type
+					if (hfEventBreakInMinutes != null && !string.IsNullOrEmpty(hfEventBreakInMinutes))
+					{
+						tblEvent evt = SchemaManager.Instance.RetrieveEventWithAllInfo(eventId);
+
+						if (evt.tblEventType.BreakStartTime.HasValue)
+						{
+							TimeSpan break_start = evt.tblEventType.BreakStartTime.Value;
+							// The break length comes from the posted string rather than from the
+							// event type, so the break end is the stored break start plus the
+							// submitted minutes; for example 12:00 plus "30" gives 12:30.
+							TimeSpan break_end = break_start.Add(TimeSpan.FromMinutes(Int32.Parse(hfEventBreakInMinutes)));
+
+							DateTime oStartTime = System.DateTime.Parse(eventAbsence.startTime.ToString());
+							DateTime oEndTime = System.DateTime.Parse(eventAbsence.stopTime.ToString());
+
+							// An absence whose start is at or after its stop crosses midnight, so
+							// the end moves to the next day; for example 22:00–06:00 becomes 8
+							// hours rather than a negative span.
+							if (eventAbsence.startTime >= eventAbsence.stopTime)
+								oEndTime = oEndTime.AddDays(1);
+
+							// Both the absence times and the break are placed on today's date so
+							// that the overlap is measured on one shared timeline; a break after
+							// midnight is not moved to the next day the way the absence end is.
+							DateTime oBreakStart = System.DateTime.Today + break_start; 
+							DateTime oBreakEnd = System.DateTime.Today + break_end; 
+
+							decimal overlapingMin = DateHelper.GetOverlapingMinutes(new DateTime[] { oStartTime, oEndTime }, new DateTime[] { oBreakStart, oBreakEnd });
+							//remove if event start or end inside time-start-break
+							eventAbsence.timeInMinutes -= decimal.ToInt32(Math.Round(overlapingMin, MidpointRounding.AwayFromZero));
+						}
+					}
+
+					// Subtracting the break can push the total below zero, and it is clamped back
+					// to 0.
+					if (eventAbsence.timeInMinutes < 0)
+						eventAbsence.timeInMinutes = 0;
+				}
+			}
+			catch
+			{
+				eventAbsence.timeInMinutes = 0;
+			}
+
+
+			// The original-need link is removed and the overtime balance adjusted only after the
+			// absence row is stored; on a failed store nothing else changes and false is returned.
+			if (sm.UpdateEventAddAbsence(eventAbsence))
+			{
+				sm.RemoveEventfkOriginalNeedEventId(eventId);
+
+                // Only weekend medical leave produces an overtime entry; the event is read again
+                // so that the balance uses the stored event and its type.
+                if (eventAbsence.FkAbsenceId == (int)GlobalEnums.AbsenceCause.MedicalLeaveWeekend)
+                {
+                    tblEvent updatedEvent = sm.RetriveEvent(eventId);
+                    int overTimeSaldo = OvertimeSaldoFromAbsence(updatedEvent, updatedEvent.tblEventType, eventAbsence);
+                    Overtime.CreateOrUpdateOvertimeForAbsence(updatedEvent.FkUserId, eventAbsence.tblEvent.pkId, overTimeSaldo);
+                }
+                  
+				return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// Calculate the overtimesaldo based on absence. 
+		/// </summary>
+		/// <param name="currentEvent"></param>
+		/// <param name="eventType"></param>
+		/// <param name="eventAbsence"></param>
+		/// <returns></returns>
+		private static int OvertimeSaldoFromAbsence(tblEvent currentEvent, tblEventType eventType, tblEventAbsence eventAbsence)
+		{
+			int overTimeSaldo = 0;
+            if (!eventAbsence.startTime.HasValue || !eventAbsence.stopTime.HasValue) return overTimeSaldo;
+
+            TimeSpan absenceStart = (TimeSpan)eventAbsence.startTime;
+            TimeSpan absenceEnd = (TimeSpan)eventAbsence.stopTime;
+
+            // The absence length is counted against the balance, break minutes that fall inside it
+            // are given back, and overtime already recorded for this event is subtracted; for
+            // example 08:00–16:00 with a 30 minute break inside gives -480 + 30.
+            overTimeSaldo =  - OvertimeSaldoCalc(absenceStart.TotalMinutes, absenceEnd.TotalMinutes);
+			//if startbreak is inside
+			overTimeSaldo = overTimeSaldo + BreakTime(absenceStart, absenceEnd, eventType); //IF BREAK IS INSIDE OR JUST BEFORE TIME-AWAY
+            //if ovt, retract ovt hours used
+            overTimeSaldo = overTimeSaldo - ReturnOvertimeToUser(currentEvent.FkUserId, currentEvent.pkId);
+            return overTimeSaldo;
+		}
+
+		private static int OvertimeSaldoCalc(double start, double end)
+		{
+			if(start >= end)
+			{
+				// Start at or after end is read as crossing midnight, so 22:00 to 06:00 is 1440 -
+				// 1320 + 360 = 480 minutes; equal start and end counts as a full 1440.
+				return (int)(24 * 60 - start + end);
+			}
+
+			return (int)(end - start);
+
+		}
+
+		private static int BreakTime(TimeSpan absenceStart, TimeSpan absenceEnd, tblEventType eventType)
+		{
+			//om ej null
+			if (eventType.BreakStartTime.HasValue)
+			{
+				if (eventType.BreakInMinutes.HasValue)
+				{
+					if (eventType.BreakInMinutes.Value > 0)
+					{
+						TimeSpan breakStart = eventType.BreakStartTime.Value;
+						TimeSpan breakLength = TimeSpan.FromMinutes(eventType.BreakInMinutes.Value);
+
+						TimeSpan breakEnd = breakStart.Add(breakLength); // Break end
+
+						//start is inside break
+						if (InBetween(absenceStart, breakStart, breakEnd))
+						{
+							//removing time from the part of break after absence start
+							if (absenceEnd > breakEnd)
+								return (int)(breakEnd - absenceStart).TotalMinutes;
+						}
+						 //start is not inside, and absence covers the end of the break
+						if (InBetween(absenceEnd, breakStart, breakEnd))
+						{
+							//removing time from the part of break before absence end
+							if (absenceStart < breakStart)
+								return (int)(absenceEnd - breakStart).TotalMinutes;
+						}
+						//completely inside guard... removes break minutes
+						if (InBetween(breakStart, absenceStart, absenceEnd) && InBetween(breakEnd, absenceStart, absenceEnd))
+						{
+							//return minutes for break
+							return (int)(breakEnd - breakStart).TotalMinutes;
+						}
+					}
+
+				}
+
+			}
+
+			return 0;
+		}
+
+        private static int ReturnOvertimeToUser(string pkUserId, string eventId, int amountOfRows = 50) //50 records should be enough to return upon save of records, *edit if all elements are to be viewed!!!* 
+        {
+            // Only the newest rows returned for the current company are searched, so older
+            // overtime entries for this event are not included in the sum.
+            List<ListOvertimeByCompanyId_Result> list = um.ListOvertimeByCompanyId(IxbeDex.CurrentCompany.GetCompany().pkId, amountOfRows).Where(r=>r.FkUserId == pkUserId && r.eventId == eventId).ToList();
+            int x = 0;
+
+            if (list.Any())
+            {
+                // Only overtime types without a date contribute to the amount returned.
+                x = list.Where(overTimeMappings => overTimeMappings.overtimeTypeIsWithDate == false).Sum(selector => selector.overtimeHistorySaldo);
+            }
+            return x;
+        }
+
+		private static bool InBetween(TimeSpan value, TimeSpan start, TimeSpan end)
+		{
+			return (value >= start && value <= end);
+		}
+		
+		/// <summary>
+		/// Build an event type from an absence id
+		/// </summary>
+		/// <param name="selAbsenceType">Absence type</param>
+		/// <param name="tpAbsenceStartTimeHf">Absence start time</param>
+		/// <param name="hfAbsenceName">Absence name</param>
+		public static tblEventType BuildEventTypeForAbsence(string selAbsenceType, string tpAbsenceStartTimeHf, string hfAbsenceName)
+		{
+			// Absence types start at midnight; only type "1" takes its start from the posted time,
+			// which TimeSpan.Parse throws on when it is invalid.
+			tblEventType tmpEventType = new tblEventType()
+			{
+				IsCustom = true,
+				TimeStart = new TimeSpan(0, 0, 0),
+				TimeEnd = new TimeSpan(0, 0, 0)
+			};
+
+			if (selAbsenceType == "1")
+			{
+				tmpEventType.TimeStart = TimeSpan.Parse(tpAbsenceStartTimeHf);
+			}
+
+			if (!string.IsNullOrEmpty(hfAbsenceName))
+			{
+				tmpEventType.Name = hfAbsenceName;
+			}
+			else
+			{
+				tmpEventType.Name = "";
+			}
+			
+			tmpEventType.Color = GlobalEnums.SystemColors.Absence;
+			tmpEventType.BgImage = GlobalEnums.SystemBackgroundImage.Absence;
+			tmpEventType.BreakInMinutes = null;
+			tmpEventType.Alias = "";
+			tmpEventType.TimeUnit = 0;
+			// Absence event types are always custom and use classification 2 together with the
+			// system absence color and image.
+			tmpEventType.tblEventTypeClassification = new tblEventTypeClassification() { pkId = 2 };
+
+			return tmpEventType;
+		}
+        
+		/// <summary>
+		/// get the customer of the event
+		/// </summary>
+		/// <param name="evt"></param>
+		/// <returns></returns>
+		private static string GetCustomerForEvent(tblEvent evt)
+		{
+			//gets the "id" from table instead.. obj retrieved from ajax is the web string accountableID
+			string customerID = "";
+
+			if (evt.tblEventType != null && !string.IsNullOrEmpty(evt.tblEventType.AccountableId))
+			{
+				customerID = evt.tblEventType.AccountableId;
+			}
+			return customerID;
+		}
+
+        public static string GetTaxiUserFromEvent(tblEvent evt)
+        {
+            // FirstOrDefault runs before the null check on the mapping collection, so the check
+            // comes too late to guard that call; with no mapped user the event owner's id is
+            // returned.
+            var eventUser = evt.tblEventUserMapping.FirstOrDefault();
+            if (eventUser != null && evt.tblEventUserMapping != null)
+                if (evt.tblEventUserMapping.Count > 0)
+                    if (eventUser.tblUsers != null)
+                    {
+                        var taxiUser = evt.tblEventUserMapping.FirstOrDefault();
+                        if (taxiUser != null)
+                            return taxiUser.tblUsers.pkId;
+                    }
+
+            return evt.FkUserId;
+        }
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Ixnerix.BusinessLogic;
+using Ixnerix.DataAccessLayer;
+
+public partial class Ajax_UserNotLoggedIn : System.Web.UI.Page {
+    protected void Page_Load(object sender, EventArgs e) { }
+}

@@ -1,0 +1,11 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public partial class Ajax_taxi_CreateEventsFromWizard {
+
+    protected global::ctrl_templates_CtrlDialogFrame CtrlDialogFrame1;
+}

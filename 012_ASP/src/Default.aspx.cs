@@ -1,0 +1,170 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using MELVALIN.Site;
+using Ixnerix.BusinessLogic;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+
+public partial class _Default : MELVALIN.Site.Page
+{
+    protected System.Web.UI.HtmlControls.HtmlGenericControl divMain;
+
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
+    }
+    protected ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)this.Context.ApplicationInstance; }
+    }
+
+    #region Event Handlers
+    protected override void OnPreInit(EventArgs e)
+    {
+        if (Request.IsAuthenticated)
+            if (IxbeDex.CurrentUser.User != null)
+                CurrentAccessLevel = IxbeDex.CurrentUser.User.UserLevel.Value;
+            else
+            {
+                CurrentState.ClearState();
+                UserManger userMgr = new UserManger();
+                userMgr.SignOutUser();
+                Response.Redirect("?");
+            }
+        base.OnPreInit(e);
+    }
+    
+    protected override void OnInit(EventArgs e)
+    {
+        base.OnInit(e);
+    }
+    
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Request.QueryString["signout"] != null)
+        {
+            CurrentState.ClearState();
+            UserManger userMgr = new UserManger();
+            userMgr.SignOutUser();
+            Response.Redirect("?");
+        }
+    }
+    #endregion
+    [WebMethod]
+    public static object CreateUserAndLog(string firstName, string lastName, string ssn)
+    {
+
+        try
+        {
+            string companyKey = new Ixnerix.Common.GlobalFunctions().GetSpecificValueFromStaffTimerCookie("companyId");
+
+            if (string.IsNullOrEmpty(firstName))
+                return new Ixnerix.Common.bq<int, string>(-1, "Förnamn är obligatoriskt");
+            if (string.IsNullOrEmpty(lastName))
+                return new Ixnerix.Common.bq<int, string>(-1, "Efternamn är obligatoriskt");
+
+            Ixnerix.DataAccessLayer.tblUsers newUser = new Ixnerix.DataAccessLayer.tblUsers();
+
+            newUser.FirstName = firstName;
+            newUser.LastName = lastName;
+            newUser.PersonalNumber = ssn;
+
+            //kolla om användargrupp finns
+
+            string egId = "";
+
+            var emplGropReturnVal = Ixnerix.DataAccessLayer.EmployeeGroupDB.Instance.ListStafftimerEmployeeGroupByCompanyId(companyKey);
+
+            if (emplGropReturnVal.Count > 0)
+                egId = emplGropReturnVal[0].pkId;
+            else
+            {
+                //skapa upp användargrupp
+                Guid newId = Guid.NewGuid();
+
+                Ixnerix.DataAccessLayer.tblEmployeeGroup newEmployeeGroup = Ixnerix.DataAccessLayer.tblEmployeeGroup.CreatetblEmployeeGroup(newId.ToString(), "Skapad via stämpelklockan", "Skapad via stämpelklockan", true);
+                string newEmployeeGroupKey = "";
+
+                var retVal = Ixnerix.DataAccessLayer.EmployeeGroupDB.Instance.Create(newEmployeeGroup, ref newEmployeeGroupKey, companyKey);
+
+                if (retVal == false)
+                    return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+
+                egId = newEmployeeGroupKey;
+            }
+
+            newUser.tblEmployeeGroupReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblEmployeeGroup", "pkId", egId);
+
+            string webUserKey = "";
+            string userPassword = "";
+
+            UserManger userManger = new UserManger();
+            userManger.CreateStafftimeUsers(newUser, companyKey, ref userPassword, ref webUserKey);
+
+            if (webUserKey == "")
+                return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+
+
+
+            Ixnerix.DataAccessLayer.tblUsers userObj = new Ixnerix.DataAccessLayer.tblUsers();
+            userObj = userManger.RetriveUser(webUserKey, true);
+
+            string errorMessage;
+            userManger.LoginWebUser(userObj.UserName, userPassword, 60, true, out errorMessage);
+
+
+            if (!string.IsNullOrEmpty(errorMessage))
+                return new Ixnerix.Common.bq<int, string>(-1, errorMessage);
+            else
+                return new Ixnerix.Common.bq<int, string>(0, "Ny användare skapad. Stämplar in...");
+        }
+        catch (Exception ex)
+        {
+            return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+        }
+
+
+    }
+
+    public void LoginNewUser(string username, string userPassword, int expirationMin, bool isPersistent)
+    {
+        string errorMessage;
+        if (new UserManger().LoginWebUser(username, userPassword, 60, true, out errorMessage))
+        {
+            string url = Request.RawUrl + "?StaffTimerSignIn=1";
+            Response.Redirect(url);
+        }
+    }
+
+
+    [WebMethod]
+    public static object ChangePswrdLink(string username)
+    {
+
+        try
+        {
+
+            UserManger userManger = new UserManger();
+
+            if (string.IsNullOrEmpty(username))
+                return new Ixnerix.Common.bq<int, string>(-1, "Användarnamn är obligatoriskt");
+            if (username == "admin")
+                return new Ixnerix.Common.bq<int, string>(-1, "Ogiltigt användarnamn");
+
+
+            if (userManger.ChangePswrdLink(username))
+                return new Ixnerix.Common.bq<int, string>(0, "Länk för att uppdatera lösenord skickad.");
+            else
+                return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+        }
+        catch (Exception ex)
+        {
+            return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+        }
+
+
+    }
+}

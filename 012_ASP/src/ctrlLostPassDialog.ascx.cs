@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Ixnerix.BusinessLogic;
+
+public partial class ctrl_support_ctrlLostPassDialog : System.Web.UI.UserControl
+{
+    protected TextBox tbUsername;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
+    }
+    protected ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)this.Context.ApplicationInstance; }
+    }
+}

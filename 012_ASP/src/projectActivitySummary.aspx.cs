@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+using Ixnerix;
+using Ixnerix.DataAccessLayer;
+using Ixnerix.BusinessLogic.Customer;
+using Ixnerix.BusinessLogic.Invoice;
+
+public partial class Ajax_invoiceInfo_projectActivitySummary : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}

@@ -1,0 +1,56 @@
+using System.Web;
+
+public class GlobalEnums
+{
+    public GlobalEnums()
+    {
+
+    }
+
+    public enum SystemEvents
+    {
+        MOVE_EVENT = 1,
+        DELETE_EVENT = 2,
+        CREATE_ROLLING_EVENT = 3,
+        CREATE_FIXED_EVENT = 4,
+        CREATE_ROLL_REPEATER = 5,
+        CREATE_SCHEMA = 6,
+        UPDATE_SCHEMA = 7,
+        DELETE_UNIT = 8,
+        CREATE_BUILDER_SCHEMA = 9
+    }
+
+    public enum UserLevel
+    {
+        noAccess = 0,
+        user = 100,
+        boss = 400,
+        admin = 500,
+        taxinspector = 50
+    }
+
+    public enum UserLevelName
+    {
+        Ingen = 0,
+        Användare = 100,
+        Stationsadministratör = 400,
+        Administratör = 500,
+        Skatteverket = 50
+    }
+
+    public class SystemColors
+    {
+        public static string Absence
+        {
+            get { return "969596"; }
+        }
+    }
+
+    public class SystemBackgroundImage
+    {
+        public static string Absence
+        {
+            get { return "bgE4.png"; }
+        }
+    }
+}
