@@ -153,7 +153,7 @@ namespace MELVALIN.Site
         /// When the current page has a menu with a default submenu, the deepest default below it
         /// wins and becomes CurrentDefaultMenu; otherwise the current page itself.
         /// </summary>
-        public Page GetCurrentPageOrChildDefaultPage()
+        public Structure.Page GetCurrentPageOrChildDefaultPage()
         { 
             Menu currentMenu = this.CurrentSite.Menus.FirstOrDefault(x => x.PageId == this.CurrentPageId);
 
@@ -166,7 +166,7 @@ namespace MELVALIN.Site
                     // taken.
                     this.CurrentDefaultMenu = childMenu.Id;
                     int pageId = childMenu.PageId;
-                    Page p = this.GetPage(pageId);
+                    Structure.Page p = this.GetPage(pageId);
                     if(p != null)
                         return p;
                 }
@@ -195,9 +195,9 @@ namespace MELVALIN.Site
         /// Geef de samenstelling van de huidige pagina terug
         /// </summary>
         /// <returns></returns>
-        public Page GetCurrentPage()
+        public Structure.Page GetCurrentPage()
         {
-            Page page = null;
+            Structure.Page page = null;
             // An unknown page id falls back to the page of the first top-level default menu.
             if (this.CurrentSite == null || this.CurrentSite.Pages.Count == 0)
                 return null;
@@ -219,7 +219,7 @@ namespace MELVALIN.Site
         /// Geef de samenstelling van de pagina terug obv pagina id
         /// </summary>
         /// <returns></returns>
-        public Page GetPage(int pageId)
+        public Structure.Page GetPage(int pageId)
         {
             if (this.CurrentSite == null || this.CurrentSite.Pages.Count == 0)
                 return null;

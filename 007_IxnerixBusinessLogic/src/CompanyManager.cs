@@ -21,6 +21,15 @@ namespace Ixnerix.BusinessLogic
             get { return _instance; }
         }
 
+        /// <summary>
+        /// Company-setting ids read by the salary exports (tblCompanySettings).
+        /// </summary>
+        public enum Settings
+        {
+            UseFlex = (int)Constants.CompanySettings.UseFlexSaldo,
+            ShowFlex = 45
+        }
+
         SimpleAes TwoWay = new SimpleAes();
 
         public List<ListCompanysThatOverDrawUsers_Result> ListCompanysThatOverDrawUsers()

@@ -29,6 +29,17 @@ namespace Ixnerix.BusinessLogic
             INTERNAL_MSG = 11, //systemmeddelande
             JOB_REQUEST_QUEUE = 12,//US PÅ PASSFÖRFRÅGAN
             JOB_REQUEST_QUEUE_ANSWER = 13 ,//SVAR PÅ US PÅ PASSFÖRFRÅGAN
+            SMS = 14, //inkommande sms (sms_in)
+            MakeTimeOffRequest = 15, //ansökan om ledighet
+            SickLeaveFromEmployee = 16, //sjukanmälan från anställd
+        }
+
+        /// <summary>
+        /// Number of the newest mails (newest first) the inbox and the sent list read.
+        /// </summary>
+        public enum SortOrder
+        {
+            Descending = 100
         }
 
         public class EmailAndSms
@@ -603,7 +614,7 @@ namespace Ixnerix.BusinessLogic
                 {
                     string subject = string.Format("Accepterat pass {0}", tmpEvent.tblEventType.DisplayDateLableAndName);
                     string body = string.Format("{0}, {1} på {2} / {3} <br /> <br />(Detta meddelande är skickat av systemet och inte användaren själv.)", subject, tmpEvent.dateStart.ToShortDateString(), tmpStation.name, tmpSchema.name);
-                    if (rem.tblRequestEventMappingType.Name == Constants.RequestEventMappingType.RequestAvailableEvent.ToString())
+                    if (rem.tblRequestEventMappingType.Name == Constants.RequestEventMappingType.RequestBokingQueue.ToString())
                     {
                         subject = string.Format("Intresseanmälan på pass {0}", tmpEvent.tblEventType.DisplayDateLableAndName);
                         body = string.Format("{0}, {1} på {2} / {3} <br /> <br />(Detta meddelande är skickat av systemet och inte användaren själv.)", subject, tmpEvent.dateStart.ToShortDateString(), tmpStation.name, tmpSchema.name);
@@ -671,7 +682,7 @@ namespace Ixnerix.BusinessLogic
                     }
                     string flagType = tmpRem.tblRequestEventMappingType.Name;
 
-                    if (flagType == Constants.RequestEventMappingType.RequestEvent.ToString())
+                    if (flagType == Constants.RequestEventMappingType.RequestBoking.ToString())
                     {
                         SmsReceivedItemsDB.Instance.CreateSmsReceivedItems(requestCode, DateTime.Now, teleNumber, 2, fromCompany);
                         if (tmpUser != null && (teleNumber == tmpUser.tblUsersExtended.FirstOrDefault().cellPhone || smsConvertedTeleNumber == tmpUser.tblUsersExtended.FirstOrDefault().cellPhone))
@@ -684,7 +695,7 @@ namespace Ixnerix.BusinessLogic
                             returnCode = 1;//bokningen försöker svara med fel telenr...
                         }
                     }
-                    else if (flagType == Constants.RequestEventMappingType.RequestAvailableEvent.ToString())
+                    else if (flagType == Constants.RequestEventMappingType.RequestBokingQueue.ToString())
                     {
                         SmsReceivedItemsDB.Instance.CreateSmsReceivedItems(requestCode, DateTime.Now, teleNumber, 13, fromCompany);
                         if (tmpUser != null && (teleNumber == tmpUser.tblUsersExtended.FirstOrDefault().cellPhone || smsConvertedTeleNumber == tmpUser.tblUsersExtended.FirstOrDefault().cellPhone))
@@ -720,11 +731,11 @@ namespace Ixnerix.BusinessLogic
                             returnCode = 1;//bokningen försöker svara med fel telenr...
                         }
                     }
-                    else if (flagType == Constants.RequestEventMappingType.RequestChangeEvent.ToString())
+                    else if (flagType == Constants.RequestEventMappingType.RequestChange.ToString())
                     {
                         returnCode = HandleRequestChange(requestCode, teleNumber, splitMessage, tmpRem, fromCompany, emailAddress, ref smsOutMessage, smsConvertedTeleNumber);
                     }
-                    else if (flagType == Constants.RequestEventMappingType.FlagGivenTime.ToString())
+                    else if (flagType == Constants.RequestEventMappingType.RequestBookingToBookableItem.ToString())
                     {
                         SmsReceivedItemsDB.Instance.CreateSmsReceivedItems(requestCode, DateTime.Now, teleNumber, 2, fromCompany);
                         returnCode = SchemaManager.Instance.BookUserToBookableEvent(requestCode, tmpRem.FkEventId, ref smsOutMessage, tmpUser.pkId);
@@ -1137,7 +1148,7 @@ namespace Ixnerix.BusinessLogic
         /// <returns>error: null, success: list of tblSmsSentItems</returns>
         public List<tblSmsSentItems> GetSmsLogOutgoing(string companyId)
         {
-            return new LogManager().GetSMSLogOutgoing(100, 0, companyId);
+            return new Ixnerix.DataAccessLayer.LogManager().GetSMSLogOutgoing(100, 0, companyId);
         }
 
         /// <summary>
@@ -1161,7 +1172,7 @@ namespace Ixnerix.BusinessLogic
         /// <returns>error: null, sussess: list of tblSmsReceivedItems</returns>
         public List<tblSmsReceivedItems> GetSmsLogIncoming(string companyId)
         {
-            return new LogManager().GetSMSLogIncoming(100, 0, companyId);
+            return new Ixnerix.DataAccessLayer.LogManager().GetSMSLogIncoming(100, 0, companyId);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Net.Mail;
 using System.Transactions;
 using System.Web;
 using Ixnerix.BusinessObject;
-using Ixnerix.BusinessLogic.Events;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using Microsoft.IdentityModel.Tokens;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using Ixnerix.MessageSystem;
-using Ixnerix.BusinessLogic.Users;
 
 namespace Ixnerix.BusinessLogic
 {
@@ -245,7 +243,7 @@ namespace Ixnerix.BusinessLogic
 
                         #region Log
 
-                        LogManager.LogEvent(staffEvent, addEvent: false);
+                        LogManager.LogEvent(staffEvent, false);
 
                         #endregion
 
@@ -490,7 +488,7 @@ namespace Ixnerix.BusinessLogic
                         var hasStaffNeedsUserId = systemUser.pkId;
                         if (staffNeed.FkUserId == hasStaffNeedsUserId)
                         {
-                            var moveResult = MoveEvent(date,orgEventId,userId, sendMail: false, roundTimeUp: false,createFromRequest:true);
+                            var moveResult = MoveEvent(date,orgEventId,userId, false, false, true);
                             if (moveResult.ReturnValue >= 0)
                             { 
                                 // Classes, competences and addons are read before the type is
@@ -566,7 +564,7 @@ namespace Ixnerix.BusinessLogic
 
                         #region Loggning
 
-                        LogManager.LogEvent(newEvent, addEvent: false);
+                        LogManager.LogEvent(newEvent, false);
 
                         #endregion
 

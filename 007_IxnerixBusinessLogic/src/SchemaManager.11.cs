@@ -1,4 +1,3 @@
-using log4net;
 using Ixnerix.BusinessObject;
 using Ixnerix.DataAccessLayer;
 using System;
@@ -962,7 +961,7 @@ namespace Ixnerix.BusinessLogic
                             var eventClass = CreateEventClass(fkEventTypeId, fkEventClassTypeId, startTime, endTime, factor, export);
                             if (eventClass != null)
                             {
-                                if (eventClass.fkEventClassTypeId == (int)ClassEnumType.Overtime)
+                                if (eventClass.fkEventClassTypeId == (int)Ixnerix.Common.Constants.EventClassType.ÖvertidKomptid)
                                 {
                                     // Overtime minutes are weighted by the class factor. Example:
                                     // factor 1.5 over 60 class minutes adds 90, truncated to a

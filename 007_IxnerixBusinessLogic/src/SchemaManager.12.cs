@@ -4,11 +4,9 @@ using System.Linq;
 using System.Web;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.Common;
-using Ixnerix.Base;
 using System.Transactions;
 using System.Security.Principal;
 using Ixnerix.BusinessLogic.Administration;
-using Ixnerix.BusinessLogic.Adminastratio.Accountable;
 
 
 namespace Ixnerix.BusinessLogic

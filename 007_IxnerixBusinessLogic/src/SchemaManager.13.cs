@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Ixnerix.BusinessObject;
 using Ixnerix.DataAccessLayer;
-using log4net;
 using System.Transactions;
 using System.Web;
 using Ixnerix.MessageSystem;
+using Ixnerix.Common;
 
 namespace Ixnerix.BusinessLogic
 {
@@ -146,7 +146,7 @@ namespace Ixnerix.BusinessLogic
             {
                 totalTime = totalTime + TimeSpan.FromMinutes(double.Parse(cEvent.tblEventType.TimeUnit.ToString()));
             }
-            if (cEvent != null && cEvent.tblEventType != null && cEvent.tblEventType.FkEventTypeClassificationId == (int)eEventType.Dejour)
+            if (cEvent != null && cEvent.tblEventType != null && cEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.DEJOUR)
             {
                 // Events classified as Dejour never count against the daily maximum, so they
                 // always pass.
@@ -225,23 +225,23 @@ namespace Ixnerix.BusinessLogic
                  // here.
                  totalEventUnit = eventData.Where(e => e.dateStart.Date == date && e.Body != "rjob" && e.FkSchemaId == currentSchema.pkId && e.FkUserId != CurrentRepeaterUser(currentCompany.pkId) 
                  && e.FkUserId != CurrentStaffNeedsDynamicUser(currentCompany.pkId) && e.FkUserId != CurrentStaffNeedsUser(currentCompany.pkId) && e.fkOriginalNeedEventId == null
-                 && (e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Normal || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Dejour || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Jour)).Sum(x => x.tblEventType.TimeUnit);
+                 && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.DEJOUR || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.JOUR)).Sum(x => x.tblEventType.TimeUnit);
 
                 totalAbsenceUnit = eventData.Where(e => (e.Absence != null && e.Absence.isSet) && 
                     e.dateStart.Date == date && e.Body != "rjob" 
                 && e.FkSchemaId == currentSchema.pkId && e.FkUserId != CurrentRepeaterUser(currentCompany.pkId) 
-                                                    && (e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Normal || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Dejour || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Jour)).Sum(x => x.Absence.minutes);
+                                                    && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.DEJOUR || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.JOUR)).Sum(x => x.Absence.minutes);
             }
             else
             {
                 totalEventUnit = eventData.Where(e => e.dateStart.Date == date && e.Body != "rjob" && e.FkSchemaId == currentSchema.pkId && e.FkUserId != CurrentRepeaterUser(currentCompany.pkId)
                  && e.FkUserId != CurrentStaffNeedsDynamicUser(currentCompany.pkId) && e.FkUserId != CurrentStaffNeedsUser(currentCompany.pkId)
-                 && (e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Normal || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Dejour || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Jour)).Sum(x => x.tblEventType.TimeUnit);
+                 && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.DEJOUR || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.JOUR)).Sum(x => x.tblEventType.TimeUnit);
 
                 totalAbsenceUnit = eventData.Where(e => (e.Absence != null && e.Absence.isSet) &&
                     e.dateStart.Date == date && e.Body != "rjob"
                 && e.FkSchemaId == currentSchema.pkId && e.FkUserId != CurrentRepeaterUser(currentCompany.pkId)
-                                                    && (e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Normal || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Dejour || e.tblEventType.FkEventTypeClassificationId == (int)eEventType.Jour)).Sum(x => x.Absence.minutes);
+                                                    && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.DEJOUR || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.JOUR)).Sum(x => x.Absence.minutes);
             }
 
             return totalEventUnit - totalAbsenceUnit;

@@ -5,12 +5,9 @@ using System.Web;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
-using I_Time.Translation;
-using Ixnerix.Common.Enums;
 using System.Data;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
-using Ixnerix.BusinessLogic.Container;
 using System.Web.Configuration;
 using Ixnerix.BusinessLogic;
 

@@ -1,7 +1,5 @@
-using MELVALIN;
-using Ixnerix.BusinessObject.MainObjects;
 using Ixnerix.Common;
-using Ixnerix.Common.Constants;
+using static Ixnerix.Common.Constants;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
 using System;
@@ -15,7 +13,6 @@ using System.Web;
 using Ixnerix.BusinessObject;
 using tblSchema = Ixnerix.DataAccessLayer.tblSchema;
 using TransactionOptions = System.Transactions.TransactionOptions;
-using Competence = Ixnerix.DataAccessLayer.Competence;
 
 namespace Ixnerix.BusinessLogic
 {
@@ -206,12 +203,12 @@ namespace Ixnerix.BusinessLogic
             return EventDB.Instance.AllowTimeOff(requestCode);
         }
 
-        public bool CreateEvent(tblEvent newEvent, ref string pkid, bool isDoubleBookCheck )
+        public bool CreateEvent(tblEvent newEvent, ref string pkid, bool isDoubleBookCheck = true)
         {
             string overstaffedSchemaText = "";
            return CreateEvent(newEvent, ref pkid, ref overstaffedSchemaText, isDoubleBookCheck);
         }
-        public bool CreateEvent(tblEvent newEvent, ref string pkid, ref string doubleBookingText,bool isDoubleBookCheck)
+        public bool CreateEvent(tblEvent newEvent, ref string pkid, ref string doubleBookingText,bool isDoubleBookCheck = true)
         {
             string overstaffedSchemaText = "";
             return CreateEvent(newEvent, ref pkid, ref doubleBookingText, isDoubleBookCheck,ref overstaffedSchemaText, true);

@@ -518,7 +518,7 @@ new TransactionOptions
             {
 
                 // Any exception is logged with the chosen times and the whole split rolls back.
-                DBErrorLog.Log((tblUsers)Util.RetriveCurrentWebUser(), "SplitEvent", ex,
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), "SplitEvent", ex,
                     new object[] { firstEventEndTime, secondEventStartTime, createStaffNeed });
                 myScope.Dispose();
                 return new { ReturnValue = -1, Message = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten." };
@@ -823,7 +823,7 @@ new TransactionOptions
                     }
                     catch (Exception ex)
                     {
-                        DBErrorLog.Log((tblUsers)Util.RetriveCurrentWebUser(), "SplitEventInApp", ex,
+                        DBErrorLog.Log(Util.RetriveCurrentWebUser(), "SplitEventInApp", ex,
                             new object[] { firstEventEndTime, secondEventStartTime, createStaffNeed });
                         myScope.Dispose();
 

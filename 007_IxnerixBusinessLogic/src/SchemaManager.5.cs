@@ -332,7 +332,7 @@ namespace Ixnerix.BusinessLogic
                             {
                                 if (eventClass != null && eventClass.tblEventClassType.id == 1)
                                 {
-                                    um.CreateOrUpdateOvertime(newUserId, newEventId, eventClass);
+                                    um.CreateOrUpdateOvertime(newUserId, newEventId, eventClass, 1);
                                 }
                                 um.DeleteOvertimeByEventId(currEvent.pkId, userId, Util.RetriveCurrentWebUser().pkId);                                
                             }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Web;
 using System.Data.SqlClient;
 using Ixnerix.DataAccessLayer;
-using MELVALINFunctions;
 using System.Transactions;
 using System.Globalization;
 using Ixnerix.Common;
@@ -537,19 +536,8 @@ namespace Ixnerix.BusinessLogic
                                 }
                             }
 
-                            // When this first condition holds, only a database update message is
-                            // sent and EventDB.EventMove is not called for the copy. The method
-                            // then returns null even though Count has already been decremented.
-                            if ((cEvent.FkUserId == EventManager.Instance.UnassignedUserId && cEventDuplicate.FkUserId != EventManager.Instance.UnassignedUserId))
+                            if (EventDB.Instance.EventMove(cEventDuplicate.pkId, date, userId))
                             {
-                                SMSMessageControllerManager.SendDbUpdateMessageToAuthenticatedUser(cEventDuplicate.dateStart, cEvent.FkSchemaId, cEvent.pkId);
-                            }
-                            else if (EventDB.Instance.EventMove(cEventDuplicate.pkId, date, userId))
-                            {
-                                // The original and the copy are passed as the old and new state.
-                                // The single-event path below passes the same event twice.
-                                SendSmsOnAssignmentChange(cEvent, cEventDuplicate);
-
                                 return cEventDuplicate.pkId;
                             }
                             return null;
@@ -588,20 +576,10 @@ namespace Ixnerix.BusinessLogic
             }
             if (CheckEventRequirements(cEvent, ref doubleBookingText))
             {
-                // Events classified as Time skip the double-booking result, so they can be moved
-                // onto a busy slot as long as the competence check passes.
-                if (!IsDoubledBooked(cEvent, ref overstaffedText, ref doubleBookingText) || !doubleBookCheck || cEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassifications.Time)
+                if (!IsDoubledBooked(cEvent, ref overstaffedText, ref doubleBookingText) || !doubleBookCheck)
                 {
-                    // Both sides compare cEvent.FkUserId, so this condition never holds and the
-                    // else branch always runs.
-                    if ((cEvent.FkUserId == EventManager.Instance.UnassignedUserId && cEvent.FkUserId != EventManager.Instance.UnassignedUserId))
+                    if (EventDB.Instance.EventMove(cEvent.pkId, date, userId))
                     {
-                        SMSMessageControllerManager.SendDbUpdateMessageToAuthenticatedUser(cEvent.dateStart, cEvent.FkSchemaId, cEvent.pkId);
-                    }
-                    else if (EventDB.Instance.EventMove(cEvent.pkId, date, userId))
-                    {
-                        SendSmsOnAssignmentChange(cEvent, cEvent);
-
                         return cEvent.pkId;
                     }
                 }

@@ -5,7 +5,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Web;
 using System.Net.Http;
-using log4net;
 using System.Security.Cryptography;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http.Headers;
@@ -16,9 +15,6 @@ using Microsoft.IdentityModel.Tokens;
 using System.Net.NetworkInformation;
 using System.Data.Entity;
 using Ixnerix.Common;
-using Ixnerix.BusinessLogic.Common;
-using Ixnerix.BusinessLogic.MessageSystem;
-using Ixnerix.BusinessLogic.Common.PreventRelocationClasses;
 
 
 namespace Ixnerix.BusinessLogic
@@ -303,9 +299,7 @@ namespace Ixnerix.BusinessLogic
             List<tblEvent> events = CacheManager.RetriveCache(cacheKey) as List<tblEvent>;
             if (events == null)
             {
-                // Hidden synchronization slots are removed before caching, so the cached list
-                // never contains them.
-                events = EventDB.Instance.GetEventFromDateIdAndCompany(dateStart, dateEnd, CompanyId).Where(l => l.tblEventType.FkEventTypeClassificationId != (int)Classification.SynchronizationHiddenSlot).ToList();
+                events = EventDB.Instance.GetEventFromDateIdAndCompany(dateStart, dateEnd, CompanyId).ToList();
                 CacheManager.CreateCache(cacheKey, events);
             }
 

@@ -1,10 +1,9 @@
 using Ixnerix.Common;
-using Ixnerix.Common.Constants;
+using static Ixnerix.Common.Constants;
 using Ixnerix.DataAccessLayer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ixnerix.Common.Types;
 
 namespace Ixnerix.BusinessLogic
 {
@@ -163,7 +162,7 @@ namespace Ixnerix.BusinessLogic
                     // Loads each event one at a time so the competence check can run against the
                     // full entity.
                     tblEvent e = Instance.RetriveEvent(ev.pkId);
-                    if (!CompetenceManager.UserHasEventCompetence(e, user, e.FkEventTypeId, out notEventCompetence))
+                    if (!CompetenceManager.UserHasEventCompetence(e, user, e.FkEventTypeId, ref notEventCompetence))
                     {
                         eventsToRemoveWrongCompenente.Add(e.pkId);
                     }
@@ -253,7 +252,7 @@ namespace Ixnerix.BusinessLogic
             return usu;
         }
 
-        public List<tblEvent> GetRepeatingEventsFromSchemaRepeaterListAndRepeaterUserList(List<tblUsers> uList, List<tblEvent> evList, tblSchemaRepeater sr, DateTime dateMonday, string companyId, SchemaRepeaterTypes rollingType, bool forEdit)
+        public List<tblEvent> GetRepeatingEventsFromSchemaRepeaterListAndRepeaterUserList(List<tblUsers> uList, List<tblEvent> evList, tblSchemaRepeater sr, DateTime dateMonday, string companyId, SchemaRepeaterTypes rollingType, bool forEdit = false)
         {
             // Works on a shallow copy of evList, so removals do not touch the caller's list.
             // Setting tblUsers still changes the shared event objects.
@@ -290,7 +289,7 @@ namespace Ixnerix.BusinessLogic
                             //Retrive the current user index
                             listIndex = 0;
                             //Rolling
-                            if (rollingType == SchemaRepeaterTypes.Rolling)
+                            if (rollingType == SchemaRepeaterTypes.ROLLING)
                             {
                                 // Rolling shifts the user one position per week. With 3 users,
                                 // orderBy 2 and week 2, the index is 4, which is at least 3 and
@@ -310,14 +309,14 @@ namespace Ixnerix.BusinessLogic
                                 }
                             }
                             //Static
-                            else if (rollingType == SchemaRepeaterTypes.Static)
+                            else if (rollingType == SchemaRepeaterTypes.FIXED)
                             {
                                 // Static uses orderBy directly with no wrap, so orderBy must be
                                 // below the number of users in uList or the indexing further down
                                 // throws.
                                 listIndex = e.orderBy.Value;
                             }
-                            else if (rollingType == SchemaRepeaterTypes.Batch)
+                            else if (rollingType == SchemaRepeaterTypes.ROLLINGBYONE)
                             {
                                 //We are overriding the orderby so we can have more than 2 users per shift;
                                 if (!forEdit)
@@ -364,7 +363,7 @@ namespace Ixnerix.BusinessLogic
             return repeatingEvents;
         }
 
-        public List<tblEvent> GetEventFromSchemaRepeaterId(tblSchemaRepeater sr, DateTime dateMonday, string companyId, SchemaRepeaterTypes rollingType, bool forEdit)
+        public List<tblEvent> GetEventFromSchemaRepeaterId(tblSchemaRepeater sr, DateTime dateMonday, string companyId, SchemaRepeaterTypes rollingType, bool forEdit = false)
         {
             List<tblEvent> repeatingEvents = null;
             List<tblUsers> uList = null;
@@ -396,7 +395,7 @@ namespace Ixnerix.BusinessLogic
                             //Retrive the current user index
                             listIndex = 0;
                             //Rolling
-                            if (rollingType == SchemaRepeaterTypes.Rolling)
+                            if (rollingType == SchemaRepeaterTypes.ROLLING)
                             {
                                 listIndex = e.orderBy.Value + weekSinceRepeaterStart;
                                 if (listIndex >= userCycleCount)
@@ -409,11 +408,11 @@ namespace Ixnerix.BusinessLogic
                                 }
                             }
                             //Static
-                            else if (rollingType == SchemaRepeaterTypes.Static)
+                            else if (rollingType == SchemaRepeaterTypes.FIXED)
                             {
                                 listIndex = e.orderBy.Value;
                             }
-                            else if (rollingType == SchemaRepeaterTypes.Batch)
+                            else if (rollingType == SchemaRepeaterTypes.ROLLINGBYONE)
                             {
                                 //We are overriding the orderby so we can have more than 2 users per shift;
                                 if (!forEdit)

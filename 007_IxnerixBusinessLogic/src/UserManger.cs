@@ -225,7 +225,7 @@ namespace Ixnerix.BusinessLogic
                 LastName = user.LastName,
                 UserName = "StaffTimer_" + pkId,
                 Password = PasswordHash.CreateHash(password),
-                UserLevel = (int)IxnerixEnums.UserLevel.TIMEUSER,
+                UserLevel = (int)Constants.UserLevel.TimeUser,
                 //Init
                 Comments = "Skapad via stämpelklockan",
                 LastLogin = new DateTime(2001, 1, 1),
@@ -428,7 +428,7 @@ namespace Ixnerix.BusinessLogic
                             userMail,
                             mailHtml);
 
-                        messageMngr.SendMessageStaticFooter(emailAndSmsMessage, hasMail, hasTel);
+                        messageMngr.SendMessageStaticFooter(emailAndSmsMessage, hasMail, hasTel, false);
 
                     }
                 }
@@ -474,7 +474,7 @@ namespace Ixnerix.BusinessLogic
                             reason = "Licensen för företaget dit din användare är kopplad är inte aktiv.";
                             if (user.UserLevel != null)
                             {
-                                if (user.UserLevel.Value == (int)IxnerixEnums.UserLevel.ADMIN)
+                                if (user.UserLevel.Value == (int)Constants.UserLevel.Administrator)
                                 {
                                     reason += "<br />Om ni vill aktivera licensen igen, kontakta Exempelföretaget på sales@company.example eller ring 08-000 00 00.";
                                 }
@@ -534,7 +534,7 @@ namespace Ixnerix.BusinessLogic
                                     reason = "Licensen för företaget dit din användare är kopplad är inte aktiv.";
                                     if (user.UserLevel != null)
                                     {
-                                        if (user.UserLevel.Value == (int)IxnerixEnums.UserLevel.ADMIN)
+                                        if (user.UserLevel.Value == (int)Constants.UserLevel.Administrator)
                                         {
                                             reason += "<br />Om ni vill aktivera licensen igen, kontakta Exempelföretaget på sales@company.example eller ring 08-000 00 00.";
                                         }
@@ -613,7 +613,7 @@ namespace Ixnerix.BusinessLogic
                                 reason = "Licensen för företaget dit din användare är kopplad är inte aktiv.";
                                 if (user.UserLevel != null)
                                 {
-                                    if (user.UserLevel.Value == (int)IxnerixEnums.UserLevel.ADMIN)
+                                    if (user.UserLevel.Value == (int)Constants.UserLevel.Administrator)
                                     {
                                         reason += "<br />Om ni vill aktivera licensen igen, kontakta Exempelföretaget på sales@company.example eller ring 08-000 00 00.";
                                     }
@@ -1061,7 +1061,7 @@ namespace Ixnerix.BusinessLogic
 
                 foreach (var item in userIdList)
                 {
-                    resultList.Add(FlexSaldo(item, currentUserId, (int)IxnerixEnums.FlexTimeTrigger.RESET, resetAction));
+                    resultList.Add(FlexSaldo(item, currentUserId, (int)Constants.FlexTimeTrigger.Nollställt, resetAction));
                 }
 
                 return resultList;
@@ -1079,7 +1079,7 @@ namespace Ixnerix.BusinessLogic
             try
             {
                 int result = 0;
-                List<int> flexStartTriggerList = new List<int> { (int)IxnerixEnums.FlexTimeTrigger.LOGIN, (int)IxnerixEnums.FlexTimeTrigger.IN, (int)IxnerixEnums.FlexTimeTrigger.OUT };
+                List<int> flexStartTriggerList = new List<int> { (int)Constants.FlexTimeTrigger.Inloggad, (int)Constants.FlexTimeTrigger.StämplatIn, (int)Constants.FlexTimeTrigger.StämplatUt };
                 string userId, eventId, companyId;
                 if (staffTime != null)
                 {
@@ -1094,7 +1094,7 @@ namespace Ixnerix.BusinessLogic
                     companyId = currentEvent.FKCompanyId;
                 }
 
-                var flexUseSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.USE_FLEX_TIME);
+                var flexUseSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.UseFlexSaldo);
 
                 if ((flexUseSetting == null ? true : !flexUseSetting.val_bool.HasValue) || (!flexUseSetting.val_bool.Value))
                 {
@@ -1103,11 +1103,11 @@ namespace Ixnerix.BusinessLogic
 
                 switch (triggerId)
                 {
-                    case (int)IxnerixEnums.FlexTimeTrigger.IN:
-                    case (int)IxnerixEnums.FlexTimeTrigger.OUT:
+                    case (int)Constants.FlexTimeTrigger.StämplatIn:
+                    case (int)Constants.FlexTimeTrigger.StämplatUt:
                         result = FlexSaldoInOrOut(staffTime, currentEvent, triggerId);
                         break;
-                    case (int)IxnerixEnums.FlexTimeTrigger.SAVE:
+                    case (int)Constants.FlexTimeTrigger.Rapporterat:
                         if (staffTime != null)
                         {
                             result = (staffTime.DesiredWorkingTotalMinutes) - (currentEvent.tblEventType.TimeUnit);
@@ -1117,7 +1117,7 @@ namespace Ixnerix.BusinessLogic
                             result = RemoveAttestOrReportFlexSaldo(userId, eventId, triggerId);
                         }
                         break;
-                    case (int)IxnerixEnums.FlexTimeTrigger.ATTEST_HANDLING:
+                    case (int)Constants.FlexTimeTrigger.Attesterat:
                         if (attestedTimes != null)
                         {
                             result = FlexSaldoAttestTimes(currentEvent, attestedTimes);
@@ -1127,7 +1127,7 @@ namespace Ixnerix.BusinessLogic
                             result = RemoveAttestOrReportFlexSaldo(userId, eventId, triggerId);
                         }
                         break;
-                    case (int)IxnerixEnums.FlexTimeTrigger.EVENT_CAHNGE_DELETE:
+                    case (int)Constants.FlexTimeTrigger.TagitBortTid:
                         result = DeleteEventChangeFlexSaldo(userId, eventId);
                         break;
                     default:
@@ -1165,7 +1165,7 @@ namespace Ixnerix.BusinessLogic
             {
                 TimeSpan diff = new TimeSpan(0, 0, 0);
 
-                if (triggerId == (int)IxnerixEnums.FlexTimeTrigger.IN)
+                if (triggerId == (int)Constants.FlexTimeTrigger.StämplatIn)
                 {
                     if (item.DateIn != null)
                     {
@@ -1173,7 +1173,7 @@ namespace Ixnerix.BusinessLogic
                     }
 
                 }
-                else if (triggerId == (int)IxnerixEnums.FlexTimeTrigger.OUT)
+                else if (triggerId == (int)Constants.FlexTimeTrigger.StämplatUt)
                 {
                     if (item.DateOut != null)
                     {
@@ -1318,7 +1318,7 @@ namespace Ixnerix.BusinessLogic
             {
                 var user = RetriveUser(userId);
                 var companyId = user.FkCompanyId;
-                var flexUseSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.USE_FLEX_TIME);
+                var flexUseSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.UseFlexSaldo);
 
                 if (flexUseSetting == null ? true : (!flexUseSetting.val_bool.HasValue) ? true : !flexUseSetting.val_bool.Value)
                 {
@@ -1329,17 +1329,17 @@ namespace Ixnerix.BusinessLogic
                 switch (resetAction)
                 {
 
-                    case (int)IxnerixEnums.FlexTimeReset.RESET_TO_ZERO:
+                    case (int)Constants.FlexTimeReset.Nollställ:
                         saldoValue = ResetFlexSaldo(userId);
                         break;
-                    case (int)IxnerixEnums.FlexTimeReset.RESET_TO_DEFAULT:
+                    case (int)Constants.FlexTimeReset.MaxMinSaldo:
                         saldoValue = ResetFlexSaldo(userId, companyId);
                         break;
                     default:
                         saldoValue = 0;
                         break;
                 }
-                if (triggerId == (int)IxnerixEnums.FlexTimeTrigger.CHANGE)
+                if (triggerId == (int)Constants.FlexTimeTrigger.Ändrat)
                 {
                     saldoValue += newFlexSaldo;
                 }
@@ -1368,8 +1368,8 @@ namespace Ixnerix.BusinessLogic
         {
             var flextime = this.GetFlexTimeByUserId(userId);
 
-            var maxFlexSaldoSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.MAX_FLEX_SALDO);
-            var minFlexSaldoSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.MIN_FLEX_SALDO);
+            var maxFlexSaldoSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.MaxSaldo);
+            var minFlexSaldoSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.MinSaldo);
 
             if (maxFlexSaldoSetting != null)
             {
@@ -1442,7 +1442,7 @@ namespace Ixnerix.BusinessLogic
 
         public bool CreateOrUpdateOvertimeForAbsence(string pkUserId, string eventId, int saldo)
         {
-            return UserManager.Instance.CreateOrUpdateOvertime(pkUserId, eventId, saldo, Util.RetriveCurrentWebUser().pkId, (int)IxnerixEnums.OvertimeHistoryTrigger.ATTEST);
+            return UserManager.Instance.CreateOrUpdateOvertime(pkUserId, eventId, saldo, Util.RetriveCurrentWebUser().pkId, (int)Constants.OvertimeTrigger.Kompledighet);
         }
 
         public bool RemoveAbsenceAndReturnOvertime(string eventId, string userId, string currentUserId, DateTime currentDate)
@@ -1478,7 +1478,7 @@ namespace Ixnerix.BusinessLogic
             try
             {
                 int overtimeResult = 0;
-                int triggerId = (int)IxnerixEnums.OvertimeHistoryTrigger.LOGIN;
+                int triggerId = (int)Constants.OvertimeTrigger.ÖvertidKomptid;
 
                 if (orgOvertimeSaldo < 1)
                 {
@@ -1493,16 +1493,16 @@ namespace Ixnerix.BusinessLogic
 
                 if (orgOvertimeSaldo == 0 && overtimeResult > 0)
                 {
-                    triggerId = (int)IxnerixEnums.OvertimeHistoryTrigger.LOGIN;
+                    triggerId = (int)Constants.OvertimeTrigger.ÖvertidKomptid;
                 }
 
                 if (orgOvertimeSaldo != 0 && overtimeResult > 0)
                 {
-                    triggerId = (int)IxnerixEnums.OvertimeHistoryTrigger.REPORT;
+                    triggerId = (int)Constants.OvertimeTrigger.Ändrat;
                 }
                 if (orgOvertimeSaldo != 0 && overtimeResult < 0)
                 {
-                    triggerId = (int)IxnerixEnums.OvertimeHistoryTrigger.EDIT;
+                    triggerId = (int)Constants.OvertimeTrigger.Ändrat;
                 }
 
 
@@ -1521,7 +1521,7 @@ namespace Ixnerix.BusinessLogic
             var oldSaldo = this.RetrieveOvertimeByUserId(userId).saldo;
             var overtimeResult = newOvertimeSaldo - oldSaldo;
 
-            return UserManager.Instance.CreateOrUpdateOvertime(userId, "", overtimeResult, currentUserId, (int)IxnerixEnums.OvertimeHistoryTrigger.REPORT);
+            return UserManager.Instance.CreateOrUpdateOvertime(userId, "", overtimeResult, currentUserId, (int)Constants.OvertimeTrigger.Ändrat);
         }
 
         public RetriveOvertimeByUserId_Result RetrieveOvertimeByUserId(string userId, int amountOfRows = 0)
@@ -1643,7 +1643,7 @@ namespace Ixnerix.BusinessLogic
                         finalItem.DateEnd = DateTime.Parse(endDate);
                         finalItem.HourSalary = hourSalary;
 
-                        var standardHoursInWeekSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.STANDARD_HOURS_IN_WEEK);
+                        var standardHoursInWeekSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.StandardWorkHours);
                         int hoursWeek = 168;
                         if (!salary.HasValue)
                         {
@@ -1679,7 +1679,7 @@ namespace Ixnerix.BusinessLogic
 
         public decimal GetSalaryFromDate(DateTime date, string userId, decimal defaultSalary, string companyId)
         {
-            var standardHoursInWeekSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)IxnerixEnums.CompanySettings.STANDARD_HOURS_IN_WEEK);
+            var standardHoursInWeekSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.StandardWorkHours);
 
             int hoursWeek = 168;
 

@@ -10,7 +10,6 @@ using System.Data.Objects;
 
 #region application namespace
 
-using Ixnerix.Model;
 using Ixnerix.Common;
 
 #endregion application namespace

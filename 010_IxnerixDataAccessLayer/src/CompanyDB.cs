@@ -9,8 +9,6 @@ using System.Linq;
 using System.Reflection;
 using System.Transactions;
 using System.Web;
-using TorraLin.Common.DataAccess;
-using Ixnerix.Common.DAL;
 using Ixnerix.Common;
 using IsolationLevel = System.Transactions.IsolationLevel;
 
@@ -373,7 +371,7 @@ namespace Ixnerix.DataAccessLayer
                             jentities.AddTotblCompanyBranch(new tblCompanyBranch { fkBranchId = currComp.tblCompanyBranch.FirstOrDefault().fkBranchId, fkCompanyId = currComp.pkId });
                         else
                         {
-                            jentities.Attach<tblCompanyBranch>(new tblCompanyBranch { pkId = currComp.tblCompanyBranch.FirstOrDefault().pkId, EntityKey = currComp.tblCompanyBranch.FirstOrDefault().EntityKey });
+                            jentities.Attach(new tblCompanyBranch { pkId = currComp.tblCompanyBranch.FirstOrDefault().pkId, EntityKey = currComp.tblCompanyBranch.FirstOrDefault().EntityKey });
                             jentities.ApplyCurrentValues(currComp.tblCompanyBranch.FirstOrDefault().EntityKey.EntitySetName, currComp.tblCompanyBranch.FirstOrDefault());
                         }
                     }

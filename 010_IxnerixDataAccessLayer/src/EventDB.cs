@@ -1068,6 +1068,150 @@ namespace Ixnerix.DataAccessLayer
             return eventList;
         }
 
+        public List<tblEvent> GetEventFromDateIdAndCompany(DateTime dateStart, DateTime dateEnd, string companyId)
+        {
+            List<tblEvent> eventList = null;
+
+            try
+            {
+                var transactionScopeOptions = new TransactionOptions
+                {
+                    IsolationLevel = IsolationLevel.ReadUncommitted
+                };
+
+                using (var transaction = new TransactionScope(TransactionScopeOption.Required, transactionScopeOptions))
+                {
+                    using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                    {
+                        eventList = context.tblEvent
+                            .Include("tblEventType.tblEventTypeClassification")
+                            .Include("tblUsers")
+                            .Include("tblEventAbsence.tblAbsence")
+                            .Include("tblStaffTime")
+                            .Include("tblAttestedTimes")
+                            .Include("tblSchema.tblStation.tblCompany")
+                            .Include("tblRequestEventMapping")
+                            .Where(e =>
+                                  e.tblSchema.tblStation.tblCompany.pkId == companyId
+                               && e.dateStart >= dateStart
+                               && e.dateStart <= dateEnd
+                               && e.isDeletedMappedToRepeater == false
+                               && e.tblSchema.active != false)
+                            .ToList();
+                    }
+
+                    transaction.Complete();
+                }
+            }
+            catch (Exception exc)
+            {
+                eventList = null;
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, exc, new object[] { dateStart, dateEnd, companyId });
+            }
+
+            return eventList;
+        }
+
+        public List<tblEvent> GetEventFromDateIdAndCompanyForSalary(DateTime dateStart, DateTime dateEnd, string companyId)
+        {
+            List<tblEvent> eventList = null;
+
+            try
+            {
+                var transactionScopeOptions = new TransactionOptions
+                {
+                    IsolationLevel = IsolationLevel.ReadUncommitted
+                };
+
+                using (var transaction = new TransactionScope(TransactionScopeOption.Required, transactionScopeOptions))
+                {
+                    using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                    {
+                        eventList = context.tblEvent
+                            .Include("tblEventType.tblEventTypeClassification")
+                            .Include("tblUsers")
+                            .Include("tblEventAbsence.tblAbsence")
+                            .Include("tblStaffTime")
+                            .Include("tblAttestedTimes")
+                            .Include("tblSchema.tblStation.tblCompany")
+                            .Include("tblEventType.tblEventClass")
+                            .Include("tblEventType.tblCustomer")
+                            .Include("tblUsers.tblEmployeeGroup")
+                            .Where(e =>
+                                  e.tblSchema.tblStation.tblCompany.pkId == companyId
+                               && e.dateStart >= dateStart
+                               && e.dateStart <= dateEnd
+                               && (e.tblEventType.tblEventTypeClassification.pkId == 0
+                                || e.tblEventType.tblEventTypeClassification.pkId == 5
+                                || e.tblEventType.tblEventTypeClassification.pkId == 10)
+                               && e.isDeletedMappedToRepeater == false
+                               && e.tblUsers.UserLevel != -1
+                               && e.tblSchema.active != false)
+                            .ToList();
+                    }
+
+                    transaction.Complete();
+                }
+            }
+            catch (Exception exc)
+            {
+                eventList = null;
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, exc, new object[] { dateStart, dateEnd, companyId });
+            }
+
+            return eventList;
+        }
+
+        public List<tblEvent> GetEventFromDateIdAndUserIdForSalary(DateTime dateStart, DateTime dateEnd, string userId)
+        {
+            List<tblEvent> eventList = null;
+
+            try
+            {
+                var transactionScopeOptions = new TransactionOptions
+                {
+                    IsolationLevel = IsolationLevel.ReadUncommitted
+                };
+
+                using (var transaction = new TransactionScope(TransactionScopeOption.Required, transactionScopeOptions))
+                {
+                    using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                    {
+                        eventList = context.tblEvent
+                            .Include("tblEventType.tblEventTypeClassification")
+                            .Include("tblUsers")
+                            .Include("tblEventAbsence.tblAbsence")
+                            .Include("tblStaffTime")
+                            .Include("tblAttestedTimes")
+                            .Include("tblSchema.tblStation.tblCompany")
+                            .Include("tblEventType.tblEventClass")
+                            .Include("tblEventType.tblCustomer")
+                            .Include("tblUsers.tblEmployeeGroup")
+                            .Where(e =>
+                                  e.tblUsers.pkId == userId
+                               && e.dateStart >= dateStart
+                               && e.dateStart <= dateEnd
+                               && (e.tblEventType.tblEventTypeClassification.pkId == 0
+                                || e.tblEventType.tblEventTypeClassification.pkId == 5
+                                || e.tblEventType.tblEventTypeClassification.pkId == 10)
+                               && e.isDeletedMappedToRepeater == false
+                               && e.tblUsers.UserLevel != -1
+                               && e.tblSchema.active != false)
+                            .ToList();
+                    }
+
+                    transaction.Complete();
+                }
+            }
+            catch (Exception exc)
+            {
+                eventList = null;
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, exc, new object[] { dateStart, dateEnd, userId });
+            }
+
+            return eventList;
+        }
+
         public List<tblEvent> GetEventFromDateIdAndCompanyForReport(DateTime dateStart, DateTime dateEnd, string companyId)
         {
             List<tblEvent> eventList = null;

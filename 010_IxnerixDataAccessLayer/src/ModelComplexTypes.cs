@@ -934,6 +934,26 @@ namespace Ixnerix.DataAccessLayer
         }
         private global::System.String _overtimeTriggerName;
 
+        /// <summary>
+        /// True when the overtime type of the row is one taken out on a date.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [DataMemberAttribute()]
+        public global::System.Boolean overtimeTypeIsWithDate
+        {
+            get
+            {
+                return _overtimeTypeIsWithDate;
+            }
+            set
+            {
+                this.ReportPropertyChanging("overtimeTypeIsWithDate");
+                _overtimeTypeIsWithDate = StructuralObject.SetValidValue(value, "overtimeTypeIsWithDate");
+                this.ReportPropertyChanged("overtimeTypeIsWithDate");
+            }
+        }
+        private global::System.Boolean _overtimeTypeIsWithDate;
+
         #endregion
 
     }

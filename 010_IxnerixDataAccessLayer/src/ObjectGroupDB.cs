@@ -353,7 +353,7 @@ namespace Ixnerix.DataAccessLayer
                     for (int i = 0; i < userId.Length; i++)
                     {
                         tblObjectGroupUserAdmins tblObjectGroupUserAdmins =
-                            Ixnerix.Common.tblObjectGroupUserAdmins.CreatetblObjectGroupUserAdmins(Guid.NewGuid().ToString());
+                            Ixnerix.DataAccessLayer.tblObjectGroupUserAdmins.CreatetblObjectGroupUserAdmins(Guid.NewGuid().ToString());
 
                         // Only keys are set on the references, so the user and group rows are not
                         // loaded. Each id must exist for the save to succeed.

@@ -6,9 +6,6 @@ namespace Ixnerix.DataAccessLayer {
     using System.Runtime.Serialization;
     using System.Transactions;
     using System.Xml.Serialization;
-    using Ixnerix.Common.ForlagsSystem;
-    using Ixnerix.Common.LogBook;
-    using Ixnerix.Common.Metadata;
     using MELVALIN;
 
     /// <summary>

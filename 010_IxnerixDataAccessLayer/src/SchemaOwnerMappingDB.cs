@@ -46,7 +46,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 som = null;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetOwnersFromSchemaId", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetOwnersFromSchemaId", e, schemaId);
             }
             return som;
         }
@@ -69,7 +69,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 som = null;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemasOwnedByUserId", e, userId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemasOwnedByUserId", e, userId);
             }
             return som;
         }
@@ -92,7 +92,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 som = null;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetOwnerStatusFromSchemaId", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetOwnerStatusFromSchemaId", e, schemaId);
             }
             return som;
         }
@@ -145,7 +145,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSchemaOwner", e, schemaId, userIds, userIdEconomy);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSchemaOwner", e, schemaId, userIds, userIdEconomy);
             }
             return result;
         }
@@ -177,7 +177,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "DeleteSchemaOwner", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "DeleteSchemaOwner", e, schemaId);
             }
             return result;
         }

@@ -47,7 +47,7 @@ namespace Ixnerix.DataAccessLayer
             }
             catch (Exception e)
             {
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetCountOfActivatedSchemaRepeater", e, schemaRepeaterId, activatedDate);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetCountOfActivatedSchemaRepeater", e, schemaRepeaterId, activatedDate);
             }
             return count;
         }
@@ -80,7 +80,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "ActivateSchemaRepeater", e, schemaRepeaterId, activatedDate);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "ActivateSchemaRepeater", e, schemaRepeaterId, activatedDate);
             }
             return result;
         }
@@ -113,7 +113,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "DeleteSchemaRepeaterActivation", e, schemaRepeaterId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "DeleteSchemaRepeaterActivation", e, schemaRepeaterId);
             }
             return result;
         }

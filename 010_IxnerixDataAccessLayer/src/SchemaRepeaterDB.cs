@@ -47,7 +47,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 srList = null;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemaRepeatersFromSchemaId", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemaRepeatersFromSchemaId", e, schemaId);
             }
             return srList;
         }
@@ -72,7 +72,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "UpdateSchemaRepeaterOnEvent", e, oldId, newId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "UpdateSchemaRepeaterOnEvent", e, oldId, newId);
             }
             return result;
         }
@@ -112,7 +112,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "UpdateSchemaRepeater", e, srToUpdate);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "UpdateSchemaRepeater", e, srToUpdate);
             }
             return result;
         }
@@ -141,7 +141,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, e, srToDelete);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, e, srToDelete);
             }
             return result;
         }
@@ -177,7 +177,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSchemaRepeater", e, newSchemaRepeater, pkId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSchemaRepeater", e, newSchemaRepeater, pkId);
             }
             return result;
         }

@@ -40,7 +40,7 @@ namespace Ixnerix.DataAccessLayer
             }
             catch (Exception e)
             {
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemaUserGroup", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetSchemaUserGroup", e, schemaId);
             }
 
             return groups;
@@ -64,7 +64,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "AddSchemaUserGroup", e, name, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "AddSchemaUserGroup", e, name, schemaId);
             }
 
             return result;

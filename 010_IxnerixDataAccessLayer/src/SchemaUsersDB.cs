@@ -68,7 +68,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 schemaUsers = null;
-                Ixnerix.Common.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "ListUsersForSchema", e, schemaId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "ListUsersForSchema", e, schemaId);
             }
             return schemaUsers;
         }

@@ -42,7 +42,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSmsFailedItems", e, text, dateSent, telenumber, messageTypeId, errorDesc);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSmsFailedItems", e, text, dateSent, telenumber, messageTypeId, errorDesc);
             }
             return result;
         }

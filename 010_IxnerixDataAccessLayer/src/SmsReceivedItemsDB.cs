@@ -45,7 +45,7 @@ namespace Ixnerix.DataAccessLayer
             catch (Exception e)
             {
                 result = false;
-                Ixnerix.Common.DBErrorLog.Log(Common.Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSmsReceivedItems", e, text, dateSent, telenumber, messageTypeId);
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "CreateSmsReceivedItems", e, text, dateSent, telenumber, messageTypeId);
             }
             return result;
         }

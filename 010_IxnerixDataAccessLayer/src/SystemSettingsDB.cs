@@ -6,8 +6,6 @@ using System.Data.EntityClient;
 using System.Data.SqlClient;
 using System.Data.Objects;
 using System.Reflection;
-using Ixnerix.BusinessLogic.Entities;
-using Ixnerix.BusinessLogic.Util;
 using Ixnerix.DataAccessLayer;
 
 namespace Ixnerix.DataAccessLayer

@@ -12,7 +12,6 @@ using System.Security.Principal;
 
 #region application namespace
 
-using Ixnerix.Model;
 using Ixnerix.Common;
 
 #endregion application namespace

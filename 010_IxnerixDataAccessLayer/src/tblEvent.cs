@@ -1,4 +1,3 @@
-using Ixnerix.DataAccessLayer.AL.Salary;
 using Ixnerix.DataAccessLayer.Salary;
 using System;
 using System.Collections.Generic;

@@ -30,7 +30,7 @@ namespace Ixnerix.DataAccessLayer
         {
             get
             {
-                return Util.GetEventTime(this.startTime, this.stopTime);
+                return Ixnerix.Common.Util.GetEventTime(this.startTime, this.stopTime);
             }
         }
     }

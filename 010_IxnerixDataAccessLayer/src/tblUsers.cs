@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Web;
 using System.Xml.Serialization;
-using MELVALIN.Web.Web;
 using Ixnerix.Common;
 
 namespace Ixnerix.DataAccessLayer

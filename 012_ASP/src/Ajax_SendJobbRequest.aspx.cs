@@ -41,7 +41,7 @@ public partial class Ajax_SendJobbRequest : System.Web.UI.Page, IRequiresSession
             if (eventObj == null)
                 return;
 
-            repWeekDays.DataSource = WeekDays.GetListByDayZeroBasedIndex(Util.GetDayIndexMondayZeroBased(eventObj.dateStart.DayOfWeek));
+            repWeekDays.DataSource = WeekDays.GetListByDayZeroBasedIndex(Ixnerix.Common.Util.GetDayIndexMondayZeroBased(eventObj.dateStart.DayOfWeek));
             repWeekDays.DataBind();
 
             eTypes.Add(eventObj.tblEventType);
@@ -101,7 +101,7 @@ public partial class Ajax_SendJobbRequest : System.Web.UI.Page, IRequiresSession
         evt.Count = eventCount;
 
         string response = "";
-        if (sm.CreateEvent(evt, false, ref response))
+        if (sm.CreateEvent(evt, ref response, false))
         {
             //The event was created. Return the pkdId so the job request
             //can be accepted for instant feedback to user

@@ -12,6 +12,7 @@ using Ixnerix.BusinessLogic;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
+using MessageManager = Ixnerix.BusinessLogic.MessageManager;
 
 
 public partial class Ajax_SendMessage : System.Web.UI.Page, IRequiresSessionState
@@ -109,7 +110,7 @@ public partial class Ajax_SendMessage : System.Web.UI.Page, IRequiresSessionStat
                                 user.tblUsersExtended.First().cellPhone,
                                 subject,
                                 body,
-                                MessageManager.MessageTypesId.InternalGroupMessage,
+                                MessageManager.MessageTypesId.INTERNAL_MSG,
                                 IxbeDex.CurrentUser.CompanyId,
                                 user.Email);
 

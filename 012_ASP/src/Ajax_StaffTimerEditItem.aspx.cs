@@ -47,11 +47,11 @@ public partial class Ajax_StaffTimerEditItem : System.Web.UI.Page {
         newone.DateOut = DateTime.Parse(dateOut);
         if (isNotValid) {
             q.isChangeHistoryItem = true;
-            return Manager.Instance.Update(q);
+            return Manager.Instance.Update(q, (int)Ixnerix.Common.Constants.FlexTimeTrigger.Ändrat);
         }
-        if (Manager.Instance.Create(newone)) {
+        if (Manager.Instance.Create(newone, (int)Ixnerix.Common.Constants.FlexTimeTrigger.Ändrat)) {
             q.isChangeHistoryItem = true;
-            return Manager.Instance.Update(q);
+            return Manager.Instance.Update(q, (int)Ixnerix.Common.Constants.FlexTimeTrigger.Ändrat);
         }
         return false;
     }

@@ -833,7 +833,7 @@ public partial class Ajax_UserAttestTimesInfo : System.Web.UI.Page
             {
                 if (currEvent.tblAttestedTimes.FirstOrDefault() != null)
                     return
-                        Util.GetEventTime(currEvent.tblAttestedTimes.FirstOrDefault().attestedStartTime);
+                        Ixnerix.Common.Util.GetEventTime(currEvent.tblAttestedTimes.FirstOrDefault().attestedStartTime);
             }
 
             var time = "";
@@ -880,7 +880,7 @@ public partial class Ajax_UserAttestTimesInfo : System.Web.UI.Page
         {
             if (currEvent.tblAttestedTimes != null && currEvent.tblAttestedTimes.Count > 0)
             {
-                return Util.GetEventTime(currEvent.tblAttestedTimes.FirstOrDefault().attestedEndTime);
+                return Ixnerix.Common.Util.GetEventTime(currEvent.tblAttestedTimes.FirstOrDefault().attestedEndTime);
             }
             var time = "";
             time = GetWorkedTimeDispEndTime(currEvent);
@@ -1594,7 +1594,7 @@ public partial class Ajax_UserAttestTimesInfo : System.Web.UI.Page
 
                 if (DateStop > DateTime.Now)
                     startDate = DateTime.Now;
-                _StaffTimerList = StaffTimer.Manager.Instance.GetListFromUserIdByDate(UserId, DateStart.Date, DateStop.Date.AddDays(0));
+                _StaffTimerList = Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.GetListFromUserIdByDate(UserId, DateStart.Date, DateStop.Date.AddDays(0));
             }
         return _StaffTimerList;
     }

@@ -32,7 +32,7 @@ public partial class Ajax_UserJobWarningTimePicker : System.Web.UI.Page, IRequir
 
     public string GetDayName(int dayOfWeek)
     {
-        return Util.GetDayNameFromDayOfWeek(dayOfWeek);
+        return Ixnerix.Common.Util.GetDayNameFromDayOfWeek(dayOfWeek);
     }
 
     public string FormatTime(TimeSpan time)

@@ -42,7 +42,7 @@ public partial class Ajax_UserSalaryInfo : System.Web.UI.Page
     public string UseFlex()
     {
         //Unions use flex?
-        if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentUser.CompanyId, CompanySettingType.UseFlex) && UserId != null)
+        if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentUser.CompanyId, (int)Ixnerix.Common.Constants.CompanySettings.UseFlexSaldo) && UserId != null)
         {
             UserManger _um = new UserManger();
             return _um.RetriveUser(UserId, true).HasFlex ? "" : "none";  //from database

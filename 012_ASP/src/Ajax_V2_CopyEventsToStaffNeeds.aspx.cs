@@ -50,7 +50,7 @@ public partial class Ajax_V2_CopyEventsToStaffNeeds : System.Web.UI.Page
         }
         catch (Exception exp)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                 this.GetType().FullName,
                 "Page_Load",
                 exp,
@@ -83,7 +83,7 @@ public partial class Ajax_V2_CopyEventsToStaffNeeds : System.Web.UI.Page
         catch (Exception exp)
         {
 
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                 this.GetType().FullName,
                 "LoadUsers",
                 exp,
@@ -124,7 +124,7 @@ public partial class Ajax_V2_CopyEventsToStaffNeeds : System.Web.UI.Page
         catch (Exception exp)
         {
 
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                 this.GetType().FullName,
                 "LoadSystemUsers",
                 exp,

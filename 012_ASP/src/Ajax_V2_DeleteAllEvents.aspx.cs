@@ -41,7 +41,7 @@ public partial class Ajax_V2_DeleteAllEvents : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                                     this.GetType().FullName, "UpdateEvent",
                                     ex, sender, e);
         }
@@ -94,7 +94,7 @@ public partial class Ajax_V2_DeleteAllEvents : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                                 "LoadEvents", ex);
             return false;
         }
@@ -118,7 +118,7 @@ public partial class Ajax_V2_DeleteAllEvents : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(),
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(),
                                    this.GetType().FullName,
                                    ex, eventList);
 

@@ -76,7 +76,7 @@ public partial class Ajax_V2_EventAbsence : System.Web.UI.Page
 
             var fieldRetirveManager = CompanyManager.Instance;
             var companySettingsMapping = fieldRetirveManager.GetCompanySettingsMappingByCompanyIdAndSettingId(
-                IxbeDex.CurrentCompany.GetCompany().pkId, (int)CompanyManager.eSettingsType.USER_CAN_ONLY_REPORT_TOTAL_SICK_LEAVE);
+                IxbeDex.CurrentCompany.GetCompany().pkId, (int)Ixnerix.Common.Constants.CompanySettings.UserCanOnlyReportTotalSickLeave);
           
             if (sickAbsenceType != null) sickAbsenceType.absenceName = "Sjuk";
             if (!companySettingsMapping.val_bool.HasValue || !companySettingsMapping.val_bool.Value)

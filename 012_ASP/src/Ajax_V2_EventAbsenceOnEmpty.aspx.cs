@@ -7,10 +7,7 @@ using System.Web.UI.WebControls;
 using Ixnerix.BusinessLogic;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.Common.Validation;
-using JCBSQLDependency;
 using ASP;
-using Ixnerix.Common.Extenders;
 
 public partial class Ajax_V2_EventAbsenceOnEmpty : System.Web.UI.Page
 {
@@ -43,7 +40,7 @@ public partial class Ajax_V2_EventAbsenceOnEmpty : System.Web.UI.Page
         if (SchemaOwnerMapping != null)
             CanEditOwnEvents = SchemaOwnerMapping.CanEditOwnEvents;
         //If normal user deactivate absencetypes
-        if (((tblUsers)IxbeDex.CurrentUser.User).UserLevel == AccessLevel.Employee && !CanEditOwnEvents)
+        if (((tblUsers)IxbeDex.CurrentUser.User).UserLevel == (int)Constants.UserLevel.User && !CanEditOwnEvents)
             absenceList = sm.ListAllAbsenceTypes().Where(a => a.userCanReport).OrderBy(a => a.absenceName).ToList();
 
         repAbsenceTypes.DataSource = absenceList.ToList();

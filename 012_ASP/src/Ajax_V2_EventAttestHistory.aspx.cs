@@ -7,7 +7,6 @@ using MELVALIN;
 using System.Transactions;
 using System.Data;
 using System.Data.Common;
-using MELVALIN.SiteFunctions;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessObject;

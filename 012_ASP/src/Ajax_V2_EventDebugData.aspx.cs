@@ -42,7 +42,7 @@ public partial class Ajax_V2_EventDebugData : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex, sender, e);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex, sender, e);
         }
     }
 
@@ -53,11 +53,11 @@ public partial class Ajax_V2_EventDebugData : System.Web.UI.Page
         {
             tblUsers cuserd = new UserManger().RetriveUser(((tblUsers)IxbeDex.CurrentUser.User).pkId, true);
 
-            return cuserd.UserLevel == AccessLevel.System && cuserd.tblEmployeeGroup.isInternal;
+            return cuserd.UserLevel == (int)Constants.UserLevel.Administrator && cuserd.tblEmployeeGroup.isInternal;
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
             return false;
         }
     }

@@ -10,7 +10,6 @@ using MELVALIN;
 using Ixnerix.BusinessLogic;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
-using System.Windows.Forms;
 
 public partial class Ajax_V2_EventTemplatesDragList : System.Web.UI.Page
 {
@@ -71,7 +70,7 @@ public partial class Ajax_V2_EventTemplatesDragList : System.Web.UI.Page
         {
             string output = "";
 
-            output = Serialize.JSON.SerializeJson(HotkeyDictionary);
+            output = MELVALIN.Serialize.JSON.SerializeJson(HotkeyDictionary);
 
             return output;
         }

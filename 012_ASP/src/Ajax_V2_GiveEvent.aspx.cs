@@ -17,6 +17,7 @@ using System.Web.Services;
 using System.Configuration.Provider;
 using System.Web.Security;
 using System.Web.UI;
+using MessageManager = Ixnerix.BusinessLogic.MessageManager;
 
 public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
 {
@@ -148,12 +149,12 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
         foreach (tblUsers u in users)
         {
             string reason = "";
-            if (!CompetenceManager.UserHasEventCompetence(e, u, null, out reason))
+            if (!CompetenceManager.UserHasEventCompetence(e, u, null, ref reason))
                 if (!dict.ContainsKey(u.pkId))
                     dict.Add(u.pkId, reason);
         }
 
-        return dict.Select(u => new j<string, string>(u.Key, u.Value)).ToList();
+        return dict.Select(u => new { Key = u.Key, Value = u.Value }).ToList();
     }
 
     [WebMethod]
@@ -203,7 +204,7 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
 
             // Skapa unik att koda som koppla till transaktionslogg
             string sc = messageManager.GetRequestCode();
-            SchemaManager.Instance.CreateRequestEventMapping(sc, eventItem.pkId, userId, Constants.RequestEventMappingType.GiveEvent);
+            SchemaManager.Instance.CreateRequestEventMapping(sc, eventItem.pkId, userId, Constants.RequestEventMappingType.RequestGiveEvent);
 
             // Skapa sms-datumtext
             string dateText = GlobalFunctions.CreateSMSDateText(eventItem);

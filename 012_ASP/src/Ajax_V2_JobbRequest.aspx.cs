@@ -13,6 +13,8 @@ using Ixnerix.MessageSystem;
 using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Web.Services;
+using MessageManager = Ixnerix.BusinessLogic.MessageManager;
+using LogManager = Ixnerix.BusinessLogic.LogManager;
 
 public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
 {
@@ -180,7 +182,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
         evt.Count = eventCount;
 
         String eventId = "";
-        bool h = sm.CreateEvent(evt, out eventId, false);
+        bool h = sm.CreateEvent(evt, ref eventId, false);
 
         var schema = sm.GetSchema(evt.tblSchema.pkId);
         if (schema.MHDIncludeWorkRequest)
@@ -232,7 +234,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
         foreach (var user in companyUsers)
         {
             var errorMessage = "";
-            bool h = CompetenceManager.UserHasEventCompetence(evt, user, null, out errorMessage);
+            bool h = CompetenceManager.UserHasEventCompetence(evt, user, null, ref errorMessage);
 
             if (h == false && !foo.ContainsKey(user.pkId))
                 foo.Add(user.pkId, errorMessage);
@@ -287,7 +289,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
 
             if (requestQueue)
             {
-                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.JOB_REQUEST_QUEUE);
+                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.RequestBokingQueue);
                 message = string.Format(
                             DictionaryManager.GetDictionary("sms.requestjobQueue.query", "sv"),
                             user.FullName, dayAndDateText, eventCode, schemaName, stationName, eventTypeName, eventTypeAlias);
@@ -297,7 +299,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
             }
             else
             {
-                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.JOB_REQUEST);
+                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.RequestBoking);
                 message = string.Format(
                             DictionaryManager.GetDictionary("sms.requestjob.query", "sv"),
                             user.FullName, dayAndDateText, eventCode, schemaName, stationName, eventTypeName, eventTypeAlias);
@@ -322,7 +324,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
             if (sendSms || sendEmail)
             {
                 var emailAndSms = mm.GenerateMessageObjectForSending(number, Subject, message,
-                                                                     MessageManager.MessageTypesId.MESSAGE_JOB,
+                                                                     MessageManager.MessageTypesId.JOB_REQUEST,
                                                                      user.FkCompanyId, sendDate, user.Email,
                                                                      emailMessageBody);
                 var messageDBCode = mm.SendMessage(emailAndSms, sendEmail, sendSms, false);
@@ -386,7 +388,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
                 string number = user.tblUsersExtended.FirstOrDefault().cellPhone;
                 string eventCode = mm.GetRequestCode();
 
-                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.JOB_REQUEST);
+                sm.CreateRequestEventMapping(eventCode, evt.pkId, userId, Constants.RequestEventMappingType.RequestBoking);
                 string message = string.Format(
                             DictionaryManager.GetDictionary("sms.requestjob.query", "sv"),
                             "", dayAndDateText, eventCode, schemaName, stationName, eventTypeName, eventTypeAlias);
@@ -405,7 +407,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
                 MessageManager.Instance.SendMail(mail);
                             
                 var emailAndSms = mm.GenerateMessageObjectForSending(number, Subject, message,
-                                                                    MessageManager.MessageTypesId.MESSAGE_JOB,
+                                                                    MessageManager.MessageTypesId.JOB_REQUEST,
                                                                     user.FkCompanyId, sendDate, user.Email,
                                                                     emailMessageBody);
                 if(!string.IsNullOrEmpty(user.Email))

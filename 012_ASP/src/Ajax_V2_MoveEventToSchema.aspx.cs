@@ -14,7 +14,6 @@ using System.Net.Mail;
 using Ixnerix.BusinessLogic.Email;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Ixnerix.BusinessLogic.ICALGenerator;
 
 public partial class Ajax_V2_MoveEventToSchema : System.Web.UI.Page
 {
@@ -41,7 +40,7 @@ public partial class Ajax_V2_MoveEventToSchema : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex, sender, e);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex, sender, e);
         }
     }
 

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using MELVALIN;
 using System.Transactions;
 using System.Data.Common;
-using MELVALIN.SiteFunctions;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessObject;

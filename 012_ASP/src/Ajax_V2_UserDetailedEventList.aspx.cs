@@ -8,7 +8,6 @@ using System.Transactions;
 using System.Data;
 using System.Data.Common;
 using System.Collections;
-using MELVALIN.SiteFunctions;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessObject;

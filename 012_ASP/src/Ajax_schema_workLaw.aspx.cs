@@ -30,7 +30,7 @@ public partial class Ajax_schema_workLaw : System.Web.UI.Page
 
         warnedEvents = _UserWarnings.SelectMany(k => k.warnings.SelectMany(f => f.warnedEvents)).Distinct().ToList();        
         if (warnedEvents != null)
-            warnedEventsString = Serialize.JSON.SerializeJson(warnedEvents);
+            warnedEventsString = MELVALIN.Serialize.JSON.SerializeJson(warnedEvents);
 
         repResult.DataSource = _UserWarnings;
         repResult.DataBind();

@@ -87,7 +87,7 @@ public partial class Ajax_tidrapport_timeReportStatistics : System.Web.UI.Page
     {
         var projects = EventList
             .GroupBy(p => p.projectId)
-            .Select((res)=>new Couple<string, string>(res.First().projectId,res.First().projectName));
+            .Select((res)=>new { projectId = res.First().projectId, projectName = res.First().projectName });
 
         repProjects.DataSource = projects;
         repProjects.DataBind();
@@ -99,7 +99,7 @@ public partial class Ajax_tidrapport_timeReportStatistics : System.Web.UI.Page
         var activities = EventList
             .Where(a=>a.projectId==projectId)
             .GroupBy(a => a.activityId)
-            .Select((res)=>new Duo<string, string>(res.First().activityId, res.First().activityName));
+            .Select((res)=>new { activityId = res.First().activityId, activityName = res.First().activityName });
 
         return activities;
     }
@@ -110,7 +110,7 @@ public partial class Ajax_tidrapport_timeReportStatistics : System.Web.UI.Page
             .Where(e => (e.activityId == activityId))
             .Where(e => e.projectId == currentProjectId)
             .OrderByDescending(e=>e.date)
-            .Select(e => new Sextuple<string, string, string, int?, string, string>(e.eventId, e.date.Value.ToShortDateString(), e.customerName, e.totalHours, e.FirstName, e.LastName)).OrderBy(e => e.dateStart);
+            .Select(e => new { e.eventId, dateStart = e.date.Value.ToShortDateString(), e.customerName, e.totalHours, e.FirstName, e.LastName }).OrderBy(e => e.dateStart);
 
         return events;
     }

@@ -10,6 +10,7 @@ using Ixnerix.BusinessLogic.StaffTimer;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.Common;
+using CacheManager = Ixnerix.BusinessLogic.CacheManager;
 
 public partial class Ajax_attest_AttestTimes : System.Web.UI.Page
 {
@@ -98,7 +99,7 @@ public partial class Ajax_attest_AttestTimes : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "GetEventByStaffTimerId", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "GetEventByStaffTimerId", ex);
             return null;
         }
     }
@@ -124,10 +125,10 @@ public partial class Ajax_attest_AttestTimes : System.Web.UI.Page
                 {
                     Ixnerix.DataAccessLayer.tblEvent currentEvent = SM.RetriveEvent(eventId);
 
-                    tblCompanySettingsMapping csMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)eSetting.AttestSimpleSchema);
+                    tblCompanySettingsMapping csMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.AttestAdjustFlexSaldo);
 
                     bool schemaEventIsCreated;
-                    if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)SchemaEventType.Departures)
+                    if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
                         schemaEventIsCreated = SM.DeleteEventAndEventStaffTime(currentEvent, IxbeDex.CurrentUser.User.pkId);
                     else
                         schemaEventIsCreated = Ixnerix.BusinessLogic.SchemaManager.Instance.DeleteAttestedTimes(currentEvent);
@@ -150,7 +151,7 @@ public partial class Ajax_attest_AttestTimes : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "DeleteAttestedTime", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "DeleteAttestedTime", ex);
             result = "Något gick fel. Ladda om sidan och försök igen. Om felet återkommer hör av dig till supporten.";
 
         }
@@ -186,7 +187,7 @@ public partial class Ajax_attest_AttestTimes : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "ReturnOriginalTime", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "ReturnOriginalTime", ex);
         }
         return false;
     }

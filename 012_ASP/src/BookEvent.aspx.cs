@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ixnerix.DataAccessLayer;
 using System.Web.Services;
-using MELVALINFunctions;
 using Ixnerix.BusinessLogic.Administration;
 using Ixnerix.BusinessLogic.TimeReport;
 

@@ -10,11 +10,7 @@ using System.Web.Services;
 
 using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.ProjectManager;
-using Ixnerix.BusinessLogic.TimeCode;
 using Ixnerix.BusinessLogic.TimeReport;
-using Ixnerix.BusinessLogic.Schedule;
-using Ixnerix.MessageSystem.Factories;
 using Ixnerix.MessageSystem;
 
 using MELVALIN.Site.Structure;

@@ -146,7 +146,7 @@ public partial class ctrl_customer_CtrlCustomers : System.Web.UI.UserControl
             if (String.IsNullOrEmpty(key))
             {
                 string tmpSelectedKey = "";
-                CustomerManager.Instance.CreateCustomer(newCustomer, ref tmpSelectedKey);
+                CustomerManager.Instance.CreateCustomer(newCustomer, out tmpSelectedKey);
 
                 CtrlTemplateCrudList1.LogAddSubject = "{0} har skapat kund " + newCustomer.customerName + " (" + tmpSelectedKey + ")";
                 CtrlTemplateCrudList1.LogAddMsg = "";

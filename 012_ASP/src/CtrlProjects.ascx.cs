@@ -6,7 +6,6 @@ using Ixnerix.DataAccessLayer;
 using System.Collections.Generic;
 using System.Linq;
 using MELVALIN.Site;
-using Ixnerix.Common.Validation;
 using Ixnerix.BusinessLogic;
 using ASP;
 using System.Web;

@@ -59,7 +59,7 @@ public class ctrl_user_CtrlSettings : System.Web.UI.UserControl
         if (tbPass.Text.Length > 0)
         {
             //Strong pass?
-            if (!Util.ValidatePassword(tbPass.Text))
+            if (!Ixnerix.Common.Util.ValidatePassword(tbPass.Text))
             {
                 GlobalFunctions.SetErrorMessage("'Lösenordet' är inte tillräckligt säkert.");
                 // Returning here also drops any e-mail or mobile change from this post, because

@@ -39,7 +39,7 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerSettings : System.Web.UI.User
     {
         // Loaded on every request, but only applied to the dropdown on the first load so a
         // posted-back selection is not overwritten.
-        var staffTimerMultiPlaceSetting = companyManager.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompany.pkId, (int)CompanySettingHelper.CompanySettingTypes.StaffTimerMultiUnit);
+        var staffTimerMultiPlaceSetting = companyManager.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompany.pkId, (int)Ixnerix.Common.Constants.CompanySettings.AllowStaffClockForAllUnits);
 
         // Station and schema are read from the existing cookie so the dropdowns reflect what this
         // computer is currently using.
@@ -280,7 +280,7 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerSettings : System.Web.UI.User
 
         // Update multiplace setting
         bool val_bool = ddlMultiUnitStaffTimer.SelectedValue.ToLower() == "true";
-        companyManager.SaveOrUpdateCompanySettings(currentCompany.pkId, (int)CompanySettingHelper.CompanySettingTypes.StaffTimerMultiUnit, currentUser.pkId, val_bool);
+        companyManager.SaveOrUpdateCompanySettings(currentCompany.pkId, (int)Ixnerix.Common.Constants.CompanySettings.AllowStaffClockForAllUnits, currentUser.pkId, val_bool);
 
         phInfoNotSaved.Visible = false;
 

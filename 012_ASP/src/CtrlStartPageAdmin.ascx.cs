@@ -11,7 +11,6 @@ using System.Configuration;
 using System.Web.UI.HtmlControls;
 using System.Globalization;
 using Ixnerix.Common;
-using Ixnerix.Common.Log;
 using Ixnerix.BusinessLogic.StaffTimer;
 
 public partial class ctrl_CtrlStartPageAdmin : System.Web.UI.UserControl
@@ -125,7 +124,7 @@ public partial class ctrl_CtrlStartPageAdmin : System.Web.UI.UserControl
 
         if(currComp != null)
         {
-            int? userLevel = Util.RetriveCurrentWebUser().UserLevel;
+            int? userLevel = Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser().UserLevel;
 
             if (userLevel > 400 && userLevel != null)
             {

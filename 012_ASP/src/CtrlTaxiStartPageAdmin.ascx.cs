@@ -19,20 +19,20 @@ public partial class ctrl_CtrlTaxiStartPageAdmin : System.Web.UI.UserControl
 
         switch (IxbeDex.CurrentUser.User.UserLevel)
         {
-            case (int)IxnerixCommonEnums.UserLevel.Large:
+            case (int)GlobalEnums.UserLevel.boss:
                 pnlAdmin.Visible = false;
                 pnlBoss.Visible = true;
                 pnlUser.Visible = false;
                 pnlNewsFromResursbokning.Visible = false;
                 break;
-            case (int)IxnerixCommonEnums.UserLevel.Admin:
+            case (int)GlobalEnums.UserLevel.admin:
                 pnlAdmin.Visible = true;
                 pnlBoss.Visible = false;
                 pnlUser.Visible = false;
                 pnlNewsFromResursbokning.Visible = true;
                 break;
             
-            case (int)IxnerixCommonEnums.UserLevel.Management:
+            case (int)GlobalEnums.UserLevel.user:
                 pnlAdmin.Visible = false;
                 pnlBoss.Visible = false;
                 pnlUser.Visible = true;

@@ -59,12 +59,12 @@ public partial class _Default : MELVALIN.Site.Page
 
         try
         {
-            string companyKey = new Ixnerix.Common.GlobalFunctions().GetSpecificValueFromStaffTimerCookie("companyId");
+            string companyKey = new GlobalFunctions().GetSpecificValueFromStaffTimerCookie("companyId");
 
             if (string.IsNullOrEmpty(firstName))
-                return new Ixnerix.Common.bq<int, string>(-1, "Förnamn är obligatoriskt");
+                return new { ID = -1, Msg = "Förnamn är obligatoriskt" };
             if (string.IsNullOrEmpty(lastName))
-                return new Ixnerix.Common.bq<int, string>(-1, "Efternamn är obligatoriskt");
+                return new { ID = -1, Msg = "Efternamn är obligatoriskt" };
 
             Ixnerix.DataAccessLayer.tblUsers newUser = new Ixnerix.DataAccessLayer.tblUsers();
 
@@ -88,10 +88,10 @@ public partial class _Default : MELVALIN.Site.Page
                 Ixnerix.DataAccessLayer.tblEmployeeGroup newEmployeeGroup = Ixnerix.DataAccessLayer.tblEmployeeGroup.CreatetblEmployeeGroup(newId.ToString(), "Skapad via stämpelklockan", "Skapad via stämpelklockan", true);
                 string newEmployeeGroupKey = "";
 
-                var retVal = Ixnerix.DataAccessLayer.EmployeeGroupDB.Instance.Create(newEmployeeGroup, ref newEmployeeGroupKey, companyKey);
+                var retVal = Ixnerix.DataAccessLayer.EmployeeGroupDB.Instance.Create(newEmployeeGroup, out newEmployeeGroupKey, companyKey);
 
                 if (retVal == false)
-                    return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+                    return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
 
                 egId = newEmployeeGroupKey;
             }
@@ -102,10 +102,10 @@ public partial class _Default : MELVALIN.Site.Page
             string userPassword = "";
 
             UserManger userManger = new UserManger();
-            userManger.CreateStafftimeUsers(newUser, companyKey, ref userPassword, ref webUserKey);
+            userManger.CreateStafftimeUsers(newUser, companyKey, out userPassword, out webUserKey);
 
             if (webUserKey == "")
-                return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+                return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
 
 
 
@@ -117,13 +117,13 @@ public partial class _Default : MELVALIN.Site.Page
 
 
             if (!string.IsNullOrEmpty(errorMessage))
-                return new Ixnerix.Common.bq<int, string>(-1, errorMessage);
+                return new { ID = -1, Msg = errorMessage };
             else
-                return new Ixnerix.Common.bq<int, string>(0, "Ny användare skapad. Stämplar in...");
+                return new { ID = 0, Msg = "Ny användare skapad. Stämplar in..." };
         }
         catch (Exception ex)
         {
-            return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+            return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
         }
 
 
@@ -150,19 +150,19 @@ public partial class _Default : MELVALIN.Site.Page
             UserManger userManger = new UserManger();
 
             if (string.IsNullOrEmpty(username))
-                return new Ixnerix.Common.bq<int, string>(-1, "Användarnamn är obligatoriskt");
+                return new { ID = -1, Msg = "Användarnamn är obligatoriskt" };
             if (username == "admin")
-                return new Ixnerix.Common.bq<int, string>(-1, "Ogiltigt användarnamn");
+                return new { ID = -1, Msg = "Ogiltigt användarnamn" };
 
 
             if (userManger.ChangePswrdLink(username))
-                return new Ixnerix.Common.bq<int, string>(0, "Länk för att uppdatera lösenord skickad.");
+                return new { ID = 0, Msg = "Länk för att uppdatera lösenord skickad." };
             else
-                return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+                return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
         }
         catch (Exception ex)
         {
-            return new Ixnerix.Common.bq<int, string>(-1, "Något gick fel, avbryt och försök igen.");
+            return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
         }
 
 

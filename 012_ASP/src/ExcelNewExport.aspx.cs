@@ -2,10 +2,6 @@ using System;
 using ClosedXML.Excel;
 using System.Web;
 using System.Web.UI;
-using MELVALINFunctions;
-using Ixnerix.BusinessLogic.CommonServices;
-using Ixnerix.BusinessLogic.Schema;
-using AppStart;
 using IxbeDex;
 
 public class Ajax_export_ExcelNewExport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState

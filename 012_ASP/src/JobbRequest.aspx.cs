@@ -130,7 +130,7 @@ public partial class Ajax_taxi_JobbRequest : System.Web.UI.Page
             evt.Count = eventCount;
 
             string ticketNumbers = "";
-            if (sm.CreateEvent(evt, out ticketNumbers,false))
+            if (sm.CreateEvent(evt, ref ticketNumbers,false))
                 return ticketNumbers;
         }
         return "";

@@ -65,7 +65,7 @@ public partial class Ajax_ManageTimeOffRequest : System.Web.UI.Page
                 try
                 {
                     string ertext = "";
-                    if (SchemaManager.Instance.AllowSwapEventRequest(ev.pkId, evTarget.pkId, rCode, out ertext) == 1)
+                    if (SchemaManager.Instance.AllowSwapEventRequest(ev.pkId, evTarget.pkId, rCode, ref ertext) == 1)
                     {
                         string message = "Hej, din förfrågan om byte för pass " + GlobalFunctions.CreateSMSDateText(ev) +
                                 " (" + stationNameForEventB + " / " + scheamNameForEventB + ") med " + uTarget.FullName +

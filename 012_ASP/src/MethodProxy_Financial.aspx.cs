@@ -3,7 +3,6 @@ using System.Web.Services;
 using System.Data;
 using Ixnerix.DataAccessLayer;
 using System.Collections.Generic;
-using GridviewDepth;
 using System;
 using System.Linq;
 

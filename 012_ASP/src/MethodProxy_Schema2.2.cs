@@ -252,7 +252,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                     string userId = ((tblUsers) IxbeDex.CurrentUser.User).pkId;
                     DateTime mondayFirst = GlobalFunctions.GetMondayFromDate(dayStartDate);
                     
-                    retVal = manager.CreateRepeatingEventFromDatesAndManualInput(mondayFirst, dayEndDate, days, eventId, interval2, userId, out doubleBookedEventsList);
+                    retVal = manager.CreateRepeatingEventFromDatesAndManualInput(mondayFirst, dayEndDate, days, eventId, interval2, userId, ref doubleBookedEventsList);
                     if (retVal.Item1)
                         returnObject.status = "ok";
                     else
@@ -303,7 +303,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteAllSelectedEvents", ex, periodStart, periodEnd, userIds, eventIds, customEvents);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteAllSelectedEvents", ex, periodStart, periodEnd, userIds, eventIds, customEvents);
             return false;
         }
     }
@@ -341,7 +341,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteAllEventsInSeries", ex, eventId, option);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteAllEventsInSeries", ex, eventId, option);
             return false;
         }
     }
@@ -371,7 +371,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                 string schemaId = CurrentState.SelectedSchema;
 
 
-                if (manager.CopyEventsFromUserAndPeriodToNewUser(panelRenderFromDate, panelRenderEndDate, userId, newUserId, usersManagedByUserId, companyId, schemaId, out doubleBookedEventsList, out overstaffedEventList, out competenceEventList))
+                if (manager.CopyEventsFromUserAndPeriodToNewUser(panelRenderFromDate, panelRenderEndDate, userId, newUserId, usersManagedByUserId, companyId, schemaId, ref doubleBookedEventsList, ref overstaffedEventList, ref competenceEventList))
                     returnObject.status = "ok";
                 else
                     returnObject.status = "Inga pass kunde kopieras av okänd anledning";
@@ -428,7 +428,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateSingleMessage",
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateSingleMessage",
             ex, periodStart, periodEnd, userIds, needs, dynamicStartAddDate, schemaId);
             return false;
         }
@@ -460,7 +460,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateMessage", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateMessage", ex);
             return null;
         }
     }
@@ -476,7 +476,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateSingleMessage",
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateSingleMessage",
             ex);
             return null;
         }
@@ -496,7 +496,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateRepeatingMessage",
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateRepeatingMessage",
             ex, message, date, startDate, endDate, days, eventId, interval, repeatTimes, frequency);
             return null;
         }
@@ -559,7 +559,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateDateList",
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateDateList",
             ex, date, startDate, days, interval, repeatTimes);
             return null;
         }
@@ -585,7 +585,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteMessage",
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteMessage",
             ex, messageId, date);
             return false;
         }
@@ -633,7 +633,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             }
         };
 
-        if (eventTypeClassification == (int)ServiceFunctions.EventTypeClassification.Frånvaro)
+        if (eventTypeClassification == (int)Constants.EventTypeClassification.ABSENCE_EVENT)
             eventType.TimeStart = new TimeSpan(6, 0, 0);  // Sätter alla frånvarostimmar till lika för att inte crasha left outer join med overstaffing
         else
             eventType.TimeStart = Convert.ToDateTime(timeStart).TimeOfDay;
@@ -647,10 +647,10 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
         eventType.TimeUnit = (int)(endTime2 - startTime).TotalMinutes;
 
-        if (manager.CreateEventType(eventType, IxbeDex.CurrentUser.CompanyId, out eventTypeId))
+        if (manager.CreateEventType(eventType, IxbeDex.CurrentUser.CompanyId, ref eventTypeId))
         {
             if ((dateStart == date.Replace("/", "-") && dateEnd == date.Replace("/", "-")) || String.IsNullOrEmpty(dateStart) || String.IsNullOrEmpty(dateEnd))
-                return AddEventToAvaliableSchema(eventTypeId, date, ((tblUsers)IxbeDex.CurrentUser.User).pkId);
+                return AddEventToAvaliableSchema(eventTypeId, date, ((tblUsers)IxbeDex.CurrentUser.User).pkId, 0);
             else
                 return AddMultipleEventsToAvaliableSchema(eventTypeId, dateStart, dateEnd, ((tblUsers)IxbeDex.CurrentUser.User).pkId);
         }
@@ -672,7 +672,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "staffNeedsQueueUser", ex, currentUser, eventId);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "staffNeedsQueueUser", ex, currentUser, eventId);
             return new { ret = -1, reason = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten." };
         }
     }
@@ -690,7 +690,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "staffNeedsQueueUser", ex, currentUser, eventId);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "staffNeedsQueueUser", ex, currentUser, eventId);
             return new { ret = -1, reason = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten." };
         }
     }

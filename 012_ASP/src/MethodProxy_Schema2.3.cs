@@ -24,7 +24,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
         GlobalFunctions.AjaxUserLoggedOutMessage("../");
 
         var schemaManager = SchemaManager.Instance;
-        var messageManager = MessageManager.Instance;
+        var messageManager = Ixnerix.BusinessLogic.MessageManager.Instance;
 
         tblEvent SwapEvent = schemaManager.RetriveEventWithEventType(swapEventId);
 
@@ -78,7 +78,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
         foreach (tblSchemaOwnerMapping mOwner in mOwners)
         {
             tblUsers owner = um.RetriveUser(mOwner.FkUserId);
-            schemaManager.CreateRequestEventMapping(requestCode, workEvent.pkId, mOwner.FkUserId, Constants.RequestEventMappingType.SwapRequest, SwapEvent.pkId);
+            schemaManager.CreateRequestEventMapping(requestCode, workEvent.pkId, mOwner.FkUserId, Constants.RequestEventMappingType.RequestSwapByUser, SwapEvent.pkId);
 
             string msg = string.Format(msgMessageText, 
                 requestUser.FullName, 
@@ -94,7 +94,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
             );
 
 
-            var mm = MessageManager.Instance;
+            var mm = Ixnerix.BusinessLogic.MessageManager.Instance;
             Mail mail = new Mail
             {
                 MapId = requestCode,
@@ -120,7 +120,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
     {
         GlobalFunctions.AjaxUserLoggedOutMessage("../");
 
-        var messageManager = MessageManager.Instance;
+        var messageManager = Ixnerix.BusinessLogic.MessageManager.Instance;
         var sm = SchemaManager.Instance;
 
         string result = "Din begäran kunde ej slutföras. Passet verkar vara låst. Prata med din schemaläggare.";
@@ -180,9 +180,9 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 {
                     string cellPhone = user.tblUsersExtended.FirstOrDefault().cellPhone;
 
-                    SchemaManager.Instance.CreateRequestEventMapping(msgRequestCode, e.pkId, owner.FkUserId, Constants.RequestEventMappingType.TimeOffRequest);
+                    SchemaManager.Instance.CreateRequestEventMapping(msgRequestCode, e.pkId, owner.FkUserId, Constants.RequestEventMappingType.RequestChange);
                     
-                    var mm = MessageManager.Instance;
+                    var mm = Ixnerix.BusinessLogic.MessageManager.Instance;
 
                     Mail mail = new Mail
                     {
@@ -205,7 +205,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                         "Begäran om borttagning av pass",
                         smsMessageText,
                         msgRequestCode,
-                        MessageManager.MessageTypesId.SCHEMA_Timeoff,
+                        Ixnerix.BusinessLogic.MessageManager.MessageTypesId.MakeTimeOffRequest,
                         currUser.FkCompanyId,
                         sendDate,
                         user.Email,
@@ -230,7 +230,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
     {
         GlobalFunctions.AjaxUserLoggedOutMessage("../");
 
-        var messageManager = MessageManager.Instance;
+        var messageManager = Ixnerix.BusinessLogic.MessageManager.Instance;
         var sm = SchemaManager.Instance;
 
         string result = "Din begäran kunde ej slutföras. Passet verkar vara låst. Prata med din schemaläggare.";
@@ -281,9 +281,9 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 {
                     string cellPhone = user.tblUsersExtended.FirstOrDefault().cellPhone;
 
-                    SchemaManager.Instance.CreateRequestEventMapping(msgRequestCode, e.pkId, owner.FkUserId, Constants.RequestEventMappingType.TimeOffRequest);
+                    SchemaManager.Instance.CreateRequestEventMapping(msgRequestCode, e.pkId, owner.FkUserId, Constants.RequestEventMappingType.RequestChange);
 
-                    var mm = MessageManager.Instance;
+                    var mm = Ixnerix.BusinessLogic.MessageManager.Instance;
 
                     Mail mail = new Mail
                     {
@@ -306,7 +306,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                         "Begäran om borttagning av pass",
                         smsMessageText,
                         msgRequestCode,
-                        MessageManager.MessageTypesId.SCHEMA_Timeoff,
+                        Ixnerix.BusinessLogic.MessageManager.MessageTypesId.MakeTimeOffRequest,
                         currUser.FkCompanyId,
                         sendDate,
                         user.Email,
@@ -355,7 +355,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
             eventToMove.dateStart = eventToReplace.dateStart.Date;
             eventToMove.dateEnd = eventToReplace.dateEnd.Date;
 
-            bool doubleBooked = sm.IsDoubledBooked(eventToMove, out unFinishedMessage, out movingOnTopMessage);
+            bool doubleBooked = sm.IsDoubledBooked(eventToMove, ref unFinishedMessage, ref movingOnTopMessage);
 
             //Noting stops us from flyttning here
             if (!doubleBooked || unFinishedMessage == eventToReplace.pkId)
@@ -402,15 +402,15 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
         foreach (tblEvent e in events)
         {
             DateTime date = e.dateStart;
-            string result = MoveEvent(date.ToShortDateString(), e.pkId, moveToEventId, false, false);
+            string result = MoveEvent(date.ToShortDateString(), e.pkId, moveToEventId, false, false, true);
             if (result == "ok")
                 moved += 1;
         }
 
         if(moved == events.Count)
-            return new bv<int, string>(1, "Alla pass flyttades till rörligt behov");
+            return new { ID = 1, Msg = "Alla pass flyttades till rörligt behov" };
         else
-            return new bv<int, string>(-1, "Alla pass kunde inte flyttas, kontrollera schemat.");
+            return new { ID = -1, Msg = "Alla pass kunde inte flyttas, kontrollera schemat." };
     }
 
     [WebMethod]
@@ -428,7 +428,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 List<tblUserCompetence> competences = CompetenceManager.ListUsersCompetences(userId);
                 if (competences.Any())
                 {
-                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId == competenceId);
+                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId);
                     if (comp == null)
                     {
                         usersWithoutCompetence.Add(userId);
@@ -446,7 +446,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 {
                     tblEvent evt = sm.RetriveEvent(e);
                     DateTime date = evt.dateStart;
-                    string result = MoveEvent(date.ToShortDateString(), evt.pkId, moveToEventId, false, false);
+                    string result = MoveEvent(date.ToShortDateString(), evt.pkId, moveToEventId, false, false, true);
                     if (result == "ok")
                         moved += 1;
                 }
@@ -456,16 +456,16 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
             }
 
             if (count > 0)
-                return new bv<int, string>(-1, "Alla pass kunde inte flyttas, kontrollera schemat.");
+                return new { ID = -1, Msg = "Alla pass kunde inte flyttas, kontrollera schemat." };
             else
-                return new bv<int, string>(1, "Alla pass flyttades till rörligt behov");
+                return new { ID = 1, Msg = "Alla pass flyttades till rörligt behov" };
         }
         catch (Exception e)
         {
             DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "MoveCompetenceEventsToNeed_Bulk", e,
                 new object[] { eventTypeId, competenceId });
 
-            return new bv<int, string>(-1, "Tekniskt fel. Ladda om sidan och försök igen");
+            return new { ID = -1, Msg = "Tekniskt fel. Ladda om sidan och försök igen" };
         }
     }
 
@@ -481,9 +481,9 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 deleted += 1;
         }
         if (deleted == events.Count)
-            return new bv<int, string>(1, "Alla pass har tagits bort");
+            return new { ID = 1, Msg = "Alla pass har tagits bort" };
         else
-            return new bv<int, string>(-1, "Alla pass kunde inte tas bort, kontrollera schemat.");
+            return new { ID = -1, Msg = "Alla pass kunde inte tas bort, kontrollera schemat." };
     }
 
     [WebMethod]
@@ -501,7 +501,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 List<tblUserCompetence> competences = CompetenceManager.ListUsersCompetences(userId);
                 if (competences.Any())
                 {
-                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId == competenceId);
+                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId);
                     if (comp == null)
                     {
                         usersWithoutCompetence.Add(userId);
@@ -525,16 +525,16 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
             }
 
             if (count > 0)
-                return new bv<int, string>(-1, "Alla pass kunde inte tas bort, kontrollera schemat.");
+                return new { ID = -1, Msg = "Alla pass kunde inte tas bort, kontrollera schemat." };
             else
-                return new bv<int, string>(1, "Alla pass har tagits bort");
+                return new { ID = 1, Msg = "Alla pass har tagits bort" };
         }
         catch (Exception e)
         {
             DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "DeleteCompetenceEvents_Bulk", e,
                 new object[] { eventTypeId, competenceId });
 
-            return new bv<int, string>(-1, "Tekniskt fel. Ladda om sidan och försök igen");
+            return new { ID = -1, Msg = "Tekniskt fel. Ladda om sidan och försök igen" };
         }
     }
 	#endregion

@@ -45,7 +45,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
                 BreakInMinutes = null
             };
 
-            if (!schemaManager.CreateEventType(eventType, IxbeDex.CurrentCompany.GetCompany().pkId, out newEventTypePkId)) return "Passet Ledigt kunde inte hittas.";
+            if (!schemaManager.CreateEventType(eventType, IxbeDex.CurrentCompany.GetCompany().pkId, ref newEventTypePkId)) return "Passet Ledigt kunde inte hittas.";
 
             eventType.pkId = newEventTypePkId;
         }
@@ -73,7 +73,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
             string errorMessageForNeedTimeRemainings = "";
 
 
-            if (schemaManager.CreateEvent(newEvent, out eventId, out errorMessageForNeedTimeRemainings, true))
+            if (schemaManager.CreateEvent(newEvent, ref eventId, ref errorMessageForNeedTimeRemainings, true))
             {
                 string messageBody = String.Format("{0} har lagt till nytt pass: {2} ({1}) ", IxbeDex.CurrentUser.User.FullName, newEvent.FkEventTypeId, eventType.DisplayDateLableAndName);
 
@@ -179,7 +179,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception exception)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateAbsence", exception, new object[] { dataObj });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateAbsence", exception, new object[] { dataObj });
         }
 
         return "Kunde inte skapa frånvaro. Prova att ladda om sidan. Om problemet kvarstår, kontakta support";
@@ -231,7 +231,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GetUsersToSendMessagesTo", e, new object[] { });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GetUsersToSendMessagesTo", e, new object[] { });
         }
         return error;
     }
@@ -301,7 +301,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SendSickLeaveNotice", e, new object[] { });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SendSickLeaveNotice", e, new object[] { });
             return "Det uppstod ett fel.";
         }
     }
@@ -321,7 +321,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "IsSchemaOwner", e, new object[] { });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "IsSchemaOwner", e, new object[] { });
             return false;
         }
     }
@@ -387,20 +387,20 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
             var eventTypeToCopy = tuple.Item2;
             var schemaId = tuple.Item3;
             
-            string eventTypeId;
+            string eventTypeId = null;
             //Save the eventtype
-            if (SchemaManager.Instance.CreateEventType(eventTypeToCopy, IxbeDex.CurrentCompany.GetCompany().pkId, out eventTypeId))
+            if (SchemaManager.Instance.CreateEventType(eventTypeToCopy, IxbeDex.CurrentCompany.GetCompany().pkId, ref eventTypeId))
             {
                 eventTypeToCopy.pkId = eventTypeId;
-                string type;
+                string type = null;
                 //Save the event
-                return SchemaManager.Instance.CreateEventFromAbsence(eventToCopy, out type, eventTypeId, schemaId, IxbeDex.CurrentUser.User.pkId, IxbeDex.CurrentCompany.CurrentStaffNeedsDynamicUser());
+                return SchemaManager.Instance.CreateEventFromAbsence(eventToCopy, ref type, eventTypeId, schemaId, IxbeDex.CurrentUser.User.pkId, IxbeDex.CurrentCompany.CurrentStaffNeedsDynamicUser());
             }
             return false;
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateNeedFromEvent", e, new object[] { });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateNeedFromEvent", e, new object[] { });
             return false;
         }
     }
@@ -486,7 +486,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "CreateAndUpdateOrderBySchemaAndUsers", e, new object[] { sortOrderEnum });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "CreateAndUpdateOrderBySchemaAndUsers", e, new object[] { sortOrderEnum });
             return false;
         }
     }
@@ -508,7 +508,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SaveCustomUserOrder", e, userIdArray);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SaveCustomUserOrder", e, userIdArray);
             return false;
         }
     }
@@ -527,7 +527,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SaveCustomUserOrder", e, new object[] { userId, orderId});
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SaveCustomUserOrder", e, new object[] { userId, orderId});
             return false;
         }
     }
@@ -554,7 +554,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateAndUpdateOrderBySchemaAndUsers", e, new object[] { userId });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateAndUpdateOrderBySchemaAndUsers", e, new object[] { userId });
             return 0;
         }
     }
@@ -579,7 +579,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
 
             if (overtimeResult > 0)
             {
-                return new Pair<int, string>(-1, "Passet har timklassen Övertid - Komptid vilken måste tas bort innan passet kan delas");
+                return new { ReturnValue = -1, Message = "Passet har timklassen Övertid - Komptid vilken måste tas bort innan passet kan delas" };
             }
 
             bool createStaffNeedBool;
@@ -589,13 +589,13 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
             }
             else
             {
-                return new Pair<int, string>(-1, "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten.");
+                return new { ReturnValue = -1, Message = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten." };
             }
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SplitEvent", e, new object[] { firstEventEndTime, secondEventStartTime, createStaffNeed });
-            return new Pair<int, string>(-1, "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten.");
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SplitEvent", e, new object[] { firstEventEndTime, secondEventStartTime, createStaffNeed });
+            return new { ReturnValue = -1, Message = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten." };
         }
     }
     #endregion
@@ -689,7 +689,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "ResetFlexSaldo", e, new object[] {  });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "ResetFlexSaldo", e, new object[] {  });
             return false;
         }
     }
@@ -711,7 +711,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "ChangeFlexSaldoForUser", e, new object[] { });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "ChangeFlexSaldoForUser", e, new object[] { });
             return false;
         }
     }

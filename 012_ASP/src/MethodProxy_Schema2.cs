@@ -118,7 +118,7 @@ public partial class MethodProxy_Schema2
                         {
                             tblEventClass ec = CreateEventClass(fkEventTypeId, fkEventClassTypeId, startTime, endTime, factor, exportClassDespiteAbsence);
 
-                            if (ec != null && ec.fkEventClassTypeId == (int)EventClassType.Overtid)
+                            if (ec != null && ec.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                                 totalOvertimeFromRow += (int)(ec.factor * SchemaManager.Instance.ClassTimeUnit(ec.StartTime, ec.EndTime));
                         }
                     }
@@ -140,7 +140,7 @@ public partial class MethodProxy_Schema2
             }
             catch(Exception ex)
             {
-                DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateEventClassesFromEventInfo", ex, fkEventTypeId, eventInfo);
+                DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateEventClassesFromEventInfo", ex, fkEventTypeId, eventInfo);
                 return false;
             }
         }
@@ -153,7 +153,7 @@ public partial class MethodProxy_Schema2
             }
             catch(Exception ex)
             {
-                DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateEventAddonsFromEventInfo", ex, fkEventTypeId, eventInfo);
+                DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateEventAddonsFromEventInfo", ex, fkEventTypeId, eventInfo);
                 return false;
             }
         }
@@ -171,7 +171,7 @@ public partial class MethodProxy_Schema2
             }
             catch(Exception ex)
             {
-                DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateCompetencesFromEventInfo", ex, fkEventTypeId, eventInfo);
+                DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CreateCompetencesFromEventInfo", ex, fkEventTypeId, eventInfo);
             }
             return false;
         }
@@ -452,7 +452,7 @@ public partial class MethodProxy_Schema2
                                 CompetenceManager.AddCompetencesToEventType(currentEvent.FkEventTypeId, competencesString);
                             }
                         }
-                        LogManager.LogEvent(currentEvent, false);
+                        Ixnerix.BusinessLogic.LogManager.LogEvent(currentEvent, false);
                         transactionScope.Complete();
                         return new { status = 0, msg = "Du har tagit en del av passet." };
                     }
@@ -468,7 +468,7 @@ public partial class MethodProxy_Schema2
                 catch(Exception ex)
                 {
                     transactionScope.Dispose();
-                    DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CloneStaffNeedsAndMoveToUser", ex, pkId, newStartTime, newEndTime);
+                    DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CloneStaffNeedsAndMoveToUser", ex, pkId, newStartTime, newEndTime);
                     return new { status = -1, msg = "Något gick fel, ladda om sida och prova igen. Ifall felet återstår kontakta supporten."};
                 }
             }
@@ -512,7 +512,7 @@ public partial class MethodProxy_Schema2
             }
             catch(Exception ex)
             {
-                DBErrorLog.Log(Util.RetriveCurrentWebUser(), "CreatingStaffNeedFromStaffNeedSplit", ex, newStaffNeed);
+                DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "CreatingStaffNeedFromStaffNeedSplit", ex, newStaffNeed);
                 return "";
             }
         }

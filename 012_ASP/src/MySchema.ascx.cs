@@ -10,7 +10,6 @@ using Ixnerix.DataAccessLayer;
 using IxbeDex;
 using Ixnerix.DataAccessLayer.Salary;
 using Ixnerix.Common;
-using Ixnerix.ManualMessageSystem;
 using ClosedXML.Excel;
 using System.Globalization;
 using Ixnerix.MessageSystem;
@@ -85,7 +84,7 @@ public partial class ctrl_schema_MySchema : System.Web.UI.UserControl, IPostBack
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MySchema", "Page_Load", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MySchema", "Page_Load", ex);
         }
     }
     /// <summary>

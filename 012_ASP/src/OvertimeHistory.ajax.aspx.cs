@@ -9,6 +9,8 @@ using Ixnerix.DataAccessLayer;
 
 public partial class Ajax_overtime_OvertimeHistory : System.Web.UI.Page
 {
+    // tblEventClassType id of the clock-in/clock-out class (lookup row 1)
+    private enum EventClassTypes { BeginEnd2Clock = 1 }
     #region ManagerVariables
 
     private readonly UserManger um = new UserManger();
@@ -47,22 +49,22 @@ public partial class Ajax_overtime_OvertimeHistory : System.Web.UI.Page
             string foundInEvent = triggerName + " av " + modifiedBy;
             switch (triggerId)
             {
-                case (int)OvertimeTrigger.Overtime:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.ÖvertidKomptid:
                     foundInEvent = foundInEvent + "";
                     break;
-                case (int)OvertimeTrigger.ManuallyUpdated:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.Ändrat:
                     foundInEvent = foundInEvent + "";
                     break;
-                case (int)OvertimeTrigger.Payout:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.KompledighetBorttagen:
                     foundInEvent = foundInEvent + "";
                     break;
-                case (int)OvertimeTrigger.OvertimeRecalculation:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.TimklassBorttagen:
                     foundInEvent = foundInEvent + "";
                     break;
-                case (int)OvertimeTrigger.TimeBank:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.Kompledighet:
                     foundInEvent = foundInEvent + "";
                     break;
-                case (int)OvertimeTrigger.RemovedOvertime:
+                case (int)Ixnerix.Common.Constants.OvertimeTrigger.PassBorttaget:
                     return "Komptid ändrad av " + modifiedBy;
                 default:
                     return "";

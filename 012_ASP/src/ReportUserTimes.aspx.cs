@@ -1,6 +1,5 @@
 using Ixnerix;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.Schema;
 using Ixnerix.BusinessLogic.StaffTimer;
 using Ixnerix.DataAccessLayer;
 using System;
@@ -78,7 +77,7 @@ public partial class Ajax_reporttime_ReportUserTimes : System.Web.UI.Page
                 staffTimeObject.tblSchema = new tblSchema { pkId = schemaId };
 
                 string INnewPkId = "";
-                bool status = Manager.Instance.Create(staffTimeObject,ref INnewPkId,userId, 3, "", 0);
+                bool status = Manager.Instance.Create(staffTimeObject,out INnewPkId,userId, 3, "", 0);
                 if (status)
                 {
                     success.status = "ok";

@@ -306,7 +306,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
         if (parsedFromDate && parsedToDate)
         {
-            return SchemaManager.Instance.DeleteEventsForUserAndPeriodAndSchemaSafe(userId, fromDateValParse, toDateValParse, IxbeDex.CurrentState.SelectedSchema);
+            return SchemaManager.Instance.DeleteEventsForUserAndPeriodAndSchemaSafe(userId, fromDateValParse, toDateValParse, CurrentState.SelectedSchema);
         }
         return "Kan inte ta bort några pass. Start eller slutdatum för perioden kan inte räknas ut. Kanske är det inmatat i fel format?";
     }
@@ -329,7 +329,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         if (evt != null)
         {
             orginalEventNotNull = true;
-            eventIsVisitor = evt.tblEventType.FkEventTypeClassificationId == (int)Enums.EventTypeClassification.Visitor;
+            eventIsVisitor = evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT;
         }
         else
         {
@@ -397,7 +397,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                 if (eventClass != null)
                     Overtime.CreateOrUpdateOvertime(userId, addErr, eventClass);
                 
-                LogManager.LogEvent(eventAdded);
+                Ixnerix.BusinessLogic.LogManager.LogEvent(eventAdded, false);
 
                 var eventToMove = CreateEventInfoFromWeb(eventAdded, eventAdded.FkUserId, eventAdded.WorkStartDateTime.ToString("HH:mm"), eventAdded.WorkEndDateTime.ToString("HH:mm"), eventAdded.pkId);
                 bool passOk = AllowShemaHours(date, eventToMove, eventAdded, true);
@@ -543,31 +543,29 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                             startdate2 = e.WorkStartDateTime.ToString("HH:mm"),
                             enddate2 = e.WorkEndDateTime.ToString("HH:mm"),
                             startnumber =
-                                sm.GetNoOfMinutesBetweenDates(earliestEventStartHour, e.WorkStartDateTime.Date,
-                                    e.WorkStartDateTime),
+                                (int)(e.WorkStartDateTime - earliestEventStartHour).TotalMinutes,
                             endnumber =
-                                sm.GetNoOfMinutesBetweenDates(earliestEventStartHour, e.WorkStartDateTime.Date,
-                                    e.WorkEndDateTime),
+                                (int)(e.WorkEndDateTime - earliestEventStartHour).TotalMinutes,
                             row = e.row,
                             eventTypeId = e.tblEventType.pkId,
-                            eventChancable = e.Changeable ? 1 : 0,
-                            eventDoubleBookable = e.Doublebookingconfirmed ? 1 : 0,
+                            eventChancable = e.IsAttested ? 0 : 1,
+                            eventDoubleBookable = 0,
                             name = e.tblEventType.Name,
-                            tooltip = e.tblEventType.Tooltip,
-                            eventNoteStaffTooltip = e.NoteStaffAndCustomer,
+                            tooltip = e.tblEventType.DisplayDateLableAndName,
+                            eventNoteStaffTooltip = e.Subject,
                             eventDescription = e.Body,
                             eventIsAttested = e.IsAttested ? 1 : 0,
                             eventHasStaffTime = e.HasStaffTime ? 1 : 0,
-                            eventHasEarlierEvent = sm.EventHasEarlierEvent(e),
-                            eventHasLaterEvent = sm.EventHasLaterEvent(e),
-                            eventTypeDescription = e.tblEventType.Description,
-                            color = "#" + e.tblEventType.prefixcolor,
+                            eventHasEarlierEvent = eventForUserList.Any(o => o.pkId != e.pkId && o.WorkEndDateTime <= e.WorkStartDateTime && o.WorkEndDateTime.Date == e.WorkStartDateTime.Date),
+                            eventHasLaterEvent = eventForUserList.Any(o => o.pkId != e.pkId && o.WorkStartDateTime >= e.WorkEndDateTime && o.WorkStartDateTime.Date == e.WorkEndDateTime.Date),
+                            eventTypeDescription = e.tblEventType.Alias,
+                            color = "#" + e.tblEventType.Color,
                             resource = e.fkOriginalNeedEventId != null ? "true" : "false",
-                            request = e.SchedulingIsRequest ? "true" : "false",
-                            staffrepeat = e.IsRepeatEvent ? "true" : "false",
+                            request = e.tblRequestEventMapping.Any() ? "true" : "false",
+                            staffrepeat = e.fkRepeaterEventId != null ? "true" : "false",
                             creator = e.tblUsersCreateBy == null ? "" : e.tblUsersCreateBy.FullName,
-                            eventCompetences = CompetenceManager.PrintCompetencesString(e.tblEventType),
-                            eventParticipants = sm.ListParticipantsForEvent(e.pkId)
+                            eventCompetences = string.Join(", ", e.tblEventType.tblEventTypeCompetence.Select(c => c.tblCompetence.competenceName)),
+                            eventParticipants = e.tblEventUserMapping.Where(m => m.dateTimeRemoved == null).Select(m => m.tblUsers.FullName)
                         }).Distinct()
                 };
 
@@ -586,7 +584,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             SchemaManager sm = SchemaManager.Instance;
 
             //Collect Events for date
-            List<tblEvent> events = sm.GetEventFromDateIdOnlyAvaliableEvents(startDateParsed.AddDays(-1), startDateParsed.AddDays(1), CurrentCompany.GetCompanyItem()).Where(ec => ec.tblEventType.FkEventTypeClassificationId != (int)Enums.EventTypeClassification.ServiceObject).ToList();
+            List<tblEvent> events = sm.GetEventFromDateIdOnlyAvaliableEvents(startDateParsed.AddDays(-1), startDateParsed.AddDays(1), CurrentCompany.GetCompanyItem()).Where(ec => ec.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT).ToList();
 
             if (events != null)
             {

@@ -17,7 +17,7 @@ using Ixnerix.BusinessLogic;
 using MELVALIN.Site;
 using IxbeDex;
 
-public partial class MethodProxy_Schema2 : Page
+public partial class MethodProxy_Schema2 : System.Web.UI.Page
 {
     [WebMethod]
     public static object GetEventsFromDate(string startdate, int days, string skipRollOut, string imageLinkStyle)
@@ -45,7 +45,7 @@ public partial class MethodProxy_Schema2 : Page
 
         // Any level at or above TemporaryAdministrator counts as admin. Schema owners below are
         // promoted as well.
-        if (((tblUsers)CurrentUser.User).UserLevel >= (int)AccessLevels.TemporaryAdministrator)
+        if (((tblUsers)CurrentUser.User).UserLevel >= (int)Ixnerix.Common.Constants.UserLevel.Administrator)
             userIsAdmin = true;
 
         //Is this user in the list of schema owners?
@@ -88,7 +88,7 @@ public partial class MethodProxy_Schema2 : Page
 
             //load calendar list
             var avalibleEventList = schemaManager.GetEventFromDateIdOnlyAvaliableEvents(startDate.AddDays(-1), endDate.AddDays(1), CurrentCompany.GetCompanyItem())
-                .Where(ec => ec.tblEventType.FkEventTypeClassificationId != (int)EventTypeClassification.RENTAL).ToList();
+                .Where(ec => ec.tblEventType.FkEventTypeClassificationId != (int)Ixnerix.Common.Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT).ToList();
 
             List<tblEvent> eventData = new List<tblEvent>();
             List<tblEvent> ownEvents = new List<tblEvent>();
@@ -101,7 +101,7 @@ public partial class MethodProxy_Schema2 : Page
             //If the user TEMPORARY toggles on other schemas, ON THIS COMPUTER, the cookie will follow.
             if (includeAllUsers)
             {
-                ownEvents2 = schemaManager.GetEventsFromDateIdAndCompanyAndSchemaType(startDate, endDate, CurrentCompany.GetCompany().pkId, (int)SchemaType.SCHEMA).ToList();
+                ownEvents2 = schemaManager.GetEventsFromDateIdAndCompanyAndSchemaType(startDate, endDate, CurrentCompany.GetCompany().pkId, (int)Ixnerix.BusinessLogic.SchemaType.SCHEMA).ToList();
                 ownEvents.AddRange(ownEvents2.OrderBy(e => e.tblEventType.TimeStart));
             }
             else
@@ -127,7 +127,7 @@ public partial class MethodProxy_Schema2 : Page
 
             // Users below Planner who are not admins or owners never see events of classification
             // 14.
-            if (((tblUsers)CurrentUser.User).UserLevel < (int)AccessLevels.Planner && !userIsAdmin)
+            if (((tblUsers)CurrentUser.User).UserLevel < (int)Ixnerix.Common.Constants.UserLevel.Scheduler && !userIsAdmin)
             {
                 ownEvents = ownEvents.Where(e => e.tblEventType.FkEventTypeClassificationId != 14).ToList();
             }
@@ -195,7 +195,7 @@ public partial class MethodProxy_Schema2 : Page
 
             List<tblEvent> resultEventData;
 
-            resultEventData = eventData.Where(e => e.EventIsHeader == false).ToList();
+            resultEventData = eventData.Where(e => e.tblEventType.FkEventTypeClassificationId != (int)Ixnerix.Common.Constants.EventTypeClassification.DAILY_MESSAGE).ToList();
 
             //for wish functionality
             List<tblSchemaUsers> wishList = SchemaManager.Instance.ListUsersForSchema(schema.pkId);
@@ -320,11 +320,11 @@ public partial class MethodProxy_Schema2 : Page
 
             // A Planner with employee groups sees only users from those groups. Everyone else gets
             // the whole company.
-            if (user.UserLevel == (int)AccessLevels.Planner && UserGroup != null && UserGroup.Any())
+            if (user.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.Scheduler && UserGroup != null && UserGroup.Any())
             {
                 foreach (var userGroup in UserGroup)
                 {
-                    userList.AddRange(um.GetUserAllListFromCompanyId(CurrentUser.CompanyId, "").FindAll(e => e.UserGroups.Any(x => x.fkEmployeeGroupId == userGroup.fkEmployeeGroupId)));
+                    userList.AddRange(um.GetUserAllListFromCompanyId(CurrentUser.CompanyId, "").FindAll(e => e.tblEmployeeGroup != null && e.tblEmployeeGroup.pkId == userGroup.fkEmployeeGroupId));
                 }
             }
             else
@@ -334,15 +334,15 @@ public partial class MethodProxy_Schema2 : Page
             if (userList != null && userList.Any())
             {
                 // Plain users see only users that are not hidden, plus the group's schema admins.
-                if (user.UserLevel == (int)AccessLevels.User && schemaAdmins != null && schemaAdmins.Any())
+                if (user.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.User && schemaAdmins != null && schemaAdmins.Any())
                 {
-                    userList = userList.FindAll(u => u.IsHidden == false);
+                    userList = userList.FindAll(u => u.IsActive);
                     userList.AddRange(schemaAdmins.Select(admin => um.RetriveUser(admin.fkUserId, true)));
                 }
             }
             // When the schema shows only the current user's events, plain users are narrowed to
             // themselves, both in the user list and in the events.
-            if (user.UserLevel == (int)AccessLevels.User && CurrentState.CurrentSchema.OnlyDisplayCurrentUserEvents)
+            if (user.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.User && CurrentState.CurrentSchema.OnlyDisplayCurrentUserEvents)
             {
                 userList = userList.Where(u => u.pkId == ((tblUsers)CurrentUser.User).pkId).ToList();
                 eventData = eventData.Where(e => e.FkUserId == ((tblUsers)CurrentUser.User).pkId).ToList();
@@ -426,7 +426,7 @@ public partial class MethodProxy_Schema2 : Page
                     type="_user"
                 }),
                 other = new object() { },
-                events = staffNeedsEventList.Select(evList => new { uid = evList.tblUsers.pkId, id = evList.pkId, d = evList.dateStart.ToString("yyyy-MM-dd"), c = evList.eventPlace, imgLink = evList.GenerateImageLink(imageLinkStyle, CurrentUser.CompanyId, CurrentUser.CompanyLogo), l = evList.eventLabel, h = 0, eE = evList.tblEventType.TimeEnd, eL = evList.tblEventType.MinimumCompetencyStatusName, eS = evList.tblEventType.TimeStart, cpa = evList.tblEventType.RequiredCompetenceAreas })
+                events = staffNeedsEventList.Select(evList => new { uid = evList.tblUsers.pkId, id = evList.pkId, d = evList.dateStart.ToString("yyyy-MM-dd"), c = evList.tblSchema.name, imgLink = GetLink(evList, false, imageLinkStyle), l = evList.tblEventType.DisplayDateLableAndName, h = 0, eE = evList.tblEventType.TimeEnd, eL = string.Join(", ", evList.tblEventType.tblEventTypeCompetence.Where(c => c.requiresCompetence).Select(c => c.tblCompetence.competenceName)), eS = evList.tblEventType.TimeStart, cpa = string.Join(", ", evList.tblEventType.tblEventTypeCompetence.Select(c => c.tblCompetence.competenceName)) })
                     .GroupBy(evList => new { evList.uid, evList.id, evList.d, evList.c, evList.imgLink, evList.l, evList.h, evList.eE, evList.eL, evList.eS, evList.cpa }).Select(needGroup => new
                 {
                     uid = needGroup.Key.uid,

@@ -8,7 +8,6 @@ using Ixnerix.BusinessObject;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
-using Ixnerix.MessageSystem.Templates;
 
 using System;
 using System.Collections.Generic;
@@ -23,7 +22,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Services;
 using System.Web.Configuration;
-using System.Windows.Forms;
 using System.Transactions;
 
 public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
@@ -61,7 +59,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                 if (sourceEvent != null)
                 {
                     var disconnect = schemaManager.GetSchema(sourceEvent.FkSchemaId).DisconnectNeeds;
-                    var newEvent = Util.CloneEntity(sourceEvent);
+                    var newEvent = Ixnerix.DataAccessLayer.Util.CloneEntity(sourceEvent);
 
                     newEvent.pkId += "-new";
                     newEvent.tblUsers = new tblUsers { pkId = userToBook };
@@ -73,7 +71,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
                     var newEventId = "";
 
-                    if (schemaManager.CreateEvent(newEvent, ref newEventId, ref message, true, ref warningMessage) &&
+                    if (schemaManager.CreateEvent(newEvent, ref newEventId, ref message, true, ref warningMessage, false) &&
                         Ixnerix.BusinessLogic.SchemaManager.
                             Instance.StaffNeedsQueueBookUser(eventId, adminUserId, userToBook, toDay, newEventId))
                     {
@@ -104,7 +102,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception e)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "StaffNeedsQueueBookUser", e,
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "StaffNeedsQueueBookUser", e,
                             new object[] { userToBook, eventTypeId, eventDate });
         }
 
@@ -172,7 +170,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CheckIfEventIsRepeating", ex,
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CheckIfEventIsRepeating", ex,
                             new object[] { id });
             return false;
         }
@@ -267,7 +265,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                     var newEvTypeId = Ixnerix.BusinessLogic.SchemaManager.Instance.ReplaceEventTypeWithClone(eventRow.ei, eventRow.et);
 
                     if (eventClassOld.Count > 0)
-                        EventDB.Instance.CopyEventClassToEvent(newEvTypeId, ((tblUsers)Util.RetriveCurrentWebUser()).pkId, evTypeId);
+                        EventDB.Instance.CopyEventClassToEvent(newEvTypeId, ((tblUsers)Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser()).pkId, evTypeId);
 
                     foreach (SchemaManager.EventClassRow loadedEventClass in eventClasses.rows)
                     {
@@ -340,7 +338,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "AddEventClassFromWeb", ex,
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "AddEventClassFromWeb", ex,
                             new object[] { eventClasses, events });
             return "Ett fel uppstod, kontakta Exempelbolaget för support.";
         }
@@ -361,7 +359,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GhostProtocolMultiEvents", ex, new object[] { events });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GhostProtocolMultiEvents", ex, new object[] { events });
             return new { status = -1, message = "Ett fel uppstod, försök igen eller kontakta support@exempelbolaget.example" };
         }
     }
@@ -382,7 +380,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GhostProtocolSingleEvent", ex, new object[] { eventId });
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "GhostProtocolSingleEvent", ex, new object[] { eventId });
         }
 
         return new { status = -1, message = "Ett fel uppstod, försök igen eller kontakta support@exempelbolaget.example" };
@@ -414,7 +412,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                 {
                     var existingEvent = Schema.RetrieveEventWithAllInfo(eventRow.ei);
                     var date = existingEvent.dateStart;
-                    var op = MoveEvent(date.ToShortDateString(), existingEvent.pkId, toUserId);
+                    var op = MoveEvent(date.ToShortDateString(), existingEvent.pkId, toUserId, false, false, true);
 
                     if (op == "ok") events_success.Add(existingEvent);
                     else if (op.Contains("Det finns redan ett pass"))
@@ -438,7 +436,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "MoveEventToUser", ex,
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "MoveEventToUser", ex,
                             new object[] { toUserId, events });
             result.status = "Ett fel uppstod, kontakta Exempelbolaget för support.";
             return result;
@@ -603,7 +601,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             {
                 eventInfo.userId = uds.ui;
                 eventInfo.date = uds.date;
-                var resStat = CreateEvent(evTypeId, eventInfo);
+                var resStat = CreateEvent(evTypeId, eventInfo, null, true);
 
                 if (!resStat.Contains("ok"))
                     returnNegative++;
@@ -632,8 +630,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
         var isOverBooked = schemaManager.GetSchema(eventFrom.FkSchemaId).OverbemannaSchema;
 
-        var newEventFrom = Util.CloneEntity(eventFrom);
-        var newEventTo = Util.CloneEntity(eventTo);
+        var newEventFrom = Ixnerix.DataAccessLayer.Util.CloneEntity(eventFrom);
+        var newEventTo = Ixnerix.DataAccessLayer.Util.CloneEntity(eventTo);
 
         if (eventFrom.IsAttested || eventFrom.HasStaffTime || eventTo.IsAttested || eventTo.HasStaffTime)
             return "Passet är låst genom attestering eller tidrapportering och kan inte flyttas.";

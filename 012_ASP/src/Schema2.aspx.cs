@@ -14,7 +14,6 @@ using System.Globalization;
 
 using Ixnerix.Common;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessObject.Chart;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.DataAccessLayer.Salary;
 using System.Web.Services;
@@ -83,7 +82,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         if (date.ToString("yyyy-MM-dd") == DateTime.Today.ToString("yyyy-MM-dd"))
             return " today";
         else
-            if (dayofWeekInt == (int)EnumDayOfWeek.Sunday)
+            if (dayofWeekInt == (int)DayOfWeek.Sunday)
                 return " redDay";
             else
                 if (isHoliday)
@@ -224,12 +223,12 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
     {
         try
         {
-            var s = sortOrderList.FirstOrDefault(c => c.id == user.pkId);
+            var s = sortOrderList.FirstOrDefault(c => c.userId == user.pkId);
 
             tblCompanySettingsMapping settings = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 6);  // Coworker next to schema owner in schemas
             string currentLoggedOnUserId = IxbeDex.CurrentUser.User.pkId;
 
-            if(settings != null && settings.val_bool != null && settings.val_bool.Value == true && user.UserLevel == (int)UserLevel.Administrator && user.pkId == currentLoggedOnUserId)
+            if(settings != null && settings.val_bool != null && settings.val_bool.Value == true && user.UserLevel == (int)Constants.UserLevel.Administrator && user.pkId == currentLoggedOnUserId)
             {
                 return -1;
             }
@@ -241,7 +240,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         }
         catch(Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SortOrder", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "SortOrder", ex);
 
             return 0;
         }
@@ -625,7 +624,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
             if (eventQue.Count > 0)
             {
                 // Handle user visibility
-                if (user.UserLevel <= (int)UserLevel.Administrator)
+                if (user.UserLevel <= (int)Constants.UserLevel.Administrator)
                 {
                     foreach(var item in eventQue)
                     {
@@ -728,7 +727,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         if (AddEvent(cEventTypePkId, eventInfo.date, eventInfo.userId, eventInfo.row, CurrentState.SelectedSchema, ref newEventPkid, ref eventReturn, ref resultMessage, checkDoubleBooking))
         {
             eventReturn = SchemaManager.Instance.RetriveEvent(newEventPkid);
-            LogManager.LogEvent(eventReturn, false);
+            Ixnerix.BusinessLogic.LogManager.LogEvent(eventReturn, false);
 
             return "ok_" + newEventPkid;
         }
@@ -750,7 +749,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         if (AddEvent(cEventTypePkId, eventInfo.date, eventInfo.userId, eventInfo.row, CurrentState.SelectedSchema, ref newEventPkid, ref eventReturn, ref resultMessage, checkDoubleBooking))
         {
             if (eventReturn.pkId != null)
-                LogManager.LogEvent(eventReturn, false);
+                Ixnerix.BusinessLogic.LogManager.LogEvent(eventReturn, false);
 
             return newEventPkid;
         }

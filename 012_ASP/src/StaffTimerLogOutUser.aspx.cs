@@ -99,18 +99,18 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
 
             string eventTypeId = "", eventid = "";
 
-            if (Ixnerix.BusinessLogic.SchemaManager.Instance.CreateEventType(itemType, IxbeDex.CurrentUser.CompanyId, out eventTypeId))
+            if (Ixnerix.BusinessLogic.SchemaManager.Instance.CreateEventType(itemType, IxbeDex.CurrentUser.CompanyId, ref eventTypeId))
             {
                 string schemaId = "";
                 if (item.tblSchema != null)
                     schemaId = item.tblSchema.pkId;
                 var itemNew = PopulateEvent(item, schemaId, eventTypeId, item.FkUserId);
-                if (Ixnerix.BusinessLogic.SchemaManager.Instance.CreateEvent(itemNew, out eventid, false))
+                if (Ixnerix.BusinessLogic.SchemaManager.Instance.CreateEvent(itemNew, ref eventid, false))
                     Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.UpdateEventFK(eventid, item.pkId);
             }
         }
 
-        return Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.Update(item);
+        return Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.Update(item, (int)Ixnerix.Common.Constants.FlexTimeTrigger.Ändrat);
     }
 
     private static tblEventType PopulateEventType(tblStaffTime item)

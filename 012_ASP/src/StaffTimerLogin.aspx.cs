@@ -134,7 +134,7 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
 
         var Manger = Ixnerix.BusinessLogic.StaffTimer.Manager.Instance;
 
-        return Manger.Create(timeItem);
+        return Manger.Create(timeItem, (int)Constants.FlexTimeTrigger.StämplatIn);
     }
 
     [WebMethod]

@@ -1,3 +1,4 @@
+using StaffTimer = Ixnerix.BusinessLogic.StaffTimer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +16,36 @@ using Ixnerix.MessageSystem;
 
 public partial class Ajax_StaffTimerLoginExtended : System.Web.UI.Page
 {
+    // Codes of the stamp-clock dialog. Company settings are ids of Constants.CompanySettings; create and
+    // update kinds are the flex triggers (Constants.FlexTimeTrigger); reasons are ids 1-13 of
+    // tblStaffTimeLoginOutReason (14 and up are Ixnerix.BusinessLogic.FlexGlidtidEnum).
+    private enum CompanySettingsEnum
+    {
+        StaffTimerFlextimeAllow = Constants.CompanySettings.UseFlexSaldo,
+        StaffTimerOvertimeAllow = Constants.CompanySettings.UserCanOvertime,
+        OvertimeAllow = Constants.CompanySettings.UseOvertime,
+        StaffTimerAllowSickLeave = Constants.CompanySettings.SickLeave,
+        FlextimePlusAllowThreshold = Constants.CompanySettings.MaxSaldo,
+        FlextimeMinusAllowThreshold = Constants.CompanySettings.MinSaldo
+    }
+    private enum StaffTimerCreateEnum { LogIn = Constants.FlexTimeTrigger.StämplatIn }
+    private enum StaffTimerUpdateEnum { LogOut = Constants.FlexTimeTrigger.StämplatUt, Lookup = Constants.FlexTimeTrigger.Inloggad }
+    private enum EventTypeClassificationEnum { Event = Constants.EventTypeClassification.NORMAL_EVENT, StaffTimer = Constants.EventTypeClassification.STAFF_TIMER_CREATED }
+    private enum StaffTimerReasonsEnum
+    {
+        ForgotLogIn = 1,
+        ForgotSignOut = 2,
+        LateLogIn = 3,
+        LeftEarlier = 4,
+        LoggedInEarlier = 5,
+        ForgottenSignOutYesterday = 6,
+        CarryOnForgottenLogIn = 7,
+        CarryOnForgottenLogOut = 8,
+        EditForgotToSignInOrOut = 9,
+        ForgotLogInReasons = 10,
+        IllegalSickleaveLogOut = 11,
+        StaffTimerCreateEvent = 12
+    }
     private readonly SchemaManager sm = SchemaManager.Instance;
     readonly StaffTimer.Manager staffTimerManager = StaffTimer.Manager.Instance;
     private string selectedEventId = "";

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using Ixnerix.BusinessObject;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.mSystem;
 
 public partial class Ajax_autocomplete_UserList : System.Web.UI.Page
 {

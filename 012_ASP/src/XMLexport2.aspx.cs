@@ -14,9 +14,9 @@ using App_Code;
 using App_Code.Hogia;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Export.ExportXML;
-using Ixnerix.BusinessLogic.Export.ExportXML.Personec;
-using Ixnerix.BusinessLogic.Export.ExportXML.PaxML;
-using Ixnerix.BusinessLogic.Export.ExportXML.Visma;
+using static Ixnerix.BusinessLogic.Export.ExportXML.Personec;
+using static Ixnerix.BusinessLogic.Export.ExportXML.PaxML;
+using static Ixnerix.BusinessLogic.Export.ExportXML.Visma;
 using Ixnerix.BusinessLogic.Export.Hogia;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
@@ -335,7 +335,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
             // For flex users with flex schema export turned on, the flex minutes booked against
             // this event are taken off the first block's length.
             if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                    CompanySettingsList.ExportFlexSchema) && user.HasFlex)
+                    (int)Constants.CompanySettings.ExportFlexSchema) && user.HasFlex)
             {
                 var mng = new UserManger();
                 var userFlex =
@@ -421,12 +421,12 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
             // example 8 − 90/60 gives 6.5. Absence is read without a null check.
             var workTime = (decimal) evt.SchemaTime - (decimal) evt.Absence.minutes / 60;
             if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                    CompanySettingsList.ExportGrosstransTotalTime))
+                    (int)Constants.CompanySettings.ExportRegularHoursGrosstransaction))
                 grosstransactions.Add(new Personec().CreateGrosstransaction(user.PersonalNumber,
                     user.ExternalEmployeeNumber, startTime, endTime, "TIMLÖN", workTime));
 
             if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                    CompanySettingsList.ExportGrosstransTimeclass))
+                    (int)Constants.CompanySettings.ExportTimeClassesGrosstransaction))
                 foreach (var eventClass in evt.EventClassHours)
                 {
                     grosstransactions.Add(new Personec().CreateGrosstransaction(user.PersonalNumber,
@@ -456,7 +456,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
             var user = evt.tblUsers;
             var workTime = (decimal) evt.SchemaTime - (decimal) evt.Absence.minutes / 60;
             if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                    CompanySettingsList.ExportGrosstransTotalTime))
+                    (int)Constants.CompanySettings.ExportRegularHoursGrosstransaction))
                 grosstransactions.Add(new Personec().CreateGrosstransaction(user.PersonalNumber,
                     user.ExternalEmployeeNumber, startTime, endTime, "TIMLÖN", workTime));
 
@@ -478,7 +478,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
                         tillaggsvarde.value));
 
             if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                    CompanySettingsList.ExportGrosstransTimeclass))
+                    (int)Constants.CompanySettings.ExportTimeClassesGrosstransaction))
                 foreach (var eventClass in evt.EventClassHours)
                 {
                     grosstransactions.Add(new Personec().CreateGrosstransaction(user.PersonalNumber,
@@ -884,7 +884,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
                 var dateStr = date.ToString("yyyy-MM-dd");
                 string timHours;
                 if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                        CompanySettingsList.ExportFlexSchema) && user.HasFlex)
+                        (int)Constants.CompanySettings.ExportFlexSchema) && user.HasFlex)
                 {
                     var userFlex =
                         mng.GetFlexTimeByUserId(evt.FkUserId);
@@ -955,7 +955,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
     {
         var workedHours = new List<Arbetstidsschema>();
         var exportSchema = CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-            CompanySettingsList.ExportFlexSchema);
+            (int)Constants.CompanySettings.ExportFlexSchema);
         var mng = new UserManger();
         foreach (var evt in EventList)
         {
@@ -1198,7 +1198,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
                     });
 
         if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                CompanySettingsList.ExportFlexSchema) && userFlexy != false)
+                (int)Constants.CompanySettings.ExportFlexSchema) && userFlexy != false)
         {
             var userFlex = user.GetFlexTimeByUserId(evt.FkUserId);
             var userFlexHistory =
@@ -1343,7 +1343,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
         var list = new List<object>();
 
         if (CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                CompanySettingsList.ExportHogiaOB))
+                (int)Constants.CompanySettings.ExportHogiaOB))
             foreach (var ob in evt.OB)
                 list.Add(new PayTypeInstructionTYPE
                 {

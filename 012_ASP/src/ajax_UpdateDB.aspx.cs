@@ -148,7 +148,7 @@ public partial class ajax_UpdateDB : System.Web.UI.Page
             userEvent.CPA = CPA;
         }
 
-        successMssg.status = TimeReportManager.Instance.AddTimeReportEvent(userEvent, IxbeDex.CurrentUser.User.pkId, IxbeDex.CurrentUser.CompanyId, ref eventId);
+        successMssg.status = TimeReportManager.Instance.AddTimeReportEvent(userEvent, IxbeDex.CurrentUser.User.pkId, IxbeDex.CurrentUser.CompanyId, out eventId);
         successMssg.itemId = eventId;
 
         return successMssg;

@@ -13,6 +13,7 @@ using System.Web.UI.WebControls.WebParts;
 
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Administration;
+using Menu = MELVALIN.Site.Structure.Menu;
 
 public partial class ctrl_inner_ctrlAccordionMenu : System.Web.UI.UserControl
 {

@@ -45,10 +45,10 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
 
     protected void LoadPage()
     {
-        payrollSoftwareList.DataSource = SoftwareList.Select(software => new ao<int, string>(software.pkId, software.name));
+        payrollSoftwareList.DataSource = SoftwareList.Select(software => new { key = software.pkId, value = software.name });
         payrollSoftwareList.DataBind();
 
-        getAttestFrom.DataSource = GetAttestTimeFrom.Select(getAttestTimeFrom => new ao<int, string>(getAttestTimeFrom.Key, getAttestTimeFrom.Value));
+        getAttestFrom.DataSource = GetAttestTimeFrom.Select(getAttestTimeFrom => new { key = getAttestTimeFrom.Key, value = getAttestTimeFrom.Value });
         getAttestFrom.DataBind();
 
         inBeforeSchedual.DataSource = ClockInOut(IsIn: true);
@@ -63,7 +63,7 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
         // resetFlexsaldoKeyValue, which CompanySettings assigns. OrderByDescending on a bool puts
         // the stored option first, since true sorts after false. If nothing is stored the key
         // stays 0, and the option with key 0, if there is one, goes first.
-        resetFlexSaldo.DataSource = ResetFlexSaldoOptions.Select(resetFlexSaldoOption => new ao<int, string>(resetFlexSaldoOption.Key, resetFlexSaldoOption.Value)).OrderByDescending(e => e.key == resetFlexsaldoKeyValue);
+        resetFlexSaldo.DataSource = ResetFlexSaldoOptions.Select(resetFlexSaldoOption => new { key = resetFlexSaldoOption.Key, value = resetFlexSaldoOption.Value }).OrderByDescending(e => e.key == resetFlexsaldoKeyValue);
         resetFlexSaldo.DataBind();
         repMonthly.DataSource = GetUserListMonthlyWages();
         repMonthly.DataBind();
@@ -148,9 +148,9 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
     public object ClockInOut(bool IsIn)
     {
         if (IsIn)
-            return ClockInOrSchedual.Select(clockInOrSchedual => new ao<int, string>(clockInOrSchedual.Key, clockInOrSchedual.Value));
+            return ClockInOrSchedual.Select(clockInOrSchedual => new { key = clockInOrSchedual.Key, value = clockInOrSchedual.Value });
         else
-            return ClockOutOrSchedual.Select(clockOutOrSchedual => new ao<int, string>(clockOutOrSchedual.Key, clockOutOrSchedual.Value));
+            return ClockOutOrSchedual.Select(clockOutOrSchedual => new { key = clockOutOrSchedual.Key, value = clockOutOrSchedual.Value });
     }
 
     /// <summary>
@@ -473,7 +473,7 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
             }
             catch (Exception ex)
             {
-                Ixnerix.DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, ex);
+                Ixnerix.DataAccessLayer.DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), GetType().FullName, ex);
                 // On failure the error is logged and null is returned, so the repeater binds to no
                 // rows.
                 return null;

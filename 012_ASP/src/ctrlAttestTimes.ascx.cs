@@ -658,7 +658,7 @@ public partial class ctrl_reports_ctrlAttestTimes : System.Web.UI.UserControl, I
     public string UseFlex()
     {
         // Returns "true" or "false" in lower case for use in client script.
-        return Ixnerix.BusinessLogic.CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, SettingCommon.UseFlexScheduleInAttest) ? "true" : "false";
+        return Ixnerix.BusinessLogic.CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Ixnerix.Common.Constants.CompanySettings.UseFlexSaldo) ? "true" : "false";
     }
     #endregion
 

@@ -203,7 +203,7 @@ public partial class ctrl_comptence_ctrlCompetence : System.Web.UI.UserControl
                     int removeIt = -1;
                     // On success removeIt receives the new competence's id, and that id becomes
                     // the key so the list can select the created item.
-                    if (CompetenceManager.CreateCompetence(tbName.Text, tbAlias.Text, ctrlUserSelectList.CheckedUsers, ref removeIt) == false)
+                    if (CompetenceManager.CreateCompetence(tbName.Text, tbAlias.Text, ctrlUserSelectList.CheckedUsers, out removeIt) == false)
                         GlobalFunctions.SetErrorMessage("Det gick inte att skapa kompetensen, försök igen senare.");
                     else
                     {

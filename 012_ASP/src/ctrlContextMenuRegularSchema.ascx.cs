@@ -85,7 +85,7 @@ public partial class ctrl_ContextMenu_ctrlContextMenuRegularSchema : System.Web.
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, "CanChangeJobRequest", ex, new object[0]);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), GetType().FullName, "CanChangeJobRequest", ex, new object[0]);
         }
 
         return "none";

@@ -1,8 +1,5 @@
 using System;
 
-using MELVALINSchemaCollectionSearchFilter = Ixnerix.BusinessLogic.Schema.SchemaCollection.SearchFilter;
-using MELVALINSchemaCollectionBLL = Ixnerix.BusinessLogic.Schema.SchemaCollection;
-using MELVALINSchemaCollectionDAL = Ixnerix.DataAccessLayer.Schema.SchemaCollection;
 
 public partial class ctrl_schema_ctrlEditEventTypeTaxi : System.Web.UI.UserControl
 {

@@ -125,7 +125,7 @@ public partial class ctrl_object_ctrlEditObjectGroups : System.Web.UI.UserContro
         else//Create
         {
             string newObGrIdKey = "";
-            if (sm.CreateObjectGroup(group, ref newObGrIdKey))
+            if (sm.CreateObjectGroup(group, out newObGrIdKey))
             {
                 if (adminArr != null) sm.CreateObjectGroupAdmins(newObGrIdKey, adminArr);
                 CtrlTemplateCrudList1.LogAddSubject = "{0} har skapat objektgrupp " + group.name;

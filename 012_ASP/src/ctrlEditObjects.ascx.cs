@@ -237,7 +237,7 @@ public partial class ctrl_object_ctrlEditObjects : System.Web.UI.UserControl, IP
                 pkId = IxbeDex.CurrentUser.CompanyId
             };
 
-            if (om.CreateObject(re, IxbeDex.CurrentUser.CompanyId, ref objectId))
+            if (om.CreateObject(re, IxbeDex.CurrentUser.CompanyId, out objectId))
             {
 
                 CtrlTemplateCrudList1.LogAddSubject = "{0} har skapat objekt " + re.objectName + " (" + key + ")";

@@ -515,7 +515,7 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
             tblStation station = new tblStation();
             station.alias = tbNewStation.Text;
             station.name = tbNewStation.Text;
-            station = sm.CreateStation(station,ref stationId);
+            station = sm.CreateStation(station,out stationId);
             schema.tblStation = new tblStation() { pkId = stationId, tblCompany = new tblCompany { pkId = IxbeDex.CurrentUser.CompanyId } };
         }
         else
@@ -575,7 +575,7 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
                 CtrlTemplateCrudList1.SelectedValue = schema.pkId;
             }
             else
-                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.SchemaUpdate);
+                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.UPDATE_SCHEMA);
             }
         else
         {
@@ -598,7 +598,7 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
                 CtrlTemplateCrudList1.SelectedValue = schemaId;
             }
             else
-                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.SchemaSav);
+                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.CREATE_SCHEMA);
             }
     }
     #endregion

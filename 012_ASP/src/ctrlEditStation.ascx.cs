@@ -272,7 +272,7 @@ public partial class ctrl_schema_ctrlEditStation : System.Web.UI.UserControl
         tblStation curr = new tblStation();
         string resultMessage = "Kostnadsstället är borttagen!";
         curr.pkId = key;
-        if (sm.DeleteStationCheckSchemas(curr, ref resultMessage))
+        if (sm.DeleteStationCheckSchemas(curr, out resultMessage))
         {
             sm.DeleateAllStationUnitsMappingsFromStationId(key);
             if (sm.DeleteStation(curr))

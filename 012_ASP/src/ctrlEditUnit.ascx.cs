@@ -129,7 +129,7 @@ public partial class ctrl_schema_ctrlEditUnit : System.Web.UI.UserControl
         }
         else
         {
-            GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.DeleteError);
+            GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.DELETE_UNIT);
         }
     }
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using MELVALINLogger;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 
@@ -265,7 +264,7 @@ public partial class ctrl_user_ctrlEditUserGroups2 : System.Web.UI.UserControl
         {
             // A new group only gets group admins; schema admins are not written on create.
             string newGroupId = "";
-            if (sm.CreateEmployeeGroup(currentGroup, ref newGroupId))
+            if (sm.CreateEmployeeGroup(currentGroup, out newGroupId))
             {
                 if (!string.IsNullOrEmpty(unionDealId))
                     SetUserGroupUnionDealFk(currentGroup.pkId, unionDealId);

@@ -450,7 +450,7 @@ public List<tblUsers> GetFilteredUserList()
             GlobalFunctions.SetErrorMessage("Personnummer är inte korrekt ifyllt. Detta måste göras om man har modulen Stämpelklocka aktiverad.");
             return;
         }
-        else if (String.IsNullOrEmpty(key) && !Util.ValidatePassword(tbPassword.Text))
+        else if (String.IsNullOrEmpty(key) && !Ixnerix.Common.Util.ValidatePassword(tbPassword.Text))
         {
             GlobalFunctions.SetErrorMessage("'Lösenordet' är inte tillräckligt säkert.");
             return;

@@ -371,7 +371,7 @@
 
         List<DataAccessLayer.tblUsers> userlist = this.UserList;
 
-        if (IxbeDex.CurrentUser.User.UserLevel == (int)UsersManager.UserType.EMPLOYEE_BOSS) {
+        if (IxbeDex.CurrentUser.User.UserLevel == (int)GlobalEnums.UserLevel.boss) {
           var currBoosUser = userlist.FirstOrDefault(u => u.pkId == IxbeDex.CurrentUser.User.pkId);
           userlist = userlist.SelectMany(u => currBoosUser.tblEmployeeGroupUserAdmins, (u, e) => new {
             u, e
@@ -481,7 +481,7 @@
         try {
           return this.um.GetFlexTimeByUserId(userId).pkId;
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return -1;
         }
       }
@@ -509,7 +509,7 @@
           allUsers.Add(userAndFlexTime);
           return allUsers;
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return new List<UserWithFlexTime>();
         }
       }
@@ -523,7 +523,7 @@
             return new List<DataAccessLayer.tblFlexTimeHistory>();
           }
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return null;
         }
       }
@@ -579,7 +579,7 @@
             return "<b style='color: #ff0000;'>Pass borttaget!</b>";
           }
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return "<b style='color: #ff0000;'>Pass saknas!</b>";
         }
       }
@@ -615,7 +615,7 @@
           }
           return null;
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return null;
         }
       }
@@ -632,7 +632,7 @@
           }
           return null;
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return null;
         }
       }
@@ -644,7 +644,7 @@
           int sum = filterItems.Sum(e => e.flexSaldo);
           return sum.ToString();
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return "";
         }
       }
@@ -656,7 +656,7 @@
           int sum = filterItems.Sum(f => f.flexSaldo);
           return sum.ToString();
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return "";
         }
       }
@@ -678,7 +678,7 @@
 
           return "";
         } catch (Exception ex) {
-          DataAccessLayer.DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
+          DataAccessLayer.DBErrorLog.Log(DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, ex);
           return "";
         }
       }

@@ -13,6 +13,7 @@ using System.Web.UI.HtmlControls;
 using Ixnerix.Common;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Administration;
+using Menu = MELVALIN.Site.Structure.Menu;
 
 
 

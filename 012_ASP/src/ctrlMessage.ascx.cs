@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
+using MessageManager = Ixnerix.BusinessLogic.MessageManager;
 
 public partial class ctrl_Messages_CtrlInbox : System.Web.UI.UserControl, IPostBackEventHandler {
     private readonly MessageManager mManager = MessageManager.Instance;
@@ -136,7 +137,7 @@ public partial class ctrl_Messages_CtrlInbox : System.Web.UI.UserControl, IPostB
                     if (user != null) {
                         MessageManager.EmailAndSms sms = messageManager.GenerateMessageObjectForSending(
                             user.tblUsersExtended.First().cellPhone,
-                            subject, mail.Body, MessageManager.MessageTypesId.InternalMail, IxbeDex.CurrentUser.CompanyId,
+                            subject, mail.Body, MessageManager.MessageTypesId.INTERNAL_MSG, IxbeDex.CurrentUser.CompanyId,
                             user.Email);
 
                         messageManager.SendMessage(sms, isEmail, isSms);

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using MELVALIN.Helper;
 using MELVALIN.Site;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Administration;
@@ -170,7 +169,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 	}
 
 	public string GetUserEmploymentRate(tblUsers user) {
-		int workMinutesPerDay = user.workMinutesPerDay;
+		int workMinutesPerDay = (int)user.workMinutesPerDay;
 		decimal workHoursPerDay = Math.Round((Decimal)workMinutesPerDay / 60, 2);
 		int workDaysForPeriod = DateHelper.GetBusinessDays(dateStart, dateEnd);
 
@@ -197,10 +196,10 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 
 		BindUnionDealSelectDropDown();
 
-		selectStationForSalaryExport.DataSource = StationList.Select(e => new bm<string, string>(e.pkId, e.name));
+		selectStationForSalaryExport.DataSource = StationList.Select(e => new { key = e.pkId, value = e.name });
 		selectStationForSalaryExport.DataBind();
 
-		exportPayrollSoftware.DataSource = SoftwareList.Select(e => new bm<int, string>(e.pkId, e.name));
+		exportPayrollSoftware.DataSource = SoftwareList.Select(e => new { key = e.pkId, value = e.name });
 		exportPayrollSoftware.DataBind();
 
 		repEventList.DataSource = SalaryList;
@@ -216,7 +215,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 	private void BindUnionDealSelectDropDown() {
 		var unionDealList = SalaryList;
 
-		selectExcelUnionExport.DataSource = unionDealList.Select(e => new bm<int, string>(e.UnionDealId, e.UnionDealName));
+		selectExcelUnionExport.DataSource = unionDealList.Select(e => new { key = e.UnionDealId, value = e.UnionDealName });
 		selectExcelUnionExport.DataBind();
 	}
 
@@ -252,7 +251,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 		var eventListRegulations = AllEventsThisYear.Where(e => e.FkUserId == userId && e.dateStart <= dateEnd).ToList();
 		var totalWorkHour = eventListRegulations.Sum(s => s.tblEventType.TimeUnit);
 		var absenceHours = AllEventsThisYear.Where(s => s.FkUserId == userId && s.tblEventAbsence != null && s.dateStart < DateTime.Now && s.tblEventType.FkEventTypeClassificationId == 2 && s.tblEventAbsence.Count > 0 && s.tblEventAbsence.First().tblAbsence.isYearWorkHourAccountable == true && s.tblEventAbsence.First().isWholeEvent == true && s.tblEventAbsence.First().hadOriginEvent == false).Sum(s => s.tblEventAbsence.Count * s.tblUsers.workMinutesPerDay);
-		totalWorkHour += absenceHours;
+		totalWorkHour += (int)absenceHours;
 		var absenceHoursFromPartial = AllEventsThisYear.Where(e => e.FkUserId == userId && e.tblEventAbsence != null && e.dateStart < DateTime.Now && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10) && (e.tblEventAbsence.Count > 0 && e.tblEventAbsence.First().tblAbsence.isYearWorkHourAccountable == false && e.tblEventAbsence.First().hadOriginEvent == true)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
 		totalWorkHour -= absenceHoursFromPartial;
 

@@ -204,7 +204,7 @@ public partial class ctrl_reports_ctrlOvertimeReport : System.Web.UI.UserControl
             currentUsers.Add(UserOvertime);
             return currentUsers;
         } catch (Exception ex) {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), GetType().FullName, ex);
         }
         return new List<UserWithOvertime>();
     }

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Excel;
-using RuleHelper;
+using static RuleHelper;
 using Ixnerix;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessObject;

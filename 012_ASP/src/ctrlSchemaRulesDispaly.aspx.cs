@@ -51,7 +51,7 @@ public partial class ctrl_schema_ctrlSchemaRulesDispaly : System.Web.UI.UserCont
     public void CalculateCost(DateTime currentEventDateStart, tblEvent currentEvent, Decimal currentHourCost)
     {
         decimal eventCosts = 0;
-        int userId = currentEvent.FkUserId;
+        string userId = currentEvent.FkUserId;
 
 
         if (RuleHelper.CalcThisEmployeeGroupOnThisSchema(currentEvent, CurrentSchema.pkId))

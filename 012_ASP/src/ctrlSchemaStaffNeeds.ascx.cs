@@ -275,7 +275,7 @@ public partial class ctrl_schema_ctrlSchemaStaffNeeds : System.Web.UI.UserContro
             tblEventType = sm.GetEventTypeFromId(eventTypeId),
             pkId = Guid.NewGuid().ToString(),
             dateStart = DateTime.Parse(_date),
-            Subject = Constants.SchemaRepeaterTypes.SelectedStaffNeedsEvent.ToString(),
+            Subject = "SelectedStaffNeedsEvent",
             tblUsers = new tblUsers() { pkId = userId },
             row = row
         });
@@ -333,7 +333,7 @@ public partial class ctrl_schema_ctrlSchemaStaffNeeds : System.Web.UI.UserContro
             // The prefix must match the key used when events are read for this company, schema and
             // user, so the next load reads the saved data.
             string cacheKey = "GetEventFromSchemaIdAndUserId_" + IxbeDex.CurrentUser.CompanyId + "_" + CurrentState.CurrentSchema.pkId + "_" + StaffNeedsUser;
-            CacheManager.DeleteCacheStartsWith(cacheKey);
+            Ixnerix.BusinessLogic.CacheManager.DeleteCacheStartsWith(cacheKey);
 
             if (error)
                 GlobalFunctions.SetDefaultErrorMessage();

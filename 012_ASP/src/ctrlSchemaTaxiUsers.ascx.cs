@@ -64,7 +64,7 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
     {
         ctrlTaxiSchemaPicker1.SchemaType = "2";
         ctrlSchemaUser1.CurrentSchemaType = 2;
-        selectedWeek = Ixnerix.Common.GlobalFunctions.GetMondayFromDate(GetSelectedDate()).ToString("yyyy-MM-dd");
+        selectedWeek = GlobalFunctions.GetMondayFromDate(GetSelectedDate()).ToString("yyyy-MM-dd");
         CurrentState.SelectedWeek = selectedWeek;
         today = DateTime.Now.ToShortDateString();
 
@@ -179,7 +179,7 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
         if (!String.IsNullOrEmpty(date))
             DateTime.TryParse(date, out newDate);
         else
-            newDate = Ixnerix.Common.GlobalFunctions.GetMondayFromDate(DateTime.Now);
+            newDate = GlobalFunctions.GetMondayFromDate(DateTime.Now);
 
         CurrentDate = newDate;
     }

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using System.Collections.Specialized;
 using System.Text;
-using MELVALIN.Site.FSM.WebKonfigurering;
 using Ixnerix.Common;
 using BL = Ixnerix.BusinessLogic;
 using DAL = Ixnerix.DataAccessLayer;
@@ -702,7 +701,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
 
     private void LoadEventTypes()
     {
-        int CompanyId = IxbeDex.CurrentUser.CompanyId;
+        string CompanyId = IxbeDex.CurrentUser.CompanyId;
 
         eventTypeList = sm.GetEventTypeTemplateFromCompanyId(CompanyId)
             .Where(e => (e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive && e.FkEventTypeClassificationId != 9)
@@ -1049,6 +1048,14 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
     public string GetTotalHoursByUserId()
     {
         return GetTotalHoursByUserId("");
+    }
+
+    // Scheduled hours in the rendered period of the user (the row being rendered when userId is empty).
+    public string GetTotalHoursByUserId(string userId)
+    {
+        string id = string.IsNullOrEmpty(userId) ? renderUserId : userId;
+        double minutes = eventList.Where(e => e.FkUserId == id).Sum(e => (e.WorkEndDateTime - e.WorkStartDateTime).TotalMinutes);
+        return GlobalFunctions.GetDisplayHoursAndMinutes((int)minutes);
     }
 
     public string GetWorkHoursByUserId(string week)

@@ -316,14 +316,14 @@ public partial class ctrl_schema_ctrlSchemaType1Full : System.Web.UI.UserControl
                     ownerUser.tblUsersExtended.FirstOrDefault().cellPhone;
                 sm.CreateRequestEventMapping(requestCode, event1.pkId,
                                              schemaOwnerMapping.FkUserId,
-                                             Constants.RequestEventMappingType.SWAP_REQUEST_INFO, event2.pkId);
+                                             Constants.RequestEventMappingType.RequestSwapByUser, event2.pkId);
 
                 var msg = string.Format(message1, currentUser.FullName, GlobalFunctions.CreateSMSDateText(event1),
                                         requestCode, messageToSender, stationNameFromUser, schemaNameFromUser,
                                         userToAsk.FullName, GlobalFunctions.CreateSMSDateText(event2), stationNameToUser,
                                         schemaNameToUser, requestCode);
 
-                MessageManager mm = MessageManager.Instance;
+                Ixnerix.BusinessLogic.MessageManager mm = Ixnerix.BusinessLogic.MessageManager.Instance;
 
                 var mail = new Mail();
                 mail.MapId = requestCode;
@@ -579,7 +579,7 @@ public partial class ctrl_schema_ctrlSchemaType1Full : System.Web.UI.UserControl
         else
         {
             if (string.IsNullOrEmpty(sError))
-                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.CANT_MOVE_EVENT_TO_DIFFERENT_SCHEMA);
+                GlobalFunctions.SetExceptionErrorMessage(GlobalEnums.SystemEvents.MOVE_EVENT);
             else
                 GlobalFunctions.SetErrorMessage(sError);
         }
@@ -682,6 +682,6 @@ public partial class ctrl_schema_ctrlSchemaType1Full : System.Web.UI.UserControl
     }
 
     SchemaManager sm = SchemaManager.Instance;
-    MessageManager mm = MessageManager.Instance;
+    Ixnerix.BusinessLogic.MessageManager mm = Ixnerix.BusinessLogic.MessageManager.Instance;
     public static UserManger um = new UserManger();
 }

@@ -12,12 +12,43 @@ using System.Web.UI.HtmlControls;
 using Ixnerix.Common;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.DataAccessLayer.Events;
 using Ixnerix.MessageSystem;
 using MELVALIN.Serialize;
 
 public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
 {
+    // Setting ids and codes the schedule host reads. ArrangeEventTypesBy is Constants.CompanySettings'
+    // EventTemplateSortOrder; the other three are company-setting ids 45-47 of the settings table.
+    private enum SettingsType
+    {
+        ArrangeEventTypesBy = Constants.CompanySettings.EventTemplateSortOrder,
+        HideSortRadio = 45,
+        OpenSearchersAfterWeekMonthChange = 46,
+        DefaultShowOtherUserSchemasAsNone = 47
+    }
+    private enum SortOptionsSettings { Time = 1, sortorder = 2, Alphabetic = 3, ColorandTime = 4 }
+    private static class UserStatic
+    {
+        public enum UserLevel { User = Constants.UserLevel.User, CompanyAdmin = Constants.UserLevel.Administrator, Developer = 1000 }
+    }
+    private static class StatusStatic
+    {
+        public enum companyStatus { Active = Constants.CompanyStatus.AktivKund, Demo = Constants.CompanyStatus.Testar }
+    }
+    private static class SchemaState
+    {
+        public enum SortOrderRadio { Group = 1, Event = 2 }
+        public enum SchemaType { Normal = Ixnerix.BusinessLogic.SchemaType.Normal }
+    }
+    private static class Event
+    {
+        public enum Classifications
+        {
+            dayOff = Constants.EventTypeClassification.HOLIDAY,
+            dayInfo = Constants.EventTypeClassification.DAILY_MESSAGE,
+            weekInfo = Constants.EventTypeClassification.DAILY_MESSAGE
+        }
+    }
     public static UserManger um = new UserManger();
     public string RawUrl;
 
@@ -230,7 +261,7 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
         catch (Exception exc)
         {
             // Any failure is logged and today's date is used so the page can still render.
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "CreateDateList", exc);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "CreateDateList", exc);
             return DateTime.Today;
         }
     }
@@ -340,7 +371,7 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
         }
         catch (Exception exc)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, exc);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), GetType().FullName, exc);
             // On error, a fixed three-entry order is returned so the client still has a sequence
             // to lay out.
             return new List<string>() { "1", "2", "3" };
@@ -368,7 +399,7 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
         }
         catch (Exception exc)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, exc);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), GetType().FullName, exc);
             return true;
         }
     }
@@ -982,7 +1013,7 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
 
         // Anyone viewing a schema of the Needs type may use staff needs, whatever their status
         // entry says.
-        if (CurrentSchema != null && CurrentSchema.FkSchemaType == ((int)SchemaType.Needs).ToString())
+        if (CurrentSchema != null && CurrentSchema.FkSchemaType == ((int)Ixnerix.BusinessLogic.SchemaType.Needs).ToString())
         {
             _canUseStaffNeeds = true;
             return (bool)_canUseStaffNeeds;

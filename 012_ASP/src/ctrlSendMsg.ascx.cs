@@ -47,12 +47,12 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
         tblCompanySettingsMapping tblCsm =
             CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(
                 IxbeDex.CurrentCompany.GetCompany().pkId,
-                (int)CompanyManager.SettingId.PreventUserSms);
+                (int)Ixnerix.Common.Constants.CompanySettings.PreventSms);
         int? userlvl = IxbeDex.CurrentUser.User.UserLevel;
 
         if (tblCsm != null)
             if (tblCsm.val_bool != null)
-                if (userlvl == (int)UserManger.UserLevel.Manager)
+                if (userlvl == (int)Ixnerix.Common.Constants.UserLevel.Scheduler)
                     if (tblCsm.val_bool.Value)
                         return "disabled='disabled'";
         return "";
@@ -75,7 +75,7 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
             List<tblEmployeeGroupSchemaViewMapping> viewMappingList = sManager.GetEmployeeGroupIdByUser(user.pkId);
             List<tblEmployeeGroupSchemaViewMapping> SchemaAdmins = sManager.GetEmployeeGroupSchemaAdmins(user.FkEmployeeGroup);
             // Department Admin can be admin of one or multiple employee groups.
-            if (user.UserLevel == (int)UserManger.UserLevel.DepartmentAdmin && viewMappingList != null && viewMappingList.Any())
+            if (user.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.Scheduler && viewMappingList != null && viewMappingList.Any())
             {
                 // user with role "departments admin" - logic to fecth all the users the admin can see.
 
@@ -83,7 +83,7 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
                 userlist.AddRange(uManager.GetUserAllListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "")
                                            .FindAll(
                                                s =>
-                                               s.UserLevel == (int)UserManger.UserLevel.User));
+                                               s.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.User));
 
                 // for each view mapping the department admin has, i.e. what employee groups can this department admin see.
                 foreach (tblEmployeeGroupSchemaViewMapping userGroup in viewMappingList)
@@ -104,11 +104,11 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
             if (Userlist != null && Userlist.Any())
             {
                 // if user is admin, fetch all admins under current combined with users in Userlist variable.
-                if (user.UserLevel == (int)UserManger.UserLevel.Manager && SchemaAdmins != null && SchemaAdmins.Any())
+                if (user.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.Scheduler && SchemaAdmins != null && SchemaAdmins.Any())
                 {
                     Userlist = Userlist.FindAll(s => s.FkEmployeeGroup == user.FkEmployeeGroup ||
                         // or users
-                                                     s.UserLevel == (int)UserManger.UserLevel.User);
+                                                     s.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.User);
                     Userlist.AddRange(
                         SchemaAdmins.Select(admin => uManager.RetriveUser(admin.fkUserId, true)));
                 }

@@ -14,12 +14,12 @@ public partial class ctrl_CtrlTaxiLoginPage : System.Web.UI.UserControl
         if (Request.IsAuthenticated)
         {
 
-            if (IxbeDex.CurrentUser.User.UserLevel == (int)IxnerixCommonEnums.UserLevel.Taxi)
+            if (IxbeDex.CurrentUser.User.UserLevel == (int)GlobalEnums.UserLevel.user)
             {
                 Response.Redirect("time.aspx");
                 return;
             }
-            else if (IxbeDex.CurrentUser.User.UserLevel >= (int)IxnerixCommonEnums.UserLevel.Management)
+            else if (IxbeDex.CurrentUser.User.UserLevel >= (int)GlobalEnums.UserLevel.user)
             {
                 Response.Redirect("taxischema.aspx");
                 return;

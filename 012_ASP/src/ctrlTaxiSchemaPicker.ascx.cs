@@ -1,8 +1,5 @@
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessObject.Helpers;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.DataAccessLayer.Providers;
-using Ixnerix.Identity;
 using ASP;
 using System;
 using System.Collections.Generic;

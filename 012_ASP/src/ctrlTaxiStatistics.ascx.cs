@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Ixnerix.Common;
-using MELVALIN.HtmlControls;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessObject;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Ixnerix.BusinessLogic.Services;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
 

@@ -1,7 +1,4 @@
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.ProjectManager;
-using Ixnerix.BusinessLogic.Schedule;
-using Ixnerix.BusinessLogic.TimeCode;
 using Ixnerix.BusinessLogic.TimeReport;
 using Ixnerix.DataAccessLayer;
 using System;

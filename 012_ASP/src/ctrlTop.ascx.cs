@@ -1,4 +1,5 @@
-using MELVALIN.Site.DataAccessLayer.Model;
+using MELVALIN.Site;
+using Menu = MELVALIN.Site.Structure.Menu;
 using MELVALIN.Site.Structure;
 using Ixnerix.BusinessLogic;
 using Ixnerix.Common;

@@ -122,7 +122,7 @@ public class ctrl_user_ctrlUserBigList : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetFreeText", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetFreeText", ex);
             return "";
         }
     }
@@ -142,7 +142,7 @@ public class ctrl_user_ctrlUserBigList : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetComptences", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), this.GetType().FullName, "GetComptences", ex);
             return "";
         }
     }

@@ -40,7 +40,7 @@ public class ctrl_user_ctrlUserSchema : System.Web.UI.UserControl
         DateTime dtmStart = dateOfMonday.Date;
         DateTime firstDateInWeek = dtmStart;
 
-        Int32 week = GlobalFunctions.getISOWeek(dtmStart);
+        Int32 week = Convert.ToInt32(GlobalFunctions.getISOWeek(dtmStart));
 
 
         Int32 tmpStartWeek = startWeek;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using MELVALINLogger;
 using Ixnerix.BusinessLogic;
 using Ixnerix.DataAccessLayer;
 

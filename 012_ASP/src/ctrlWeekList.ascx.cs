@@ -4,21 +4,15 @@ using System.Web.UI;
 using System.Collections.Generic;
 using System.Linq;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessObject.Calendar;
 using System.Data;
-using Ixnerix.BusinessLogic.Calendar;
-using Ixnerix.BusinessLogic.Membership;
 using Ixnerix.BusinessObject;
 using Ixnerix.BusinessLogic.TimeReport;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.Common;
-using Ixnerix.BusinessLogic.Logging;
 using Ixnerix.BusinessLogic.Administration;
-using Ixnerix.BusinessLogic.Core;
 using MELVALIN;
 using Ixnerix.MessageSystem;
 using ClosedXML.Excel;
-using Ixnerix.BusinessObject.TimeReport;
 
 public partial class ctrl_ctrlWeekList : System.Web.UI.UserControl
 {

@@ -216,7 +216,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
                     if (companyByEmail.activeToDate.Value >= DateTime.Now)
                     {
                         // användaradmin
-                        tblUsers exists = employ.FirstOrDefault(l => l.Email == encryptedEmail && l.UserLevel.Value == (int)Ticket.Level.Admin && !l.tblEmployeeGroup.isInternal);
+                        tblUsers exists = employ.FirstOrDefault(l => l.Email == encryptedEmail && l.UserLevel.Value == (int)Ixnerix.Common.Constants.UserLevel.Administrator && !l.tblEmployeeGroup.isInternal);
                         if (exists != null)
                         {
                             if (exists.CellPhone == cellphone)
@@ -236,7 +236,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
                         }
                         else // hittar ej med val av email
                         {
-                            exists = employ.FirstOrDefault(l => l.Email == encryptedEmail && l.UserLevel.Value == (int)Ticket.Level.Admin && l.tblEmployeeGroup.isInternal);
+                            exists = employ.FirstOrDefault(l => l.Email == encryptedEmail && l.UserLevel.Value == (int)Ixnerix.Common.Constants.UserLevel.Administrator && l.tblEmployeeGroup.isInternal);
                             errorReason = "Det finns redan ett konto skapat med denna email-adress. Men vi hittar ingen användare med denna email kontakta oss på support@helpdesk.example";
                             createdAdminUser = null;
                             return false;
@@ -254,7 +254,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
                     // Hämtar alla liknande email user vi har
                     List<tblUsers> users = new UserManger().ListUsersByEmailCheckUserName(email);
                     // test om någon kund har detta email med admin par
-                    tblUsers exists = users.Where(l => l.UserLevel == (int)Ticket.Level.Admin && !l.tblEmployeeGroup.isInternal).FirstOrDefault();
+                    tblUsers exists = users.Where(l => l.UserLevel == (int)Ixnerix.Common.Constants.UserLevel.Administrator && !l.tblEmployeeGroup.isInternal).FirstOrDefault();
                     
                     if (exists != null)
                     {
@@ -301,7 +301,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
             List<tblUsers> wizardUsers = CreateUserListFromWizard(formdata);
 
             createdAdminUser = null;
-            bool createFinished = CompanyManager.Instance.CreateCompanyForWizard(company, adminUser, GetGlobalAdmin(), wizardUsers, ref createdAdminUser, unencpass);
+            bool createFinished = CompanyManager.Instance.CreateCompanyForWizard(company, adminUser, GetGlobalAdmin(), wizardUsers, out createdAdminUser, unencpass);
             errorReason = "";
             return createFinished;
 
@@ -528,7 +528,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
             Name = cInfo.CompanyName,
             tblCompanyInfo = cCompanyInfo,
             tblCompanyInvoiceInfo= cCompanyInvoiceInfo,
-            status = (int)tblCompany.Status.Trial,
+            status = (int)Ixnerix.Common.Constants.CompanyStatus.Testar,
             activeToDate = DateTime.Now.Date.AddDays(15)
         };
 
@@ -550,7 +550,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
             FirstName = aInfo.AdminFirstName,
             LastName = aInfo.AdminLastName,
             Email = aInfo.AdminEmail,
-            UserLevel = (int)Ticket.Level.Admin,
+            UserLevel = (int)Ixnerix.Common.Constants.UserLevel.Administrator,
         };
 
         //Sets password if we have one from the Form.
@@ -586,7 +586,7 @@ public class ctrl_wizard_ctrlWizard : System.Web.UI.UserControl, System.Web.UI.I
 
                 FirstName = "Person",
                 LastName = i.ToString(),
-                UserLevel = (int)Ticket.Level.User
+                UserLevel = (int)Ixnerix.Common.Constants.UserLevel.User
             });
         }
 

@@ -11,10 +11,8 @@ using System.Text;
 using Ixnerix.Common;
 using System.Data;
 using Ixnerix.BusinessObject;
-using System.Data.Entity.Validation;
 using Ixnerix.MessageSystem;
 using System.Transactions;
-using Ixnerix.BusinessLogic.Proxy;
 using Ixnerix.BusinessLogic.StaffTimer;
 
 public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserControl, System.Web.UI.IPostBackEventHandler

@@ -50,7 +50,7 @@ public class ctrl_schema_ctrlEventSelectList : System.Web.UI.UserControl
                 List<tblEventType> filteredList = sm.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId)
                     .Where(e => e.Name != Ixnerix.Common.Constants.EMPTY_EVENTTYPE_NAME &&
                                 e.isActive &&
-                                e.FkEventTypeClassificationId != (int)Ixnerix.Common.EventClassification.Deleted
+                                e.FkEventTypeClassificationId != (int)Ixnerix.Common.Constants.EventTypeClassification.GHOST_EVENT
                                 && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema))
                     .ToList(); 
 

@@ -13,10 +13,9 @@ using System.Security.Cryptography;
 using System.Web.SessionState;
 using Ixnerix.BusinessObject;
 using Ixnerix.Common;
-using Ixnerix.Common.Constants;
+using static Ixnerix.Common.Constants;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.MessageSystem;
-using Ixnerix.Common.Localization;
 using Ixnerix.BusinessLogic;
 using System.Collections.Specialized;
 using System.Web.SessionState;
@@ -85,13 +84,13 @@ public class ctrl_schema_ctrlSchemaBuilder :
                         break;
                     case "rullande-1-pers.aspx":
                         this.phRollByOne.Visible = true;
-                        schemaType = Constants.SchemaRepeaterTypes.ROLLINGONEUSER;
+                        schemaType = Constants.SchemaRepeaterTypes.ROLLINGBYONE;
                         // Called only for its side effect, since the return value is not used
                         // here.
                         ctrlSchemaType11.IsOwnerSchema();
                         break;
                     case "aterkomande-schema.aspx":
-                        schemaType = Constants.SchemaRepeaterTypes.REPETITIVE;
+                        schemaType = Constants.SchemaRepeaterTypes.FIXED;
                         if (ctrlSchemaType11.IsOwnerSchema())
                         {    ctrlSchemaType11.DisplayUserBtnUserMove = true;
                              ctrlSchemaType11.DisplayUserBtnUserRemove = true;
@@ -150,7 +149,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
         StringCollection sUsers = CurrentState.SelectedUsers;
         // In ROLLINGONEUSER each row is a week, so the same user may be added more than once. The
         // other types keep each user only once.
-        if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+        if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGBYONE)
         {            
             sUsers.Add(userId);
         }
@@ -274,7 +273,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
             // In one-person rolling, rows below the removed one move up by one so row indexes stay
             // contiguous. The user is removed by row, because the same user can appear on several
             // rows.
-            if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+            if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGBYONE)
             {
                 list = EventList.Where(x => x.row > row).ToList();
                 foreach (var item in list)
@@ -484,7 +483,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
                                     // starts at StartDate. dateEnd is made equal to dateStart, so
                                     // every event spans a single day.
                                     item.dateStart = ((DateTime)schemaRepeater.StartDate).AddDays(
-                                        Util.GetDayIndexMondayZeroBased(item.dateStart.DayOfWeek));
+                                        Ixnerix.Common.Util.GetDayIndexMondayZeroBased(item.dateStart.DayOfWeek));
                                     item.dateEnd = item.dateStart;
                                     sm.UpdateEvent(item);
                                 }
@@ -517,7 +516,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
                             {
                                 string userid = selectedUsers.ElementAt(i).pkId;
                                 //investigate which events exist of this type
-                                var EventListIndex = EventList.Where(s => s.FkUserId == userid && Util.GetDayIndexMondayZeroBased(s.dateStart.DayOfWeek) == dayIndex).ToList();
+                                var EventListIndex = EventList.Where(s => s.FkUserId == userid && Ixnerix.Common.Util.GetDayIndexMondayZeroBased(s.dateStart.DayOfWeek) == dayIndex).ToList();
                                 foreach (var item in EventListIndex)
                                 {
                                     if (item != null)
@@ -542,7 +541,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
                                             // example, a Wednesday event with start 2 Jan becomes
                                             // 4 Jan.
                                             item.dateStart = dateMonday.AddDays(
-                                                Util.GetDayIndexMondayZeroBased(item.dateStart.DayOfWeek));
+                                                Ixnerix.Common.Util.GetDayIndexMondayZeroBased(item.dateStart.DayOfWeek));
                                             item.dateEnd = item.dateStart;
                                             item.Subject = SchemaType.ToString();
                                             item.orderBy = i;
@@ -552,8 +551,8 @@ public class ctrl_schema_ctrlSchemaBuilder :
                                                 GlobalFunctions.AppendSuccessMessage("Pass " + item.dateStart.ToShortDateString() + " skapades");
                                             else
                                             {
-                                                if (SchemaType == Constants.SchemaRepeaterTypes.REPETITIVE) GlobalFunctions.AppendExceptionErrorMessage(GlobalEnums.SystemEvents.GENERAL__ERROR__CREATE_EVENT_FROM_REPETITIVE_SCHEMA);
-                                                else GlobalFunctions.AppendExceptionErrorMessage(GlobalEnums.SystemEvents.GENERAL__ERROR__CREATE_EVENT_FROM_ROLLING_SCHEMA);
+                                                if (SchemaType == Constants.SchemaRepeaterTypes.FIXED) GlobalFunctions.AppendExceptionErrorMessage(GlobalEnums.SystemEvents.CREATE_FIXED_EVENT);
+                                                else GlobalFunctions.AppendExceptionErrorMessage(GlobalEnums.SystemEvents.CREATE_ROLLING_EVENT);
                                             }
                                         }
                                         else
@@ -561,7 +560,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
 
                                             // ROLLINGONEUSER rows are ordered by rolling week and
                                             // not by user index, so their order is left as it is.
-                                            if (SchemaType != Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+                                            if (SchemaType != Constants.SchemaRepeaterTypes.ROLLINGBYONE)
                                             {
                                                 item.orderBy = i;
                                                 sm.UpdateEventOrderBy(item);
@@ -827,7 +826,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
 
     public string CurrentWeekLabel()
     {
-        if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+        if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGBYONE)
             return " <font color='red' style='float:right;'> Den översta raden är aktuell vecka i rullningen.</font>";
         return "";
     }
@@ -960,7 +959,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
                     // Once a rolling repeater has been activated, users can no longer be added or
                     // moved.
                     if((SchemaType == Constants.SchemaRepeaterTypes.ROLLING
-                        || SchemaType == Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+                        || SchemaType == Constants.SchemaRepeaterTypes.ROLLINGBYONE)
                         && schemaRepeater.tblSchemaRepaterActivation.Count > 0)
                     {
                         ctrlSchemaType11.DisplayAddUser = false;
@@ -1005,7 +1004,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
                     EventList = sm.GetEventFromSchemaRepeaterId(schemaRepeater, dateMonday, IxbeDex.CurrentUser.CompanyId, (Constants.SchemaRepeaterTypes)schemaRepeater.tblSchemaRepeatingType.pkId, true);
 
 
-                    if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGONEUSER)
+                    if (SchemaType == Constants.SchemaRepeaterTypes.ROLLINGBYONE)
                     {
                         if (CurrentState.SelectedUsers != null)
                         {

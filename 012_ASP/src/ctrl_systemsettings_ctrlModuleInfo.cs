@@ -5,13 +5,8 @@ using System.Collections.Generic;
 using Ixnerix;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessObject;
-using MELVALINConfiguration;
-using MELVALINControls;
 using Ixnerix.DataAccessLayer;
 using Ixnerix.Common;
-using Ixnerix.Common.StringOperations;
-using System.Data.Entity.Core.Objects;
-using IxnerixVisionExtension;
 
 public partial class ctrl_systemsettings_ctrlModuleInfo : System.Web.UI.UserControl
 {

@@ -1,9 +1,7 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.ValueObject;
 using System;
-using Ixnerix.BusinessLogic.Business;
 using Ixnerix.DataAccessLayer;
 using System.Web.Services;
 

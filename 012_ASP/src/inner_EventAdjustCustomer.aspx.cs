@@ -1,11 +1,9 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.ValueObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ixnerix.BusinessLogic.Business;
 using Ixnerix.DataAccessLayer;
 using System.Web.Services;
 

@@ -1,3 +1,4 @@
+using StaffTimer = Ixnerix.BusinessLogic.StaffTimer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

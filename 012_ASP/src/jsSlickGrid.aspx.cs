@@ -1,4 +1,3 @@
-using AspNetCache;
 using System;
 using System.IO;
 using System.Linq;

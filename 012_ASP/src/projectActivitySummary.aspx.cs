@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using Ixnerix;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.BusinessLogic.Customer;
-using Ixnerix.BusinessLogic.Invoice;
 
 public partial class Ajax_invoiceInfo_projectActivitySummary : System.Web.UI.Page
 {

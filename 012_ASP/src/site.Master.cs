@@ -1,9 +1,6 @@
 using Ixnerix;
 using Ixnerix.BusinessLogic.Administration;
-using Ixnerix.BusinessLogic.CompanySetting;
-using Ixnerix.BusinessLogic.Observables;
 using Ixnerix.BusinessObject;
-using Ixnerix.BusinessObject.Common.Caching;
 using Ixnerix.DataAccessLayer;
 using System;
 using System.Linq;
@@ -31,7 +28,7 @@ public partial class masterpages_site : System.Web.UI.MasterPage
                 {
                     companyName = IxbeDex.CurrentCompany.GetCompany().Name;
                     string key = "activeUsers_" + ((tblUsers)currentUser).pkId; System.Web.HttpRuntime.Cache.Add(key,
-                       new ActiveUser<string, string, string>(((tblUsers)currentUser).pkId, currentUser.FullName,currentUser.CompanyId),
+                       new { pkId = ((tblUsers)currentUser).pkId, FullName = currentUser.FullName, CompanyId = currentUser.CompanyId },
                             null, DateTime.Now.AddMinutes(30),
                             System.Web.Caching.Cache.NoSlidingExpiration,
                             System.Web.Caching.CacheItemPriority.NotRemovable, null);

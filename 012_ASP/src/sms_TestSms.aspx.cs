@@ -21,7 +21,7 @@ public partial class sms_TestSms : System.Web.UI.Page
         string p1 = "";
         string p2 = "";
         string replyMsg = "";
-        int status = m.HandleIncomingSmsCode(tbSms.Text, tbNr.Text, ref p1, ref p2, ref replyMsg);
+        int status = m.HandleIncomingSmsCode(tbSms.Text, tbNr.Text, out p1, out p2, out replyMsg);
         switch (status)
         {
             case (0):

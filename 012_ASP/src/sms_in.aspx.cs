@@ -37,42 +37,42 @@ public partial class sms_in : System.Web.UI.Page
                     string p1 = "";
                     string p2 = "";
                     string replyMsg = "";
-                    int status = m.HandleIncomingSmsCode(message, fromNumber, ref p1, ref p2, ref replyMsg);
+                    int status = m.HandleIncomingSmsCode(message, fromNumber, out p1, out p2, out replyMsg);
 
                     switch (status)
                     {
                         case (0):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                         case (-1):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", String.Format(DictionaryManager.GetDictionary("sms.reply.booking.error.codenotfound", "sv"), receivedMessage), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", String.Format(DictionaryManager.GetDictionary("sms.reply.booking.error.codenotfound", "sv"), receivedMessage), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                         case (1):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", "Koden du svarat med verkar inte ha skickats till dig. Kontrollera att du svarat med rätt kod.", MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", "Koden du svarat med verkar inte ha skickats till dig. Kontrollera att du svarat med rätt kod.", MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                         case (-100):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", replyMsg, MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", replyMsg, MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
 
                         case (70001): // Booking cancelled
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking_cancel.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking_cancel.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;                        
                         case (70002): // Booking cancel denied
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking_change.denied", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking_change.denied", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
 
                         case (10):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.ok", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                         case (11):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.inQueue", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.inQueue", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                         case (12):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.booked", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.bookingQueue.booked", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
 
                         case (9999):
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.taken", "sv"), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.taken", "sv"), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
 
                         case (100):
@@ -84,7 +84,7 @@ public partial class sms_in : System.Web.UI.Page
                             break;
 
                         default:
-                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.tech_error", "sv") + " Kod: " + status.ToString(), MessageManager.MessageTypesId.SMS, p1, p2));
+                            m.SendMessage(m.GenerateMessageObjectForSending(fromNumber, "", DictionaryManager.GetDictionary("sms.reply.booking.tech_error", "sv") + " Kod: " + status.ToString(), MessageManager.MessageTypesId.SMS, p1, p2), false, true);
                             break;
                     }
                 }

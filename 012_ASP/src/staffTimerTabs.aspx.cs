@@ -311,8 +311,8 @@ public partial class Ajax_stafftimer_staffTimerTabs : System.Web.UI.Page
                 // Keeps events running right now, not of the two excluded classifications, in a
                 // visible schema, and whose id is not already recorded by a staff time entry.
                 _EventList = sm.GetEventFromDateIdAndCompany(dateStart,dateEnd, IxbeDex.CurrentUser.CompanyId)
-                    .Where(e => e.WorkStartDateTime <= DateTime.Now && e.WorkEndDateTime >= DateTime.Now && e.tblEventType.FkEventTypeClassification != (int)Ixnerix.Common.EventTypeClassification.Stickad 
-                        && e.tblEventType.FkEventTypeClassification != (int)Ixnerix.Common.EventTypeClassification.Tilldelad && StrippedSchemaStringList.Contains(e.tblSchema.pkId) && !StaffTimerEventStringList.Contains(e.pkId)).ToList();
+                    .Where(e => e.WorkStartDateTime <= DateTime.Now && e.WorkEndDateTime >= DateTime.Now && e.tblEventType.FkEventTypeClassification != (int)Ixnerix.Common.Constants.EventTypeClassification.STAFF_TIMER_CREATED 
+                        && e.tblEventType.FkEventTypeClassification != (int)Ixnerix.Common.Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT && StrippedSchemaStringList.Contains(e.tblSchema.pkId) && !StaffTimerEventStringList.Contains(e.pkId)).ToList();
 
                 if (_EventList == null)
                     _EventList = new List<tblEvent>();
@@ -474,7 +474,7 @@ public partial class Ajax_stafftimer_staffTimerTabs : System.Web.UI.Page
             List<tblSchema> searchSchemaList = new List<tblSchema>();
 
             // För att visa alla schema måste systemrätigheterna visa Admin (500) eller högre eller för roten att: canViewAllSchema är true
-            if (IxbeDex.CurrentUser.User.UserLevel >= (int)TaxManagerUserlevels.Admin || (IxbeDex.CurrentUser.User.canViewAllSchema.HasValue && IxbeDex.CurrentUser.User.canViewAllSchema.Value))
+            if (IxbeDex.CurrentUser.User.UserLevel >= (int)Ixnerix.Common.Constants.UserLevel.Administrator || (IxbeDex.CurrentUser.User.canViewAllSchema.HasValue && IxbeDex.CurrentUser.User.canViewAllSchema.Value))
                 _StrippedSchemaList = schemaList;
             else
             {

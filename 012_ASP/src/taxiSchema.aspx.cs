@@ -2,7 +2,6 @@ using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessObject;
 using Ixnerix.Common;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.MessageSystem.DataGateways;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +9,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using System.Windows.Forms;
 using System.Web.Services;
 
 public partial class taxi_taxiSchema : System.Web.UI.Page
@@ -179,7 +177,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
 
             //log this event
 
-            EventLogManager.Instance.AddLogInsert(info);
+            EventLogManager.Instance.AddLogInsert(info, info);
 
             return "ok";
           }
@@ -287,7 +285,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
         else
         {
           string info = String.Format("{0} har bytt plats på ({1}) och ({2}) ", IxbeDex.CurrentUser.User.FullName, eventId, swapEventId);
-          EventLogManager.Instance.AddLogChange(info);
+          EventLogManager.Instance.AddLogChange(info, info);
         }
         
       }
@@ -360,7 +358,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
       tblEvent orginalEvent = manager.RetriveEvent(eventId);
       if (orginalEvent != null)
       {
-        tblEvent newEvent = Util.CloneEntity<tblEvent>(orginalEvent);
+        tblEvent newEvent = Ixnerix.DataAccessLayer.Util.CloneEntity<tblEvent>(orginalEvent);
         newEvent.pkId += "-new";
         newEvent.tblUsers = new tblUsers() { pkId = userId };
         newEvent.dateStart = tempDate;
@@ -370,7 +368,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
         if (manager.CreateEvent(newEvent, ref doublebookingHtmlData, ref doublebookingString, true))
         {
           string info = String.Format("{0} har flyttat pass ({1}) ", IxbeDex.CurrentUser.User.FullName, eventId);
-          EventLogManager.Instance.AddLogChange(info);
+          EventLogManager.Instance.AddLogChange(info, info);
 
           return "ok";
         }
@@ -391,7 +389,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
         if (orginalEvent.fkSchemaRepeaterItemId != null)
         {
 
-          tblEventType clonedEventType = Util.CloneEntity<tblEventType>(orginalEvent.tblEventType);
+          tblEventType clonedEventType = Ixnerix.DataAccessLayer.Util.CloneEntity<tblEventType>(orginalEvent.tblEventType);
           clonedEventType.pkId = "";
           clonedEventType.tblCompanyReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblCompany", "pkId", IxbeDex.CurrentUser.CompanyId);
           clonedEventType.IsCustom = true;
@@ -406,7 +404,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
 
         }
         string info = String.Format("{0} har flyttat pass ({1}) ", IxbeDex.CurrentUser.User.FullName, eventId);
-        EventLogManager.Instance.AddLogChange(info);
+        EventLogManager.Instance.AddLogChange(info, info);
 
         return "ok";
       }
@@ -619,7 +617,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
 
         if (_event != null)
         {
-          if (_event.tblEventAbsence.Count > 0 && _event.tblEventType.tblEventTypeClassification.pkId != (int)GlobalEnums.eventTypeClassification.entlediganparangr)
+          if (_event.tblEventAbsence.Count > 0 && _event.tblEventType.tblEventTypeClassification.pkId != (int)Ixnerix.Common.Constants.EventTypeClassification.ABSENCE_EVENT)
             ap = "(F) " + _event.tblEventType.DisplayDate;
           else
             ap = _event.tblEventType.DisplayDate;
@@ -711,7 +709,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
         tblAbsenceEvent.Alias = "";
         tblAbsenceEvent.TimeUnit = 0;
         //test if it absence
-        tblAbsenceEvent.tblEventTypeClassification = new tblEventTypeClassification() { pkId = (int)GlobalEnums.eventTypeClassification.entlediganparangr };
+        tblAbsenceEvent.tblEventTypeClassification = new tblEventTypeClassification() { pkId = (int)Ixnerix.Common.Constants.EventTypeClassification.ABSENCE_EVENT };
 
         string absenceResultStatus = "";
 
@@ -755,7 +753,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
                 UpdateEventAddAbsence(eventId, absenceId, tblAbsenceEvent.TimeEnd, tblAbsenceEvent.TimeStart, hfHadOriginEvent, tpAbsenceStartTime_hf, tpAbsenceEndTime_hf, selAbsenceType, hfEventTypeTimeEnd, hfEventTypeTimeStart, hfEventBreakInMinutes);
 
                 string info = String.Format("{0} har lagt till ett nytt pass ({1}) ", IxbeDex.CurrentUser.User.FullName, newAbsence.FkEventTypeId);
-                EventLogManager.Instance.AddLogInsert(info);
+                EventLogManager.Instance.AddLogInsert(info, info);
                 GlobalFunctions.AppendSuccessMessage("Bokning den " + date.ToString("yyyy-MM-dd") + " är genomförd.");
               }
               else

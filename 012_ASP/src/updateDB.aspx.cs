@@ -32,7 +32,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
         List<tblUsers> lstEventUsers = new List<tblUsers>();
 
 
-        bool status = om.BookUserToEvent(newUserId, dataObj.eventId, out resp1);
+        bool status = om.BookUserToEvent(newUserId, dataObj.eventId, ref resp1);
 
         if (string.IsNullOrEmpty(resp1) || resp1 == "ok")
         {
@@ -40,7 +40,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
             if (om.RemoveUserFromEvent(oldUserId, dataObj.eventId))
             {
                 // Eftersom updateraden tar bort användaren först i databasen kan vi boka in användaren
-                if (om.BookUserToEvent(newUserId, dataObj.eventId, out resp1))
+                if (om.BookUserToEvent(newUserId, dataObj.eventId, ref resp1))
                     return "ok";
 
             }
@@ -77,7 +77,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
             if (user != null)
             {
-                var bookOk = om.BookUserToEvent(user.pkId, eventId, out resp1);
+                var bookOk = om.BookUserToEvent(user.pkId, eventId, ref resp1);
 
                 if (!string.IsNullOrEmpty(resp1) && resp1 != "ok")
                 {
@@ -120,7 +120,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
         string response = "ok";
         var om = new ObjectManager();
 
-        if (om.BookUserToEvent(currentUserId, eventId, out response))
+        if (om.BookUserToEvent(currentUserId, eventId, ref response))
             return response;
         else
         return "fail";
@@ -139,7 +139,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
         var om = new ObjectManager();
 
-        if (om.BookUserToEvent(userId, eventId, out response))
+        if (om.BookUserToEvent(userId, eventId, ref response))
             return response;
         else
             return "fail";
@@ -187,9 +187,9 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
             newEvent.tblObject = new tblObject() { pkId = objectId };
             newEvent.tblObjectReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblObject", "pkId", objectId);
 
-            String authKey; 
+            String authKey = null; 
 
-            if (sm.CreateEventForBookableItem(newEvent, out authKey, true))
+            if (sm.CreateEventForBookableItem(newEvent, ref authKey, true))
                 return "ok";
 
             else
@@ -355,7 +355,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
             if (flagNewEvent)
             {    // Ny mall
 
-                if (sm.CreateEventType(newEventType, IxbeDex.CurrentUser.CompanyId, out response))
+                if (sm.CreateEventType(newEventType, IxbeDex.CurrentUser.CompanyId, ref response))
                 {
                     
                     if (string.IsNullOrEmpty(newEvent.pkId))
@@ -449,7 +449,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
         newEvent.Count = 1;
 
 
-        String AuthKey;
-        return SchemaManager.Instance.CreateEventForBookableItem(newEvent, out AuthKey, ref doubleBookingText, checkForDoubleBookings);
+        String AuthKey = null;
+        return SchemaManager.Instance.CreateEventForBookableItem(newEvent, ref AuthKey, ref doubleBookingText, checkForDoubleBookings);
     }
 }

@@ -38,6 +38,33 @@ public class GlobalEnums
         Skatteverket = 50
     }
 
+    /// <summary>
+    /// Event-type classifications (tblEventTypeClassification ids) that mark an absence event.
+    /// </summary>
+    public enum eEventType
+    {
+        ABSENCE = Ixnerix.Common.Constants.EventTypeClassification.ABSENCE_EVENT,
+        ICA_ABSENCE = 17
+    }
+
+    /// <summary>
+    /// How far an absence reaches (the absence option of the absence dialog).
+    /// </summary>
+    public enum AbsenceType
+    {
+        Long = Ixnerix.Common.Constants.AbsenceSelectedOption.WHOLE_PERIOD
+    }
+
+    /// <summary>
+    /// Absence causes (tblAbsence ids) with rules of their own: time off paid from overtime, and
+    /// the paid absence stored as a whole event of zero minutes.
+    /// </summary>
+    public enum AbsenceCause
+    {
+        OtherAbsencePaid = 2,
+        MedicalLeaveWeekend = 9
+    }
+
     public class SystemColors
     {
         public static string Absence

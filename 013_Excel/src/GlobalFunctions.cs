@@ -344,7 +344,7 @@ public class GlobalFunctions
 
         var stDate = newEvent.dateStart.ToLongDateString();
 
-        return string.Format("{0}en {1} kl: {2}", newEvent.dateStart.ToString("dddd", ci.DateTimeFormat), stDate.Substring(0,stDate.Length - 5), Util.GetEventTime(newEvent.tblEventType.TimeStart, newEvent.tblEventType.TimeEnd));
+        return string.Format("{0}en {1} kl: {2}", newEvent.dateStart.ToString("dddd", ci.DateTimeFormat), stDate.Substring(0,stDate.Length - 5), Ixnerix.Common.Util.GetEventTime(newEvent.tblEventType.TimeStart, newEvent.tblEventType.TimeEnd));
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ public class Overtime
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "CreateOrUpdateOvertime", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "CreateOrUpdateOvertime", ex);
             return false;
         }
     }
@@ -94,7 +94,7 @@ public class Overtime
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "CreateOrUpdateOvertimeSaldo", ex, pkUserId, eventId, newOvertimeSaldo, orgOvertimeSaldo);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "CreateOrUpdateOvertimeSaldo", ex, pkUserId, eventId, newOvertimeSaldo, orgOvertimeSaldo);
             return false;
         }
     }
@@ -130,7 +130,7 @@ public class Overtime
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "ChangeOvertimeSaldoForUser", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "ChangeOvertimeSaldoForUser", ex);
             return false;
         }
     }
@@ -169,7 +169,7 @@ public class Overtime
         }
         catch (Exception ex)
         {
-            DBErrorLog.Log(Util.RetriveCurrentWebUser(), "HasFactor", ex);
+            DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "HasFactor", ex);
             return false;
         }
     }
@@ -178,6 +178,6 @@ public class Overtime
     {
         // The cache key is the company-wide user list key with the "komptid" suffix. It must match
         // the key used when that list is cached.
-        CacheManager.DeleteCache("GetUserAllListFromCompanyId_" + ((tblUsers)Util.RetriveCurrentWebUser()).FkCompanyId  + "komptid");
+        CacheManager.DeleteCache("GetUserAllListFromCompanyId_" + ((tblUsers)Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser()).FkCompanyId  + "komptid");
     }
 }

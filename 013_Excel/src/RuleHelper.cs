@@ -1202,7 +1202,7 @@ public class RuleHelper
         // its base.
         eventCost += tmpCost;
 
-        SaveValue(tmpCost, rule.item.pkId, Util.GetDayOfWeekFromDayIndex(tmpDayOfWeek), isNext, ref ruleCost);
+        SaveValue(tmpCost, rule.item.pkId, Ixnerix.Common.Util.GetDayOfWeekFromDayIndex(tmpDayOfWeek), isNext, ref ruleCost);
 
         return eventCost;
 
@@ -1223,7 +1223,7 @@ public class RuleHelper
         {
             // On a holiday the rule is evaluated as if it were the weekday stored in
             // tblRuleDayToUse, not the event's own weekday.
-            ri.day = Util.GetDayOfWeekFromDayIndex((int)holiday.tblRuleDayToUse);
+            ri.day = Ixnerix.Common.Util.GetDayOfWeekFromDayIndex((int)holiday.tblRuleDayToUse);
             rightDay = ri.day;
             // When the holiday allows only holiday compensation, its compensation and type replace
             // the rule's own values for this call.
@@ -1241,7 +1241,7 @@ public class RuleHelper
         }
 
         // Puts back the rule's day and compensation so later callers see the stored values.
-        ri.day = Util.GetDayOfWeekFromDayIndex(dayOfRule);
+        ri.day = Ixnerix.Common.Util.GetDayOfWeekFromDayIndex(dayOfRule);
         ri.item.Compensation = oldCompensation;
         ri.item.CompensationType = oldCostType;
 
@@ -1262,7 +1262,7 @@ public class RuleHelper
 
         if (holiday != null)
         {
-            ri.day = Util.GetDayOfWeekFromDayIndex((int)holiday.tblRuleDayToUse);
+            ri.day = Ixnerix.Common.Util.GetDayOfWeekFromDayIndex((int)holiday.tblRuleDayToUse);
             rightDay = ri.day;
             if (holiday.useOnlyHolidayCompForThisDay)
             {
@@ -1289,7 +1289,7 @@ public class RuleHelper
         }
         // Restores the day and compensation values changed above. Without this, a holiday's day or
         // compensation would leak into every later event that uses the same rule object.
-        ri.day = Util.GetDayOfWeekFromDayIndex(dayOfRule);
+        ri.day = Ixnerix.Common.Util.GetDayOfWeekFromDayIndex(dayOfRule);
         ri.item.Compensation = oldCompensation;
         ri.item.CompensationType = oldCostType;
 

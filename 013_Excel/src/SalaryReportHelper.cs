@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Ixnerix.DataAccessLayer;
+using Ixnerix.Common;
 using CommonHelper;
 using System.Data;
 using Ixnerix.BusinessLogic;
@@ -27,12 +28,12 @@ public class SalaryReportHelper
     public static Dictionary<RuleHelper.RuleListItem, decimal> GetOBValue(tblEvent _event, List<tblRules> ruleList)
     {
         var result = new Dictionary<RuleHelper.RuleListItem, decimal>();
-        DateTime startDate;
-        DateTime endDate;
+        DateTime startDate = new DateTime();
+        DateTime endDate = new DateTime();
 
         // The real start and end are needed before the holiday lookup, because the holidays are
         // fetched for that interval.
-        RuleHelper.GetRealStartAndEndTimeForEvent(_event, out startDate, out endDate);
+        RuleHelper.GetRealStartAndEndTimeForEvent(_event, ref startDate, ref endDate);
 
         //Get Holidays of this day
         var holidays = SchemaManager.Instance.ListHolidaysFromCompanyIdAndDate(CurrentCompany.GetCompany().pkId, startDate, endDate);
@@ -71,7 +72,7 @@ public class SalaryReportHelper
                 bool useHolidayComp = false;
                 // Reloads the real start and end for each rule so that every holiday overlap is
                 // measured against the same event interval.
-                RuleHelper.GetRealStartAndEndTimeForEvent(_event, out startDate, out endDate);
+                RuleHelper.GetRealStartAndEndTimeForEvent(_event, ref startDate, ref endDate);
                 tblHolidays tHoliday = null;
                 decimal decToInt = 0;
                 foreach (var holiday in holidays)

@@ -1,4 +1,4 @@
-public partial class usercontrol_controls_bootstrapmodal {
+public partial class usercontrol_controls_bootstrapmodal : System.Web.UI.UserControl {
     public string Title {
         get {
             if (this.ViewState["Title"] == null) {

@@ -1,4 +1,4 @@
-public partial class usercontrol_controls_confirmmodal {
+public partial class usercontrol_controls_confirmmodal : System.Web.UI.UserControl {
     public string ClickEvent {
         get {
             if (this.ViewState["ClickEvent"] == null) {

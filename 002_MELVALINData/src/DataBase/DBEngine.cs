@@ -32,6 +32,8 @@ namespace MELVALIN.Data.DataBase
             ExecuteScalar = 2,
             ReturnValue = 3,
             DataSet = 4,
+            RTInt = ExecuteScalar,
+            eDataTable = SqlDataAdapter,
         }
         /// <summary>
         /// Member variable for static instance of the class.
@@ -84,6 +86,10 @@ namespace MELVALIN.Data.DataBase
         /// <param name="returnDataType">The expected return type.</param>
         /// <param name="dbConnection">The database connection.</param>
         /// <returns>The result of the SQL command according to the enum ReturnType.</returns>
+        public object ExecTSQL(string tsql, ReturnType returnDataType)
+        {
+            return ExecTSQL(tsql, returnDataType, null);
+        }
         public object ExecTSQL(string tsql, ReturnType returnDataType, SqlConnection dbConnection)
         {
             object returnValue = null;

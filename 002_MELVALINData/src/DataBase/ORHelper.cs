@@ -20,7 +20,8 @@ namespace MELVALIN.Data.DataBase
         public enum IdentityType
         {
             NewID,
-            Identity
+            Identity,
+            UUID = NewID
         }
 
         /// <summary>

@@ -7,10 +7,10 @@ using System.Web.UI.WebControls;
 using MELVALIN.Data.XML;
 using MELVALIN.Site.Structure;
 using Menu = MELVALIN.Site.Structure.Menu;
-using Page = MELVALIN.Site.Structure.Page;
 #pragma warning disable 1591
 namespace MELVALIN.Site.Admin2.Ctrl
 {
+using Page = MELVALIN.Site.Structure.Page;
 public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
 {
     /// <summary>

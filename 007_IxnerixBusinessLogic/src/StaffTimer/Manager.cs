@@ -100,7 +100,7 @@ namespace Ixnerix.BusinessLogic.StaffTimer
                 return false;
 
             UserManger UM = new UserManger();
-            bool hasFlex = CompanyManager.Instance.GetCompanySettings<bool>(item.FkComapnyId, (int)Common.CompanyConfigEnum.FlexGlidtidFromAdmin);
+            bool hasFlex = CompanyManager.Instance.GetCompanySettings<bool>(item.FkComapnyId, (int)Common.Constants.CompanySettings.UseFlexSaldo);
 
             if (reason == (int)FlexGlidtidEnum.ManualLoginAdmin || reason == (int)FlexGlidtidEnum.ManualCreateSchema)
             {
@@ -143,7 +143,7 @@ namespace Ixnerix.BusinessLogic.StaffTimer
                 return false;
 
             UserManger UM = new UserManger();
-            bool hasFlex = CompanyManager.Instance.GetCompanySettings<bool>(item.FkComapnyId, (int)Common.CompanyConfigEnum.FlexGlidtidFromAdmin);
+            bool hasFlex = CompanyManager.Instance.GetCompanySettings<bool>(item.FkComapnyId, (int)Common.Constants.CompanySettings.UseFlexSaldo);
 
             if (reason == (int)FlexGlidtidEnum.ManualLogoutLoggedInAdmin || reason == (int)FlexGlidtidEnum.ManualLoginOutLoggedOutAdmin)
             {

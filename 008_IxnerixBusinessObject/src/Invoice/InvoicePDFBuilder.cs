@@ -3,12 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
+using PdfSharp.Fonts;
 using Ixnerix.DataAccessLayer;
 
 namespace Ixnerix.BusinessObject.Invoice
 {
     public class InvoicePDFBuilder
     {
+        static InvoicePDFBuilder()
+        {
+            if (GlobalFontSettings.FontResolver == null)
+                GlobalFontSettings.FontResolver = new InvoiceFontResolver();
+        }
+
         /// <summary>
         /// Skapar alla fält som ska med på azuRillaget.
         /// </summary>
@@ -113,7 +120,7 @@ namespace Ixnerix.BusinessObject.Invoice
 
         private XGraphics CreateInvoiceSums(XGraphics gfx, XFont font, InvoiceCoordinates Coords, InvoiceFieldsFromJson invoiceDetails)
         {
-            XFont fontBold = new XFont("Arial", 10, XFontStyle.Bold);
+            XFont fontBold = new XFont("Arial", 10, XFontStyleEx.Bold);
 
             // Sums are right-aligned by measuring with the same font that draws them; the total
             // uses bold, so it is measured in bold too.

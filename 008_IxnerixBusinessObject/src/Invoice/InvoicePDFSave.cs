@@ -100,7 +100,7 @@ namespace Ixnerix.BusinessObject.Invoice
 
         public string GenerateFileNameFromInvoiceForCredit(tblInvoice invoice)
         {
-            var strippedOrgName = Util.StripSwedishCharsAndMakeAlphaNumeric(invoice.companyName);
+            var strippedOrgName = Ixnerix.Common.Util.StripSwedishCharsAndMakeAlphaNumeric(invoice.companyName);
             var newFileName = "Kreditfaktura_" + invoice.invoiceNumber.ToString() + "_" + strippedOrgName;
             newFileName = newFileName + "_avser_faktura_" + invoice.NrOfInvoiceToCredit;
             newFileName = newFileName + ".pdf";
@@ -114,7 +114,7 @@ namespace Ixnerix.BusinessObject.Invoice
         /// <returns>The file name of the invoice as a string</returns>
         public string GenerateFileNameFromInvoice(tblInvoice invoice)
         {
-            var strippedOrgName = Util.StripSwedishCharsAndMakeAlphaNumeric(invoice.companyName);
+            var strippedOrgName = Ixnerix.Common.Util.StripSwedishCharsAndMakeAlphaNumeric(invoice.companyName);
             var newFileName = "Faktura_" + invoice.invoiceNumber.ToString() + "_" + strippedOrgName;
             // Periods longer than 31 days put both the start and end month and year in the name;
             // shorter ones get only the start. Month abbreviations follow the current culture.

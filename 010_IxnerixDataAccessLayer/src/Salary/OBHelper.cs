@@ -202,7 +202,7 @@ namespace Ixnerix.DataAccessLayer.Salary
 
 
             //Om vi har att göra med raster infa vi vid så kollar vi inte några andra tider
-            if (evt.tblEventType.FkEventTypeClassificationId == (int)EventTypeClassification.BreakTimes || evt.tblEventType.FkEventTypeClassificationId == (int)EventTypeClassification.StandbyBreak)
+            if (evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.BreakTimes || evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.StandbyBreak)
             {
                 // Break events never earn supplements.
                 return eventOBValueList;

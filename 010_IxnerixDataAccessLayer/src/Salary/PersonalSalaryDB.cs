@@ -1,5 +1,4 @@
 using Ixnerix.Common;
-using Ixnerix.DataAccessLayer.Time;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -145,6 +144,14 @@ namespace Ixnerix.DataAccessLayer.Salary
         }
 
        
+    }
+    /// <summary>
+    /// tblAbsence ids of the absence kinds that earn OB (SEM semester, SEMS saved semester).
+    /// </summary>
+    public enum AbsenceType
+    {
+        SEM = 2,
+        SEMS = 10
     }
     public class EventAbsence
     {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ixnerix.Common;
-using Ixnerix.Common.Log;
-using Ixnerix.Common.Enums;
 using System.Data.Objects;
 using System.Data.EntityClient;
 using System.Data.Common;

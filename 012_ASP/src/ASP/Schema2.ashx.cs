@@ -1,5 +1,3 @@
-namespace ASP
-{
 	using System;
 	using System.Collections.Generic;
 	using System.Web;
@@ -15,11 +13,9 @@ namespace ASP
 	using Ixnerix.Common;
 	using TimeSpan = System.TimeSpan;
 	using DateTime = System.DateTime;
-	using Ixnerix.BusinessLogic.CommonMethods;
 
 	public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 	{
-		public static UserManger um = new UserManger();
 		
 		protected DefaultProfile Profile
 		{
@@ -30,15 +26,14 @@ namespace ASP
 			}
 		}
 
-		protected global_asax ApplicationInstance
+		protected ASP.global_asax ApplicationInstance
 		{
 			get
 			{
-				return (global_asax)this.Context.ApplicationInstance;
+				return (ASP.global_asax)this.Context.ApplicationInstance;
 			}
 		}
 
-		private const string RequestBoking = "4D3C4EFD-EED2-476D-880E-D318DCE58C4A";
 		private const string RequestBokingQueue = "";
 
 		public static object userId
@@ -105,7 +100,7 @@ namespace ASP
 			}
 			catch (Exception ex)
 			{
-				DBErrorLog.Log(Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CheckForEmptyDates", ex, new object[] { events });
+				DBErrorLog.Log(Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser(), "MethodProxy_Schema2", "CheckForEmptyDates", ex, new object[] { events });
 				return new List<DateTime>();
 			}
 		}
@@ -465,7 +460,7 @@ namespace ASP
         {
             // Only the newest rows returned for the current company are searched, so older
             // overtime entries for this event are not included in the sum.
-            List<ListOvertimeByCompanyId_Result> list = um.ListOvertimeByCompanyId(IxbeDex.CurrentCompany.GetCompany().pkId, amountOfRows).Where(r=>r.FkUserId == pkUserId && r.eventId == eventId).ToList();
+            List<ListOvertimeByCompanyId_Result> list = um.ListOvertimeByCompanyId(IxbeDex.CurrentCompany.GetCompany().pkId, amountOfRows).Where(r=>r.fkUserId == pkUserId && r.fkEventId == eventId).ToList();
             int x = 0;
 
             if (list.Any())
@@ -559,4 +554,3 @@ namespace ASP
             return evt.FkUserId;
         }
 	}
-}

@@ -323,5 +323,12 @@ namespace Excel
             // Uses black as the default second colour.
             SetBackgroundColor(row, color, "#000000", excelDoc);
         }
+
+        private void SetBackgroundColor(int row, string color, string fontColor, SpreadsheetClass excelDoc)
+        {
+            // The whole row, A to R, gets the background and the font colour.
+            excelDoc.get_Range(Letters[0] + row, Letters[Letters.Length - 1] + row).Interior.Color = color;
+            excelDoc.get_Range(Letters[0] + row, Letters[Letters.Length - 1] + row).Font.Color = fontColor;
+        }
 	}
 }

@@ -2,26 +2,11 @@ using System;
 using System.Collections.Generic;
 using Ixnerix.BusinessLogic;
 using System.Linq;
-using MELVALIN.EP.Local;
-using MELVALIN.EP.ListItem;
-using Ixnerix.ConstantSchemaManager;
 using Ixnerix.DataAccessLayer;
-using Ixnerix.DataHandler;
-using Ixnerix.ServiceHandler;
 using System.Data.Objects;
-using Ixnerix.PageCode.QueryHelper;
 using System.Collections;
 using DDay.iCal;
-using Ixnerix.BusinessLogic.LocalManager;
-using Ixnerix.BusinessLogic.ServiceManger;
-using Ixnerix.PageCode.SchedullerOViewer;
 using ClosedXML.Excel;
-using Ixnerix.Common.ErrorManaging;
-using Ixnerix.BusinessLogic.FileManagmentLocal;
-using Ixnerix.BusinessLogic.ServiceImplementation.GoogleMap;
-using Ixnerix.BusinessLogic.ICalCommunication;
-using Ixnerix.BusinessLogic.PageTitleService;
-using Ixnerix.ServiceProvider;
 
 namespace Excel
 {

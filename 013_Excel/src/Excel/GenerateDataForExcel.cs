@@ -8,6 +8,7 @@ using Ixnerix.DataAccessLayer;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Administration;
 using Ixnerix.Common;
+using IxnerixLanguage = CommonHelper.SharedHelper;
 
 namespace Excel
 {

@@ -389,7 +389,7 @@ namespace Excel
         string UnionDealName)
         {
             IXLWorksheet wsUser;
-            string safeUserSheetName = Util.StripSwedishCharsAndMakeAlphaNumeric(usr.User.FullName);
+            string safeUserSheetName = Ixnerix.Common.Util.StripSwedishCharsAndMakeAlphaNumeric(usr.User.FullName);
             // Excel caps sheet names at 31 characters; cutting to 28 leaves room for a "_N" suffix
             // below, so "_1".."_9" fit and "_10".."_19" reach 31 exactly.
             if (safeUserSheetName.Length >= 29)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ixnerix.Common;
 using Ixnerix.BusinessLogic;
-using Ixnerix.BusinessLogic.Common;
 using Ixnerix.DataAccessLayer;
 using System.Web;
 using System.Linq;

@@ -20,7 +20,7 @@ namespace IxbeDex
                 WebUser user = System.Web.HttpContext.Current.Items["currentUser"] as WebUser;
                 if (user == null)
                 {
-                    user = Util.RetriveCurrentWebUser();
+                    user = Ixnerix.DataAccessLayer.Util.RetriveCurrentWebUser();
                     System.Web.HttpContext.Current.Items["currentUser"] = user;
                 }
                 return user;

@@ -627,6 +627,14 @@ namespace MELVALIN.Data.DataBase.OR
     }//ORException
 
     /// <summary>
+    /// Error numbers carried in ORException.ErrNumber.
+    /// </summary>
+    public static class ORErrorCode
+    {
+        public const Int16 TSQLTransactionError = 1;
+    }
+
+    /// <summary>
     /// This is a plain data copy of an exception chain, so that error details can be kept and
     /// inspected without holding the exception objects.
     /// </summary>

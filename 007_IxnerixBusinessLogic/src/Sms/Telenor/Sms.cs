@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
 using System.IO;
-using Ixnerix.BusinessLogic.Managers;
 using Ixnerix.DataAccessLayer;
 using System.Web;
 using System.Configuration;

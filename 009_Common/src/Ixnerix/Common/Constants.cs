@@ -125,7 +125,7 @@ namespace Ixnerix.Common
         }
 
         /// <summary>
-        /// These values act as setting ids. The numbers 12, 18, 29, 33, 36 and 41 are skipped, so
+        /// These values act as setting ids. The numbers 12, 29, 33, 36 and 41 are skipped, so
         /// new members need explicit values rather than relying on the sequence.
         /// </summary>
         public enum CompanySettings
@@ -157,6 +157,7 @@ namespace Ixnerix.Common
             SickLeave = 15,
             SickLeaveToAdmin = 16,
             SickLeaveToScheduler = 17,
+            UserCanOnlyReportTotalSickLeave = 18,
             SickLeaveSms = 19,
             SickLeaveMail = 20,
             SickLeaveInternalMessage = 21,
@@ -205,7 +206,8 @@ namespace Ixnerix.Common
             QueueMail = 40, //1 = don't queue, empty = queue
             QueueSms = 42, //1 = don't queue, empty = queue
 
-            SeeContactInfo=43//1 = See others contact info, 2 = Don't see any contactinformation
+            SeeContactInfo=43,//1 = See others contact info, 2 = Don't see any contactinformation
+            ExportFlexSchema = 44
         }
 
         /// <summary>
@@ -245,7 +247,11 @@ namespace Ixnerix.Common
             DAILY_MESSAGE = 11,
             ABSENCE_EVENT = 12,
             HOLIDAY = 13,
-            GHOST_EVENT = 14
+            GHOST_EVENT = 14,
+            BreakTimes = 15,
+            StandbyBreak = 16,
+            JOUR = 17,
+            DEJOUR = 18
         }
 
         /// <summary>
@@ -294,7 +300,12 @@ namespace Ixnerix.Common
             /// </summary>
             Administrator = 500,
             Scheduler = 400,
-            User = 100
+            User = 100,
+            /// <summary>
+            /// The stamp-clock login users (UserManger.CreateStafftimeUsers); below User, so the
+            /// user lists that filter on level 100 and up leave them out.
+            /// </summary>
+            TimeUser = 1
         }
 
         public static class RequestEventMappingTypeId
@@ -345,7 +356,11 @@ namespace Ixnerix.Common
             PaXmlExport = 14,
             Taxi = 15,
             TimeReport = 16,
-            TimeBank = 17
+            TimeBank = 17,
+            TaxiEnhanced = 18,
+            HoursToPayroll = 19,
+            Schedule = 20,
+            ProjectTimeReport = ProjectTimeReporting
         }
 
         public enum AbsenceSelectedOption 
@@ -364,7 +379,18 @@ namespace Ixnerix.Common
             Attesterat = 4,
             TagitBortTid = 5,
             Nollställt = 6,
-            Ändrat = 7
+            Ändrat = 7,
+            Inloggad = 8
+        }
+
+        /// <summary>
+        /// How UserManger.FlexSaldo resets a flex balance: to zero, or into the company's
+        /// max/min flex saldo.
+        /// </summary>
+        public enum FlexTimeReset
+        {
+            Nollställ = 1,
+            MaxMinSaldo = 2
         }
 
         public enum OvertimeTrigger

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="ctrlContextMenuBookableItemSchema.ascx.cs" Inherits="ctrl_ContextMenu_ctrlContextMenuBookableItemSchema" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlContextMenuBookableItemSchema.ascx.cs" Inherits="ctrl_ContextMenu_ctrlContextMenuBookableItemSchema" %>
 
 <div class="menu" id="divContextMenu">
     <ul>

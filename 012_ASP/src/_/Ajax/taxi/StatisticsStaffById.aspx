@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="StatisticsStaffById.aspx.cs" Inherits="Ajax_taxi_StatisticsStaffById" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSchema" Src="~/ctrl/user/ctrlUserSchema.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<uc:ctrl_user_ctrlUserSchema ID="CtrlUserSchema1" runat="server" />
+
+</form>
+</body>
+</html>

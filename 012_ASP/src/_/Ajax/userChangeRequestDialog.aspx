@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="userChangeRequestDialog.aspx.cs" Inherits="Ajax_userChangeRequestDialog" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
+<asp:PlaceHolder ID="phSendUserChangeRequest" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phSendUserSwapEventRequest" runat="server"></asp:PlaceHolder>
+
+<script type="text/javascript">
+function StoreEventIdByUserRequest(eId, ok, fail) { PageMethods.StoreEventIdByUserRequest(eId, ok, fail); }
+</script>
+</form>
+</body>
+</html>

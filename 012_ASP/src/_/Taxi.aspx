@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Taxi.aspx.cs" Inherits="_Taxi" %>

@@ -1,0 +1,4 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CtrlStartPage.ascx.cs" Inherits="ctrl_CtrlStartPage" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlLogin" Src="~/ctrl/inner/ctrlLogin.ascx" %>
+<uc:ctrl_inner_ctrlLogin ID="ctrlLogin1" runat="server" />
+<p><a href="wizard.aspx">Registrera ditt företag</a></p>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlTaxiLoginPage.ascx.cs" Inherits="ctrl_CtrlTaxiLoginPage" %>
+

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlTaxiStartPageUser.ascx.cs" Inherits="ctrl_CtrlTaxiStartPageUser" %>
+

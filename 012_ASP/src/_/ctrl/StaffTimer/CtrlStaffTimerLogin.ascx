@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CtrlStaffTimerLogin.ascx.cs" Inherits="ctrl_StaffTimer_CtrlStaffTimerLogin" %>
+

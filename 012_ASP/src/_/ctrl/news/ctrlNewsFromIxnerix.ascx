@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="NewsFromIxnerix.ascx.cs" Inherits="ctrl_news_ctrlNewsFromIxnerix" %>
+

@@ -1,0 +1,20 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CtrlTemplateCrudList2.ascx.cs" Inherits="ctrl_templates_CtrlTemplateCrudList2" %>
+<asp:PlaceHolder ID="phBottom" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phFilterBottom" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phFilterTop" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phFilterTopAutoCombo" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phMain" runat="server"></asp:PlaceHolder>
+<asp:Repeater ID="repCrudItems" runat="server">
+    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+</asp:Repeater>
+<asp:Repeater ID="repCrudSelectItems" runat="server">
+    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+</asp:Repeater>
+<asp:Button ID="btnAdd" runat="server" Text="btnAdd" OnClick="btnAdd_Click" />
+<asp:Button ID="btnAdd2" runat="server" Text="btnAdd2" />
+<asp:Button ID="btnDeleteDialog" runat="server" Text="btnDeleteDialog" />
+<asp:Button ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<div id="divNewInfo" runat="server"></div>
+<div id="divNoRightsWarning" runat="server"></div>
+<asp:HiddenField ID="hfId" runat="server" />
+<asp:Button ID="btnDelete" runat="server" Text="btnDelete" OnClick="btnDelete_Click" />

@@ -1,0 +1,42 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Web;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Ixnerix.DataAccessLayer.Tests
+{
+    /// <summary>
+    /// Mono's configuration outside a web host: the runner's -noappdomain keeps this assembly's
+    /// .dll.config out of the process configuration, and System.Web's HttpRequest swaps in the hosted
+    /// web configuration, which fails without a host. Load puts the process (client) configuration
+    /// back and copies this assembly's appSettings into it.
+    /// </summary>
+    static class TestConfig
+    {
+        static readonly FieldInfo systemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+
+        public static void Load()
+        {
+            object system = systemField.GetValue(null);
+            if (system.GetType().Name != "ClientConfigurationSystem")
+            {
+                system = Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true);
+                systemField.SetValue(null, system);
+            }
+            var process = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+            var own = ConfigurationManager.OpenExeConfiguration(typeof(TestConfig).Assembly.Location);
+            foreach (KeyValueConfigurationElement setting in own.AppSettings.Settings)
+                if (process.AppSettings.Settings[setting.Key] == null) process.AppSettings.Settings.Add(setting.Key, setting.Value);
+        }
+
+        /// <summary>A request context for code that reads HttpContext.Current.</summary>
+        public static void NewRequest()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            Load();
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Threading;
+using MELVALIN.Data.XML;
+using Xunit;
+
+public class Note : XmlDataManagerItem
+{
+    public string Text { get; set; }
+}
+
+public class XmlDataManagerTests : IDisposable
+{
+    readonly string path = Path.Combine(Path.GetTempPath(), "xdm-" + Guid.NewGuid().ToString("N") + ".config");
+
+    public XmlDataManagerTests() { WebRequest.Start("Default.aspx", ""); }
+
+    public void Dispose() { File.Delete(path); }
+
+    [Fact]
+    public void Added_item_is_saved_and_found_by_key_in_any_case()
+    {
+        new XmlDataManager<Note>(path).Add(new Note { Key = "Sv", Text = "Hej" }, true);
+
+        var reread = new XmlDataManager<Note>(path);
+        Assert.Equal("Hej", reread["sv"].Text);
+        Assert.Null(reread["en"]);
+        Assert.Same(reread["SV"], reread.CreateNewItemOrGetExisting("sv", false));
+    }
+
+    [Fact]
+    public void Removed_item_is_gone_for_the_next_reader_once_the_file_changes()
+    {
+        var m = new XmlDataManager<Note>(path);
+        m.Add(new Note { Key = "a", Text = "1" });
+        m.Add(new Note { Key = "b", Text = "2" }, true);
+        var cached = new XmlDataManager<Note>(path);
+        cached.Remove("A", true);
+
+        // The cached array is dropped by the file dependency, which fires asynchronously.
+        XmlDataManager<Note> next = null;
+        for (int i = 0; i < 100 && (next == null || next.Items.Length != 1); i++)
+        {
+            if (next != null) Thread.Sleep(100);
+            next = new XmlDataManager<Note>(path);
+        }
+        Assert.Single(next.Items);
+        Assert.Equal("2", next["b"].Text);
+        Assert.Equal(-1, next.GetIndex("a"));
+    }
+}
