@@ -39,13 +39,19 @@ if [ -z "$(pgsql -d postgres -tAc "select 1 from pg_database where datname = 'Ix
 fi
 
 # == SQL Server stand-in ==
-# stubs/SqlServerStandIn: speaks TDS on 127.0.0.1 (port IXNERIX_SQL_PORT, else its App.config) and runs the SQL on PostgreSQL.
+# stubs/SqlServerStandIn: speaks TDS on 127.0.0.1:$IXNERIX_SQL_PORT (default 1433) and runs the SQL on PostgreSQL.
+# Rebuilt when its sources changed; a running stand-in older than its build is restarted.
 sqlport=${IXNERIX_SQL_PORT:-1433}
 standin=stubs/SqlServerStandIn/bin/Debug/SqlServerStandIn.exe
-if [ ! -f $standin ] || [ -n "$(find stubs/SqlServerStandIn -name '*.cs' -newer $standin)" ]; then
+if [ ! -f $standin ] || [ -n "$(find stubs/SqlServerStandIn \( -name '*.cs' -o -name '*.csproj' -o -name App.config \) -not -path '*/obj/*' -newer $standin)" ]; then
   dotnet build stubs/SqlServerStandIn/SqlServerStandIn.csproj -v q -nologo >/dev/null
 fi
 answers() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+standinproc=$(ss -ltnpH "sport = :$sqlport" 2>/dev/null | grep -o 'pid=[0-9]*' | head -1 | cut -d= -f2 || true)
+if [ -n "$standinproc" ] && grep -q SqlServerStandIn.exe "/proc/$standinproc/cmdline" 2>/dev/null \
+   && [ "$(stat -c %Y $standin)" -gt "$(date -d "$(ps -o lstart= -p "$standinproc")" +%s)" ]; then
+  kill "$standinproc"; for i in $(seq 50); do answers "$sqlport" || break; sleep 0.1; done
+fi
 if ! answers "$sqlport"; then
   IXNERIX_SQL_PORT=$sqlport IXNERIX_PG_PORT=$pgport nohup mono $standin >"$run/sqlserver-standin.log" 2>&1 &
   for i in $(seq 100); do answers "$sqlport" && break; sleep 0.2; done
@@ -53,6 +59,23 @@ if ! answers "$sqlport"; then
 fi
 
 # == outside-service stand-ins ==
+# stubs/OutsideServices on 127.0.0.1: SMS gateway (IXNERIX_SMS_PORT, default 9081), SMTP (IXNERIX_SMTP_PORT, 2525),
+# push (IXNERIX_PUSH_PORT, 9082), link shortener (IXNERIX_LINK_PORT, 9083); what they receive is kept under $run/outside
+# (sms/sent, sms/received, mail/*.eml, push/*.json, links/links.txt). web.config's appSettings point at the default ports.
+# An SMS reply reaches the site through the gateway: curl "http://127.0.0.1:9081/receive?from=0701234567&text=ja"
+outside=stubs/OutsideServices/bin/Debug/OutsideServices.exe
+if [ ! -f $outside ] || [ -n "$(find stubs/OutsideServices -name '*.cs' -newer $outside)" ]; then
+  dotnet build stubs/OutsideServices/OutsideServices.csproj -v q -nologo >/dev/null
+fi
+smsport=${IXNERIX_SMS_PORT:-9081}
+smtpport=${IXNERIX_SMTP_PORT:-2525}
+if ! answers "$smsport"; then
+  IXNERIX_SMS_PORT=$smsport IXNERIX_SMTP_PORT=$smtpport IXNERIX_PUSH_PORT=${IXNERIX_PUSH_PORT:-9082} \
+    IXNERIX_LINK_PORT=${IXNERIX_LINK_PORT:-9083} IXNERIX_OUTSIDE_DATA="$run/outside" \
+    IXNERIX_SMS_IN_URL="http://127.0.0.1:${IXNERIX_PORT:-8080}/sms/in.aspx" nohup mono $outside >"$run/outside-services.log" 2>&1 &
+  for i in $(seq 50); do answers "$smsport" && answers "$smtpport" && break; sleep 0.2; done
+  answers "$smtpport" || { echo "outside-service stand-ins did not start, see $run/outside-services.log" >&2; exit 1; }
+fi
 
 [ "${1:-}" = --services ] && exit 0
 
@@ -63,14 +86,18 @@ fi
 port=${IXNERIX_PORT:-8080}
 fcgiport=${IXNERIX_FCGI_PORT:-9074}
 webroot=$root/012_ASP/src/_
-mkdir -p "$webroot/App_Data/pdf/Ixnerix" "$webroot/excel" "$run/nginx"
+mkdir -p "$webroot/App_Data/pdf/Ixnerix" "$webroot/App_Data/invoice" "$webroot/excel" "$run/nginx"
+cp -u 008_IxnerixBusinessObject/Templates/*.pdf "$webroot/App_Data/invoice/"
+# the per-install keys (web.config's appSettings file), made once
 if [ ! -f "$webroot/App_Data/local.config" ]; then
-  printf '<appSettings>\n  <add key="SimpleAesKey" value="%s" />\n  <add key="SimpleAesVector" value="%s" />\n</appSettings>\n' \
-    "$(head -c 32 /dev/urandom | base64)" "$(head -c 16 /dev/urandom | base64)" >"$webroot/App_Data/local.config"
+  key() { head -c "$1" /dev/urandom | base64; }
+  printf '<appSettings>\n  <add key="SimpleAesKey" value="%s" />\n  <add key="SimpleAesVector" value="%s" />\n  <add key="JwtSecret" value="%s" />\n</appSettings>\n' \
+    "$(key 32)" "$(key 16)" "$(key 32)" >"$webroot/App_Data/local.config"
 fi
 if ! answers "$fcgiport"; then
-  (cd "$webroot" && nohup fastcgi-mono-server4 /applications=/:"$webroot" /socket=tcp:127.0.0.1:"$fcgiport" \
-    /logfile="$run/fastcgi.log" /loglevels=Standard >"$run/fastcgi.out" 2>&1 & echo $! >"$run/fastcgi.pid")
+  (cd "$webroot" && exec nohup fastcgi-mono-server4 /applications=/:"$webroot" /socket=tcp:127.0.0.1:"$fcgiport" \
+    /logfile="$run/fastcgi.log" /loglevels=Standard >"$run/fastcgi.out" 2>&1) &
+  echo $! >"$run/fastcgi.pid"
   for i in $(seq 150); do answers "$fcgiport" && break; sleep 0.2; done
   answers "$fcgiport" || { echo "fastcgi-mono-server4 did not start, see $run/fastcgi.out" >&2; exit 1; }
 fi

@@ -12,7 +12,7 @@ namespace Ixnerix.BusinessLogic
         /// Must be Base64 text, because GenerateToken decodes it with Convert.FromBase64String to
         /// get the HMAC key bytes.
         /// </summary>
-        public const string Secret = "<jwt-signing-secret-base64>";
+        public static readonly string Secret = ConfigurationManager.AppSettings["JwtSecret"];
 
         /// <summary>
         /// Issues an HMAC-SHA256 signed token whose only claim is the user id as ClaimTypes.Name.

@@ -97,7 +97,7 @@ namespace Ixnerix.BusinessLogic
 
         public Ixnerix.BusinessLogic.Sms.Telenor.Sms GenerateSMSMessage(string smsText, DateTime? sendingTime, string cellNumber)
         {
-            Ixnerix.BusinessLogic.Sms.Telenor.Sms sms = new Ixnerix.BusinessLogic.Sms.Telenor.Sms("<sms-user>", "<sms-password>", "<sms-account>", smsText, sendingTime);
+            Ixnerix.BusinessLogic.Sms.Telenor.Sms sms = new Ixnerix.BusinessLogic.Sms.Telenor.Sms(System.Configuration.ConfigurationManager.AppSettings["SmsCustomerId"], System.Configuration.ConfigurationManager.AppSettings["SmsPassword"], System.Configuration.ConfigurationManager.AppSettings["SmsSendNumber"], smsText, sendingTime);
             sms.Recipient.Add(cellNumber);
             return sms;
         }
@@ -838,7 +838,7 @@ namespace Ixnerix.BusinessLogic
                 }
                 catch { }
 
-            Ixnerix.BusinessLogic.Sms.Telenor.Sms sms = new Ixnerix.BusinessLogic.Sms.Telenor.Sms("<sms-user>", "<sms-password>", "<sms-account>", msgObjekt.smsText, null);
+            Ixnerix.BusinessLogic.Sms.Telenor.Sms sms = new Ixnerix.BusinessLogic.Sms.Telenor.Sms(System.Configuration.ConfigurationManager.AppSettings["SmsCustomerId"], System.Configuration.ConfigurationManager.AppSettings["SmsPassword"], System.Configuration.ConfigurationManager.AppSettings["SmsSendNumber"], msgObjekt.smsText, null);
             sms.Recipient.Add(msgObjekt.cellNumber);
             if (Ixnerix.BusinessLogic.Sms.SmsManager.Send(sms))
             {

@@ -394,7 +394,7 @@ namespace Ixnerix.BusinessLogic
 
                         //Skapa en tiny-url från den setterade nya
 
-                        Uri uriCreateTinyUrl = new Uri("https://tinyurl.com/api-create.php?url=" + Uri.EscapeDataString(passwordUrl));
+                        Uri uriCreateTinyUrl = new Uri(ConfigurationManager.AppSettings["LinkShortenerUrl"] + Uri.EscapeDataString(passwordUrl));
                         WebClient wc = new WebClient();
                         string smallUrlEnd = wc.DownloadString(uriCreateTinyUrl);
 

@@ -236,16 +236,16 @@ CREATE FUNCTION dbo."RetriveOvertimeByUserId"("userId" varchar DEFAULT NULL, "am
 RETURNS TABLE("pkId" integer, "fkUserId" varchar, "saldo" integer, "latestUpdate" timestamp) LANGUAGE sql AS $$
     SELECT o."pkId", o."fkUserId", o."saldo", o."latestUpdate" FROM dbo."tblOvertime" o WHERE o."fkUserId" = $1
     UNION ALL
-    SELECT 0, $1, 0, localtimestamp WHERE NOT EXISTS (SELECT 1 FROM dbo."tblOvertime" o WHERE o."fkUserId" = $1)
+    SELECT 0, $1, 0, localtimestamp WHERE $1 IS NOT NULL AND NOT EXISTS (SELECT 1 FROM dbo."tblOvertime" o WHERE o."fkUserId" = $1)
 $$;
 
 -- The komptid entries of a company's users, newest first (amountOfRows of them; 0 or null = all).
 CREATE FUNCTION dbo."ListOvertimeByCompanyId"("companyId" varchar DEFAULT NULL, "amountOfRows" integer DEFAULT NULL)
 RETURNS TABLE("pkId" integer, "fkUserId" varchar, "saldo" integer, "latestUpdate" timestamp, "overtimeHistoryPkId" integer,
     "fkOvertimeId" integer, "overtimeHistoryUserId" varchar, "fkEventId" varchar, "overtimeHistorySaldo" integer, "createdDate" timestamp,
-    "createdBy" varchar, "modifiedDate" timestamp, "modifiedBy" varchar, "fkTriggerId" integer, "overtimeTriggerName" varchar) LANGUAGE sql AS $$
+    "createdBy" varchar, "modifiedDate" timestamp, "modifiedBy" varchar, "fkTriggerId" integer, "overtimeTriggerName" varchar, "overtimeTypeIsWithDate" boolean) LANGUAGE sql AS $$
     SELECT o."pkId", o."fkUserId", o."saldo", o."latestUpdate", h."pkId", h."fkOvertimeId", h."fkUserId", h."fkEventId", h."saldo", h."createdDate",
-           h."createdBy", h."modifiedDate", h."modifiedBy", h."fkTriggerId", t."name"
+           h."createdBy", h."modifiedDate", h."modifiedBy", h."fkTriggerId", t."name", t."isWithDate"
     FROM dbo."tblOvertime" o
     JOIN dbo."tblUsers" u ON u."pkId" = o."fkUserId" AND u."fkCompanyId" = $1
     JOIN dbo."tblOvertimeHistory" h ON h."fkOvertimeId" = o."pkId"
@@ -803,11 +803,12 @@ RETURNS TABLE("pkId" varchar, "dateStart" timestamp, "TimeStart" time, "TimeEnd"
 $$;
 
 -- ===== stamp clock =====
--- Starts a break on the stamp (0) or, when a break is going on, ends it (1).
+-- Starts a break on the stamp (0) or, when a break is going on, ends it (1); -1 when there is no such stamp.
 CREATE FUNCTION dbo."pAddBreakOnStaffTimer"("staffTimeId" varchar DEFAULT NULL, "userId" varchar DEFAULT NULL)
 RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE onBreak integer := dbo."pIsOnStaffTimerBreak"($1);
 BEGIN
+    IF NOT EXISTS (SELECT 1 FROM dbo."tblStaffTime" t WHERE t."pkId" = $1) THEN RETURN -1; END IF;
     INSERT INTO dbo."tblStaffTimeBreaks" ("pkId", "fkStaffTimeId", "breakTime", "desiredBreakTime", "breakType", "createdDate", "createdBy")
     VALUES (dbo."ixNewId"(), $1, localtimestamp, NULL, CASE WHEN onBreak = 1 THEN 1 ELSE 0 END, clock_timestamp()::timestamp, coalesce($2, ''));
     IF onBreak = 1 THEN
@@ -1055,7 +1056,7 @@ END $$;
 -- The company's holidays with the rules they use.
 CREATE FUNCTION dbo."pAdmListAllHolidaysMapping"("companyId" varchar DEFAULT NULL)
 RETURNS TABLE("name" varchar, "Alias" varchar, "startDateTime" timestamp, "endDateTime" timestamp, "tblRuleDayToUse" dbo.tinyint,
-    "Compensation" numeric(18,4), "CompensationType" integer, "DateValidFrom" timestamp, "DateValidTo" timestamp) LANGUAGE sql AS $$
+    "Compensation" numeric, "CompensationType" integer, "DateValidFrom" timestamp, "DateValidTo" timestamp) LANGUAGE sql AS $$
     SELECT h."name", r."Name", h."startDateTime", h."endDateTime", h."tblRuleDayToUse", r."Compensation", r."CompensationType", r."DateValidFrom", r."DateValidTo"
     FROM dbo."tblHolidays" h JOIN dbo."tblHolidayRule" hr ON hr."fkHolidaysId" = h."pkId" JOIN dbo."tblRules" r ON r."pkId" = hr."fkRulesId"
     WHERE h."fkCompanyId" = $1
@@ -1140,7 +1141,7 @@ RETURNS integer LANGUAGE sql AS $$ SELECT dbo."ixDeleteCascade"('dbo."tblCompany
 
 -- Companies whose active users exceed the users they pay for.
 CREATE FUNCTION dbo."ListCompanysThatOverDrawUsers"()
-RETURNS TABLE("Name" varchar, "Fakturasumma" numeric(18,4), "Intervall" integer, "antal_anv" integer, "Antal_berättigade_användare" integer,
+RETURNS TABLE("Name" varchar, "Fakturasumma" numeric, "Intervall" integer, "antal_anv" integer, "Antal_berättigade_användare" integer,
     "Övertrassering" integer, "pkId" varchar, "maxusers" integer, "Övertrassering2" integer) LANGUAGE sql AS $$
     SELECT c."Name", coalesce(b."billingAmount", 0), coalesce(b."billingMonthInterval", 0), x.n, c."maxUsers", x.n - c."maxUsers", c."pkId", c."maxUsers",
            x.n - c."maxUsers"
@@ -1187,7 +1188,7 @@ END $$;
 -- The events in the period whose type is accounted to the customer, with project and activity.
 CREATE FUNCTION dbo."ListEventsForCustomerByDate"("fkCustomerId" varchar DEFAULT NULL, "dateStart" timestamp DEFAULT NULL, "dateEnd" timestamp DEFAULT NULL)
 RETURNS TABLE("eventId" varchar, "eventTypeId" varchar, "customerId" varchar, "projectId" varchar, "activityId" varchar, "customerName" varchar,
-    "projectName" varchar, "projectRate" numeric(18,4), "activityRate" numeric(18,4), "activityName" varchar, "dateStart" timestamp, "dateEnd" timestamp,
+    "projectName" varchar, "projectRate" numeric, "activityRate" numeric, "activityName" varchar, "dateStart" timestamp, "dateEnd" timestamp,
     "TimeStart" time, "TimeEnd" time, "TimeUnit" integer, "Name" varchar, "Alias" varchar, "FirstName" varchar, "LastName" varchar) LANGUAGE sql AS $$
     SELECT e."pkId", t."pkId", c."pkId", coalesce(p."pkId", ''), coalesce(a."pkId", ''), c."customerName", coalesce(p."projectName", ''),
            coalesce(p."rate", 0), coalesce(a."rate", 0), coalesce(a."activityName", ''), e."dateStart", e."dateEnd", t."TimeStart", t."TimeEnd",
@@ -1204,7 +1205,7 @@ $$;
 
 CREATE FUNCTION dbo."pListEventsForCustomerByDate"("fkCustomerId" varchar DEFAULT NULL, "dateStart" timestamp DEFAULT NULL, "dateEnd" timestamp DEFAULT NULL)
 RETURNS TABLE("eventId" varchar, "eventTypeId" varchar, "customerId" varchar, "projectId" varchar, "activityId" varchar, "customerName" varchar,
-    "projectName" varchar, "projectRate" numeric(18,4), "activityRate" numeric(18,4), "activityName" varchar, "dateStart" timestamp, "dateEnd" timestamp,
+    "projectName" varchar, "projectRate" numeric, "activityRate" numeric, "activityName" varchar, "dateStart" timestamp, "dateEnd" timestamp,
     "TimeStart" time, "TimeEnd" time, "TimeUnit" integer, "Name" varchar, "Alias" varchar, "FirstName" varchar, "LastName" varchar) LANGUAGE sql AS $$
     SELECT * FROM dbo."ListEventsForCustomerByDate"($1, $2, $3)
 $$;
@@ -1214,7 +1215,7 @@ $$;
 CREATE FUNCTION dbo."ListTimeReportEventsForCustomerByDate"("fkCustomerId" varchar DEFAULT NULL, "startTime" timestamp DEFAULT NULL, "endTime" timestamp DEFAULT NULL)
 RETURNS TABLE("eventId" varchar, "startTime" timestamp, "endTime" timestamp, "totalHours" integer, "date" timestamp, "customerId" varchar, "projectId" varchar,
     "activityId" varchar, "customerName" varchar, "projectName" varchar, "activityName" varchar, "FirstName" varchar, "LastName" varchar,
-    "attestStartTime" timestamp, "attestEndTime" timestamp, "attestTotalHours" integer, "projectRate" numeric(18,4), "activityRate" numeric(18,4)) LANGUAGE sql AS $$
+    "attestStartTime" timestamp, "attestEndTime" timestamp, "attestTotalHours" integer, "projectRate" numeric, "activityRate" numeric) LANGUAGE sql AS $$
     SELECT r."pkId", r."startTime", r."endTime", r."totalHours", r."date", c."pkId", p."pkId", a."pkId", c."customerName", coalesce(p."projectName", ''),
            coalesce(a."activityName", ''), u."FirstName", u."LastName", r."attestStartTime", r."attestEndTime", r."attestTotalHours",
            coalesce(p."rate", 0), coalesce(a."rate", 0)

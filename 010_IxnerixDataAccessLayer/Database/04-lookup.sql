@@ -71,8 +71,9 @@ INSERT INTO dbo."tblStaffTimeLoginOutReason" ("pkId", "Name", "Extra", "IsLogin"
 -- Constants.FlexTimeTrigger and Constants.OvertimeTrigger
 INSERT INTO dbo."tblFlexTimeTrigger" ("pkId", "name") VALUES
  (1, 'Stämplat in'), (2, 'Stämplat ut'), (3, 'Rapporterat'), (4, 'Attesterat'), (5, 'Tagit bort tid'), (6, 'Nollställt'), (7, 'Ändrat'), (8, 'Inloggad');
-INSERT INTO dbo."tblOvertimeTrigger" ("pkId", "name") VALUES
- (1, 'Övertid komptid'), (2, 'Kompledighet'), (3, 'Ändrat'), (4, 'Pass borttaget'), (5, 'Timklass borttagen'), (6, 'Kompledighet borttagen');
+INSERT INTO dbo."tblOvertimeTrigger" ("pkId", "name", "isWithDate") VALUES
+ (1, 'Övertid komptid', true), (2, 'Kompledighet', false), (3, 'Ändrat', true), (4, 'Pass borttaget', true), (5, 'Timklass borttagen', true),
+ (6, 'Kompledighet borttagen', false);
 
 -- Ixnerix.BusinessLogic.EventType (tblLog types)
 INSERT INTO dbo."tblLogType" ("pkId", "Name") VALUES (1, 'Change'), (2, 'Delete'), (3, 'New');
@@ -104,13 +105,15 @@ INSERT INTO dbo."tblCompanySettings" ("pkId", "setting_name", "setting_val_type"
  (40, 'QueueMail', 'bool'), (42, 'QueueSms', 'bool'), (43, 'SeeContactInfo', 'int'), (44, 'ExportFlexSchema', 'bool'), (45, 'ShowFlex', 'bool');
 
 -- Constants.ProductTypes: the product's Name is its id as 013 CurrentCompany compares it, except TaxiEnhanced, whose
--- name 007 MessageManager compares. No product is enabled for anyone here (that is tblProductMapping, per company).
+-- name 007 MessageManager compares. The five products the sign-up wizard switches on for a new company
+-- (007 CompanyManager.CreateCompanyForWizard) have the keys it names. No product is enabled for anyone here
+-- (that is tblProductMapping, per company).
 INSERT INTO dbo."tblProduct" ("PkId", "Name", "GlobalEnabled", "Description") VALUES
- ('1', '1', false, 'StaffTimer'), ('2', '2', false, 'ShowAckTimes'), ('3', '3', false, 'AllowTurnOverInputByUsers'), ('4', '4', false, 'SingleDayView'),
+ ('D37DAE99-A6F8-4D4D-B575-D3AA2ABB2C01', '1', false, 'StaffTimer'), ('2', '2', false, 'ShowAckTimes'), ('3', '3', false, 'AllowTurnOverInputByUsers'), ('4', '4', false, 'SingleDayView'),
  ('5', '5', false, 'ProjectTimeReporting'), ('6', '6', false, 'CustomerRegister'), ('7', '7', false, 'InvoiceTimeReport'), ('8', '8', false, 'InvoiceSchema'),
- ('9', '9', false, 'InvoiceBasic'), ('10', '10', false, 'MultiSchema'), ('11', '11', false, 'Economics'), ('12', '12', false, 'Messages'),
- ('13', '13', false, 'VismaExport'), ('14', '14', false, 'PaXmlExport'), ('15', '15', false, 'Taxi'), ('16', '16', false, 'TimeReport'),
- ('17', '17', false, 'TimeBank'), ('18', 'TaxiEnhanced', false, 'TaxiEnhanced'), ('19', '19', false, 'HoursToPayroll'), ('20', '20', false, 'Schedule');
+ ('9', '9', false, 'InvoiceBasic'), ('6D7619AD-BD5B-48A8-9794-69DF7C6EBED7', '10', false, 'MultiSchema (Bemanning)'), ('11', '11', false, 'Economics'), ('12', '12', false, 'Messages'),
+ ('13', '13', false, 'VismaExport'), ('14', '14', false, 'PaXmlExport'), ('15', '15', false, 'Taxi'), ('C6BB0655-D271-4AD2-9587-527D3D5E2880', '16', false, 'TimeReport (Tidsrapport)'),
+ ('17', '17', false, 'TimeBank'), ('18', 'TaxiEnhanced', false, 'TaxiEnhanced'), ('9022FBC1-3811-4996-89A2-66AECCB4762C', '19', false, 'HoursToPayroll (Avtalsavdelning)'), ('622AD7AF-BAF7-4183-8541-6C962B8A9CF8', '20', false, 'Schedule (Schemaplanering)');
 
 -- The system settings the pages read by name (SystemSettingsManager.GetSystemSetting)
 INSERT INTO dbo."tblSystemSetting" ("system_settings_id", "system_setting_name", "val_bool", "val_string", "val_int") VALUES
@@ -118,6 +121,16 @@ INSERT INTO dbo."tblSystemSetting" ("system_settings_id", "system_setting_name",
 
 -- The terms every company accepts in the terms dialog
 INSERT INTO dbo."tblTermsAndCondition" ("id", "name", "createdDate", "mustAcceptDirect") VALUES (1, 'Allmänna villkor', '2015-01-01', false);
+
+-- The system company and its user that the sign-up wizard names as the creator of each new company
+-- (012 ctrlWizard.GetGlobalAdmin: company "__Ixnerix System Global", user "__Global Admin"). Nobody logs in with them:
+-- the company's activeToDate has passed and the password is no password hash.
+INSERT INTO dbo."tblCompany" ("pkId", "Name", "createdDate", "status", "defaultAbsenceOnAllSchemas", "fkUnionDealId", "activeToDate", "maxUsers",
+    "exportHogiaAbsenceOb", "exportPaXmlForMonthlyWage", "exportRegularHours", "exportTimklasser", "exportObRegularHours", "exportObTimklasser")
+VALUES ('00000000-0000-0000-0000-000000000001', '__Ixnerix System Global', '2015-01-01', 90, false, 1, '2000-01-01', 0, false, false, false, false, false, false);
+INSERT INTO dbo."tblUsers" ("pkId", "UserLevel", "UserName", "Password", "FirstName", "LastName", "ActiveToDate", "LastLogin", "LoginCount", "workMinutesPerDay", "HasFlex", "fkCompanyId")
+VALUES ('00000000-0000-0000-0000-000000000002', NULL, '__Global Admin', 'inloggning avstängd', 'Global', 'Admin', '2000-01-01', '2015-01-01', 0, 0, false,
+        '00000000-0000-0000-0000-000000000001');
 
 -- identity columns go on after the ids given here
 DO $$

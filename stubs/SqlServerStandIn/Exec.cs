@@ -82,7 +82,7 @@ namespace SqlServerStandIn
             return TSql.ToPostgres(toks, cx);
         }
 
-        static bool stringsTyped;   // set per statement on retry
+        bool stringsTyped;   // set per statement on retry
 
         NpgsqlParameter ToParameter(string name, Var v)
         {
@@ -193,18 +193,34 @@ namespace SqlServerStandIn
                     RunExec(t); return;
                 case "CREATE":
                 case "ALTER":
-                    if (t.Count > 1 && (t[1].Is("PROCEDURE") || t[1].Is("PROC")))
-                        throw new SqlError(2714, "CREATE PROCEDURE is not supported by the SQL Server stand-in: procedures are PostgreSQL functions in 010_IxnerixDataAccessLayer/Database.");
+                    if (t.Count > 2 && (t[1].Is("PROCEDURE") || t[1].Is("PROC")))
+                    {
+                        string pname = ProcName(string.Join("", t.Skip(2).TakeWhile(x => x.Kind == Tk.Word || x.Kind == Tk.Quoted || x.IsOp(".")).Select(x => x.Kind == Tk.Quoted ? "[" + x.Text + "]" : x.Text)));
+                        if (lead == "CREATE" && Guarded(() => FindProcedure(pname)) != null)
+                            throw new SqlError(2714, "There is already an object named '" + pname + "' in the database.");
+                        throw new SqlError(40000, "CREATE/ALTER PROCEDURE is not supported by the SQL Server stand-in: procedures are PostgreSQL functions in 010_IxnerixDataAccessLayer/Database.");
+                    }
                     break;
                 case "SELECT":
                     if (IsAssignmentSelect(t)) { RunAssignmentSelect(t); return; }
                     break;
+            }
+            if (t[0].Kind == Tk.Quoted || t[0].Kind == Tk.Word && !ImpliedStatement.Contains(lead))
+            {
+                // a batch may start with a procedure name alone: EXEC is implied
+                var exec = new List<Token> { new Token(Tk.Word, "EXEC") };
+                exec.AddRange(t);
+                RunExec(exec);
+                return;
             }
             ushort cmd = lead == "SELECT" || lead == "WITH" ? TdsWriter.CmdSelect : lead == "INSERT" ? TdsWriter.CmdInsert
                 : lead == "UPDATE" ? TdsWriter.CmdUpdate : lead == "DELETE" ? TdsWriter.CmdDelete : (ushort)0;
             RunOnPostgres(t, cmd);
             if (lead == "CREATE" || lead == "ALTER" || lead == "DROP") catalog.Invalidate();
         }
+
+        static readonly HashSet<string> ImpliedStatement = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+            "SELECT", "INSERT", "UPDATE", "DELETE", "WITH", "CREATE", "ALTER", "DROP", "TRUNCATE", "MERGE", "GRANT", "REVOKE", "VALUES", "TABLE" };
 
         void RunSet(List<Token> t)
         {
@@ -385,14 +401,22 @@ namespace SqlServerStandIn
                 case "23502": return new SqlError(515, "Cannot insert the value NULL into column '" + e.ColumnName + "', table 'dbo." + e.TableName + "'; column does not allow nulls. INSERT fails.");
                 case "23514": return new SqlError(547, "The statement conflicted with the CHECK constraint \"" + e.ConstraintName + "\". " + e.MessageText);
                 case "22012": return new SqlError(8134, "Divide by zero error encountered.");
-                case "42P01": return new SqlError(208, "Invalid object name: " + e.MessageText);
-                case "42703": return new SqlError(207, "Invalid column name: " + e.MessageText);
+                case "42P01": return new SqlError(208, "Invalid object name '" + QuotedPart(e.MessageText) + "'.");
+                case "42703": return new SqlError(207, "Invalid column name '" + QuotedPart(e.MessageText) + "'.");
                 case "42883": return new SqlError(2812, e.MessageText);
                 case "40P01": return new SqlError(1205, "Transaction was deadlocked: " + e.MessageText, 13);
                 case "22001": return new SqlError(8152, "String or binary data would be truncated.");
-                case "42P07": return new SqlError(2714, "There is already an object named in the database: " + e.MessageText);
+                case "42P07": return new SqlError(2714, "There is already an object named '" + QuotedPart(e.MessageText) + "' in the database.");
                 default: return new SqlError(50000, e.MessageText + " (PostgreSQL " + e.SqlState + ")");
             }
+        }
+
+        static string QuotedPart(string msg)
+        {
+            int a = msg.IndexOf('"'), b = a < 0 ? -1 : msg.IndexOf('"', a + 1);
+            if (b > a) return msg.Substring(a + 1, b - a - 1);
+            var m = System.Text.RegularExpressions.Regex.Match(msg, @"^\w+ (\S+) ");
+            return m.Success ? m.Groups[1].Value : msg;
         }
 
         static bool RetryTyped(PostgresException e)
@@ -743,6 +767,8 @@ order by (p.proname = @n) desc limit 1";
                 SendRows(cols, rows);
                 lastRowCount = 1;
                 Done(TdsWriter.CmdSelect, 1, true);
+                // an int result is also the number of rows the procedure changed (ExecuteNonQuery, EF ExecuteFunction)
+                if (returnStatus != null) Done(TdsWriter.CmdUpdate, Math.Max(0, returnStatus.Value), true);
                 return;
             }
             RunSql("SELECT * FROM " + call, nps, TdsWriter.CmdSelect);
@@ -822,6 +848,7 @@ order by (p.proname = @n) desc limit 1";
         {
             Catalog c;
             lock (all) { if (!all.TryGetValue(db, out c)) all[db] = c = new Catalog(db); }
+            c.stale = true;   // read again at each login: a test may have made the database anew
             c.Refresh(pg);
             return c;
         }

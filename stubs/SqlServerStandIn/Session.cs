@@ -33,7 +33,9 @@ namespace SqlServerStandIn
     partial class Session
     {
         readonly TcpClient client;
-        Stream stream;
+        Stream stream;      // where the current response goes
+        Channel channel;
+        bool marsRequested;
         int packetSize = 4096;
         string database;
         NpgsqlConnection pg;
@@ -55,11 +57,13 @@ namespace SqlServerStandIn
         {
             try
             {
-                stream = client.GetStream();
+                channel = new Channel(client.GetStream());
                 while (true)
                 {
-                    var m = TdsMessage.Read(stream);
+                    int sid;
+                    var m = channel.Read(out sid);
                     if (m == null) break;
+                    stream = channel.Output(sid);
                     if (m.ResetConnection) ResetSession();
                     Handle(m);
                 }
@@ -84,7 +88,7 @@ namespace SqlServerStandIn
         {
             switch (m.Type)
             {
-                case TdsMessage.PreLogin: PreLogin(); return;
+                case TdsMessage.PreLogin: PreLogin(m.Data); return;
                 case TdsMessage.Login7: Login(m.Data); return;
                 case TdsMessage.Attention:
                     w.Done(TdsWriter.DoneToken, TdsWriter.DoneAttn, 0, 0);
@@ -119,6 +123,14 @@ namespace SqlServerStandIn
                 SendError(e.Number, e.Message, e.Class);
                 w.Done(m.Type == TdsMessage.Rpc ? TdsWriter.DoneProc : TdsWriter.DoneToken, TdsWriter.DoneError, 0, 0);
             }
+            catch (Exception e) when (!(e is System.IO.IOException))
+            {
+                // a fault of the stand-in itself: drop what was built and answer with an error, keeping the connection
+                Console.WriteLine("stand-in fault: " + e);
+                w = new TdsWriter();
+                SendError(50000, "SQL Server stand-in: " + e.Message);
+                w.Done(m.Type == TdsMessage.Rpc ? TdsWriter.DoneProc : TdsWriter.DoneToken, TdsWriter.DoneError, 0, 0);
+            }
             w.Flush(stream, packetSize);
         }
 
@@ -129,8 +141,14 @@ namespace SqlServerStandIn
 
         // ------------------------------------------------------------------ pre-login and login
 
-        void PreLogin()
+        void PreLogin(byte[] d)
         {
+            // the client's MARS option (4): answered as asked, the SMP frames that follow are read by Channel
+            for (int i = 0; i + 4 < d.Length && d[i] != 0xFF; i += 5)
+            {
+                int off = (d[i + 1] << 8) | d[i + 2], len = (d[i + 3] << 8) | d[i + 4];
+                if (d[i] == 4 && len > 0 && off < d.Length) marsRequested = d[off] == 1;
+            }
             var w2 = new TdsWriter();
             // option table: VERSION, ENCRYPTION (not supported), INSTOPT, THREADID, MARS, terminator
             byte[][] data = {
@@ -138,7 +156,7 @@ namespace SqlServerStandIn
                 new byte[] { 2 },
                 new byte[] { 0 },
                 new byte[0],
-                new byte[] { 0 } };
+                new byte[] { (byte)(marsRequested ? 1 : 0) } };
             int offset = data.Length * 5 + 1;
             for (int i = 0; i < data.Length; i++)
             {
@@ -148,7 +166,7 @@ namespace SqlServerStandIn
                 offset += data[i].Length;
             }
             w2.Byte(0xFF);
-            foreach (var d in data) w2.Bytes(d);
+            foreach (var opt in data) w2.Bytes(opt);
             w2.Flush(stream, packetSize);
         }
 
@@ -166,7 +184,7 @@ namespace SqlServerStandIn
             if (requestedPacket >= 512 && requestedPacket <= 32767) packetSize = requestedPacket;
             try
             {
-                var cs = new NpgsqlConnectionStringBuilder(Program.PostgresConnection) { Database = database, SearchPath = "dbo,pg_catalog", Pooling = true, Enlist = false };
+                var cs = new NpgsqlConnectionStringBuilder(Program.PostgresConnection) { Database = database, SearchPath = "dbo,pg_catalog", Pooling = false, Enlist = false };
                 pg = new NpgsqlConnection(cs.ConnectionString);
                 pg.Open();
                 catalog = Catalog.For(database, pg);

@@ -310,6 +310,7 @@ namespace SqlServerStandIn
         public static string ToPostgres(List<Token> src, Context cx)
         {
             var t = new List<Token>(src);
+            if (t.Count > 2 && (t[0].Is("CREATE") || t[0].Is("ALTER")) && t[1].Is("TABLE")) RewriteTableDdl(t);
             DropTableHints(t);
             FixDmlVerbs(t);
             RewriteFunctions(t, cx);
@@ -442,6 +443,45 @@ namespace SqlServerStandIn
             if (args != null && (lname == "datetime2" || lname == "time")) return mapped + "(" + Math.Min(6, int.Parse(args)) + ")";
             if (lname == "nvarchar" || lname == "varchar") return args == null ? "varchar" : mapped;
             return mapped;
+        }
+
+        /// <summary>CREATE TABLE / ALTER TABLE: column types, IDENTITY, CLUSTERED, WITH (...) and ON [filegroup].</summary>
+        static void RewriteTableDdl(List<Token> t)
+        {
+            int depth = 0;
+            for (int i = 2; i < t.Count; i++)
+            {
+                var tok = t[i];
+                if (tok.IsOp("(")) { depth++; continue; }
+                if (tok.IsOp(")")) { depth--; continue; }
+                // ON [PRIMARY] / TEXTIMAGE_ON [PRIMARY]
+                if ((tok.Is("ON") || tok.Is("TEXTIMAGE_ON")) && i + 1 < t.Count && (t[i + 1].Kind == Tk.Quoted || t[i + 1].Kind == Tk.Word) && t[i + 1].Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase))
+                { t.RemoveRange(i, 2); i--; continue; }
+                if (tok.Is("WITH") && i + 1 < t.Count && t[i + 1].IsOp("(") && i + 2 < t.Count && (t[i + 2].Is("PAD_INDEX") || t[i + 2].Is("FILLFACTOR") || t[i + 2].Is("STATISTICS_NORECOMPUTE") || t[i + 2].Is("IGNORE_DUP_KEY") || t[i + 2].Is("ALLOW_ROW_LOCKS") || t[i + 2].Is("ALLOW_PAGE_LOCKS") || t[i + 2].Is("DATA_COMPRESSION")))
+                { int c = Close(t, i + 1); t.RemoveRange(i, c - i + 1); i--; continue; }
+                if (tok.Is("CLUSTERED") || tok.Is("NONCLUSTERED")) { t.RemoveAt(i); i--; continue; }
+                if ((tok.Is("ASC") || tok.Is("DESC")) && depth >= 1) { t.RemoveAt(i); i--; continue; }
+                if (tok.Is("IDENTITY"))
+                {
+                    int end = i;
+                    if (i + 1 < t.Count && t[i + 1].IsOp("(")) end = Close(t, i + 1);
+                    t.RemoveRange(i, end - i + 1);
+                    t.InsertRange(i, new[] { new Token(Tk.Word, "GENERATED"), new Token(Tk.Word, "BY"), new Token(Tk.Word, "DEFAULT"), new Token(Tk.Word, "AS"), new Token(Tk.Word, "IDENTITY") });
+                    i += 4; continue;
+                }
+                // a column definition: name then type, right after "(" or "," at depth 1, or after ADD
+                var prev = t[i - 1];
+                bool colStart = depth == 1 && (prev.IsOp("(") || prev.IsOp(",")) || prev.Is("ADD") || prev.Is("COLUMN") && t[i - 2].Is("ALTER");
+                if (colStart && (tok.Kind == Tk.Quoted || tok.Kind == Tk.Word && !tok.Is("CONSTRAINT") && !tok.Is("PRIMARY") && !tok.Is("UNIQUE") && !tok.Is("FOREIGN") && !tok.Is("CHECK"))
+                    && i + 1 < t.Count && (t[i + 1].Kind == Tk.Quoted || t[i + 1].Kind == Tk.Word) && IsTypeName(t[i + 1].Text))
+                {
+                    int j = i + 1;
+                    string mapped = MapType(t, ref j);
+                    t.RemoveRange(i + 1, j - i);
+                    t.Insert(i + 1, new Token(Tk.Param, mapped));
+                    i++;
+                }
+            }
         }
 
         static void DropTableHints(List<Token> t)

@@ -15,14 +15,19 @@ namespace SqlServerStandIn
         public const byte SqlBatch = 1, Rpc = 3, Attention = 6, TransactionManager = 14, Login7 = 16, PreLogin = 18;
         public bool ResetConnection { get { return (Status & 0x08) != 0; } }
 
-        public static TdsMessage Read(Stream s)
+        public static TdsMessage Read(Stream s, int firstByte = -1)
         {
             var body = new MemoryStream();
             var header = new byte[8];
             TdsMessage m = null;
             while (true)
             {
-                if (!ReadFully(s, header, 8)) return null;
+                if (firstByte >= 0)
+                {
+                    header[0] = (byte)firstByte; firstByte = -1;
+                    if (!ReadFully(s, header, 7, 1)) return null;
+                }
+                else if (!ReadFully(s, header, 8)) return null;
                 int len = (header[2] << 8) | header[3];
                 var part = new byte[len - 8];
                 if (!ReadFully(s, part, part.Length)) return null;
@@ -34,9 +39,9 @@ namespace SqlServerStandIn
             return m;
         }
 
-        static bool ReadFully(Stream s, byte[] buf, int count)
+        public static bool ReadFully(Stream s, byte[] buf, int count, int off = 0)
         {
-            int off = 0;
+            count += off;
             while (off < count)
             {
                 int n = s.Read(buf, off, count - off);

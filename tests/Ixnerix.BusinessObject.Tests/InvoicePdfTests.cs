@@ -88,6 +88,24 @@ namespace Ixnerix.BusinessObject.Tests
             Assert.Equal("Kreditfaktura_1001_Akeri_Ost_AB_avser_faktura_1000.pdf", fileName);
         }
 
+        [Fact]
+        public void ReminderPdfIsNamedForTheNextReminderOnTheReminderTemplate()
+        {
+            var save = new InvoicePDFSave();
+            var invoice = Invoice();
+            invoice.remindNumber = 1;
+
+            string fileName;
+            Assert.True(save.CreateReminderInvoicePDFFromtblInvoice(invoice, out fileName));
+            Assert.Equal("Paminnelse_2_" + save.GenerateFileNameFromInvoice(invoice), fileName);
+
+            PdfDocument pdf = PdfReader.Open(save.GetPathToCurrentPDFDir() + fileName, PdfDocumentOpenMode.Import);
+            Assert.Equal("Påminnelsefaktura från Exempelbolaget", pdf.Info.Title);
+            string text = PageText(pdf.Pages[0]);
+            Assert.Contains("PÅMINNELSE", text);
+            Assert.Contains("Licens", text);
+        }
+
         /// <summary>
         /// The page's text in drawing order: the template's WinAnsi strings as they stand, the
         /// drawn (glyph-id) strings mapped back through their font's ToUnicode table.

@@ -124,7 +124,7 @@ namespace Ixnerix.BusinessLogic.Email
                     msg.Subject = subject;
                     msg.Body = emailBody;
 
-                    SmtpClient smtp = new SmtpClient("203.0.113.10", 25);
+                    SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["SmtpRelayHost"], int.Parse(ConfigurationManager.AppSettings["SmtpRelayPort"]));
 
                     smtp.UseDefaultCredentials = false;
                     smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
@@ -157,10 +157,10 @@ namespace Ixnerix.BusinessLogic.Email
                     msg.Subject = subject;
                     msg.Body = emailBody;
 
-                    SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);//gmail
-                    smtp.Credentials = new NetworkCredential("noreply@booking-service.example", "<NOREPLY_SMTP_PASSWORD>");//gmail
+                    SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["GmailSmtpHost"], int.Parse(ConfigurationManager.AppSettings["GmailSmtpPort"]));//gmail
+                    smtp.Credentials = new NetworkCredential("noreply@booking-service.example", ConfigurationManager.AppSettings["SmtpNoreplyPassword"]);//gmail
 
-                    smtp.EnableSsl = true;
+                    smtp.EnableSsl = bool.Parse(ConfigurationManager.AppSettings["GmailSmtpEnableSsl"]);
                     try
                     {
                         smtp.Send(msg);
@@ -206,7 +206,7 @@ namespace Ixnerix.BusinessLogic.Email
                     msg.From = new MailAddress("noreply@booking-mail.example", companyName, System.Text.Encoding.GetEncoding("utf-8"));
                     msg.Subject = subject;
                     msg.Body = emailBody;
-                    SmtpClient smtp = new SmtpClient("203.0.113.10", 25);
+                    SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["SmtpRelayHost"], int.Parse(ConfigurationManager.AppSettings["SmtpRelayPort"]));
                     smtp.UseDefaultCredentials = false;
                     smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                     try
@@ -240,12 +240,12 @@ namespace Ixnerix.BusinessLogic.Email
                 msg.Subject = subject;
                 msg.Body = emailBody;
 
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);//gmail
+                SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["GmailSmtpHost"], int.Parse(ConfigurationManager.AppSettings["GmailSmtpPort"]));//gmail
                 smtp.UseDefaultCredentials = false;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smtp.Credentials = new NetworkCredential("robot@booking-service.example", "<ROBOT_SMTP_PASSWORD>");//gmail
+                smtp.Credentials = new NetworkCredential("robot@booking-service.example", ConfigurationManager.AppSettings["SmtpRobotPassword"]);//gmail
 
-                smtp.EnableSsl = true;
+                smtp.EnableSsl = bool.Parse(ConfigurationManager.AppSettings["GmailSmtpEnableSsl"]);
                 try
                 {
                     smtp.Send(msg);
@@ -295,12 +295,12 @@ namespace Ixnerix.BusinessLogic.Email
                         msg.Attachments.Add(attachment);
                     }
                 }
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);//gmail
+                SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["GmailSmtpHost"], int.Parse(ConfigurationManager.AppSettings["GmailSmtpPort"]));//gmail
                 smtp.UseDefaultCredentials = false;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smtp.Credentials = new NetworkCredential("faktura@booking-service.example", "<INVOICE_SMTP_PASSWORD>");//gmail
+                smtp.Credentials = new NetworkCredential("faktura@booking-service.example", ConfigurationManager.AppSettings["SmtpInvoicePassword"]);//gmail
 
-                smtp.EnableSsl = true;
+                smtp.EnableSsl = bool.Parse(ConfigurationManager.AppSettings["GmailSmtpEnableSsl"]);
                 try
                 {
                     smtp.Send(msg);

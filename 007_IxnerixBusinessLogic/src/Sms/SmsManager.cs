@@ -13,7 +13,7 @@ namespace Ixnerix.BusinessLogic.Sms
     {
         public static bool Send(Telenor.Sms sms)
         {
-            string url = @"http://203.0.113.10/services/ixnerix/sendsms";
+            string url = System.Configuration.ConfigurationManager.AppSettings["SmsGatewaySendUrl"];
             bool retval = false;
 
             // With no recipients nothing is sent and false is returned.
@@ -45,7 +45,7 @@ namespace Ixnerix.BusinessLogic.Sms
         public static SmsStatusResponse GetSendStatus(string smsId)
         {
             SmsStatusResponse responseObj = null;
-            string url = @"http://203.0.113.10/services/ixnerix/status";
+            string url = System.Configuration.ConfigurationManager.AppSettings["SmsGatewayStatusUrl"];
 
             string req = Util.GetTextTemplate("Ixnerix.BusinessLogic.Sms.Telenor.Xml.SmsStatus.xml");
             req = req.Replace("$Id$", smsId);

@@ -340,38 +340,4 @@ namespace Excel
             set { _OBTypes = value; }
         }
     }
-
-    /// <summary>
-    /// Compares users by primary key only, for Distinct or grouping across separately loaded
-    /// entities.
-    /// </summary>
-    public class UserIdComparer : IEqualityComparer<tblUsers>
-    {
-        public bool Equals(tblUsers a, tblUsers b)
-        {
-            return a.pkId == b.pkId;
-        }
-
-        public int GetHashCode(tblUsers obj)
-        {
-            return obj.pkId.GetHashCode();
-        }
-    }
-
-    /// <summary>
-    /// Treats events as equal when they belong to the same user, so Distinct keeps one event per
-    /// user; tblUsers must be loaded on every event.
-    /// </summary>
-    public class EventUserIdComparer : IEqualityComparer<tblEvent>
-    {
-        public bool Equals(tblEvent a, tblEvent b)
-        {
-            return a.tblUsers.pkId == b.tblUsers.pkId;
-        }
-
-        public int GetHashCode(tblEvent obj)
-        {
-            return obj.tblUsers.pkId.GetHashCode();
-        }
-    }
 }

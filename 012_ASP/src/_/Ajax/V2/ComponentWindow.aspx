@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_ComponentWindow.aspx.cs" Inherits="Ajax_V2_ComponentWindow" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+</form>
+</body>
+</html>

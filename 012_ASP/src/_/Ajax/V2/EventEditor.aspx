@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_EventEditor.aspx.cs" Inherits="Ajax_V2_EventEditor" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_competence_ctrlCompetenceList" Src="~/ctrl/competence/ctrlCompetenceList.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<uc:ctrl_competence_ctrlCompetenceList ID="ctrlCompetenceList" runat="server" />
+<asp:PlaceHolder ID="phAccountable" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phCompetenceTab" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phEditEventAdvanced" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phExistingEvent" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phNoExistingEvent" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phOptionRemove" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phRepeatingEventOptions" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="plcCustommerComments" runat="server"></asp:PlaceHolder>
+<asp:Repeater ID="repEventClass" runat="server">
+    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+</asp:Repeater>
+<uc:ctrl_inner_ctrlTimePicker ID="timePickerEnd" runat="server" />
+<uc:ctrl_inner_ctrlTimePicker ID="timePickerStart" runat="server" />
+<uc:ctrl_inner_ctrlTimePicker ID="tpBrakeStartTime" runat="server" />
+</form>
+</body>
+</html>

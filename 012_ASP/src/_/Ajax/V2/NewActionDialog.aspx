@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_NewActionDialog.aspx.cs" Inherits="Ajax_V2_NewActionDialog" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Repeater ID="repActionTypes" runat="server">
+    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+</asp:Repeater>
+</form>
+</body>
+</html>

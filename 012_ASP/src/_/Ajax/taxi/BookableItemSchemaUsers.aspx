@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BookableItemSchemaUsers.aspx.cs" Inherits="Ajax_taxi_BookableItemSchemaUsers" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_taxi_ctrlSchemaTaxiUsers" Src="~/ctrl/taxi/ctrlSchemaTaxiUsers.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<uc:ctrl_taxi_ctrlSchemaTaxiUsers ID="ctrlTaxiUsersSchema1" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlManualSchemaUser.ascx.cs" Inherits="ctrl_manual_ctrlManualSchemaUser" %>

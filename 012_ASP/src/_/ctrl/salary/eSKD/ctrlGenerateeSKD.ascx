@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlGenerateeSKD.ascx.cs" Inherits="ctrl_salary_eSKD_ctrlGenerateeSKD" %>

@@ -1,0 +1,68 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlEditEventType.ascx.cs" Inherits="ctrl_schema_ctrlEditEventType" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_competence_ctrlCompetenceComboBox" Src="~/ctrl/competence/ctrlCompetenceComboBox.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_competence_ctrlCompetenceList" Src="~/ctrl/competence/ctrlCompetenceList.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlColorPicker" Src="~/ctrl/inner/ctrlColorPicker.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlExportDespiteAbsencePicker" Src="~/ctrl/inner/ctrlExportDespiteAbsencePicker.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlFactorPicker" Src="~/ctrl/inner/ctrlFactorPicker.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlSchemaSelectPicker" Src="~/ctrl/inner/ctrlSchemaSelectPicker.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_manual_ctrlManualEditEventType" Src="~/ctrl/manual/ctrlManualEditEventType.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlTemplateCrudList2" Src="~/ctrl/templates/CtrlTemplateCrudList2.ascx" %>
+<uc:ctrl_templates_CtrlTemplateCrudList2 ID="CtrlTemplateCrudList1" runat="server">
+<MainTemplate>
+<asp:CheckBox ID="cbShowAll" runat="server" AutoPostBack="true" OnCheckedChanged="cbShowAll_CheckedChanged" />
+<asp:DropDownList ID="ddlSchemas" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSchemas_SelectedIndexChanged"></asp:DropDownList>
+<uc:ctrl_inner_ctrlTimePicker ID="timePickerStart" runat="server" />
+<uc:ctrl_inner_ctrlTimePicker ID="timePickerEnd" runat="server" />
+<asp:TextBox ID="tbBrake" runat="server" />
+<uc:ctrl_inner_ctrlTimePicker ID="tpBrakeStartTime" runat="server" />
+<asp:TextBox ID="tbName" runat="server" />
+<asp:TextBox ID="tbAlias" runat="server" />
+<div id="divTextBox" runat="server"></div>
+<uc:ctrl_inner_ctrlColorPicker ID="ctrlColorPicker1" runat="server" />
+<div id="divColor" runat="server"></div>
+<asp:RadioButtonList ID="rbBgImage" runat="server"></asp:RadioButtonList>
+<div id="divPattern" runat="server"></div>
+<input type="hidden" id="hfSchemaFKId" runat="server" />
+<uc:ctrl_inner_ctrlSchemaSelectPicker ID="ctrlSchemaSelectPicker1" runat="server" />
+<div id="divSchemaSelect" runat="server"></div>
+<asp:CheckBox ID="chkBxActive" runat="server" />
+<asp:PlaceHolder ID="phEditEventWarning" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phOptionRemove" runat="server"></asp:PlaceHolder>
+<input type="hidden" id="hfAccountable" runat="server" />
+<asp:PlaceHolder ID="phAccountable" runat="server"></asp:PlaceHolder>
+<asp:Repeater ID="repEventClass" runat="server">
+    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+</asp:Repeater>
+<asp:DropDownList ID="ddlEventClassTypeExtraRow1" runat="server"></asp:DropDownList>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeStartExtraRow1" runat="server" />
+<div id="ddlEventClassTypeExtraRow1_tbTimeStartExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeEndExtraRow1" runat="server" />
+<div id="ddlEventClassTypeExtraRow1_tbTimeEndExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlFactorPicker ID="tbFactorExtraRow1" runat="server" />
+<div id="ddlEventClassTypeExtraRow1_divFactor" runat="server"></div>
+<uc:ctrl_inner_ctrlExportDespiteAbsencePicker ID="cbExportExtraRow1" runat="server" />
+<div id="ddlEventClassTypeExtraRow1_divExport" runat="server"></div>
+<asp:DropDownList ID="ddlEventClassTypeExtraRow2" runat="server"></asp:DropDownList>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeStartExtraRow2" runat="server" />
+<div id="ddlEventClassTypeExtraRow2_tbTimeStartExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeEndExtraRow2" runat="server" />
+<div id="ddlEventClassTypeExtraRow2_tbTimeEndExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlFactorPicker ID="tbFactorExtraRow2" runat="server" />
+<div id="ddlEventClassTypeExtraRow2_divFactor" runat="server"></div>
+<uc:ctrl_inner_ctrlExportDespiteAbsencePicker ID="cbExportExtraRow2" runat="server" />
+<div id="ddlEventClassTypeExtraRow2_divExport" runat="server"></div>
+<asp:DropDownList ID="ddlEventClassTypeExtraRow3" runat="server"></asp:DropDownList>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeStartExtraRow3" runat="server" />
+<div id="ddlEventClassTypeExtraRow3_tbTimeStartExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlTimePicker ID="tbTimeEndExtraRow3" runat="server" />
+<div id="ddlEventClassTypeExtraRow3_tbTimeEndExtraRow" runat="server"></div>
+<uc:ctrl_inner_ctrlFactorPicker ID="tbFactorExtraRow3" runat="server" />
+<div id="ddlEventClassTypeExtraRow3_divFactor" runat="server"></div>
+<uc:ctrl_inner_ctrlExportDespiteAbsencePicker ID="cbExportExtraRow3" runat="server" />
+<div id="ddlEventClassTypeExtraRow3_divExport" runat="server"></div>
+<uc:ctrl_competence_ctrlCompetenceComboBox ID="ctrlCompetenceComboBox" runat="server" />
+<uc:ctrl_competence_ctrlCompetenceList ID="ctrlCompetenceList" runat="server" />
+<uc:ctrl_manual_ctrlManualEditEventType ID="ctrlManualEditEventType1" runat="server" />
+</MainTemplate>
+</uc:ctrl_templates_CtrlTemplateCrudList2>

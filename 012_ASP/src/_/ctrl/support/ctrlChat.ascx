@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlChat.ascx.cs" Inherits="ctrl_support_ctrlChat" %>

@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using Ixnerix.Common;
+using Ixnerix.DataAccessLayer;
+using Xunit;
+
+namespace Ixnerix.Database.Tests
+{
+    /// <summary>The rules the stored functions carry, through their callers in 010 and 007.</summary>
+    [Collection("database")]
+    public class RuleTests
+    {
+        // EF's first model load swaps the configuration system under the test (Mono); the connection strings go back in.
+        public RuleTests(DatabaseFixture db) { DatabaseFixture.LoadConnectionStrings(); }
+
+        [Fact]
+        public void StaffNeedQueueIsJoinedLeftAndBooked()
+        {
+            var s = new Seed();
+            var day = DateTime.Today.AddDays(10);
+            var need = s.AddEvent(s.NeedsUser, day.AddHours(8), day.AddHours(16));
+            var events = EventDB.Instance;
+            Assert.True(events.NeedEventQueueUserRequest(s.EventTypeId, s.Anna, day.AddHours(8), s.NeedsUser, s.SchemaId));
+            Assert.True(events.NeedEventQueueUserRequest(s.EventTypeId, s.Bo, day.AddHours(8), s.NeedsUser, s.SchemaId));
+            Assert.Equal(new[] { s.Anna, s.Bo }, events.NeedEventListQueues(s.EventTypeId, day, s.SchemaId).Select(q => q.fkUserId));
+
+            var booked = s.AddEvent(s.Bo, day.AddHours(8), day.AddHours(16), need);
+            Assert.True(events.NeedEventQueueBookUser(need, s.Anna, s.Bo, booked));
+            var schemas = Ixnerix.BusinessLogic.SchemaManager.Instance;
+            Assert.Equal("2", schemas.GetBookingStatus(s.EventTypeId, day, s.Bo, s.SchemaId));
+            Assert.Equal("1", schemas.GetBookingStatus(s.EventTypeId, day, s.Anna, s.SchemaId));
+
+            Assert.True(events.NeedEventQueueUserRequestCancel(s.Anna, s.EventTypeId, day));
+            Assert.Equal("0", schemas.GetBookingStatus(s.EventTypeId, day, s.Anna, s.SchemaId));
+            Assert.True(events.DeleteEventQueue(need));
+            Assert.Empty(events.NeedEventListQueues(s.EventTypeId, day, s.SchemaId));
+        }
+
+        [Fact]
+        public void FlexAndOvertimeSaldoAddUpChanges()
+        {
+            var s = new Seed();
+            var ev = s.AddEvent(s.Anna, DateTime.Today.AddHours(8), DateTime.Today.AddHours(17));
+            var users = UserManager.Instance;
+            users.CreateOrUpdateFlexTime(s.Anna, ev, 45, DateTime.Now, s.Anna, (int)Constants.FlexTimeTrigger.StämplatUt);
+            users.CreateOrUpdateFlexTime(s.Anna, "", -15, DateTime.Now, s.Anna, (int)Constants.FlexTimeTrigger.Ändrat);
+            var flex = users.ListFlexTimes().Single(f => f.fkUserId == s.Anna);
+            Assert.Equal(30, flex.flexSaldo);
+            Assert.Equal(2, users.ListFlexTimeHistoryByFlexId(flex.pkId).Count);
+
+            Assert.True(users.CreateOrUpdateOvertime(s.Anna, ev, 60, s.Anna, (int)Constants.OvertimeTrigger.ÖvertidKomptid));
+            Assert.True(users.CreateOrUpdateOvertime(s.Anna, ev, -20, s.Anna, (int)Constants.OvertimeTrigger.Kompledighet));
+            Assert.Equal(40, users.RetrieveOvertimeByUserId(s.Anna, 0).saldo);
+            Assert.True(users.RemoveAbsenceAndReturnOvertime(ev, s.Anna, s.Anna, DateTime.Now));
+            Assert.Equal(60, users.RetrieveOvertimeByUserId(s.Anna, 0).saldo);
+            Assert.Equal(0, users.DeleteOvertimeByEventId(ev, s.Anna, s.Anna));
+            Assert.Equal(0, users.RetrieveOvertimeByUserId(s.Anna, 0).saldo);
+            Assert.Equal(new[] { 0, 60, -20, 20, -60 }.Skip(1), users.ListOvertimeByCompanyId(s.CompanyId, 0).OrderBy(o => o.overtimeHistoryPkId).Select(o => o.overtimeHistorySaldo));
+        }
+
+        [Fact]
+        public void EasterHolidaysAreMappedToTheBigHolidayRules()
+        {
+            var s = new Seed();
+            var rules = new[] { "OB A", "OB B", "OB C", "OB D" }.Select(n => Guid.NewGuid().ToString()).ToArray();
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities())
+            {
+                var company = db.tblCompany.First(c => c.pkId == s.CompanyId);
+                for (int i = 0; i < 4; i++)
+                    db.AddTotblRules(new tblRules { pkId = rules[i], Name = "OB " + "ABCD"[i], DateValidFrom = DateTime.Today, DateValidTo = DateTime.Today.AddYears(1), tblCompany = company });
+                db.SaveChanges();
+            }
+            HolidaysDB.Instance.CreateHolidaysAndRuleMappingForPask(rules[0], rules[1], rules[2], rules[3], s.CompanyId, new DateTime(2030, 4, 18));
+            var mapped = HolidaysDB.Instance.AdmListAllHolidaysMapping(s.CompanyId);
+            Assert.Equal(20, mapped.Count);
+            Assert.Equal(new[] { "Skärtorsdag", "Långfredag", "Påskafton", "Påskdagen", "Annandag påsk" }, mapped.Select(m => m.name).Distinct());
+            Assert.Equal(new DateTime(2030, 4, 18, 18, 0, 0), mapped.First().startDateTime);
+            Assert.Equal(new DateTime(2030, 4, 23, 7, 0, 0), mapped.Last().endDateTime);
+        }
+
+        [Fact]
+        public void StampClockBreakStartsAndEnds()
+        {
+            var s = new Seed();
+            var stampId = Guid.NewGuid().ToString();
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities())
+            {
+                var stamp = new tblStaffTime { pkId = stampId, PersonalNumbers = "19800101-0000", DateIn = DateTime.Now, CreateDate = DateTime.Now };
+                stamp.tblUsersReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblUsers", "pkId", s.Anna);
+                db.AddTotblStaffTime(stamp);
+                db.SaveChanges();
+            }
+            var clock = Ixnerix.DataAccessLayer.StaffTimer.Manager.Instance;
+            var stampRow = new tblStaffTime { pkId = stampId };
+            Assert.Equal(0, clock.IsOnStaffTimerBreak(stampId));
+            Assert.Equal(0, clock.AddBreakOnStaffTimer(stampRow, s.Anna));
+            Assert.Equal(1, clock.IsOnStaffTimerBreak(stampId));
+            Assert.Equal(1, clock.AddBreakOnStaffTimer(stampRow, s.Anna));
+            Assert.Equal(0, clock.IsOnStaffTimerBreak(stampId));
+        }
+
+        [Fact]
+        public void RequestCodesFollowEachOther()
+        {
+            var first = RequestEventMappingDB.Instance.CreateNewRequestCode();
+            var second = RequestEventMappingDB.Instance.CreateNewRequestCode();
+            Assert.Equal(first.currentLetter, second.currentLetter);
+            Assert.Equal(first.currentNumber + 1, second.currentNumber);
+        }
+    }
+}
