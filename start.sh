@@ -21,7 +21,7 @@ pgbin=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
 aspg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
 pgsql() { "$pgbin/psql" -h 127.0.0.1 -p "$pgport" -U postgres -X -q -v ON_ERROR_STOP=1 "$@"; }
 if [ ! -f "$pgdata/PG_VERSION" ]; then
-  mkdir -p "$pgdata"; [ "$(id -u)" = 0 ] && chown postgres "$pgdata"
+  mkdir -p "$pgdata"; [ "$(id -u)" = 0 ] && chmod o+x "$run" && chown postgres "$pgdata"
   aspg "$pgbin/initdb" -D "$pgdata" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 >"$run/initdb.log"
   printf "listen_addresses = '127.0.0.1'\nunix_socket_directories = ''\nfsync = off\n" >>"$pgdata/postgresql.conf"
 fi

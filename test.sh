@@ -15,10 +15,14 @@ for p in tests/*/*.csproj; do
 done
 out=$(mktemp -d)
 rc=0
-mono "$runner" "${dlls[@]}" -noappdomain -parallel none -xml "$out/results.xml" || rc=$?
-python3 - "$out/results.xml" <<'PY'
+# One process per test assembly, its bin first on MONO_PATH: the bin's System.Data.Entity.dll (the DAL's build
+# step adds the resources Mono's copy lacks) must win over the GAC's.
+for d in "${dlls[@]}"; do
+  MONO_PATH=$(dirname "$d") mono "$runner" "$d" -noappdomain -parallel none -xml "$out/$(basename "$d").xml" || rc=$?
+done
+python3 - "$out"/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET
-a = ET.parse(sys.argv[1]).getroot().findall('assembly')
+a = [x for f in sys.argv[1:] for x in ET.parse(f).getroot().findall('assembly')]
 p = sum(int(x.get('passed')) for x in a); f = sum(int(x.get('failed')) + int(x.get('errors', 0)) for x in a)
 s = sum(int(x.get('skipped')) for x in a)
 print(f"{p} passed, {f} failed, {s} skipped")

@@ -80,6 +80,18 @@ namespace MELVALIN.Site
 
         }
 
+        /// <summary>
+        /// A post to the welcome page reaches the page it is transferred to (OnPreInit) as a postback, as on IIS;
+        /// Mono runs a Server.Transfer as an include and would drop the post.
+        /// </summary>
+        protected override System.Collections.Specialized.NameValueCollection DeterminePostBackMode()
+        {
+            var postBack = base.DeterminePostBackMode();
+            if (postBack == null && Context.PreviousHandler is Page && Request.HttpMethod == "POST" && Request.Form["__VIEWSTATE"] != null)
+                return Request.Form;
+            return postBack;
+        }
+
         #region Events
 
         protected override void OnLoad(EventArgs e)

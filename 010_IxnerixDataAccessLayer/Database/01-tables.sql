@@ -313,6 +313,7 @@ CREATE TABLE dbo."tblEvent" (
     "isDeletedMappedToRepeater" boolean NOT NULL,
     "originalDateStart" timestamp,
     "fkOriginalNeedEventId" varchar,
+    "Description" varchar,
     "fkEvent2Id" varchar,
     "fkEventTypeId" varchar,
     "fkObjectId" varchar,
@@ -391,6 +392,7 @@ CREATE TABLE dbo."tblEventType" (
     "BreakStartTime" time,
     "BreakInMinutes" integer,
     "Color" varchar,
+    "Description" varchar,
     "BgImage" varchar,
     "IsCustom" boolean NOT NULL,
     "isActive" boolean NOT NULL,
@@ -593,8 +595,8 @@ CREATE TABLE dbo."tblMsg" (
     "IsRead" boolean,
     "SendDate" timestamp,
     "requestMapId" varchar,
-    "IsDeletedSender" boolean NOT NULL,
-    "IsDeletedReceiver" boolean NOT NULL,
+    "IsDeletedSender" boolean NOT NULL DEFAULT false,
+    "IsDeletedReceiver" boolean NOT NULL DEFAULT false,
     PRIMARY KEY ("pkId")
 );
 CREATE TABLE dbo."tblNeedEventQueue" (

@@ -380,10 +380,10 @@ CREATE FUNCTION dbo."pReplaceTblEventTypeWithClone"("eventId" varchar DEFAULT NU
 RETURNS SETOF varchar LANGUAGE plpgsql AS $$
 DECLARE newId varchar := dbo."ixNewId"();
 BEGIN
-    INSERT INTO dbo."tblEventType" ("pkId", "Alias", "Name", "TimeUnit", "TimeStart", "TimeEnd", "BreakStartTime", "BreakInMinutes", "Color", "BgImage",
+    INSERT INTO dbo."tblEventType" ("pkId", "Alias", "Description", "Name", "TimeUnit", "TimeStart", "TimeEnd", "BreakStartTime", "BreakInMinutes", "Color", "BgImage",
         "IsCustom", "isActive", "CreateDate", "ModifyDate", "userCount", "originalColor", "originalFkEventTypeClassificationId",
         "fkCompanyId", "fkCustomerId", "fkEventTypeClassificationId", "fkProjectId", "fkProjectActivityId", "fkSchemaId")
-    SELECT newId, t."Alias", t."Name", t."TimeUnit", t."TimeStart", t."TimeEnd", t."BreakStartTime", t."BreakInMinutes", t."Color", t."BgImage",
+    SELECT newId, t."Alias", t."Description", t."Name", t."TimeUnit", t."TimeStart", t."TimeEnd", t."BreakStartTime", t."BreakInMinutes", t."Color", t."BgImage",
         true, t."isActive", localtimestamp, localtimestamp, t."userCount", t."originalColor", t."originalFkEventTypeClassificationId",
         t."fkCompanyId", t."fkCustomerId", t."fkEventTypeClassificationId", t."fkProjectId", t."fkProjectActivityId", t."fkSchemaId"
     FROM dbo."tblEventType" t WHERE t."pkId" = $2;
@@ -442,7 +442,7 @@ CREATE FUNCTION dbo."pAddNewDescriptionToEventType"("eventTypeId" varchar DEFAUL
 RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE n integer;
 BEGIN
-    UPDATE dbo."tblEventType" t SET "Alias" = $2, "ModifyDate" = localtimestamp WHERE t."pkId" = $1;
+    UPDATE dbo."tblEventType" t SET "Description" = $2, "ModifyDate" = localtimestamp WHERE t."pkId" = $1;
     GET DIAGNOSTICS n = ROW_COUNT; RETURN n;
 END $$;
 
@@ -764,7 +764,7 @@ RETURNS TABLE("pkId" varchar, "dateStart" timestamp, "TimeStart" time, "TimeEnd"
     "canMoveToNeeds" boolean, "CanGive" boolean, "AbsenceStart" time, "AbsenceEnd" time, "Absence" varchar, "EvClass" varchar, "EvClassStart" time,
     "EvClassEnd" time, "SchemaId" varchar, "CanSplit" boolean) LANGUAGE sql AS $$
     SELECT e."pkId", e."dateStart", e."dateStart"::time, e."dateEnd"::time, t."BreakStartTime", t."BreakInMinutes", t."Name",
-           t."Alias", coalesce(st."name", ''), s."name", t."Color", coalesce(c."classification", ''),
+           t."Description", coalesce(st."name", ''), s."name", t."Color", coalesce(c."classification", ''),
            NOT s."GiveEvent" AND NOT EXISTS (SELECT 1 FROM dbo."tblNeedEventQueue" q WHERE q."fkEventId" = e."pkId" AND q."fkUserId" = $1),
            s."GiveEvent", false, false, false, NULL::time, NULL::time, NULL::varchar, NULL::varchar, NULL::time, NULL::time, s."pkId", false
     FROM dbo."tblEvent" e
@@ -783,7 +783,7 @@ RETURNS TABLE("pkId" varchar, "dateStart" timestamp, "TimeStart" time, "TimeEnd"
     "Desc" varchar, "Station" varchar, "Schema" varchar, "SchemaId" varchar, "Color" varchar, "Category" varchar, "CanQueue" boolean, "CanBook" boolean,
     "CanSickLeave" boolean, "canMoveToNeeds" boolean, "CanGive" boolean, "CanSplit" boolean, "Absence" varchar, "AbsenceStart" time, "AbsenceEnd" time,
     "EvClass" varchar, "EvClassStart" time, "EvClassEnd" time) LANGUAGE sql AS $$
-    SELECT e."pkId", e."dateStart", e."dateStart"::time, e."dateEnd"::time, t."BreakStartTime", t."BreakInMinutes", t."Name", t."Alias",
+    SELECT e."pkId", e."dateStart", e."dateStart"::time, e."dateEnd"::time, t."BreakStartTime", t."BreakInMinutes", t."Name", t."Description",
            coalesce(st."name", ''), coalesce(s."name", ''), coalesce(s."pkId", ''), t."Color", coalesce(c."classification", ''),
            e."fkUserId" = $2 AND NOT coalesce(s."GiveEvent", false),
            e."fkUserId" = $2 AND coalesce(s."GiveEvent", false),

@@ -54,6 +54,15 @@ INSERT INTO dbo."tblRequestEventMappingType" ("pkId", "Name") VALUES
  ('38D29FAB-6BF1-4088-94AF-F3165CB3ECF1', 'RequestSwapByUser'), ('6FED107D-EE0D-4F42-9B46-B32FE8BFE245', 'RequestBookingToBookableItem'),
  ('1194B30F-A597-4EFD-8785-3393AD9AF72C', 'RequestGiveEvent'), ('7B1B82A9-E8D1-425B-A185-5AADE0969A48', 'RequestBokingQueue');
 
+-- Constants.SchemaRepeaterTypes (the repeater kinds the schema builder sets by id)
+INSERT INTO dbo."tblSchemaRepeatingType" ("pkId", "name", "description") VALUES
+ (1, 'ROLLING', 'Rullande schema'), (2, 'FIXED', 'Fast schema'), (3, 'ROLLINGBYONE', 'Rullande en i taget'), (4, 'STAFFNEEDS', 'Behov'),
+ (5, 'REPEATINGEVENT', 'Återkommande pass'), (6, 'REPEATINGPERSON', 'Återkommande person'), (7, 'REPEATINGSCHEMA', 'Återkommande schema'),
+ (8, 'REPEATINGMESSAGE', 'Återkommande meddelande');
+
+-- The kinds of bookable objects (ctrlEditObjects lists them)
+INSERT INTO dbo."tblObjectType" ("pkId", "objectTypeName", "description") VALUES (1, 'Fordon', 'Bil eller annat fordon'), (2, 'Lokal', 'Rum eller lokal'), (3, 'Utrustning', 'Utrustning');
+
 -- Ixnerix.BusinessLogic.SchemaType (1, 3); 2 is the taxi schema
 INSERT INTO dbo."tblSchemaType" ("pkId", "name", "description") VALUES (1, 'Schema', 'Schema'), (2, 'Taxi', 'Taxischema'), (3, 'Behov', 'Behovsschema');
 
@@ -88,8 +97,8 @@ INSERT INTO dbo."tblMessageType" ("pkId", "messageType", "description", "active"
  (13, 'JOB_REQUEST_QUEUE_ANSWER', 'Svar på intresseanmälan', true), (14, 'SMS', 'Inkommande sms', true),
  (15, 'MakeTimeOffRequest', 'Ansökan om ledighet', true), (16, 'SickLeaveFromEmployee', 'Sjukanmälan från anställd', true);
 
--- Constants.UnionDeal
-INSERT INTO dbo."tblUnionDeal" ("pkId", "dealName", "isActive") VALUES (1, 'Hotell och restaurang', true), (2, 'Handels', true), (3, 'Kommunal', true);
+-- Constants.UnionDeal; 0 is the "no union deal" a company gets from the sign-up wizard (its tblCompany.fkUnionDealId is left 0)
+INSERT INTO dbo."tblUnionDeal" ("pkId", "dealName", "isActive") VALUES (0, 'Inget kollektivavtal', true), (1, 'Hotell och restaurang', true), (2, 'Handels', true), (3, 'Kommunal', true);
 
 -- Constants.CompanySettings (and 45 ShowFlex, 007 CompanyManager.Settings); the values per company are set by the program
 INSERT INTO dbo."tblCompanySettings" ("pkId", "setting_name", "setting_val_type") VALUES

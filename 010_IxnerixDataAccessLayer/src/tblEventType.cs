@@ -273,6 +273,26 @@ namespace Ixnerix.DataAccessLayer
         private global::System.String _Color;
         partial void OnColorChanging(global::System.String value);
         partial void OnColorChanged();
+
+        /// <summary>
+        /// The type's description, shown in the taxi context menu's list of event types.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [DataMemberAttribute()]
+        public global::System.String Description
+        {
+            get
+            {
+                return _Description;
+            }
+            set
+            {
+                ReportPropertyChanging("Description");
+                _Description = StructuralObject.SetValidValue(value, true, "Description");
+                ReportPropertyChanged("Description");
+            }
+        }
+        private global::System.String _Description;
         
         /// <summary>
         /// No Metadata Documentation available.

@@ -5,6 +5,7 @@
 public partial class ctrl_inner_ctrlLogin {
     protected global::ctrl_StaffTimer_CtrlStaffTimerSignInOutCurrentUser CtrlStaffTimerSignInOutCurrentUser;
     protected global::System.Web.UI.WebControls.Button btnLogin;
+    protected global::System.Web.UI.WebControls.Button btnLogout;
     protected global::System.Web.UI.WebControls.Button btnStaffTimeBreak;
     protected global::System.Web.UI.WebControls.Button btnStaffTimeLogin;
     protected global::System.Web.UI.HtmlControls.HtmlGenericControl divLogin;

@@ -80,8 +80,10 @@ public partial class masterpages_site : System.Web.UI.MasterPage
         }
         else
         {
-            HttpCookie cookie = Request.Cookies.Get("msg");
-            HttpCookie cookieMsgType = Request.Cookies.Get("msgType");
+            // A message set in this request is read from its response cookies, which ASP.NET (not Mono) also puts into Request.Cookies.
+            HttpCookieCollection msgCookies = Response.Cookies.AllKeys.Contains("msg") ? Response.Cookies : Request.Cookies;
+            HttpCookie cookie = msgCookies.Get("msg");
+            HttpCookie cookieMsgType = msgCookies.Get("msgType");
             if (cookie != null && cookieMsgType != null)
             {
                 string msgType = cookieMsgType.Value;

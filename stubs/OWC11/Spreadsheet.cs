@@ -48,7 +48,8 @@ namespace Microsoft.Office.Interop.Owc11
         /// <summary>Writes the workbook to fileName whatever its extension (the callers name it .xls).</summary>
         public void Export(string fileName, SheetExportActionEnum action, SheetExportFormat format)
         {
-            var sheet = Active;
+            if (Workbook.Worksheets.Count == 0)
+                AddSheet();     // a workbook is written with at least one sheet
             using (var file = File.Create(fileName))
                 Workbook.SaveAs(file);
         }

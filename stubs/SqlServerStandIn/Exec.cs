@@ -39,7 +39,7 @@ namespace SqlServerStandIn
                     else if (s.Else != null) RunList(s.Else);
                     return;
                 case "while":
-                    for (int guard = 0; guard < 100000 && !returned && Condition(s.Tokens); guard++) RunList(s.Body);
+                    while (!returned && Condition(s.Tokens)) RunList(s.Body);
                     return;
                 case "try":
                     try { RunList(s.Body); }
@@ -65,9 +65,11 @@ namespace SqlServerStandIn
         string Rewrite(List<Token> toks, List<NpgsqlParameter> ps)
         {
             catalog.EnsureFresh(pg);
-            var cx = new TSql.Context
+            TSql.Context cx = null;
+            cx = new TSql.Context
             {
-                ResolveName = (n, paren) => catalog.Resolve(n, paren),
+                ResolveName = (n, paren) => catalog.Resolve(n, paren, cx.Tables),
+                Relation = n => catalog.Relation(n),
                 LastRowCount = lastRowCount,
                 TranCount = tranCount,
                 Variable = n =>
@@ -363,7 +365,7 @@ namespace SqlServerStandIn
 
         /// <summary>Runs an action on PostgreSQL as one SQL Server statement: inside a transaction a failure rolls
         /// back only this statement (a savepoint), and PostgreSQL errors become SQL Server errors.</summary>
-        T Guarded<T>(Func<T> action)
+        T Guarded<T>(Func<T> action, bool retried = false)
         {
             bool sp = tx != null;
             if (sp) Exec("SAVEPOINT tds_stmt");
@@ -372,6 +374,14 @@ namespace SqlServerStandIn
                 var res = action();
                 if (sp) Exec("RELEASE SAVEPOINT tds_stmt");
                 return res;
+            }
+            catch (NpgsqlException) when (!retried && tx == null && (pg.FullState & ConnectionState.Broken) != 0)
+            {
+                // PostgreSQL restarted or the database was made anew: connect again and run the statement once more
+                Program.LogAlways("PostgreSQL connection lost, connecting again");
+                pg.Dispose();
+                OpenPostgres();
+                return Guarded(action, true);
             }
             catch (PostgresException e)
             {
@@ -385,22 +395,37 @@ namespace SqlServerStandIn
             }
         }
 
-        static SqlError Translate(PostgresException e)
+        string ConstraintKind(string name)
         {
-            Program.Log("postgres " + e.SqlState + ": " + e.MessageText + (e.Statement != null ? " in: " + e.Statement.SQL : ""));
+            try
+            {
+                using (var c = new NpgsqlCommand("select contype::text from pg_constraint where conname = @n limit 1", pg, tx))
+                {
+                    c.Parameters.AddWithValue("n", name ?? "");
+                    return c.ExecuteScalar() as string;
+                }
+            }
+            catch { return null; }
+        }
+
+        SqlError Translate(PostgresException e)
+        {
+            Program.LogAlways("postgres " + e.SqlState + ": " + e.MessageText + (e.Statement != null ? " in: " + e.Statement.SQL : ""));
             switch (e.SqlState)
             {
                 case "23505":
                     {
-                        bool constraint = e.ConstraintName != null && !e.ConstraintName.EndsWith("_idx") && !e.ConstraintName.StartsWith("IX_") && !e.ConstraintName.StartsWith("ix_");
-                        return constraint
-                            ? new SqlError(2627, "Violation of " + (e.ConstraintName != null && e.ConstraintName.EndsWith("_pkey") || e.ConstraintName != null && e.ConstraintName.StartsWith("PK") ? "PRIMARY KEY" : "UNIQUE KEY") + " constraint '" + e.ConstraintName + "'. Cannot insert duplicate key in object 'dbo." + e.TableName + "'. " + e.Detail, 14)
+                        // a PRIMARY KEY or UNIQUE constraint gives 2627, a unique index alone 2601, as in SQL Server
+                        string kind = ConstraintKind(e.ConstraintName);
+                        return kind == "p" || kind == "u"
+                            ? new SqlError(2627, "Violation of " + (kind == "p" ? "PRIMARY KEY" : "UNIQUE KEY") + " constraint '" + e.ConstraintName + "'. Cannot insert duplicate key in object 'dbo." + e.TableName + "'. " + e.Detail, 14)
                             : new SqlError(2601, "Cannot insert duplicate key row in object 'dbo." + e.TableName + "' with unique index '" + e.ConstraintName + "'. " + e.Detail, 14);
                     }
                 case "23503": return new SqlError(547, "The statement conflicted with the FOREIGN KEY constraint \"" + e.ConstraintName + "\". The conflict occurred in table \"dbo." + e.TableName + "\". " + e.Detail);
                 case "23502": return new SqlError(515, "Cannot insert the value NULL into column '" + e.ColumnName + "', table 'dbo." + e.TableName + "'; column does not allow nulls. INSERT fails.");
                 case "23514": return new SqlError(547, "The statement conflicted with the CHECK constraint \"" + e.ConstraintName + "\". " + e.MessageText);
                 case "22012": return new SqlError(8134, "Divide by zero error encountered.");
+                case "22P02": case "22007": case "22008": return new SqlError(245, "Conversion failed: " + e.MessageText);
                 case "42P01": return new SqlError(208, "Invalid object name '" + QuotedPart(e.MessageText) + "'.");
                 case "42703": return new SqlError(207, "Invalid column name '" + QuotedPart(e.MessageText) + "'.");
                 case "42883": return new SqlError(2812, e.MessageText);
@@ -446,7 +471,7 @@ namespace SqlServerStandIn
 
         PostgresException lastPgError;
 
-        void RunSql(string sql, List<NpgsqlParameter> ps, ushort cmd)
+        void RunSql(string sql, List<NpgsqlParameter> ps, ushort cmd, HashSet<string> tinyNames = null)
         {
             lastPgError = null;
             Guarded(() =>
@@ -461,7 +486,7 @@ namespace SqlServerStandIn
                         {
                             if (r.FieldCount > 0)
                             {
-                                long n = SendResultSet(r);
+                                long n = SendResultSet(r, tinyNames);
                                 lastRowCount = n;
                                 Done(TdsWriter.CmdSelect, n, true);
                                 any = true;
@@ -515,7 +540,7 @@ namespace SqlServerStandIn
             return res;
         }
 
-        long SendResultSet(NpgsqlDataReader r)
+        long SendResultSet(NpgsqlDataReader r, HashSet<string> tinyNames = null)
         {
             int n = r.FieldCount;
             var rows = new List<object[]>();
@@ -536,7 +561,8 @@ namespace SqlServerStandIn
             {
                 string name = r.GetName(i);
                 if (name == "?column?") name = "";
-                bool tiny = sources.Count == n && sources[i].Key != 0 && catalog.IsTinyInt(sources[i].Key, sources[i].Value);
+                bool tiny = sources.Count == n && sources[i].Key != 0 && catalog.IsTinyInt(sources[i].Key, sources[i].Value)
+                    || tinyNames != null && tinyNames.Contains(name);
                 cols.Add(new Column { Name = name, Type = ColumnType(System.Text.RegularExpressions.Regex.Replace(r.GetDataTypeName(i), @"\([^)]*\)", ""), tiny, rows, i) });
             }
             SendRows(cols, rows);
@@ -674,13 +700,16 @@ namespace SqlServerStandIn
             public string ReturnType;
             public bool ReturnsSet;
             public char ReturnTypeKind;
+            public HashSet<string> TinyColumns;   // result columns declared dbo.tinyint (PostgreSQL reports the base type)
         }
 
         ProcInfo FindProcedure(string name)
         {
             const string q = @"select p.proname, coalesce(p.proargnames, '{}'::text[]), coalesce(p.proargmodes::text[], '{}'::text[]),
   array(select format_type(x.t, null) from unnest(coalesce(p.proallargtypes, p.proargtypes::oid[])) with ordinality x(t, o) order by x.o),
-  format_type(p.prorettype, null), p.proretset, t.typtype::text
+  format_type(p.prorettype, null), p.proretset, t.typtype::text,
+  array(select a.attname::text from pg_attribute a join pg_type at on at.oid = a.atttypid
+        where a.attrelid = t.typrelid and a.attnum > 0 and at.typname = 'tinyint')
 from pg_proc p join pg_namespace n on n.oid = p.pronamespace join pg_type t on t.oid = p.prorettype
 where n.nspname = 'dbo' and lower(p.proname) = lower(@n) and p.prokind = 'f'
 order by (p.proname = @n) desc limit 1";
@@ -698,8 +727,12 @@ order by (p.proname = @n) desc limit 1";
                         ArgTypes = r.GetFieldValue<string[]>(3),
                         ReturnType = r.GetString(4),
                         ReturnsSet = r.GetBoolean(5),
-                        ReturnTypeKind = r.GetString(6)[0]
+                        ReturnTypeKind = r.GetString(6)[0],
+                        TinyColumns = new HashSet<string>(r.GetFieldValue<string[]>(7))
                     };
+                    for (int k = 0; k < info.ArgTypes.Length; k++)
+                        if (info.ArgTypes[k].EndsWith("tinyint") && k < info.ArgNames.Length && info.ArgModes.Length > k && info.ArgModes[k] != "i")
+                            info.TinyColumns.Add(info.ArgNames[k]);
                     return info;
                 }
             }
@@ -717,17 +750,19 @@ order by (p.proname = @n) desc limit 1";
             var inputs = Enumerable.Range(0, proc.ArgTypes.Length).Where(k => Mode(proc, k) == "i" || Mode(proc, k) == "b" || Mode(proc, k) == "v").ToList();
             foreach (var p in ps)
             {
+                if (p.IsDefault && !p.Output) continue;
                 string pname = (p.Name ?? "").TrimStart('@');
                 int k;
                 if (pname == "") { if (positional >= inputs.Count) continue; k = inputs[positional++]; }
                 else
                 {
-                    k = inputs.FirstOrDefault(x => x < proc.ArgNames.Length && string.Equals(proc.ArgNames[x], pname, StringComparison.OrdinalIgnoreCase)) - 0;
-                    if (!inputs.Any(x => x < proc.ArgNames.Length && string.Equals(proc.ArgNames[x], pname, StringComparison.OrdinalIgnoreCase))) continue;
+                    // DBEngine sends the names lower-cased: match without case; a name the function lacks is left out
+                    k = inputs.FindIndex(x => x < proc.ArgNames.Length && string.Equals(proc.ArgNames[x], pname, StringComparison.OrdinalIgnoreCase));
+                    if (k < 0) continue;
+                    k = inputs[k];
                 }
                 string ph = "tdsp" + nps.Count;
                 var np = ToParameter(ph, p);
-                if (np.NpgsqlDbType != NpgsqlDbType.Unknown) { if (np.Value is DateTime && proc.ArgTypes[k] == "date") np.NpgsqlDbType = NpgsqlDbType.Date; }
                 nps.Add(np);
                 string arg = "@" + ph + "::" + proc.ArgTypes[k];
                 sqlArgs.Add(k < proc.ArgNames.Length && proc.ArgNames[k] != "" ? TSql.Quote(proc.ArgNames[k]) + " => " + arg : arg);
@@ -771,7 +806,7 @@ order by (p.proname = @n) desc limit 1";
                 if (returnStatus != null) Done(TdsWriter.CmdUpdate, Math.Max(0, returnStatus.Value), true);
                 return;
             }
-            RunSql("SELECT * FROM " + call, nps, TdsWriter.CmdSelect);
+            RunSql("SELECT * FROM " + call, nps, TdsWriter.CmdSelect, proc.TinyColumns);
         }
 
         // ------------------------------------------------------------------ DeriveParameters
@@ -841,6 +876,7 @@ order by (p.proname = @n) desc limit 1";
         Dictionary<string, string> relations, columns, functions;
         HashSet<long> tiny;
         HashSet<string> exactColumns;
+        Dictionary<string, List<string>> tableColumns;
 
         Catalog(string db) { database = db; }
 
@@ -874,8 +910,13 @@ order by (p.proname = @n) desc limit 1";
                 };
                 q("select c.relname from pg_class c join pg_namespace n on n.oid = c.relnamespace where n.nspname = 'dbo' and c.relkind in ('r','v','m','p','f')",
                     r => { var s = r.GetString(0); if (!rel.ContainsKey(s)) rel[s] = s; });
-                q("select distinct a.attname from pg_attribute a join pg_class c on c.oid = a.attrelid join pg_namespace n on n.oid = c.relnamespace where n.nspname = 'dbo' and a.attnum > 0 and not a.attisdropped and c.relkind in ('r','v','m','p','f')",
-                    r => { var s = r.GetString(0); ex.Add(s); if (!col.ContainsKey(s)) col[s] = s; });
+                var tc = new Dictionary<string, List<string>>();
+                q("select c.relname, a.attname from pg_attribute a join pg_class c on c.oid = a.attrelid join pg_namespace n on n.oid = c.relnamespace where n.nspname = 'dbo' and a.attnum > 0 and not a.attisdropped and c.relkind in ('r','v','m','p','f') order by c.relname, a.attnum",
+                    r =>
+                    {
+                        var s = r.GetString(1); ex.Add(s); if (!col.ContainsKey(s)) col[s] = s;
+                        List<string> l; if (!tc.TryGetValue(r.GetString(0), out l)) tc[r.GetString(0)] = l = new List<string>(); l.Add(s);
+                    });
                 q("select p.proname, coalesce(p.proargnames, '{}'::text[]) from pg_proc p join pg_namespace n on n.oid = p.pronamespace where n.nspname = 'dbo'",
                     r =>
                     {
@@ -884,14 +925,36 @@ order by (p.proname = @n) desc limit 1";
                     });
                 q("select a.attrelid::bigint, a.attnum from pg_attribute a join pg_type t on t.oid = a.atttypid join pg_namespace n on n.oid = t.typnamespace where t.typname = 'tinyint' and n.nspname = 'dbo'",
                     r => tn.Add((r.GetInt64(0) << 16) | (ushort)r.GetInt16(1)));
-                relations = rel; columns = col; functions = fn; tiny = tn; exactColumns = ex;
+                relations = rel; columns = col; functions = fn; tiny = tn; exactColumns = ex; tableColumns = tc;
                 stale = false;
             }
         }
 
-        public string Resolve(string name, bool paren)
+        public string Relation(string name)
         {
             string exact;
+            return relations.TryGetValue(name, out exact) ? exact : null;
+        }
+
+        public string Resolve(string name, bool paren, List<string> tables)
+        {
+            string exact;
+            if (!paren && tables != null && tables.Count > 0 && !relations.ContainsKey(name))
+            {
+                // a column of the tables this statement names: exact spelling first, then without case
+                string ci = null;
+                foreach (var t in tables)
+                {
+                    List<string> cols;
+                    if (!tableColumns.TryGetValue(t, out cols)) continue;
+                    foreach (var c in cols)
+                    {
+                        if (c == name) return name;
+                        if (ci == null && string.Equals(c, name, StringComparison.OrdinalIgnoreCase)) ci = c;
+                    }
+                }
+                if (ci != null) return ci;
+            }
             if (paren ? functions.ContainsKey(name) && functions[name] == name || relations.ContainsKey(name) && relations[name] == name
                       : relations.ContainsKey(name) && relations[name] == name || exactColumns.Contains(name)) return name;
             if (paren)

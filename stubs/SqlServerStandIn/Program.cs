@@ -34,9 +34,16 @@ namespace SqlServerStandIn
             }
         }
 
+        /// <summary>Every request when IXNERIX_SQL_TRACE=1.</summary>
         public static void Log(string s)
         {
-            if (Trace) Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + s);
+            if (Trace) LogAlways(s);
+        }
+
+        /// <summary>PostgreSQL errors and failed logins, with the SQL, always.</summary>
+        public static void LogAlways(string s)
+        {
+            lock (typeof(Program)) Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + s);
         }
     }
 }

@@ -21,6 +21,7 @@ namespace SqlServerStandIn
         public TdsType Type;        // from the client, may be null
         public string PgType;       // from a DECLARE, may be null
         public bool Output;
+        public bool IsDefault;      // an RPC parameter sent without a value: the procedure's default applies
     }
 
     /// <summary>An error to send as an ERROR token with a SQL Server number.</summary>
@@ -97,6 +98,7 @@ namespace SqlServerStandIn
             }
             vars.Clear();
             lastRowCount = 0;
+            returned = false;
             try
             {
                 switch (m.Type)
@@ -132,6 +134,8 @@ namespace SqlServerStandIn
                 w.Done(m.Type == TdsMessage.Rpc ? TdsWriter.DoneProc : TdsWriter.DoneToken, TdsWriter.DoneError, 0, 0);
             }
             w.Flush(stream, packetSize);
+            // PostgreSQL went away inside a transaction: end this connection, so the client's pool drops it
+            if (pg != null && (pg.FullState & ConnectionState.Broken) != 0) throw new IOException("PostgreSQL connection broken");
         }
 
         void SendError(int number, string message, byte cls = 16)
@@ -184,14 +188,11 @@ namespace SqlServerStandIn
             if (requestedPacket >= 512 && requestedPacket <= 32767) packetSize = requestedPacket;
             try
             {
-                var cs = new NpgsqlConnectionStringBuilder(Program.PostgresConnection) { Database = database, SearchPath = "dbo,pg_catalog", Pooling = false, Enlist = false };
-                pg = new NpgsqlConnection(cs.ConnectionString);
-                pg.Open();
-                catalog = Catalog.For(database, pg);
+                OpenPostgres();
             }
             catch (Exception e)
             {
-                Program.Log("login failed: " + e.Message);
+                Program.LogAlways("login failed: " + e.Message);
                 SendError(4060, "Cannot open database \"" + database + "\" requested by the login. The login failed. (" + e.Message + ")", 11);
                 w.Done(TdsWriter.DoneToken, TdsWriter.DoneError, 0, 0);
                 w.Flush(stream, packetSize);
@@ -205,6 +206,14 @@ namespace SqlServerStandIn
             w.LoginAck(0x74000004, "Microsoft SQL Server", 10, 50, 1600);
             w.Done(TdsWriter.DoneToken, TdsWriter.DoneFinal, 0, 0);
             w.Flush(stream, packetSize);
+        }
+
+        void OpenPostgres()
+        {
+            var cs = new NpgsqlConnectionStringBuilder(Program.PostgresConnection) { Database = database, SearchPath = "dbo,pg_catalog", Pooling = false, Enlist = false, CommandTimeout = 0 };
+            pg = new NpgsqlConnection(cs.ConnectionString);
+            pg.Open();
+            catalog = Catalog.For(database, pg);
         }
 
         // ------------------------------------------------------------------ transactions
@@ -304,6 +313,7 @@ namespace SqlServerStandIn
                     var p = new Var { Name = r.BVarChar() };
                     byte status = r.Byte();
                     p.Output = (status & 1) != 0;
+                    p.IsDefault = (status & 2) != 0;
                     p.Type = TdsType.ReadInfo(r);
                     p.Value = p.Type.ReadValue(r);
                     ps.Add(p);

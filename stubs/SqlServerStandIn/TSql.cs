@@ -281,7 +281,7 @@ namespace SqlServerStandIn
             "time","uniqueidentifier","varbinary","binary","image","money","boolean","timestamp","double","precision","max",
             "identity","clustered","nonclustered","count","sum","avg","min","max","substring","trim","extract","interval","zone",
             "at","current_timestamp","current_date","user","session_user","dbo","procedure","function","trigger","schema","use",
-            "nocount","off","print","raiserror","while","go","using","merge","matched","output","inserted","deleted","filter"
+            "nocount","off","print","raiserror","while","go","using","merge","matched","output","inserted","deleted","filter","nulls","first","last"
         };
 
         static readonly Dictionary<string, string> TypeMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
@@ -301,6 +301,8 @@ namespace SqlServerStandIn
         public class Context
         {
             public Func<string, bool, string> ResolveName;   // (name, followedByParen) -> exact catalog name or null
+            public Func<string, string> Relation;            // name -> exact table/view name or null
+            public List<string> Tables = new List<string>();  // the tables the statement names, for its columns
             public Func<string, string> Variable;            // @name -> placeholder for Npgsql, or null when unknown
             public long LastRowCount;
             public int TranCount;
@@ -316,7 +318,12 @@ namespace SqlServerStandIn
             RewriteFunctions(t, cx);
             RewriteTop(t);
             RewriteApply(t);
+            NullsOrder(t);
             var aliases = Aliases(t);
+            cx.Tables.Clear();
+            if (cx.Relation != null)
+                foreach (var tok in t)
+                    if (tok.Kind == Tk.Word || tok.Kind == Tk.Quoted) { var r = cx.Relation(tok.Text); if (r != null && !cx.Tables.Contains(r)) cx.Tables.Add(r); }
             var sb = new StringBuilder();
             var frames = new Stack<string>();   // function name of each open parenthesis
             for (int i = 0; i < t.Count; i++)
@@ -652,8 +659,9 @@ namespace SqlServerStandIn
                 if (!t[i].Is("TOP")) continue;
                 int k = i - 1;
                 if (k >= 0 && (t[k].Is("DISTINCT") || t[k].Is("ALL"))) k--;
-                bool dml = k >= 0 && (t[k].Is("UPDATE") || t[k].Is("DELETE"));
-                if (k < 0 || !t[k].Is("SELECT") && !dml) continue;
+                if (k >= 0 && (t[k].Is("UPDATE") || t[k].Is("DELETE") || t[k].Is("INSERT")))
+                    throw new SqlError(40000, t[k].Upper + " TOP (n) is not supported by the SQL Server stand-in.");
+                if (k < 0 || !t[k].Is("SELECT")) continue;
                 List<Token> n;
                 int end;
                 if (i + 1 < t.Count && t[i + 1].IsOp("(")) { end = Close(t, i + 1); n = t.GetRange(i + 1, end - i); }
@@ -662,7 +670,7 @@ namespace SqlServerStandIn
                 if (removeEnd + 1 < t.Count && t[removeEnd + 1].Is("PERCENT")) { removeEnd++; n = null; }
                 if (removeEnd + 2 < t.Count && t[removeEnd + 1].Is("WITH") && t[removeEnd + 2].Is("TIES")) removeEnd += 2;
                 t.RemoveRange(i, removeEnd - i + 1);
-                if (n == null || dml) continue;
+                if (n == null) continue;
                 // the end of this query: the closing parenthesis of its level, a set operator or the end
                 int depth = 0, j = i;
                 for (; j < t.Count; j++)
@@ -675,6 +683,39 @@ namespace SqlServerStandIn
                 ins.AddRange(n);
                 ins[1] = new Token(ins[1].Kind, ins[1].Text, true);
                 t.InsertRange(j, ins);
+            }
+        }
+
+        /// <summary>SQL Server sorts NULL as the lowest value, PostgreSQL as the highest: each ORDER BY item gets
+        /// NULLS FIRST (ascending) or NULLS LAST (descending).</summary>
+        static void NullsOrder(List<Token> t)
+        {
+            for (int i = 0; i + 1 < t.Count; i++)
+            {
+                if (!t[i].Is("ORDER") || !t[i + 1].Is("BY")) continue;
+                int depth = 0, j = i + 2;
+                for (; j <= t.Count; j++)
+                {
+                    bool end = j == t.Count;
+                    if (!end)
+                    {
+                        var k = t[j];
+                        if (k.IsOp("(")) { depth++; continue; }
+                        if (k.IsOp(")")) { if (depth > 0) { depth--; continue; } end = true; }
+                        else if (depth == 0 && (k.Is("LIMIT") || k.Is("OFFSET") || k.Is("FETCH") || k.Is("FOR") || k.Is("UNION") || k.Is("EXCEPT")
+                            || k.Is("INTERSECT") || k.Is("ROWS") || k.Is("RANGE") || k.IsOp(";"))) end = true;
+                        else if (!(depth == 0 && k.IsOp(","))) continue;
+                    }
+                    // t[j] ends an item
+                    if (!(j >= 2 && t[j - 2].Is("NULLS")))
+                    {
+                        bool desc = t[j - 1].Is("DESC");
+                        t.InsertRange(j, new[] { new Token(Tk.Word, "NULLS"), new Token(Tk.Word, desc ? "LAST" : "FIRST") });
+                        j += 2;
+                    }
+                    if (end) break;
+                }
+                i = j;
             }
         }
 

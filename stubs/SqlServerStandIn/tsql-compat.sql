@@ -20,6 +20,12 @@ create function dbo.__avg_int_final(bigint[]) returns integer language sql immut
   as 'select case when $1[1] = 0 then null else ($1[2] / $1[1])::integer end';
 create aggregate dbo.avg(integer) (sfunc = int4_avg_accum, stype = bigint[], finalfunc = dbo.__avg_int_final, initcond = '{0,0}');
 create aggregate dbo.avg(smallint) (sfunc = int2_avg_accum, stype = bigint[], finalfunc = dbo.__avg_int_final, initcond = '{0,0}');
+create aggregate dbo.sum(bigint) (sfunc = int8pl, stype = bigint);
+create function dbo.__avg_big_sf(bigint[], bigint) returns bigint[] language sql immutable
+  as 'select case when $2 is null then $1 else array[$1[1] + 1, $1[2] + $2] end';
+create function dbo.__avg_big_final(bigint[]) returns bigint language sql immutable
+  as 'select case when $1[1] = 0 then null else $1[2] / $1[1] end';
+create aggregate dbo.avg(bigint) (sfunc = dbo.__avg_big_sf, stype = bigint[], finalfunc = dbo.__avg_big_final, initcond = '{0,0}');
 
 -- bit columns are boolean here; T-SQL compares them with 1 and 0
 create function dbo.__booleq(boolean, integer) returns boolean language sql immutable as 'select $1 = ($2 <> 0)';
@@ -111,8 +117,6 @@ create function dbo.dateadd(text, double precision, timestamp) returns timestamp
     when 'millisecond' then $3 + make_interval(secs => trunc($2) / 1000)
     when 'microsecond' then $3 + make_interval(secs => trunc($2) / 1000000)
     end $$;
-create function dbo.dateadd(text, double precision, date) returns timestamp language sql immutable as
-  'select dbo.dateadd($1, $2, $3::timestamp)';
 -- DATEDIFF counts the boundaries crossed between the two values
 create function dbo.datediff(text, timestamp, timestamp) returns integer language sql immutable as $$
   select case dbo.__datepart_unit($1)

@@ -14,6 +14,7 @@ namespace App_Code.Tests
     /// </summary>
     public class IcsFeedTests : IDisposable
     {
+        readonly string url = Host.Url;     // ./start.sh first, when the host is not up yet
         readonly Db db = new Db("Kassa; Lager, Dag", "Kväll", new TimeSpan(16, 30, 0), new TimeSpan(22, 0, 0));
 
         public void Dispose()
@@ -21,10 +22,10 @@ namespace App_Code.Tests
             db.Dispose();
         }
 
-        static string Feed(string userId)
+        string Feed(string userId)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                return client.DownloadString(Host.Url + "ics.ashx/" + userId + ".ics");
+                return client.DownloadString(url + "ics.ashx/" + userId + ".ics");
         }
 
         [Fact]

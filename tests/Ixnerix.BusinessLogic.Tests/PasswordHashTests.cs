@@ -4,6 +4,11 @@ namespace Ixnerix.BusinessLogic.Tests
 {
     public class PasswordHashTests
     {
+        public PasswordHashTests()
+        {
+            TestConfig.Load();
+        }
+
         [Fact]
         public void HashValidatesOnlyItsOwnPassword()
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Ixnerix.DataAccessLayer;
 using Xunit;
@@ -15,42 +14,40 @@ namespace Ixnerix.BusinessLogic.Tests
     {
         static readonly DateTime start = new DateTime(2024, 3, 4);
 
-        static List<tblUsers> Users()
-        {
-            return new[] { "u0", "u1", "u2" }.Select(id => new tblUsers { pkId = id }).ToList();
-        }
-
-        static List<tblEvent> Shifts()
-        {
-            return Enumerable.Range(0, 3).Select(i => new tblEvent { pkId = "e" + i, dateStart = start, orderBy = i, row = i }).ToList();
-        }
-
-        static List<tblEvent> Expand(SchemaRepeaterTypes type, int week)
+        public SchemaRepeaterTests()
         {
             TestConfig.Load();
+        }
+
+        /// <summary>The three shifts (orderBy and row 0-2) of the repeater's first day for the week: "shift:user".</summary>
+        static string[] Expand(SchemaRepeaterTypes type, int week)
+        {
+            var users = new[] { "u0", "u1", "u2" }.Select(id => new tblUsers { pkId = id }).ToList();
+            var shifts = Enumerable.Range(0, 3).Select(i => new tblEvent { pkId = "e" + i, dateStart = start, orderBy = i, row = i }).ToList();
             var repeater = new tblSchemaRepeater { StartDate = start };
-            return SchemaManager.Instance.GetRepeatingEventsFromSchemaRepeaterListAndRepeaterUserList(Users(), Shifts(), repeater, start.AddDays(7 * week), "c1", type);
+            return SchemaManager.Instance.GetRepeatingEventsFromSchemaRepeaterListAndRepeaterUserList(users, shifts, repeater, start.AddDays(7 * week), "c1", type)
+                .Select(e => e.pkId + ":" + e.tblUsers.pkId).ToArray();
         }
 
         [Fact]
         public void RollingMovesEveryUserOneShiftPerWeek()
         {
-            Assert.Equal(new[] { "u0", "u1", "u2" }, Expand(SchemaRepeaterTypes.ROLLING, 0).Select(e => e.tblUsers.pkId));
-            Assert.Equal(new[] { "u2", "u0", "u1" }, Expand(SchemaRepeaterTypes.ROLLING, 2).Select(e => e.tblUsers.pkId));
-            Assert.Equal(new[] { "u1", "u2", "u0" }, Expand(SchemaRepeaterTypes.ROLLING, 7).Select(e => e.tblUsers.pkId));
+            Assert.Equal(new[] { "e0:u0", "e1:u1", "e2:u2" }, Expand(SchemaRepeaterTypes.ROLLING, 0));
+            Assert.Equal(new[] { "e0:u2", "e1:u0", "e2:u1" }, Expand(SchemaRepeaterTypes.ROLLING, 2));
+            Assert.Equal(new[] { "e0:u1", "e1:u2", "e2:u0" }, Expand(SchemaRepeaterTypes.ROLLING, 7));
         }
 
         [Fact]
         public void FixedKeepsTheUsersOnTheirShifts()
         {
-            Assert.Equal(new[] { "u0", "u1", "u2" }, Expand(SchemaRepeaterTypes.FIXED, 5).Select(e => e.tblUsers.pkId));
+            Assert.Equal(new[] { "e0:u0", "e1:u1", "e2:u2" }, Expand(SchemaRepeaterTypes.FIXED, 5));
         }
 
         [Fact]
         public void RollingWeeksKeepsOnlyThisWeeksRow()
         {
-            Assert.Equal(new[] { "e1" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 1).Select(e => e.pkId));
-            Assert.Equal(new[] { "e0" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 3).Select(e => e.pkId));
+            Assert.Equal(new[] { "e1:u0" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 1));
+            Assert.Equal(new[] { "e0:u0" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 3));
         }
     }
 }

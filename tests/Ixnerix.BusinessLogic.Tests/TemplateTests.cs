@@ -14,6 +14,11 @@ namespace Ixnerix.BusinessLogic.Tests
     /// </summary>
     public class TemplateTests
     {
+        public TemplateTests()
+        {
+            TestConfig.Load();
+        }
+
         [Fact]
         public void SmsRequestFillsEveryTokenAndStaysValidXml()
         {

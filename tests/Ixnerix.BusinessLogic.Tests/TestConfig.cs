@@ -12,9 +12,17 @@ namespace Ixnerix.BusinessLogic.Tests
     /// </summary>
     static class TestConfig
     {
+        // The System.Data.Entity.dll with the EF resources beside this assembly (Model/EfResources.targets of the
+        // DAL): loaded before any test touches an EF type, since the runner's folder is the application base. So each
+        // test class whose code reaches the DAL (even DBErrorLog) calls TestConfig.Load() in its constructor.
+        static TestConfig()
+        {
+            Assembly.LoadFrom(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(TestConfig).Assembly.Location), "System.Data.Entity.dll"));
+        }
+
         static readonly FieldInfo systemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
 
-        static Configuration Process()
+        public static Configuration Process()
         {
             object system = systemField.GetValue(null);
             if (system == null || system.GetType().Name != "ClientConfigurationSystem")

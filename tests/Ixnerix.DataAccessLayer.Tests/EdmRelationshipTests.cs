@@ -10,11 +10,15 @@ namespace Ixnerix.DataAccessLayer.Tests
 {
     public class EdmRelationshipTests
     {
-        static readonly Assembly dal = typeof(IxnerixEntities).Assembly;
+        public EdmRelationshipTests()
+        {
+            TestConfig.UseBinEntityFramework();
+        }
 
         [Fact]
         public void EveryNavigationPropertyNamesAnAssociationWithItsRoleTypeAndMultiplicity()
         {
+            Assembly dal = typeof(IxnerixEntities).Assembly;
             Assert.NotNull(dal.GetCustomAttribute<EdmSchemaAttribute>());
             var associations = dal.GetCustomAttributes<EdmRelationshipAttribute>().ToList();
             var byName = associations.GroupBy(a => a.RelationshipNamespaceName + "." + a.RelationshipName).ToDictionary(g => g.Key, g => g.ToList());

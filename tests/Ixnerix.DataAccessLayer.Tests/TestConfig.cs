@@ -32,6 +32,16 @@ namespace Ixnerix.DataAccessLayer.Tests
                 if (process.AppSettings.Settings[setting.Key] == null) process.AppSettings.Settings.Add(setting.Key, setting.Value);
         }
 
+        /// <summary>
+        /// The System.Data.Entity.dll beside this assembly (the DAL build's copy with EF's resources) is loaded before
+        /// anything needs EF, as the web bin's copy is; the runner's -noappdomain would otherwise bind the GAC's, for
+        /// every test assembly of the run. Call it from a constructor, before the test method touches an EF type.
+        /// </summary>
+        public static void UseBinEntityFramework()
+        {
+            Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(TestConfig).Assembly.Location), "System.Data.Entity.dll"));
+        }
+
         /// <summary>A request context for code that reads HttpContext.Current.</summary>
         public static void NewRequest()
         {

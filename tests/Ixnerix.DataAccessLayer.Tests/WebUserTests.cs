@@ -8,6 +8,11 @@ namespace Ixnerix.DataAccessLayer.Tests
 {
     public class WebUserTests
     {
+        public WebUserTests()
+        {
+            TestConfig.UseBinEntityFramework();
+        }
+
         [Fact]
         public void LoginTicketDataGivesTheSignedInUser()
         {

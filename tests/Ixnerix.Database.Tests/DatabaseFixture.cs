@@ -25,8 +25,8 @@ namespace Ixnerix.Database.Tests
             var root = Path.GetDirectoryName(typeof(DatabaseFixture).Assembly.Location);
             while (!File.Exists(Path.Combine(root, "Ixnerix.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             var port = Environment.GetEnvironmentVariable("IXNERIX_PG_PORT") ?? "55432";
-            // A database of its own each run: the SQL Server stand-in keeps its PostgreSQL connections open, so one
-            // in use is not dropped; the ones of earlier runs go when they are free.
+            // A database of its own each run: the SQL Server stand-in keeps its PostgreSQL connections open, and a
+            // database dropped under them breaks its next session. Those of earlier runs go once they are free.
             foreach (var old in Psql(port, "postgres", "-tA", "-c", "select datname from pg_database where datname like 'IxnerixDbTests%'")
                          .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 try { Psql(port, "postgres", "-c", "drop database \"" + old.Trim() + "\""); } catch (InvalidOperationException) { }
@@ -37,6 +37,17 @@ namespace Ixnerix.Database.Tests
             LoadConnectionStrings();
             IxnerixEntitiesFactory.ConnectionString = "IxnerixEntities";
             IxnerixEntitiesFactory.ConnectionStringSqlClient = "IxnerixEntities_SqlClient";
+            // EF's first model load (res://*) starts System.Web's configuration, which replaces the process
+            // configuration (Mono): it is done here, and the settings go back in after it.
+            LoadModel();
+            LoadConnectionStrings();
+        }
+
+        // Apart from the constructor, so that compiling it loads no EF type before the System.Data.Entity above.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void LoadModel()
+        {
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities()) db.tblUnionDeal.Take(1).ToList();
         }
 
         /// <summary>
@@ -54,8 +65,14 @@ namespace Ixnerix.Database.Tests
             }
             var process = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
             var own = ConfigurationManager.OpenExeConfiguration(typeof(DatabaseFixture).Assembly.Location);
+            var appSettings = ConfigurationManager.AppSettings;
+            typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(appSettings, false);
             foreach (KeyValueConfigurationElement setting in own.AppSettings.Settings)
-                if (process.AppSettings.Settings[setting.Key] == null) process.AppSettings.Settings.Add(setting.Key, setting.Value);
+            {
+                appSettings[setting.Key] = setting.Value;
+                process.AppSettings.Settings.Remove(setting.Key);
+                process.AppSettings.Settings.Add(setting.Key, setting.Value);
+            }
             foreach (ConnectionStringSettings cs in own.ConnectionStrings.ConnectionStrings)
                 if (process.ConnectionStrings.ConnectionStrings[cs.Name] == null)
                     process.ConnectionStrings.ConnectionStrings.Add(new ConnectionStringSettings(cs.Name, cs.ConnectionString.Replace("Initial Catalog=IxnerixDbTests", "Initial Catalog=" + Database), cs.ProviderName));

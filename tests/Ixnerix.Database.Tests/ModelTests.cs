@@ -12,7 +12,6 @@ namespace Ixnerix.Database.Tests
     [Collection("database")]
     public class ModelTests
     {
-        // EF's first model load swaps the configuration system under the test (Mono); the connection strings go back in.
         public ModelTests(DatabaseFixture db) { DatabaseFixture.LoadConnectionStrings(); }
 
         [Fact]

@@ -10,7 +10,6 @@ namespace Ixnerix.Database.Tests
     [Collection("database")]
     public class RuleTests
     {
-        // EF's first model load swaps the configuration system under the test (Mono); the connection strings go back in.
         public RuleTests(DatabaseFixture db) { DatabaseFixture.LoadConnectionStrings(); }
 
         [Fact]
@@ -42,6 +41,9 @@ namespace Ixnerix.Database.Tests
             var s = new Seed();
             var ev = s.AddEvent(s.Anna, DateTime.Today.AddHours(8), DateTime.Today.AddHours(17));
             var users = UserManager.Instance;
+            Assert.True(users.UpdateFlexUsers(s.Anna, s.CompanyId));
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                Assert.Equal(new[] { s.Anna }, db.tblUsers.Where(u => u.tblCompany.pkId == s.CompanyId && u.HasFlex).Select(u => u.pkId).ToList());
             users.CreateOrUpdateFlexTime(s.Anna, ev, 45, DateTime.Now, s.Anna, (int)Constants.FlexTimeTrigger.StämplatUt);
             users.CreateOrUpdateFlexTime(s.Anna, "", -15, DateTime.Now, s.Anna, (int)Constants.FlexTimeTrigger.Ändrat);
             var flex = users.ListFlexTimes().Single(f => f.fkUserId == s.Anna);
@@ -97,6 +99,56 @@ namespace Ixnerix.Database.Tests
             Assert.Equal(1, clock.IsOnStaffTimerBreak(stampId));
             Assert.Equal(1, clock.AddBreakOnStaffTimer(stampRow, s.Anna));
             Assert.Equal(0, clock.IsOnStaffTimerBreak(stampId));
+        }
+
+        [Fact]
+        public void FutureEventsNeedTheirTypesCompetences()
+        {
+            var s = new Seed();
+            var ev = s.AddEvent(s.Bo, DateTime.Today.AddDays(3).AddHours(8), DateTime.Today.AddDays(3).AddHours(16));
+            var competence = new tblCompetence { competenceName = "Truckkort", fkCompanyId = s.CompanyId, active = true, createdDate = DateTime.Now, createdBy = s.Anna, modifiedDate = DateTime.Now, modifiedBy = s.Anna };
+            Assert.True(CompetenceDB.CreateCompetence(competence));
+            var id = competence.pkId.ToString();
+            Assert.True(CompetenceDB.AddCompetencesToEventType(s.EventTypeId, id, s.Anna));
+            Assert.Equal(new[] { competence.pkId }, CompetenceDB.ListEventTypeCompetences(s.EventTypeId).Select(c => c.fkCompetenceId));
+            Assert.Equal(new[] { ev }, CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, "").Select(e => e.pkId));
+
+            Assert.True(CompetenceDB.AddCompetencesToUsers(s.Bo, id, s.Anna));
+            var held = string.Join(",", CompetenceDB.ListUserCompetence(s.Bo).Select(c => c.fkCompetenceId));
+            Assert.Equal(id, held);
+            Assert.Empty(CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, held));
+            Assert.Equal(1, CompetenceDB.ListUsersWithFutureEventTypeCounter(s.EventTypeId).Single(u => u.userId == s.Bo).totalEvents);
+
+            Assert.True(CompetenceDB.UpdateUserCompetence(s.Anna, competence.pkId, s.CompanyId, s.Anna));
+            Assert.Empty(CompetenceDB.ListUserCompetence(s.Bo));
+        }
+
+        [Fact]
+        public void EventsMoveSwapAndAreBookedByRequestCode()
+        {
+            var s = new Seed();
+            var day = DateTime.Today.AddDays(5);
+            var first = s.AddEvent(s.Anna, day.AddHours(8), day.AddHours(16));
+            var second = s.AddEvent(s.Bo, day.AddHours(12), day.AddHours(20));
+            var events = EventDB.Instance;
+            Assert.True(events.EventChangeUser(first, second));
+            Assert.True(events.EventMove(first, day.AddDays(1), s.Anna));
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities())
+            {
+                var moved = db.tblEvent.Include("tblUsers").Single(e => e.pkId == first);
+                Assert.Equal(s.Anna, moved.tblUsers.pkId);
+                Assert.Equal(day.AddDays(1).AddHours(8), moved.dateStart);
+                Assert.Equal(day.AddDays(1).AddHours(16), moved.dateEnd);
+                Assert.Equal(s.Anna, db.tblEvent.Include("tblUsers").Single(e => e.pkId == second).tblUsers.pkId);
+            }
+
+            var code = "Q" + new Random().Next(1000, 9999);
+            Assert.NotNull(RequestEventMappingDB.Instance.CreateRequestEventMapping(code, second, s.Bo, Constants.RequestEventMappingType.RequestGiveEvent, null));
+            Assert.Equal(0, events.BookEventByRequest(code));
+            Assert.Equal(9999, events.BookEventByRequest(code));
+            Assert.Equal(-101, events.BookEventByRequest("nosuchcode"));
+            using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                Assert.Equal(s.Bo, db.tblEvent.Include("tblUsers").Single(e => e.pkId == second).tblUsers.pkId);
         }
 
         [Fact]

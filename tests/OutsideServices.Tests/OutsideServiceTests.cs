@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Web;
+using System.Web.Hosting;
 using System.Xml.Linq;
 using Ixnerix.BusinessLogic;
 using Ixnerix.BusinessLogic.Email;
@@ -19,11 +20,15 @@ public class OutsideServiceTests
 
     public OutsideServiceTests(Services services) { this.services = services; }
 
-    /// <summary>The managers run inside a request, as the pages call them (their caches are the request's).</summary>
+    /// <summary>
+    /// The managers run inside a request, as the pages call them: their caches are the application's, which Mono's
+    /// System.Web keeps only for a hosted worker request, whose application paths come from the AppDomain's data.
+    /// </summary>
     static void InRequest()
     {
-        HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
-        File.AppendAllText("/tmp/dbg-ctx.txt", (HttpContext.Current == null) + " " + (HttpContext.Current?.Cache == null) + " " + (HttpRuntime.Cache == null) + "\n");
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        AppDomain.CurrentDomain.SetData(".appPath", Path.GetDirectoryName(typeof(Services).Assembly.Location) + "/");
+        HttpContext.Current = new HttpContext(new SimpleWorkerRequest("Default.aspx", "", new StringWriter()));
     }
 
     [Fact]

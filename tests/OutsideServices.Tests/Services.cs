@@ -41,6 +41,9 @@ public class Services
                  "-c", "alter database \"" + db + "_load\" set search_path = dbo, pg_catalog");
             foreach (string f in files) Psql(port, db + "_load", "-f", f);
             Psql(port, "postgres", "-c", "alter database \"" + db + "_load\" rename to \"" + db + "\"");
+            foreach (string old in Psql(port, "postgres", "-tAc", "select datname from pg_database where datname like 'IxnerixOutsideTests%' and datname <> '" + db + "'")
+                     .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                try { Psql(port, "postgres", "-c", "drop database \"" + old + "\""); } catch (InvalidOperationException) { } // still in use: left for a later run
         }
         LoadConfig(db);
         IxnerixEntitiesFactory.ConnectionString = "IxnerixEntities";

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repUsers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><p>Aktiva användare: <%= Count %></p><table></HeaderTemplate><ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("FullName")) %></td><td><%# HttpUtility.HtmlEncode(GetCompanyName((string)Eval("CompanyId"))) %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>

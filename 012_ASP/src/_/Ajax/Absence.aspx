@@ -6,11 +6,14 @@
 <head runat="server"><title></title></head>
 <body>
 <form id="form1" runat="server">
-<uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame" runat="server" />
+<uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame" runat="server">
+<ContentTemplate>
 <asp:Repeater ID="repAbsenceTypes" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selAbsenceType" name="selAbsenceType"><%# GetFirstOption() %></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("absenceName")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <uc:ctrl_inner_ctrlTimePicker ID="tpAbsenceStartTime" runat="server" />
+</ContentTemplate>
+</uc:ctrl_templates_CtrlDialogFrame>
 </form>
 </body>
 </html>

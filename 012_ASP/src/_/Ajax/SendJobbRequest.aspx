@@ -8,10 +8,10 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
 <uc:ctrl_user_ctrlUserSelectList ID="ctrlUserList1" runat="server" />
 <asp:Repeater ID="repEventTypes" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selEventType"></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repWeekDays" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="checkbox" name="cbWeekDay" value="<%# Eval("DayNumber") %>" /><%# Eval("DayName") %></label></ItemTemplate>
 </asp:Repeater>
 <script type="text/javascript">
 function CreateJobRequestEvent(date, eventTypeId, day, eventCount, ok, fail) { PageMethods.CreateJobRequestEvent(date, eventTypeId, day, eventCount, ok, fail); }

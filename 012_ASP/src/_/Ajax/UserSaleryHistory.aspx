@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repSalary" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Från</th><th>Till</th><th>Timlön</th></tr></HeaderTemplate><ItemTemplate><tr><td><%# Eval("DateStart", "{0:yyyy-MM-dd}") %></td><td><%# Eval("DateEnd", "{0:yyyy-MM-dd}") %></td><td><%# Eval("HourSalary") %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>

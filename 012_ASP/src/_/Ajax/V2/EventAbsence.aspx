@@ -6,7 +6,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repAbsenceTypes" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selAbsenceType" name="selAbsenceType"><%# GetFirstOption() %></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("absenceName")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <uc:ctrl_inner_ctrlTimePicker ID="tpAbsenceStartTime" runat="server" />
 <uc:ctrl_inner_ctrlTimePicker ID="tpAbsenceEndTime" runat="server" />

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repProperties" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"></HeaderTemplate><ItemTemplate><tr><td><%# Eval("Key") %></td><td><%# HttpUtility.HtmlEncode(Eval("Value")) %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>

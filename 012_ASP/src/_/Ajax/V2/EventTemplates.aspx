@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="eventTemplate" data-id="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %></div></ItemTemplate>
 </asp:Repeater>
 </form>
 </body>

@@ -1,11 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_EventTemplatesDragList.aspx.cs" Inherits="Ajax_V2_EventTemplatesDragList" %>
+<%@ Import Namespace="Ixnerix.DataAccessLayer" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="eventTemplate" data-id="<%# Eval("pkId") %>" data-hotkey="<%# GetHotKeyForEventType(((tblEventType)Container.DataItem)) %>"><img src="<%# GetImageLinkForEventTypeList(((tblEventType)Container.DataItem)) %>" alt="<%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %>" /></div></ItemTemplate>
 </asp:Repeater>
 </form>
 </body>

@@ -8,7 +8,7 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
 <uc:ctrl_user_ctrlUserSelectList ID="ctrlUserList1" runat="server" />
 <asp:Repeater ID="repEventTypes" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selEventType"></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>" <%# IsSelected((string)Eval("pkId")) %>><%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <script type="text/javascript">
 function CreateJobRequestEvent(date, eventTypeId, day, eventCount, ok, fail) { PageMethods.CreateJobRequestEvent(date, eventTypeId, day, eventCount, ok, fail); }

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="userQueue" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"></HeaderTemplate><ItemTemplate><tr data-uid="<%# Eval("fkUserId") %>"><td><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></td><td><%# Eval("createdDateTime", "{0:yyyy-MM-dd HH:mm}") %></td><td><%# Eval("booked") %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repActionTypes" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selActionType"></HeaderTemplate><ItemTemplate><option value="<%# Eval("Id") %>"><%# Eval("Name") %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>

@@ -8,7 +8,7 @@
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
 <asp:Repeater ID="repBookedUsers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="bookedUser" data-uid="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></div></ItemTemplate>
 </asp:Repeater>
 <div id="divBookedUsers" runat="server"></div>
 <uc:ctrl_user_ctrlUserComboBox ID="CtrlUserComboBox1" runat="server" />

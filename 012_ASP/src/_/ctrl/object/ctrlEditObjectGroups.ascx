@@ -3,7 +3,7 @@
 <uc:ctrl_templates_CtrlTemplateCrudList2 ID="CtrlTemplateCrudList1" runat="server">
 <MainTemplate>
 <asp:Repeater ID="repUsers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th></th><th>Administratör</th></tr></HeaderTemplate><ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></td><td><input type="checkbox" name="cbUsersToEditPgroups" value="<%# Eval("pkId") %>" <%# IsAdmin((string)Eval("pkId")) %> /></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbDescription" runat="server" />
 <asp:TextBox ID="tbName" runat="server" />

@@ -9,16 +9,16 @@
 <asp:RadioButton ID="rbOrderByStation" runat="server" />
 <asp:RadioButton ID="rbShowAttested" runat="server" />
 <asp:Repeater ID="repEmployeeGroup" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="checkbox" name="cbEmployeeGroup" value="<%# Eval("pkId") %>" /><%# HttpUtility.HtmlEncode(Eval("name")) %></label></ItemTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repFilterGroups" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select id="selFilterGroup"></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("name")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repGroups" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="group"><%# GetTitle((string)Eval("pkId"), (string)Eval("name")) %><asp:Repeater ID="repUsersInGroup" runat="server" DataSource='<%# GetUserList((string)Eval("pkId")) %>'><ItemTemplate><div class="user" data-uid="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></div></ItemTemplate></asp:Repeater></div></ItemTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repStationGroup" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="checkbox" name="cbStation" value="<%# Eval("pkId") %>" /><%# HttpUtility.HtmlEncode(Eval("name")) %></label></ItemTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbDateEnd" runat="server" />
 <asp:TextBox ID="tbDateStart" runat="server" />

@@ -4,8 +4,8 @@
 <asp:PlaceHolder ID="phTabsInvoiceTimeReport" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phTabsInvoiceTimeReportLi" runat="server"></asp:PlaceHolder>
 <asp:Repeater ID="repCustomers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="customers"></HeaderTemplate><ItemTemplate><li><a href="javascript:OpenCustomerInfo('<%# Eval("pkId") %>');"><%# HttpUtility.HtmlEncode(Eval("customerName")) %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repTRCustomers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="customers"></HeaderTemplate><ItemTemplate><li><a href="javascript:OpenCustomerInfo('<%# Eval("pkId") %>');"><%# HttpUtility.HtmlEncode(Eval("customerName")) %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>

@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlEditEventType.ascx.cs" Inherits="ctrl_schema_ctrlEditEventType" %>
+<%@ Import Namespace="System.Linq" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_competence_ctrlCompetenceComboBox" Src="~/ctrl/competence/ctrlCompetenceComboBox.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_competence_ctrlCompetenceList" Src="~/ctrl/competence/ctrlCompetenceList.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlColorPicker" Src="~/ctrl/inner/ctrlColorPicker.ascx" %>
@@ -10,7 +11,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlTemplateCrudList2" Src="~/ctrl/templates/CtrlTemplateCrudList2.ascx" %>
 <uc:ctrl_templates_CtrlTemplateCrudList2 ID="CtrlTemplateCrudList1" runat="server">
 <MainTemplate>
-<asp:CheckBox ID="cbShowAll" runat="server" AutoPostBack="true" OnCheckedChanged="cbShowAll_CheckedChanged" />
+<asp:CheckBox ID="cbShowAll" runat="server" AutoPostBack="true" />
 <asp:DropDownList ID="ddlSchemas" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSchemas_SelectedIndexChanged"></asp:DropDownList>
 <uc:ctrl_inner_ctrlTimePicker ID="timePickerStart" runat="server" />
 <uc:ctrl_inner_ctrlTimePicker ID="timePickerEnd" runat="server" />
@@ -32,7 +33,7 @@
 <input type="hidden" id="hfAccountable" runat="server" />
 <asp:PlaceHolder ID="phAccountable" runat="server"></asp:PlaceHolder>
 <asp:Repeater ID="repEventClass" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Timklass</th><th>Från</th><th>Till</th><th>Faktor</th><th>Exportera</th></tr></HeaderTemplate><ItemTemplate><tr><td><select name="<%# Container.UniqueID %>$ddlEventClassTypeSavedRows"><option value="-1">-- Ta bort --</option><%# string.Join("", GetEventClassTypes().Select(t => "<option value='" + t.id + "'" + (t.id.ToString() == Convert.ToString(Eval("EventClass.fkEventClassTypeId")) ? " selected='selected'" : "") + ">" + HttpUtility.HtmlEncode(t.name) + "</option>")) %></select></td><td><uc:ctrl_inner_ctrlTimePicker ID="tbTimeStart" runat="server" NameAppend='<%# Container.ItemIndex.ToString() %>' Value='<%# Convert.ToString(Eval("EventClass.StartTime")) %>' /></td><td><uc:ctrl_inner_ctrlTimePicker ID="tbTimeEnd" runat="server" NameAppend='<%# Container.ItemIndex.ToString() %>' Value='<%# Convert.ToString(Eval("EventClass.EndTime")) %>' /></td><td style="display:<%# UsesFactor((bool)Eval("EventClassType.hasFactor")) %>"><uc:ctrl_inner_ctrlFactorPicker ID="tbFactor" runat="server" NameAppend='<%# Container.ItemIndex.ToString() %>' Value='<%# Factor((double)Eval("EventClass.factor")) %>' /></td><td><uc:ctrl_inner_ctrlExportDespiteAbsencePicker ID="cbExport" runat="server" NameAppend='<%# Container.ItemIndex.ToString() %>' Checked='<%# (bool)Eval("EventClass.exportDespiteAbsence") %>' /></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <asp:DropDownList ID="ddlEventClassTypeExtraRow1" runat="server"></asp:DropDownList>
 <uc:ctrl_inner_ctrlTimePicker ID="tbTimeStartExtraRow1" runat="server" />

@@ -24,13 +24,13 @@
 <asp:TextBox ID="dpActiveRangeStop" runat="server" />
 <asp:TextBox ID="dpVisibleUntil" runat="server" />
 <asp:Repeater ID="repGroups" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th></th><th>Ägare</th><th>Ekonomi</th><th>Se behov</th><th>Behov</th><th>Kö</th><th>Ändra eget pass</th><th>Eget pass till behov</th><th>Dela eget pass</th><th>Meddelanden</th></tr></HeaderTemplate><ItemTemplate><tr><td colspan="10"><%# GetTitle((string)Eval("pkId"), (string)Eval("name")) %></td></tr><asp:Repeater ID="repUsersInGroup" runat="server" DataSource='<%# GetUserList((string)Eval("pkId")) %>'><ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></td><td><input type="checkbox" name="cbUsersToAddSchemaOwner" value="<%# Eval("pkId") %>" <%# IsOwnerSchema((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToAddEconomy" value="<%# Eval("pkId") %>" <%# IsOwnerEconomy((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToSeeStaffNeedsOnly" value="<%# Eval("pkId") %>" <%# IsAllowedSeeStaffNeeds((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToAddStaffNeedsOnly" value="<%# Eval("pkId") %>" <%# IsAllowedStaffNeeds((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToAddStaffNeedsQueue" value="<%# Eval("pkId") %>" <%# IsAllowedNeedEventQueue((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToAddChangeOwnEvent" value="<%# Eval("pkId") %>" <%# IsAllowedChangeOwnEvent((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToMoveOwnEventToNeeds" value="<%# Eval("pkId") %>" <%# IsAllowedMoveOwnEventToNeeds((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToSplitOwnEvents" value="<%# Eval("pkId") %>" <%# IsAllowedSplitOwnEvents((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToRecieveMessage" value="<%# Eval("pkId") %>" <%# IsAllowedToRecieve((string)Eval("pkId")) %> /></td></tr></ItemTemplate></asp:Repeater></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repGroups2" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="group"><%# GetRegularTitle((string)Eval("pkId"), (string)Eval("name")) %></div></ItemTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repRegularUsers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="regularUsers"><%# HttpUtility.HtmlEncode(Eval("name")) %>: <asp:Repeater ID="repRegular" runat="server" DataSource='<%# GetRegularUserList((string)Eval("pkId")) %>'><ItemTemplate><span><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></span> </ItemTemplate></asp:Repeater></div></ItemTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbDay1Prc" runat="server" />
 <asp:TextBox ID="tbDay2Prc" runat="server" />

@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlEditStation.ascx.cs" Inherits="ctrl_schema_ctrlEditStation" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_manual_ctrlManualStation" Src="~/ctrl/manual/ctrlManualStation.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlTemplateCrudList2" Src="~/ctrl/templates/CtrlTemplateCrudList2.ascx" %>
 <uc:ctrl_templates_CtrlTemplateCrudList2 ID="CtrlTemplateCrudList1" runat="server">
@@ -6,7 +7,7 @@
 <asp:Button ID="btnAddUnitMapping" runat="server" Text="OK" OnClick="btnAddUnitMapping_Click" />
 <asp:TextBox ID="tbName" runat="server" />
 <asp:Repeater ID="repUnits" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th></th><th>Ekonomisk grupp</th><th>Från</th><th>Till</th></tr></HeaderTemplate><ItemTemplate><tr><td><input type="checkbox" name="cb_<%# Eval("pkId") %>" <%# IsChecked((string)Eval("pkId")) %> /></td><td><%# HttpUtility.HtmlEncode(Eval("name")) %></td><td><uc:ctrl_inner_ctrlTimePicker ID="tpStart" runat="server" Value='<%# GetDate((string)Eval("pkId"), "00:00", 0) %>' /></td><td><uc:ctrl_inner_ctrlTimePicker ID="tpEnd" runat="server" Value='<%# GetDate((string)Eval("pkId"), "23:59", 1) %>' /></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbAlias" runat="server" />
 <asp:TextBox ID="tbStationLegalName" runat="server" />

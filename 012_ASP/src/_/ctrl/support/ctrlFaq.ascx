@@ -37,8 +37,8 @@
 <uc:ctrl_manual_ctrlManualTimebank ID="ucctrlManualTimebank" runat="server" />
 <uc:ctrl_manual_ctrlManualAttestTimes ID="ucctrlManualAttestTimes" runat="server" />
 <asp:Repeater ID="repShortCut" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="faqShortCuts"></HeaderTemplate><ItemTemplate><li><a href="#faq<%# Eval("PkId") %>"><%# HttpUtility.HtmlEncode(Eval("Subject")) %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repFaq" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><div class="faq" id="faq<%# Eval("PkId") %>" style="display:<%# GetDisplayStatusTab((int)Eval("UserLevel")) %>"><h4><%# HttpUtility.HtmlEncode(Eval("Subject")) %></h4><div><%# Eval("Body") %></div></div></ItemTemplate>
 </asp:Repeater>

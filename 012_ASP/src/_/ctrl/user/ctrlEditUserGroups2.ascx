@@ -4,7 +4,7 @@
 <MainTemplate>
 <asp:DropDownList ID="ddlUserGroupUnionDeal" runat="server"></asp:DropDownList>
 <asp:Repeater ID="repUsers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th></th><th>Administratör</th><th>Lön</th><th>Schema</th></tr></HeaderTemplate><ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></td><td><input type="checkbox" name="cbUsersToEditPgroups" value="<%# Eval("pkId") %>" <%# IsAdmin((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToEditSalary" value="<%# Eval("pkId") %>" <%# IsSalaryAdmin((string)Eval("pkId")) %> /></td><td><input type="checkbox" name="cbUsersToEditGroupSchema" value="<%# Eval("pkId") %>" <%# IsSchemaAdmin((string)Eval("pkId")) %> /></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbAlias" runat="server" />
 <asp:TextBox ID="tbName" runat="server" />

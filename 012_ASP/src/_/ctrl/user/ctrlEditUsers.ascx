@@ -26,7 +26,7 @@
 <asp:RadioButton ID="rbUserActive" runat="server" />
 <asp:RadioButton ID="rbUserInactive" runat="server" />
 <asp:Repeater ID="repSchemaList" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="checkbox" name="cbSchemasToView" value="<%# Eval("pkId") %>" <%# IsSchemaVisible((string)Eval("pkId")) %> /><%# HttpUtility.HtmlEncode(Eval("name")) %></label><br /></ItemTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbAdress" runat="server" />
 <asp:TextBox ID="tbAltEmployeeTax" runat="server" />
@@ -45,7 +45,7 @@
 <asp:TextBox ID="tbPersonalNumber" runat="server" />
 <asp:TextBox ID="tbPersonalNumber2" runat="server" />
 <asp:TextBox ID="tbPostalCode" runat="server" />
-<asp:TextBox ID="tbSalaryData" runat="server" />
+<asp:TextBox ID="tbSalaryData" runat="server" Text="[]" />
 <asp:TextBox ID="tbTaxiNumber" runat="server" />
 <asp:TextBox ID="tbUsername" runat="server" />
 <asp:TextBox ID="tbWorkMinutesPerDay" runat="server" />

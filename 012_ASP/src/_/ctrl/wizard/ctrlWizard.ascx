@@ -3,6 +3,11 @@
 <asp:PlaceHolder ID="phWizardSuccess" runat="server" Visible="false"><div class="success">Företaget är skapat. Logga in på <a href="default.aspx">startsidan</a>.</div></asp:PlaceHolder>
 <asp:PlaceHolder ID="phWizardForm" runat="server">
 <h1>Registrera företag</h1>
+<asp:PlaceHolder ID="phSimpleForm" runat="server">
+    <p><label for="adminEmail">E-post</label> <input type="text" id="adminEmail" name="adminEmail" /></p>
+    <p><label for="adminCellphone">Mobilnummer</label> <input type="text" id="adminCellphone" name="adminCellphone" /></p>
+</asp:PlaceHolder>
+<asp:PlaceHolder ID="phFullForm" runat="server">
     <p><label for="CompanyName">Företagsnamn</label> <input type="text" id="CompanyName" name="CompanyName" /></p>
     <p><label for="CompanyAdress">Adress</label> <input type="text" id="CompanyAdress" name="CompanyAdress" /></p>
     <p><label for="CompanyPostNumber">Postnummer</label> <input type="text" id="CompanyPostNumber" name="CompanyPostNumber" /></p>
@@ -14,8 +19,6 @@
     <p><label for="AdminCellphone">Mobilnummer</label> <input type="text" id="AdminCellphone" name="AdminCellphone" /></p>
     <p><label for="AdminUserName">Användarnamn</label> <input type="text" id="AdminUserName" name="AdminUserName" /></p>
     <p><label for="AdminPassword">Lösenord</label> <input type="password" id="AdminPassword" name="AdminPassword" /></p>
-<asp:PlaceHolder ID="phSimpleForm" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phFullForm" runat="server">
     <p><label for="employee1FirstName">Anställd 1 förnamn</label> <input type="text" id="employee1FirstName" name="employee1FirstName" /></p>
     <p><label for="employee1LastName">Anställd 1 efternamn</label> <input type="text" id="employee1LastName" name="employee1LastName" /></p>
     <p><label for="employee2FirstName">Anställd 2 förnamn</label> <input type="text" id="employee2FirstName" name="employee2FirstName" /></p>
