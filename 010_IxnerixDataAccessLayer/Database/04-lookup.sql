@@ -151,3 +151,8 @@ BEGIN
                        'dbo."' || r.table_name || '"', r.column_name, r.column_name, r.table_name, r.table_name);
     END LOOP;
 END $$;
+
+-- statistics for the planner: without them PostgreSQL takes every never-analyzed table for ten pages, and the
+-- many-Include queries of EF (tblEvent with its types, staff times, attests, absences) get nested-loop plans that
+-- run for minutes on a few rows (checked: EventDB.GetEventFromDateIdAndCompanyForSalary 19 s before, 0.09 s after)
+ANALYZE;

@@ -554,7 +554,6 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         return GetLink(_event, includeCount, "both");
     }
 
-    [WebMethod]
     public static string GetLink(tblEvent _event, bool includeCount, string imageLinkStyle)
     {
         EventImageInfo eventDetails = new EventImageInfo();
@@ -589,7 +588,6 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         #endregion
     }
 
-    [WebMethod]
     public static string GetLink(tblEvent _event, bool includeCount, string imageLinkStyle, bool isNeed, tblUsers user)
     {
         EventImageInfo eventDetails = new EventImageInfo();

@@ -16,6 +16,7 @@ namespace App_Code.Tests
 
         public ExcelExportTests()
         {
+            TestConfig.UseBinEntityFramework();
             Directory.CreateDirectory(Path.Combine(root, "excel"));
             WebRoot.Request(root, "http://localhost/ExcelExport.aspx");
         }

@@ -18,8 +18,17 @@ namespace Ixnerix.BusinessObject.Tests
     public class InvoicePdfTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "ixnerix-pdf-" + Guid.NewGuid().ToString("N"));
+        string connectionString;
 
         public InvoicePdfTests()
+        {
+            TestConfig.UseBinEntityFramework();
+            Settings();
+        }
+
+        // Apart from the constructor, so that compiling it loads no EF type before the System.Data.Entity above.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void Settings()
         {
             string bin = Path.GetDirectoryName(typeof(InvoicePdfTests).Assembly.Location);
             Directory.CreateDirectory(Path.Combine(dir, "Testbolaget"));
@@ -27,32 +36,21 @@ namespace Ixnerix.BusinessObject.Tests
             TestConfig.Set("pdfReminderTemplateFilepath", Path.Combine(bin, "Paminnelse.pdf"));
             TestConfig.Set("pdfSaveDir", dir + "/");
             TestConfig.SetConnectionString("InvoiceTest", "metadata=res://*/;provider=System.Data.SqlClient;provider connection string=\"Data Source=127.0.0.1;Initial Catalog=Testbolaget;User ID=x\"");
+            connectionString = IxnerixEntitiesFactory.ConnectionString;
             IxnerixEntitiesFactory.ConnectionString = "InvoiceTest";
         }
 
         public void Dispose()
         {
+            IxnerixEntitiesFactory.ConnectionString = connectionString;
             Directory.Delete(dir, true);
-        }
-
-        static tblInvoice Invoice()
-        {
-            var invoice = tblInvoice.CreatetblInvoice(Guid.NewGuid().ToString(), 1001, "Anna Andersson", "Bo Berg",
-                new DateTime(2026, 2, 1), new DateTime(2026, 3, 1), 42, "Åkeri Öst AB", "Åkeri Öst AB", false, false, false,
-                new DateTime(2026, 1, 1), new DateTime(2026, 1, 31), DateTime.Now, 0);
-            invoice.adressRow1 = "Storgatan 1";
-            invoice.zipCode = "111 22";
-            invoice.city = "Stockholm";
-            invoice.tblInvoiceDetails.Add(new tblInvoiceDetails { pkId = "2", rowNumber = 2, unitCount = 1, description = "Support", unitCost = 12.5m, moms = 25 });
-            invoice.tblInvoiceDetails.Add(new tblInvoiceDetails { pkId = "1", rowNumber = 1, unitCount = 3, description = "Licens", unitCost = 1500m, moms = 25 });
-            return invoice;
         }
 
         [Fact]
         public void InvoicePdfHoldsTheTemplatePageWithTheInvoiceFieldsAndRows()
         {
             var save = new InvoicePDFSave();
-            var invoice = Invoice();
+            var invoice = TestInvoice.New();
 
             string fileName;
             Assert.True(save.CreateInvoicePDFFromtblInvoice(invoice, out fileName));
@@ -77,7 +75,7 @@ namespace Ixnerix.BusinessObject.Tests
         public void ExistingInvoiceFileIsNotOverwrittenAndCreditNoteNamesTheInvoiceItCredits()
         {
             var save = new InvoicePDFSave();
-            var invoice = Invoice();
+            var invoice = TestInvoice.New();
             string fileName;
             Assert.True(save.CreateInvoicePDFFromtblInvoice(invoice, out fileName));
             Assert.False(save.CreateInvoicePDFFromtblInvoice(invoice, out fileName));
@@ -92,7 +90,7 @@ namespace Ixnerix.BusinessObject.Tests
         public void ReminderPdfIsNamedForTheNextReminderOnTheReminderTemplate()
         {
             var save = new InvoicePDFSave();
-            var invoice = Invoice();
+            var invoice = TestInvoice.New();
             invoice.remindNumber = 1;
 
             string fileName;
@@ -173,6 +171,26 @@ namespace Ixnerix.BusinessObject.Tests
                 foreach (Match p in Regex.Matches(m.Groups[1].Value, @"<([0-9A-Fa-f]+)>\s*<([0-9A-Fa-f]+)>"))
                     map[int.Parse(p.Groups[1].Value, NumberStyles.HexNumber)] = uni(p.Groups[2].Value);
             return map;
+        }
+    }
+
+    /// <summary>
+    /// An invoice with two rows. Not public, so the runner's discovery does not load the EF types of its signature
+    /// before the test's constructor has loaded the bin's System.Data.Entity.
+    /// </summary>
+    static class TestInvoice
+    {
+        public static tblInvoice New()
+        {
+            var invoice = tblInvoice.CreatetblInvoice(Guid.NewGuid().ToString(), 1001, "Anna Andersson", "Bo Berg",
+                new DateTime(2026, 2, 1), new DateTime(2026, 3, 1), 42, "Åkeri Öst AB", "Åkeri Öst AB", false, false, false,
+                new DateTime(2026, 1, 1), new DateTime(2026, 1, 31), DateTime.Now, 0);
+            invoice.adressRow1 = "Storgatan 1";
+            invoice.zipCode = "111 22";
+            invoice.city = "Stockholm";
+            invoice.tblInvoiceDetails.Add(new tblInvoiceDetails { pkId = "2", rowNumber = 2, unitCount = 1, description = "Support", unitCost = 12.5m, moms = 25 });
+            invoice.tblInvoiceDetails.Add(new tblInvoiceDetails { pkId = "1", rowNumber = 1, unitCount = 3, description = "Licens", unitCost = 1500m, moms = 25 });
+            return invoice;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.IO;
 using System.Reflection;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +24,16 @@ namespace Ixnerix.BusinessObject.Tests
                 systemField.SetValue(null, system);
             }
             return (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+        }
+
+        /// <summary>
+        /// The System.Data.Entity.dll beside this assembly (the DAL build's copy with EF's resources) is loaded before
+        /// anything needs EF, as the web bin's copy is; the runner's -noappdomain would otherwise bind the GAC's, for
+        /// every test assembly of the run. Call it from a constructor, before the test touches an EF type.
+        /// </summary>
+        public static void UseBinEntityFramework()
+        {
+            Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(TestConfig).Assembly.Location), "System.Data.Entity.dll"));
         }
 
         public static void Set(string key, string value)

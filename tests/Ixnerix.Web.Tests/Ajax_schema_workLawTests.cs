@@ -8,20 +8,22 @@ using Xunit;
 // of rest before a shift starts, else the day is warned with its shifts.
 public class Ajax_schema_workLawTests
 {
-    static tblEvent Shift(string id, DateTime day, int startHour, int endHour)
+    public Ajax_schema_workLawTests()
     {
-        return new tblEvent
+        // the EF types come from the bin's System.Data.Entity.dll (the DAL build's copy), as in the web bin
+        System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Ajax_schema_workLawTests).Assembly.Location), "System.Data.Entity.dll"));
+    }
+
+    [Fact]
+    public void ADayWhoseShiftStartsLessThanElevenHoursAfterTheLastEndIsWarned()
+    {
+        Func<string, DateTime, int, int, tblEvent> Shift = (id, day, startHour, endHour) => new tblEvent
         {
             pkId = id,
             dateStart = day,
             dateEnd = day,
             tblEventType = new tblEventType { TimeStart = TimeSpan.FromHours(startHour), TimeEnd = TimeSpan.FromHours(endHour), BreakInMinutes = 0 }
         };
-    }
-
-    [Fact]
-    public void ADayWhoseShiftStartsLessThanElevenHoursAfterTheLastEndIsWarned()
-    {
         DateTime monday = new DateTime(2026, 3, 2);
         var events = new List<tblEvent>
         {

@@ -21,11 +21,24 @@ public class ctrl_systemsettings_ctrlAccountSettingsTests : IDisposable
     public ctrl_systemsettings_ctrlAccountSettingsTests()
     {
         Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(ctrl_systemsettings_ctrlAccountSettingsTests).Assembly.Location), "System.Data.Entity.dll"));
+        // the business layer caches through HttpContext.Current.Cache, whose settings System.Web reads for the
+        // application at the test's folder
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        AppDomain.CurrentDomain.SetData(".appPath", Path.GetDirectoryName(typeof(ctrl_systemsettings_ctrlAccountSettingsTests).Assembly.Location) + "/");
         HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
         ClientConfiguration();
-        IxnerixEntitiesFactory.ConnectionString = "metadata=res://*/IxnerixModel.csdl|res://*/IxnerixModel.ssdl|res://*/IxnerixModel.msl;provider=System.Data.SqlClient;provider connection string=\"" + SqlClient + "\"";
+        IxnerixEntitiesFactory.ConnectionString = "IxnerixEntities";
+        // EF's first model load puts System.Web's configuration back in (Mono): load it here, then the settings again
+        LoadModel();
+        ClientConfiguration();
         Run("insert into tblCompany (pkId, Name, createdDate, status, defaultAbsenceOnAllSchemas, fkUnionDealId, futureDaysToShow, exportHogiaAbsenceOb, exportPaXmlForMonthlyWage, exportRegularHours, exportTimklasser, exportObRegularHours, exportObTimklasser) values (@id, 'Inställningsbolaget', @now, 100, '0', 2, 30, '0', '0', '0', '0', '0', '0')",
             "@id", companyId, "@now", DateTime.Now);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    static void LoadModel()
+    {
+        using (var db = IxnerixEntitiesFactory.CreateIxnerixEntities()) System.Linq.Enumerable.ToList(System.Linq.Queryable.Take(db.tblUnionDeal, 1));
     }
 
     void Setting(int id, int? valInt, bool? valBool)
@@ -96,6 +109,8 @@ public class ctrl_systemsettings_ctrlAccountSettingsTests : IDisposable
         var own = System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(ctrl_systemsettings_ctrlAccountSettingsTests).Assembly.Location);
         foreach (System.Configuration.KeyValueConfigurationElement setting in own.AppSettings.Settings)
             if (process.AppSettings.Settings[setting.Key] == null) process.AppSettings.Settings.Add(setting.Key, setting.Value);
+        foreach (System.Configuration.ConnectionStringSettings connection in own.ConnectionStrings.ConnectionStrings)
+            if (process.ConnectionStrings.ConnectionStrings[connection.Name] == null) process.ConnectionStrings.ConnectionStrings.Add(new System.Configuration.ConnectionStringSettings(connection.Name, connection.ConnectionString, connection.ProviderName));
     }
 
     static void Set(object target, string field, object value)
@@ -125,5 +140,7 @@ public class ctrl_systemsettings_ctrlAccountSettingsTests : IDisposable
         Run("delete from tblCompanySettingsMapping where fkCompanyId = @id", "@id", companyId);
         Run("delete from tblCompany where pkId = @id", "@id", companyId);
         HttpContext.Current = null;
+        AppDomain.CurrentDomain.SetData(".appVPath", null);
+        AppDomain.CurrentDomain.SetData(".appPath", null);
     }
 }

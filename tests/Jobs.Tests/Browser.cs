@@ -59,6 +59,34 @@ namespace Jobs.Tests
 
         public Browser Get(string path) => Send(new Uri(new Uri(Root), path), null);
 
+        /// <summary>Sets a cookie as the page's script does (document.cookie), e.g. the chosen schema.</summary>
+        public void SetCookie(string name, string value) => cookies.Add(new Uri(Root), new Cookie(name, value));
+
+        /// <summary>Calls a page method as the page's script does (POST of JSON to Page.aspx/Method); returns the answer's "d".</summary>
+        public object PageMethod(string pageAndMethod, object args)
+        {
+            var json = new System.Web.Script.Serialization.JavaScriptSerializer();
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Root), pageAndMethod));
+            request.CookieContainer = cookies;
+            request.Method = "POST";
+            request.ContentType = "application/json; charset=utf-8";
+            request.Timeout = 300000;
+            byte[] bytes = Encoding.UTF8.GetBytes(json.Serialize(args));
+            using (var s = request.GetRequestStream())
+                s.Write(bytes, 0, bytes.Length);
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (var r = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                string text = r.ReadToEnd();
+                if ((int)response.StatusCode >= 400)
+                    throw new InvalidOperationException(pageAndMethod + " answered " + (int)response.StatusCode + ": " + text);
+                return ((Dictionary<string, object>)json.DeserializeObject(text))["d"];
+            }
+        }
+
         /// <summary>Posts the current page's form: its hidden fields, then the given fields (names may end a control's UniqueID).</summary>
         public Browser Post(params (string name, string value)[] fields)
         {

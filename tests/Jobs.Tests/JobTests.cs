@@ -11,10 +11,10 @@ namespace Jobs.Tests
     /// </summary>
     public class JobTests
     {
-        const string Password = "Hemligt.1";
+        internal const string Password = "Hemligt.1";
 
         /// <summary>Signs a new company up through ~/wizard.aspx; returns its id (the wizard's redirect names it) and the admin's user name.</summary>
-        static (Browser browser, string companyId, string admin) SignUp()
+        internal static (Browser browser, string companyId, string admin) SignUp()
         {
             string email = "admin." + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.se";
             var b = new Browser().Get("wizard.aspx");
@@ -24,7 +24,7 @@ namespace Jobs.Tests
             return (b, companyId, email);
         }
 
-        static Browser LogIn(string user, string password)
+        internal static Browser LogIn(string user, string password)
         {
             var b = new Browser().Get("");
             return b.Post(("tbUsername", user), ("tbPassword", password), ("btnLogin", "Logga in"));

@@ -1,9 +1,24 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ajax_AddCustomer.aspx.cs" Inherits="ajax_AddCustomer" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><title>Ny kund</title></head>
 <body>
 <form id="form1" runat="server">
+<p>Kundnamn<br /><input type="text" id="tbCustomerName" /></p>
+<p>Kundnummer<br /><input type="text" id="tbCustomerNr" /></p>
+<p>Adress<br /><input type="text" id="tbAdress" /></p>
+<p>Postnummer<br /><input type="text" id="tbZipCode" /> Ort<br /><input type="text" id="tbCity" /></p>
+<p>Telefon<br /><input type="text" id="tbTelephone" /> E-post<br /><input type="text" id="tbEmail" /></p>
+<input type="button" value="Spara" onclick="AddCustomer();" />
+<script type="text/javascript">
+    function AddCustomer() {
+        var v = function (id) { return document.getElementById(id).value; };
+        var xhr = new XMLHttpRequest();
+        xhr.open('POST', 'UpdateDB.aspx/AddCustomer');
+        xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+        xhr.send(JSON.stringify({ customerName: v('tbCustomerName'), adress: v('tbAdress'), zipCode: v('tbZipCode'), city: v('tbCity'), telephone: v('tbTelephone'), email: v('tbEmail'), customerNr: v('tbCustomerNr') }));
+    }
+</script>
 </form>
 </body>
 </html>

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// The schedule jobs of a company admin (a company made by the sign-up wizard): a schema and a shift template
+    /// (event type), shifts put on the schema, shown in its views, moved and deleted, as the schedule pages' script
+    /// calls them (page methods of ~/MethodProxy/Schema2.aspx, postbacks of ~/EditSchema.aspx).
+    /// </summary>
+    public class ScheduleTests
+    {
+        internal const string Proxy = "MethodProxy/Schema2.aspx/";
+        internal static readonly string Monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7).ToString("yyyy-MM-dd");
+
+        internal static string Json(object o) => new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Serialize(o);
+
+        internal static string Id(string sql, params (string, object)[] args) => (string)Db.Row(sql, args)[0];
+
+        /// <summary>A company from the wizard, its admin logged in; returns his browser, the company and his id.</summary>
+        internal static (Browser b, string companyId, string adminId) Admin()
+        {
+            var (_, companyId, admin) = JobTests.SignUp();
+            var b = JobTests.LogIn(admin, JobTests.Password);
+            return (b, companyId, Id("SELECT pkId FROM tblUsers WHERE UserName = @u", ("@u", admin)));
+        }
+
+        /// <summary>A new schema made on ~/EditSchema.aspx (owner: the admin; the given users may queue for its needs); returns its id.</summary>
+        internal static string NewSchema(Browser b, string companyId, string name, string ownerId, string queueUserIds = "")
+        {
+            b.Get("EditSchema.aspx");
+            string crud = "ctl02$CtrlTemplateCrudList1$";
+            b.Post((b.Field(crud + "btnAdd"), "btnAdd"));
+            string station = Regex.Match(b.Html, "ddlStation\" id=\"[^\"]*\">\\s*<option value=\"([^\"]+)\"").Groups[1].Value;
+            b.Post((b.Field(crud + "tbName"), name), (b.Field(crud + "ddlStation"), station), (b.Field(crud + "ddlSchemaUnionDeal"), "-1"),
+                (b.Field(crud + "cbActive"), "on"), (b.Field(crud + "dpActiveRangeStart"), DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd")),
+                (b.Field(crud + "dpVisibleUntil"), DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")),
+                ("cbUsersToAddSchemaOwner", ownerId), ("cbUsersToAddStaffNeedsQueue", queueUserIds), (b.Field(crud + "btnUpdate"), "btnUpdate"));
+            var row = Db.Row("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE s.name = @n AND t.fkCompanyId = @c", ("@n", name), ("@c", companyId));
+            Assert.True(row != null, "no schema stored; the page said: " + b.Text);
+            b.SetCookie("SelectedSchema", (string)row[0]);     // the schema picker's choice
+            return (string)row[0];
+        }
+
+        internal static Dictionary<string, object> Shift(string userId, string date, string start, string end, string name, string eventId = "") =>
+            new Dictionary<string, object> { ["userId"] = userId, ["date"] = date, ["eventId"] = eventId, ["timeStart"] = start, ["timeEnd"] = end,
+                ["text"] = name, ["comment"] = "", ["color"] = "#3366cc", ["breakInMin"] = 0, ["breakStart"] = "", ["bgImage"] = "",
+                ["saveAsTemplate"] = "", ["saveTemplateOnAllSchema"] = "", ["hfAccountable"] = "", ["eventTypeClassficationId"] = 0, ["CompetenceIds"] = "" };
+
+        [Fact]
+        public void AdminCreatesASchemaAndAShiftTemplate()
+        {
+            var (b, companyId, adminId) = Admin();
+
+            string schemaId = NewSchema(b, companyId, "Kök", adminId);
+            var template = Shift("", Monday, "07:00", "16:00", "Morgon");
+            template["saveAsTemplate"] = "on";
+            template["breakInMin"] = 30;
+            template["breakStart"] = "12:00";
+            string answer = (string)b.PageMethod(Proxy + "CreateEventTypeFromWeb", new { eventInfo = template });
+
+            Assert.StartsWith("ok ", answer);
+            var type = Db.Row("SELECT Name, TimeStart, TimeEnd, BreakInMinutes, TimeUnit, FkSchemaId, IsCustom FROM tblEventType WHERE pkId = @id", ("@id", answer.Substring(3)));
+            Assert.Equal(new object[] { "Morgon", new TimeSpan(7, 0, 0), new TimeSpan(16, 0, 0), 30, 510, schemaId, false }, type);
+            Assert.Contains("Kök", b.Get("EditSchema.aspx").Text);
+            Assert.Contains("Morgon", b.Get("passmallar.aspx").Text);
+        }
+
+        [Fact]
+        public void AdminPutsShiftsOnTheSchemaSeesThemMovesAndDeletesOne()
+        {
+            var (b, companyId, adminId) = Admin();
+            string anna = Id("SELECT pkId FROM tblUsers WHERE fkCompanyId = @c AND UserLevel = 100 ORDER BY UserName", ("@c", companyId));
+            string schemaId = NewSchema(b, companyId, "Butik", adminId);
+            Assert.True((bool)b.PageMethod(Proxy + "SetUsersOnSchema", new { newUsers = new[] { anna, adminId } }));
+
+            string created = (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = Shift(anna, Monday, "08:00", "17:00", "Dag") });
+            Assert.Equal("ok", created);
+            string eventId = Id("SELECT e.pkId FROM tblEvent e JOIN tblEventType t ON t.pkId = e.FkEventTypeId WHERE e.FkUserId = @u AND t.Name = 'Dag'", ("@u", anna));
+            var week = Json(b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Monday, days = 7, skipRollOut = "", imageLinkStyle = "" }));
+            Assert.Contains(eventId, week);
+            Assert.Contains("08:00", week);
+
+            string tuesday = DateTime.Parse(Monday).AddDays(1).ToString("yyyy-MM-dd");
+            Assert.Equal("ok", (string)b.PageMethod(Proxy + "MoveEvent", new { date = tuesday, eventId, userId = adminId, isStaffNeeds = false, isWorkRequest = false, doubleBookCheck = true }));
+            var moved = Db.Row("SELECT FkUserId, dateStart FROM tblEvent WHERE pkId = @id", ("@id", eventId));
+            Assert.Equal(new object[] { adminId, DateTime.Parse(tuesday).AddHours(8) }, moved);
+
+            Assert.True((bool)b.PageMethod(Proxy + "DeleteEvent", new { pkid = eventId }));
+            Assert.Null(Db.Row("SELECT pkId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
+            Assert.DoesNotContain(eventId, Json(b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Monday, days = 7, skipRollOut = "", imageLinkStyle = "" })));
+        }
+    }
+}
