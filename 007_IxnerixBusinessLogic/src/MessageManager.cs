@@ -492,7 +492,7 @@ namespace Ixnerix.BusinessLogic
            if(tmpEvent!=null){
             tblUsers tmpUser =  new UserManger().RetriveUser(tmpEvent.FkUserId, true);
             if(tmpUser!=null){
-                tblSchema tmpSchema = SchemaManager.Instance.GetSchema(tmpEvent.FkSchemaId);
+                tblSchema tmpSchema = SchemaManager.Instance.GetSchema(tmpEvent.FkSchemaId, fromCompany);
                 tblStation tmpStation = SchemaManager.Instance.GetStationById(tmpSchema.FkStationId);
                 string schemaName = "";
                 string stationName = "";
@@ -537,7 +537,7 @@ namespace Ixnerix.BusinessLogic
                 tblUsers tmpUser = new UserManger().RetriveUser(tmpEvent.FkUserId, true);
             if (tmpUser != null)
             {
-                tblSchema tmpSchema = SchemaManager.Instance.GetSchema(tmpEvent.FkSchemaId);
+                tblSchema tmpSchema = SchemaManager.Instance.GetSchema(tmpEvent.FkSchemaId, fromCompany);
                 tblStation tmpStation = SchemaManager.Instance.GetStationById(tmpSchema.FkStationId);
                 string schemaName = "";
                 string stationName = "";

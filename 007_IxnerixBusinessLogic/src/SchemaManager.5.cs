@@ -456,13 +456,15 @@ namespace Ixnerix.BusinessLogic
             newEventPkId = string.Format("{0}", cEvent.pkId);
             var overstaffedEvents = SchemaManager.Instance.IsOverstaffed(cEvent, ref newEventPkId, true);
 
-            var anyAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(Util.CompanyId()).Where(u => u.UserName == "__StaffNeedsDynamicUser").ToList();
-            var yesAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(Util.CompanyId()).Where(u => u.UserName == "__StaffNeedsUser").ToList();
+            // An SMS reply (sms/in.aspx, AcceptRequestChange) deletes with no web user: the company of the event's user then.
+            string companyId = Util.CompanyId() ?? userManager.RetriveUser(cEvent.FkUserId, true).FkCompanyId;
+            var anyAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(companyId).Where(u => u.UserName == "__StaffNeedsDynamicUser").ToList();
+            var yesAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(companyId).Where(u => u.UserName == "__StaffNeedsUser").ToList();
 
             var dynamicUserId = anyAnswerNeeds[0].pkId;
             var staticUserId = yesAnswerNeeds[0].pkId;
 
-            DeleteCacheEvent();
+            DeleteCacheEvent(companyId);
             // Don't delete event UNLESS overbemanningSchema is turned on OR it will remove staffing needs for another schema as well -
             if (!overbemanningOn && (overstaffedEvents.Any(e => e.FkUserId == dynamicUserId) || overstaffedEvents.Any(e => e.FkUserId == staticUserId)))
                 return false;
@@ -489,7 +491,7 @@ namespace Ixnerix.BusinessLogic
                 LogManager.LogEvent(cEvent, true);
                 //Delete overtime txs for other employee.
                 if (cEvent.FkUserId != dynamicUserId && cEvent.FkUserId != staticUserId)
-                    userManager.DeleteOvertimeByEventId(cEvent.pkId, cEvent.FkUserId, Util.RetriveCurrentWebUser().pkId);
+                    userManager.DeleteOvertimeByEventId(cEvent.pkId, cEvent.FkUserId, Util.RetriveCurrentWebUser()?.pkId);
             }
             
             return result;

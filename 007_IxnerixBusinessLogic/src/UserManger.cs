@@ -1015,6 +1015,7 @@ namespace Ixnerix.BusinessLogic
             {
                 UserManager.Instance.UpdateFlexUsers(usersWithFlex, companyId);
                 CacheManager.DeleteCache("GetUserListFromCompanyId_" + companyId);
+                CacheManager.DeleteCacheStartsWith("user_");    // RetriveUser's copies still hold the old HasFlex
                 return true;
             }
             catch (Exception ex)

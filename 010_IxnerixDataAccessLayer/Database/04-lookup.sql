@@ -141,6 +141,18 @@ INSERT INTO dbo."tblUsers" ("pkId", "UserLevel", "UserName", "Password", "FirstN
 VALUES ('00000000-0000-0000-0000-000000000002', NULL, '__Global Admin', 'inloggning avstängd', 'Global', 'Admin', '2000-01-01', '2015-01-01', 0, 0, false,
         '00000000-0000-0000-0000-000000000001');
 
+-- the answers sms/in.aspx sends to an SMS reply (DictionaryManager, language sv); codenotfound gets the received text as {0}
+INSERT INTO dbo."tblDictionary" ("keyName", "valueName", "languageCode", "isHtml") VALUES
+('sms.reply.booking.ok', 'Tack, passet är nu bokat på dig.', 'sv', false),
+('sms.reply.booking.error.codenotfound', 'Koden i ditt svar "{0}" finns inte. Kontrollera att du svarat med rätt kod.', 'sv', false),
+('sms.reply.booking_cancel.ok', 'Tack, avbokningen är godkänd.', 'sv', false),
+('sms.reply.booking_change.denied', 'Tack, begäran om avbokning är nekad.', 'sv', false),
+('sms.reply.bookingQueue.ok', 'Tack, du står nu i kö till passet.', 'sv', false),
+('sms.reply.bookingQueue.inQueue', 'Du står redan i kö till passet.', 'sv', false),
+('sms.reply.bookingQueue.booked', 'Passet kan inte längre köas.', 'sv', false),
+('sms.reply.booking.taken', 'Tyvärr, passet är redan bokat.', 'sv', false),
+('sms.reply.booking.tech_error', 'Tekniskt fel, ditt svar kunde inte behandlas.', 'sv', false);
+
 -- identity columns go on after the ids given here
 DO $$
 DECLARE r record;

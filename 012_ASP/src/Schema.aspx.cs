@@ -134,7 +134,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                 var prevUser = um.RetriveUser(eventToMoveWithRequestMapping.FkUserId,true);
                 var theNewUser = um.RetriveUser(userId,true);
 
-                var ok = String.IsNullOrEmpty(sm.EventMove(eventId, fromDate, userId, ref error, doubleBookCheck))?"ok":"nok";
+                var ok = String.IsNullOrEmpty(sm.EventMove(eventId, fromDate, userId, ref error, doubleBookCheck))?"nok":"ok";
 
                 if (ok == "ok")
                 {

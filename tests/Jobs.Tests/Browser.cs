@@ -4,15 +4,15 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web;
 
 namespace Jobs.Tests
 {
     /// <summary>
-    /// One visitor of the site that ./start.sh serves (started here when its port does not answer): a cookie jar,
+    /// One visitor of the site that ./start.sh serves (started here when it does not answer): a cookie jar,
     /// redirects followed, and WebForms postbacks that send back the page's hidden fields (__VIEWSTATE,
     /// __EVENTVALIDATION ...) with the visitor's input.
     /// </summary>
@@ -25,23 +25,18 @@ namespace Jobs.Tests
         public Uri Url { get; private set; }
         public string Html { get; private set; }
 
+        static bool Unavailable(HttpWebResponse r) => r == null || (int)r.StatusCode >= 502 && (int)r.StatusCode <= 504;
+
         static void Start()
         {
             lock (typeof(Browser))
-                if (!Answers())
-                {
-                    string dir = Path.GetDirectoryName(typeof(Browser).Assembly.Location);
-                    while (!File.Exists(Path.Combine(dir, "start.sh")))
-                        dir = Path.GetDirectoryName(dir);
-                    using (var start = Process.Start(new ProcessStartInfo("bash", "start.sh") { WorkingDirectory = dir, UseShellExecute = false }))
-                        start.WaitForExit();
-                }
-        }
-
-        static bool Answers()
-        {
-            try { using (new TcpClient("127.0.0.1", int.Parse(port))) return true; }
-            catch (SocketException) { return false; }
+            {
+                string dir = Path.GetDirectoryName(typeof(Browser).Assembly.Location);
+                while (!File.Exists(Path.Combine(dir, "start.sh")))
+                    dir = Path.GetDirectoryName(dir);
+                using (var start = Process.Start(new ProcessStartInfo("bash", "start.sh") { WorkingDirectory = dir, UseShellExecute = false }))
+                    start.WaitForExit();
+            }
         }
 
         public bool HasCookie(string name) => cookies.GetCookies(new Uri(Root)).Cast<Cookie>().Any(c => c.Name == name && c.Value != "");
@@ -111,13 +106,16 @@ namespace Jobs.Tests
         {
             for (int hops = 0; hops < 10; hops++)
             {
-                HttpWebResponse response;
-                try { response = Request(url, body); }
-                catch (WebException e) when (e.Response == null && !Answers())
+                HttpWebResponse response = Request(url, body);
+                for (int wait = 0; body == null && Unavailable(response) && wait < 30; wait++)
                 {
-                    Start();    // the host is down (restarting): start.sh brings it up, and the request goes again
-                    response = Request(url, body);
+                    response?.Dispose();    // the host is down or restarting (a new build in bin/): start.sh starts what does not answer
+                    Start();
+                    Thread.Sleep(4000);
+                    response = Request(url, null);
                 }
+                if (response == null)
+                    throw new InvalidOperationException(url + " does not answer");
                 using (response)
                 {
                     if ((int)response.StatusCode >= 300 && (int)response.StatusCode < 400)
@@ -153,6 +151,7 @@ namespace Jobs.Tests
             }
             try { return (HttpWebResponse)request.GetResponse(); }
             catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
+            catch (WebException e) when (e.Status == WebExceptionStatus.ConnectFailure && body == null) { return null; }
         }
     }
 }

@@ -76,22 +76,28 @@ namespace Jobs.Tests
             string anna = Id("SELECT pkId FROM tblUsers WHERE fkCompanyId = @c AND UserLevel = 100 ORDER BY UserName", ("@c", companyId));
             string schemaId = NewSchema(b, companyId, "Butik", adminId);
             Assert.True((bool)b.PageMethod(Proxy + "SetUsersOnSchema", new { newUsers = new[] { anna, adminId } }));
+            Assert.Contains(anna, Json(b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Monday, days = 7, skipRollOut = "", imageLinkStyle = "" })));   // the week view's rows
 
-            string created = (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = Shift(anna, Monday, "08:00", "17:00", "Dag") });
-            Assert.Equal("ok", created);
-            string eventId = Id("SELECT e.pkId FROM tblEvent e JOIN tblEventType t ON t.pkId = e.FkEventTypeId WHERE e.FkUserId = @u AND t.Name = 'Dag'", ("@u", anna));
-            var week = Json(b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Monday, days = 7, skipRollOut = "", imageLinkStyle = "" }));
-            Assert.Contains(eventId, week);
-            Assert.Contains("08:00", week);
+            string tuesday = DateTime.Parse(Monday).AddDays(1).ToString("yyyy-MM-dd"), wednesday = DateTime.Parse(Monday).AddDays(2).ToString("yyyy-MM-dd");
+            string created = (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = Shift(anna, tuesday, "08:00", "17:00", "Dag") });
+            Assert.StartsWith("ok_", created);
+            string eventId = created.Substring(3);
+            var stored = Db.Row("SELECT e.FkUserId, e.dateStart, e.fkSchemaId, t.Name, t.TimeStart, t.TimeEnd FROM tblEvent e JOIN tblEventType t ON t.pkId = e.FkEventTypeId WHERE e.pkId = @id", ("@id", eventId));
+            Assert.Equal(new object[] { anna, DateTime.Parse(tuesday), schemaId, "Dag", new TimeSpan(8, 0, 0), new TimeSpan(17, 0, 0) }, stored);
+            string sunday = DateTime.Parse(Monday).AddDays(6).ToString("yyyy-MM-dd");
+            var week = Json(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId = anna, startdate = Monday, enddate = sunday }));
+            Assert.Contains("\"id\":\"" + eventId + "\"", week);
+            Assert.Contains("\"startdate2\":\"08:00\",\"enddate2\":\"17:00\"", week);
 
-            string tuesday = DateTime.Parse(Monday).AddDays(1).ToString("yyyy-MM-dd");
-            Assert.Equal("ok", (string)b.PageMethod(Proxy + "MoveEvent", new { date = tuesday, eventId, userId = adminId, isStaffNeeds = false, isWorkRequest = false, doubleBookCheck = true }));
+            Assert.Equal("ok", (string)b.PageMethod(Proxy + "MoveEvent", new { date = wednesday, eventId, userId = adminId, isStaffNeeds = false, isWorkRequest = false, doubleBookCheck = true }));
             var moved = Db.Row("SELECT FkUserId, dateStart FROM tblEvent WHERE pkId = @id", ("@id", eventId));
-            Assert.Equal(new object[] { adminId, DateTime.Parse(tuesday).AddHours(8) }, moved);
+            Assert.Equal(new object[] { adminId, DateTime.Parse(wednesday) }, moved);
+            Assert.Null(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId = anna, startdate = Monday, enddate = sunday }));
+            Assert.Contains(eventId, Json(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId = adminId, startdate = Monday, enddate = sunday })));
 
             Assert.True((bool)b.PageMethod(Proxy + "DeleteEvent", new { pkid = eventId }));
             Assert.Null(Db.Row("SELECT pkId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
-            Assert.DoesNotContain(eventId, Json(b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Monday, days = 7, skipRollOut = "", imageLinkStyle = "" })));
+            Assert.Null(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId = adminId, startdate = Monday, enddate = sunday }));
         }
     }
 }

@@ -5,8 +5,8 @@
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
-<asp:PlaceHolder ID="phLoggedIn" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phNotLoggedIn" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phLoggedIn" runat="server"><div class="staffTimer loggedIn" data-stafftimeid="<%= StaffTimeId %>" data-userid="<%= UserId %>"><%= HttpUtility.HtmlEncode(UserName) %> är instämplad.</div></asp:PlaceHolder>
+<asp:PlaceHolder ID="phNotLoggedIn" runat="server"><div class="staffTimer notLoggedIn" data-userid="<%= UserId %>"><%= HttpUtility.HtmlEncode(UserName) %> är inte instämplad.</div></asp:PlaceHolder>
 
 <script type="text/javascript">
 function StaffTimeUserUpdate(pkid, dateIn, comentIn, dateOut, comentOut, ok, fail) { PageMethods.StaffTimeUserUpdate(pkid, dateIn, comentIn, dateOut, comentOut, ok, fail); }

@@ -4,7 +4,7 @@
     Visa 31 dagar till och med <asp:TextBox ID="tbDateEnd" runat="server" CssClass="tb" />
     <a href="javascript:__doPostBack('<%= UniqueID %>','setDate:x')">Visa</a>
     <table class="reportTimesList">
-        <tr><th>Vecka</th><th>Datum</th><th>Schema</th><th>Pass</th><th>Rast</th><th>In</th><th>Ut</th><th>Rast (min)</th><th>Kommentar</th><th>Flex</th><th></th></tr>
+        <tr><th>Vecka</th><th>Datum</th><th>Schema</th><th>Pass</th><th>Rast</th><th>Stämplat</th><th>In</th><th>Ut</th><th>Rast (min)</th><th>Kommentar</th><th>Flex</th><th></th></tr>
         <asp:Repeater ID="repDates" runat="server">
             <ItemTemplate>
                 <asp:Repeater runat="server" DataSource='<%# GetEventsFromDate((DateTime)Container.DataItem) %>'>
@@ -15,6 +15,7 @@
                             <td class="schema"><%# GetStationAndSchema((tblEvent)Container.DataItem) %></td>
                             <td class="schemaTime"><%# GetEventDescription((tblEvent)Container.DataItem) %> <%# GetSchemaStartTime((tblEvent)Container.DataItem) %>-<%# GetSchemaEndTime((tblEvent)Container.DataItem) %></td>
                             <td class="schemaBreak"><%# GetSchemaBreakInMinutes((tblEvent)Container.DataItem) %></td>
+                            <td class="stamped"><%# GetLoggedStartTime((tblEvent)Container.DataItem) %>-<%# GetLoggedEndTime((tblEvent)Container.DataItem) %></td>
                             <td><input type="text" class="timeIn tb" value="<%# GetUserReportedStartTime((tblEvent)Container.DataItem) %>" /></td>
                             <td><input type="text" class="timeOut tb" value="<%# GetUserReportedEndTime((tblEvent)Container.DataItem) %>" /></td>
                             <td><input type="text" class="timeBreak tb" value="<%# GetUserReportedBreakInMinutes((tblEvent)Container.DataItem) %>" /></td>

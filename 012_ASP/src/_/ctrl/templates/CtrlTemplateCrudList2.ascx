@@ -5,7 +5,7 @@
 <asp:PlaceHolder ID="phFilterTopAutoCombo" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phMain" runat="server"></asp:PlaceHolder>
 <asp:Repeater ID="repCrudItems" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="crudList"></HeaderTemplate><ItemTemplate><li class="<%# (string)Eval("Key") == hfId.Value ? "selected" : "" %>"><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "crudItemClick:" + Eval("Key")) %>"><%# Eval("Value") %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repCrudSelectItems" runat="server">
     <ItemTemplate><%# Container.DataItem %></ItemTemplate>

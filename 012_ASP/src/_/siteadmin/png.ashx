@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="MELVALIN.Site.Admin2.PngHandler" %>

@@ -1,0 +1,52 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// Stamp clock: an employee of a trial company (the wizard's trial holds the StaffTimer module) clocks in, takes a
+    /// break and clocks out through the page methods of ~/Ajax/StaffTimerLoginExtended.aspx, as its dialog's script
+    /// calls them; ~/Ajax/StaffTimerLogin.aspx shows whether he is clocked in, "Min tid" shows the stamped times.
+    /// </summary>
+    public class StampClockTests
+    {
+        const string Clock = "Ajax/StaffTimerLoginExtended.aspx/";
+
+        [Fact]
+        public void EmployeeClocksInTakesABreakAndClocksOut()
+        {
+            var (_, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
+
+            Assert.Equal("ok", e.PageMethod(Clock + "LoginStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId = "-1", schemaId,
+                dateLogout = "", forgotToLogInDesired = "", forgotToLogOutDesired = ""
+            }));
+            e.Get("Ajax/StaffTimerLogin.aspx?i=" + employeeId);
+            string staffTimeId = Regex.Match(e.Html, "class=\"staffTimer loggedIn\" data-stafftimeid=\"([^\"]+)\"").Groups[1].Value;
+            Assert.True(staffTimeId != "", "not shown as clocked in: " + e.Text);
+            Assert.Contains("Bertil Berg är instämplad.", e.Text);
+
+            Assert.Equal("0", e.PageMethod(Clock + "AddBreakWhileLoggedIn", new { staffTimeId, userId = employeeId }));    // break starts
+            Assert.Equal(1, Db.Row("SELECT count(*) FROM tblStaffTimeBreaks WHERE fkStaffTimeId = @id AND breakType = 0", ("@id", staffTimeId))[0]);
+            Assert.Equal("1", e.PageMethod(Clock + "AddBreakWhileLoggedIn", new { staffTimeId, userId = employeeId }));    // break ends
+            Assert.Equal("ok", e.PageMethod(Clock + "LogoutStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId = "", schemaId, dateLogout = ""
+            }));
+
+            var stamp = Db.Row("SELECT DateIn, DateOut, fkSchemaId, PersonalNumbers FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId));
+            Assert.Equal(DateTime.Today, ((DateTime)stamp[0]).Date);
+            Assert.True((DateTime)stamp[1] >= (DateTime)stamp[0]);
+            Assert.Equal(new object[] { schemaId, "850101-1234" }, new[] { stamp[2], stamp[3] });
+            Assert.Equal(1, Db.Row("SELECT count(*) FROM tblStaffTimeBreaks WHERE fkStaffTimeId = @id AND breakType = 1", ("@id", staffTimeId))[0]);
+            e.Get("Ajax/StaffTimerLogin.aspx?i=" + employeeId);
+            Assert.Contains("Bertil Berg är inte instämplad.", e.Text);
+            e.Get("time.aspx");
+            var row = Regex.Match(e.Html, "(?s)data-stafftimerid=\"" + staffTimeId + "\".*?<td class=\"stamped\">([^<]*)</td>");
+            Assert.Equal(((DateTime)stamp[0]).ToString("HH:mm") + "-" + ((DateTime)stamp[1]).ToString("HH:mm"), row.Groups[1].Value);
+        }
+    }
+}
