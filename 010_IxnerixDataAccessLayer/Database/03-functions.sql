@@ -665,14 +665,19 @@ BEGIN
     RETURN QUERY SELECT 0;
 END $$;
 
--- A time-off request is granted: its mapping is marked booked. 0 when done, -1 when the code is unknown.
+-- A time-off request (a user asks to be let off a shift) is granted: the shift is cancelled, as the SMS answer
+-- "<code> ja" does (MessageManager.AcceptRequestChange): its request mappings and queue rows go, then the event.
+-- 0 when done, -1 when the code is unknown.
 CREATE FUNCTION dbo."pAllowTimeOff"("requestCode" varchar DEFAULT NULL)
 RETURNS TABLE("returnValue" integer) LANGUAGE plpgsql AS $$
-DECLARE n integer;
+DECLARE ev varchar;
 BEGIN
-    UPDATE dbo."tblRequestEventMapping" r SET "booked" = true, "bookedDateTime" = localtimestamp WHERE r."requestCode" = $1;
-    GET DIAGNOSTICS n = ROW_COUNT;
-    RETURN QUERY SELECT CASE WHEN n > 0 THEN 0 ELSE -1 END;
+    SELECT r."fkEventId" INTO ev FROM dbo."tblRequestEventMapping" r WHERE r."requestCode" = $1 LIMIT 1;
+    IF ev IS NULL THEN RETURN QUERY SELECT -1; RETURN; END IF;
+    DELETE FROM dbo."tblRequestEventMapping" r WHERE r."fkEventId" = ev OR r."fkEventTargetForSwapId" = ev;
+    PERFORM dbo."pNeedEventQueueDeleteEvent"(ev);
+    DELETE FROM dbo."tblEvent" e WHERE e."pkId" = ev;
+    RETURN QUERY SELECT 0;
 END $$;
 
 -- ===== staff needs: the queue of users who want a need event =====

@@ -273,6 +273,9 @@ namespace MELVALIN.Site.Admin2.Ctrl
 
             ViewState.Add("currentCtrlPath", path);
             ViewState.Add("currentCtrlData", data);
+            // Mono keeps this control's FindControl table when an editor's ID changes above; adding a
+            // control clears it, so the fields posted under the editor's new ID reach it.
+            divEditPanel.Controls.Add(new LiteralControl());
 
         }
     

@@ -666,7 +666,9 @@ namespace Excel
                 ws.Cell(row, col++).Value = decimal.Round(res, 2, MidpointRounding.AwayFromZero);
             }
             IXLRange evResults = ws.Range(row, colOBStart, row, colOBLast);
-            evResults.Style.Border.OutsideBorderColor = XLColor.Black;
+            // As for the caption range: without OB values (no union deal) the range is empty and ClosedXML has no outside border for it.
+            if (colOBLast >= colOBStart)
+                evResults.Style.Border.OutsideBorderColor = XLColor.Black;
             if (row % 2 == 0)
             {
                 ws.Range(row, 2, row, ws.Row(row).LastCellUsed().Address.ColumnNumber).Style.Fill.BackgroundColor = CurrentTheme.EvenRowBackground;
