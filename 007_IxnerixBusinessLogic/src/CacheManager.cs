@@ -111,8 +111,9 @@ namespace Ixnerix.BusinessLogic
                 // Matching keys are collected lazily while the cache is enumerated and removed
                 // during that enumeration. A key matching several prefixes is passed to
                 // DeleteCache more than once, which is harmless because DeleteCache checks the key
-                // first.
-                foreach (var keys in keyStart.SelectMany(keys => cacheItems, (keys, cache) => new { keys, cache }).Where(a => a.cache.Key.ToString().StartsWith(a.keys, StringComparison.CurrentCultureIgnoreCase)).Select(a => a.cache.Key.ToString()))
+                // first. Mono's cache enumerator hands out an entry with a null key for a slot
+                // emptied meanwhile; those are skipped.
+                foreach (var keys in keyStart.SelectMany(keys => cacheItems, (keys, cache) => new { keys, cache }).Where(a => a.cache.Key != null && a.cache.Key.ToString().StartsWith(a.keys, StringComparison.CurrentCultureIgnoreCase)).Select(a => a.cache.Key.ToString()))
                 {
                     DeleteCache(keys);
                 }

@@ -202,7 +202,7 @@ public class GlobalFunctions
 
         if (minutes > 0)
         {
-            if (minutes < 30)
+            if (minutes <= 30)
             {
                 addVal = ",5";
             }

@@ -64,7 +64,7 @@ namespace Jobs.Tests
             admin.Get("Ajax/UserAttestTimesInfo.aspx?id=" + userId + "&d1=" + d + "&d2=" + d);
             var row = Regex.Match(admin.Html, "<tr id=\"([^\"]*)\" class=\"[^\"]*\" data-attested=\"([^\"]*)\" data-stafftimerid=\"([^\"]*)\" data-schemaid=\"([^\"]*)\"><td>[^<]* " + d + "</td>");
             Assert.True(row.Success, "no row to attest: " + admin.Text);
-            var answer = (object[])admin.PageMethod("Ajax/UserAttestTimesInfo.aspx/AttestTimes", new
+            var answer = admin.PageMethod("Ajax/UserAttestTimesInfo.aspx/AttestTimes", new
             {
                 eventInfo = new
                 {
@@ -72,7 +72,8 @@ namespace Jobs.Tests
                     schemaId = row.Groups[4].Value, date = d, stafftimerId = row.Groups[3].Value, breakMinutes, breakStartTime = breakStart
                 }
             });
-            var result = (Dictionary<string, object>)answer[0];
+            Assert.True(answer is object[], "AttestTimes answered: " + ScheduleTests.Json(answer));
+            var result = (Dictionary<string, object>)((object[])answer)[0];
             Assert.True((string)result["Msg"] == "", (string)result["Msg"]);
             return result;
         }

@@ -12,7 +12,7 @@ using System.Web;
 namespace Jobs.Tests
 {
     /// <summary>
-    /// One visitor of the site that ./start.sh serves (started here when it does not answer): a cookie jar,
+    /// One visitor of the site that ./start.sh serves (run here first, and again when the host stops answering): a cookie jar,
     /// redirects followed, and WebForms postbacks that send back the page's hidden fields (__VIEWSTATE,
     /// __EVENTVALIDATION ...) with the visitor's input.
     /// </summary>
@@ -24,6 +24,8 @@ namespace Jobs.Tests
         readonly CookieContainer cookies = new CookieContainer();
         public Uri Url { get; private set; }
         public string Html { get; private set; }
+
+        static Browser() => Start();    // start.sh starts whatever of the database, stand-ins and web host does not answer
 
         static bool Unavailable(HttpWebResponse r) => r == null || (int)r.StatusCode >= 502 && (int)r.StatusCode <= 504;
 
@@ -53,6 +55,21 @@ namespace Jobs.Tests
         }
 
         public Browser Get(string path) => Send(new Uri(new Uri(Root), path), null);
+
+        /// <summary>A file the visitor downloads (an export), asked for as a browser does (gzip accepted): the answer's bytes.</summary>
+        public byte[] Download(string path)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Root), path));
+            request.CookieContainer = cookies;
+            request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+            request.Timeout = 300000;
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var bytes = new MemoryStream())
+            {
+                response.GetResponseStream().CopyTo(bytes);
+                return bytes.ToArray();
+            }
+        }
 
         /// <summary>Sets a cookie as the page's script does (document.cookie), e.g. the chosen schema.</summary>
         public void SetCookie(string name, string value) => cookies.Add(new Uri(Root), new Cookie(name, value));

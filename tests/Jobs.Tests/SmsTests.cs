@@ -90,6 +90,16 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AReplyWithAnUnknownCodeIsAnsweredThatTheCodeIsMissing()
+        {
+            string from = "0705" + new Random().Next(100000, 999999), code = "Q" + new Random().Next(10000, 99999);
+
+            Reply(from, code + " ja");
+
+            Assert.NotNull(SentSms(from, "Koden i ditt svar \"" + code.ToLower() + " ja\" finns inte."));     // the dictionary's text, the reply as sms/in.aspx read it
+        }
+
+        [Fact]
         public void SchemaOwnerDeniesAShiftCancellationBySmsReply()
         {
             var (eventId, code, phone) = CancelRequest();

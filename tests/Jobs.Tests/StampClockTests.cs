@@ -39,7 +39,7 @@ namespace Jobs.Tests
 
             var stamp = Db.Row("SELECT DateIn, DateOut, fkSchemaId, PersonalNumbers FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId));
             Assert.Equal(DateTime.Today, ((DateTime)stamp[0]).Date);
-            Assert.True((DateTime)stamp[1] >= (DateTime)stamp[0]);
+            Assert.Equal(DateTime.Today, ((DateTime)stamp[1]).Date);
             Assert.Equal(new object[] { schemaId, "850101-1234" }, new[] { stamp[2], stamp[3] });
             Assert.Equal(1, Db.Row("SELECT count(*) FROM tblStaffTimeBreaks WHERE fkStaffTimeId = @id AND breakType = 1", ("@id", staffTimeId))[0]);
             e.Get("Ajax/StaffTimerLogin.aspx?i=" + employeeId);

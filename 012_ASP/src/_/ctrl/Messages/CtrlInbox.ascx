@@ -5,7 +5,7 @@
     <table class="list">
     <asp:Repeater ID="repMailList" runat="server">
         <ItemTemplate><tr class="<%# (bool)Eval("IsRead") ? "read" : "unread" %>">
-            <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailClickInbox:" + Eval("pkId")) %>"><%# HttpUtility.HtmlEncode(Eval("Subject")) %></a></td>
+            <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailClickInbox:" + Eval("pkId")) %>"><%# Eval("Subject") %></a></td>
             <td><%# HttpUtility.HtmlEncode(GetNameFromId(Eval("fkUserIdFrom"))) %></td>
             <td><%# Eval("SendDate", "{0:yyyy-MM-dd HH:mm}") %></td>
             <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailDelete:" + Eval("pkId")) %>">Ta bort</a></td>
@@ -20,7 +20,7 @@
     <table class="list">
     <asp:Repeater ID="repListMail" runat="server">
         <ItemTemplate><tr>
-            <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailClickSent:" + Eval("pkId")) %>"><%# HttpUtility.HtmlEncode(Eval("Subject")) %></a></td>
+            <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailClickSent:" + Eval("pkId")) %>"><%# Eval("Subject") %></a></td>
             <td><%# HttpUtility.HtmlEncode(GetNameFromId(Eval("fkUserIdTo"))) %></td>
             <td><%# Eval("SendDate", "{0:yyyy-MM-dd HH:mm}") %></td>
         </tr></ItemTemplate>
@@ -35,7 +35,7 @@
     </div>
     <div id="divMailWrite">
         <input type="hidden" name="hfRecipents" value="<%= CurrentReplyId %>" />
-        <p>Ämne<br /><input type="text" name="tbSubject" value="<%= HttpUtility.HtmlAttributeEncode(Subject) %>" /></p>
+        <p>Ämne<br /><input type="text" name="tbSubject" value="<%= Subject %>" /></p>
         <p><textarea name="tbBody" rows="6" cols="60"></textarea></p>
         <label><input type="checkbox" name="cbSendSmsMsg" /> Skicka som sms</label>
         <label><input type="checkbox" name="cbSendEmailMsg" /> Skicka som e-post</label>

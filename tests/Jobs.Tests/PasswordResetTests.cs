@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// Lost password from the start page (~/Default.aspx?LostPass=1, page method ChangePswrdLink, 007 UserManger.ChangePswrdLink):
+    /// an e-mail (SMTP stand-in) with a link shortened by the shortener stand-in that leads to resetPasswordUrl with a
+    /// JwtManager token for the user.
+    /// </summary>
+    public class PasswordResetTests
+    {
+        static readonly string outside = Path.Combine(Environment.GetEnvironmentVariable("IXNERIX_RUN") ?? "/tmp/ixnerix", "outside");
+
+        [Fact]
+        public void LostPasswordMailsTheUserAShortLinkWithHisToken()
+        {
+            var (admin, _, _) = ScheduleTests.Admin();
+            var (userName, userId) = UsersTests.NewEmployee(admin, "Bertil", "0706" + new Random().Next(100000, 999999));
+            var b = new Browser().Get("Default.aspx?LostPass=1");
+            Assert.Contains("Skicka inloggningsuppgifter", b.Text);
+
+            var answer = (Dictionary<string, object>)b.PageMethod("Default.aspx/ChangePswrdLink", new { username = userName });
+
+            Assert.Equal(0, answer["ID"]);
+            Assert.Equal("Länk för att uppdatera lösenord skickad.", answer["Msg"]);
+            string mail = Directory.GetFiles(Path.Combine(outside, "mail"), "*.eml").Select(File.ReadAllText)
+                .Single(m => m.Contains("X-Envelope-To: " + userName + "@example.se"));
+            string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n", RegexOptions.None)[1].Trim()));
+            Assert.Contains("Användarnamn: " + userName, body);
+            string shortLink = Regex.Match(body, "http://127\\.0\\.0\\.1:9083/\\S+").Value;
+            Assert.NotEqual("", shortLink);
+
+            var request = (HttpWebRequest)WebRequest.Create(shortLink);
+            request.AllowAutoRedirect = false;
+            string longLink;
+            using (var response = (HttpWebResponse)request.GetResponse())
+                longLink = response.Headers["Location"];
+            Assert.StartsWith(Browser.Root + "Default.aspx?token=", longLink);
+            string[] token = longLink.Substring(longLink.IndexOf('=') + 1).Split('$');      // the JWT's dots stand as '$' in the link
+            Assert.Equal(3, token.Length);
+            string payload = Encoding.UTF8.GetString(Convert.FromBase64String(token[1].Replace('-', '+').Replace('_', '/').PadRight((token[1].Length + 3) / 4 * 4, '=')));
+            Assert.Contains("\"unique_name\":\"" + userId + "\"", payload);
+            long expires = long.Parse(Regex.Match(payload, "\"exp\":(\\d+)").Groups[1].Value);
+            Assert.InRange(expires - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 60, 20 * 60 + 60);
+        }
+    }
+}
