@@ -91,8 +91,8 @@ cp -u 008_IxnerixBusinessObject/Templates/*.pdf "$webroot/App_Data/invoice/"
 # the per-install keys (web.config's appSettings file), made once
 if [ ! -f "$webroot/App_Data/local.config" ]; then
   key() { head -c "$1" /dev/urandom | base64; }
-  printf '<appSettings>\n  <add key="SimpleAesKey" value="%s" />\n  <add key="SimpleAesVector" value="%s" />\n  <add key="JwtSecret" value="%s" />\n</appSettings>\n' \
-    "$(key 32)" "$(key 16)" "$(key 32)" >"$webroot/App_Data/local.config"
+  printf '<appSettings>\n  <add key="SimpleAesKey" value="%s" />\n  <add key="SimpleAesVector" value="%s" />\n  <add key="JwtSecret" value="%s" />\n  <add key="cmsAdminUsername" value="siteadmin" />\n  <add key="cmsAdminPassword" value="%s" />\n</appSettings>\n' \
+    "$(key 32)" "$(key 16)" "$(key 32)" "$(key 18)" >"$webroot/App_Data/local.config"
 fi
 if ! answers "$fcgiport"; then
   (cd "$webroot" && exec nohup fastcgi-mono-server4 /applications=/:"$webroot" /socket=tcp:127.0.0.1:"$fcgiport" \

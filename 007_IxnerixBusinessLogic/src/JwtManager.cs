@@ -51,5 +51,28 @@ namespace Ixnerix.BusinessLogic
 
             return token;
         }
+
+        /// <summary>
+        /// The user id of a token from GenerateToken, or null when its signature or lifetime does not hold.
+        /// </summary>
+        public string ValidateToken(string token)
+        {
+            try
+            {
+                var parameters = new TokenValidationParameters
+                {
+                    ValidateIssuer = false,
+                    ValidateAudience = false,
+                    IssuerSigningKey = new SymmetricSecurityKey(Convert.FromBase64String(Secret))
+                };
+                SecurityToken validated;
+                var principal = new JwtSecurityTokenHandler().ValidateToken(token, parameters, out validated);
+                return principal.FindFirst(ClaimTypes.Name)?.Value;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
     }
 }

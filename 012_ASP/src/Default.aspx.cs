@@ -167,4 +167,21 @@ public partial class _Default : MELVALIN.Site.Page
 
 
     }
+
+    /// <summary>
+    /// Sets a new password from the link ChangePswrdLink sends: resetPasswordUrl + the JwtManager token, its dots written as '$'.
+    /// </summary>
+    [WebMethod]
+    public static object ChangePswrd(string token, string password)
+    {
+        string userId = string.IsNullOrEmpty(token) ? null : new JwtManager().ValidateToken(token.Replace("$", "."));
+        if (userId == null)
+            return new { ID = -1, Msg = "Länken är ogiltig eller för gammal. Begär en ny länk." };
+        if (string.IsNullOrEmpty(password))
+            return new { ID = -1, Msg = "Lösenord är obligatoriskt" };
+
+        if (new UserManger().ChangeUserPswrd(userId, password))
+            return new { ID = 0, Msg = "Ditt lösenord är ändrat. Logga in med det nya lösenordet." };
+        return new { ID = -1, Msg = "Något gick fel, avbryt och försök igen." };
+    }
 }

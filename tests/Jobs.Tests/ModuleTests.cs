@@ -54,5 +54,21 @@ namespace Jobs.Tests
             Assert.DoesNotContain("Fakturering schema", b.Text);
             Assert.DoesNotContain("Fakturering tidrapport", b.Text);
         }
+
+        [Fact]
+        public void AModuleSwitchedOffIsRefusedAgain()
+        {
+            var (_, companyId, adminName) = JobTests.SignUp();
+            Db.Execute("UPDATE tblProductMapping SET Enabled = 0 WHERE fkCompanyId = @c AND fkProductId = 'C6BB0655-D271-4AD2-9587-527D3D5E2880'", ("@c", companyId));   // Tidrapport (16) off
+            new Browser().Get("CompanyCache.aspx?companyId=" + companyId);    // the program's own reset of a changed company's cache
+
+            var b = JobTests.LogIn(adminName, JobTests.Password).Get("tidsoversikt.aspx");
+
+            string time = Between(b.Html, "class=\"accordionMenu\"", "class=\"accordionMenuMini\"");
+            Assert.DoesNotContain("href=\"tidrapport.aspx\"", time);            // a mapping that is not Enabled gives no module
+            Assert.Contains("href=\"stampelklocka.aspx\"", time);
+            b.Get("moduler.aspx");
+            Assert.Contains("<td>Tidrapport</td><td>Ej aktiv</td>", b.Html);
+        }
     }
 }

@@ -12,14 +12,14 @@ namespace Jobs.Tests
     /// <summary>
     /// Lost password from the start page (~/Default.aspx?LostPass=1, page method ChangePswrdLink, 007 UserManger.ChangePswrdLink):
     /// an e-mail (SMTP stand-in) with a link shortened by the shortener stand-in that leads to resetPasswordUrl with a
-    /// JwtManager token for the user.
+    /// JwtManager token for the user; the start page opened by that link sets the new password (page method ChangePswrd).
     /// </summary>
     public class PasswordResetTests
     {
         static readonly string outside = Path.Combine(Environment.GetEnvironmentVariable("IXNERIX_RUN") ?? "/tmp/ixnerix", "outside");
 
         [Fact]
-        public void LostPasswordMailsTheUserAShortLinkWithHisToken()
+        public void LostPasswordLinkLetsTheUserSetANewPassword()
         {
             var (admin, _, _) = ScheduleTests.Admin();
             var (userName, userId) = UsersTests.NewEmployee(admin, "Bertil", "0706" + new Random().Next(100000, 999999));
@@ -49,6 +49,16 @@ namespace Jobs.Tests
             Assert.Contains("\"unique_name\":\"" + userId + "\"", payload);
             long expires = long.Parse(Regex.Match(payload, "\"exp\":(\\d+)").Groups[1].Value);
             Assert.InRange(expires - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 60, 20 * 60 + 60);
+
+            var page = new Browser().Get(longLink);
+            Assert.Contains("Nytt lösenord", page.Text);
+            string tampered = string.Join("$", token[0], token[1], token[2].Substring(1) + "A");
+            Assert.Equal(-1, ((Dictionary<string, object>)page.PageMethod("Default.aspx/ChangePswrd", new { token = tampered, password = "Nytt.lösen9" }))["ID"]);
+            var changed = (Dictionary<string, object>)page.PageMethod("Default.aspx/ChangePswrd", new { token = string.Join("$", token), password = "Nytt.lösen9" });
+            Assert.Equal(0, changed["ID"]);
+
+            Assert.Contains("Fel login uppgifter.", JobTests.LogIn(userName, "Bertil.77").Text);
+            Assert.EndsWith("/adminStart.aspx", JobTests.LogIn(userName, "Nytt.lösen9").Url.AbsolutePath);
         }
     }
 }

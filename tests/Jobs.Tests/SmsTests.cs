@@ -34,7 +34,7 @@ namespace Jobs.Tests
         static void Reply(string from, string text)
         {
             using (var web = new WebClient())
-                web.DownloadString("http://127.0.0.1:9081/receive?from=" + from + "&text=" + Uri.EscapeDataString(text));
+                web.DownloadString("http://127.0.0.1:9081/receive?from=" + Uri.EscapeDataString(from) + "&text=" + Uri.EscapeDataString(text));
         }
 
         [Fact]
@@ -92,7 +92,7 @@ namespace Jobs.Tests
         [Fact]
         public void AReplyWithAnUnknownCodeIsAnsweredThatTheCodeIsMissing()
         {
-            string from = "0705" + new Random().Next(100000, 999999), code = "Q" + new Random().Next(10000, 99999);
+            string from = "+46705" + new Random().Next(100000, 999999), code = "Q" + new Random().Next(10000, 99999);
 
             Reply(from, code + " ja");
 

@@ -4,10 +4,10 @@
 <asp:CheckBox ID="cbShowAll" runat="server" />
 <asp:HiddenField ID="hfProject" runat="server" />
 <asp:Repeater ID="repProjects" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="filter"></HeaderTemplate><ItemTemplate><li><%# HttpUtility.HtmlEncode(Eval("tblCustomer.customerName") + " - " + Eval("projectName")) %></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repProjects2" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="radio" name="rbProject" value="<%# Eval("pkId") %>" <%# (string)Eval("pkId") == hfProject.Value ? "checked=\"checked\"" : "" %> onclick="document.getElementById('<%# hfProject.ClientID %>').value = this.value;" /> <%# HttpUtility.HtmlEncode(Eval("tblCustomer.customerName") + " - " + Eval("projectName")) %></label></ItemTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbActivityCode" runat="server" />
 <asp:TextBox ID="tbActivityName" runat="server" />

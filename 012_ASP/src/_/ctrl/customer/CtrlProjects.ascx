@@ -7,10 +7,10 @@
 <asp:CheckBox ID="cbActive" runat="server" />
 <asp:CheckBox ID="cbShowAll" runat="server" />
 <asp:Repeater ID="repCustomers" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><ul class="filter"></HeaderTemplate><ItemTemplate><li><%# HttpUtility.HtmlEncode(Eval("customerName")) %></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repCustomers2" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <ItemTemplate><label><input type="radio" name="rbCustomer" value="<%# Eval("pkId") %>" <%# (string)Eval("pkId") == hfCustomer.Value ? "checked=\"checked\"" : "" %> onclick="document.getElementById('<%# hfCustomer.ClientID %>').value = this.value;" /> <%# HttpUtility.HtmlEncode(Eval("customerName")) %></label></ItemTemplate>
 </asp:Repeater>
 <asp:TextBox ID="tbDescription" runat="server" />
 <asp:TextBox ID="tbProjectNr" runat="server" />

@@ -25,4 +25,21 @@
         <p>Användarnamn eller mobilnummer<br /><input type="text" name="tbUsernameOrTele" /></p>
         <a href="<%= Page.ClientScript.GetPostBackClientHyperlink(this, "getLostPass:1") %>">Skicka inloggningsuppgifter</a>
     </div>
+    <div id="divNewPass" style="display:none">
+        <p>Nytt lösenord<br /><input type="password" id="tbNewPass" /></p>
+        <a href="#" onclick="return ctrlLoginChangePswrd();">Spara lösenord</a> <span id="lblNewPass"></span>
+    </div>
 </div>
+<script type="text/javascript">
+    // the link of the lost-password mail (resetPasswordUrl + token): Default.aspx ChangePswrd sets the new password
+    var ctrlLoginToken = /[?&]token=([^&]+)/.exec(location.search);
+    if (ctrlLoginToken) document.getElementById('divNewPass').style.display = 'block';
+    function ctrlLoginChangePswrd() {
+        var x = new XMLHttpRequest();
+        x.open('POST', 'Default.aspx/ChangePswrd');
+        x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+        x.onload = function () { document.getElementById('lblNewPass').textContent = JSON.parse(x.responseText).d.Msg; };
+        x.send(JSON.stringify({ token: decodeURIComponent(ctrlLoginToken[1]), password: document.getElementById('tbNewPass').value }));
+        return false;
+    }
+</script>

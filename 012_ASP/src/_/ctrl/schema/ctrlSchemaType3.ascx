@@ -1,5 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlSchemaType3.ascx.cs" Inherits="ctrl_schema_ctrlSchemaType3" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_ContextMenu_ctrlContextMenuRegularSchema" Src="~/ctrl/ContextMenu/ctrlContextMenuRegularSchema.ascx" %>
+<%@ Import Namespace="Ixnerix.BusinessLogic" %>
 <uc:ctrl_ContextMenu_ctrlContextMenuRegularSchema ID="ctrlContextMenuRegularSchema1" runat="server" />
 <div id="divRadioSortOrder" runat="server"></div>
 <asp:PlaceHolder ID="phAdvancedOptions" runat="server"></asp:PlaceHolder>
@@ -19,14 +20,50 @@
 <asp:PlaceHolder ID="phFullScreenModeDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phHoverCSS" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phNewEventTypeHelp" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phNoSchema" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phNoSchema" runat="server"><p>Det finns inget schema att visa.</p></asp:PlaceHolder>
 <asp:PlaceHolder ID="phOtherSchemas" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phPrint" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phPrintDisabled" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phSchemaExist" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phSchemaExist" runat="server">
+<script type="text/javascript">
+    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>';
+    var schemaUsers = [<% var schemaUserList = SchemaManager.Instance.ListUsersForSchema(CurrentSchema.pkId); if (schemaUserList != null) foreach (var su in schemaUserList) if (su.tblUsers.IsActive) { %>{ id: '<%= su.tblUsers.pkId %>', name: '<%= HttpUtility.JavaScriptStringEncode(su.tblUsers.FirstName + " " + su.tblUsers.LastName) %>' },<% } %>];
+</script>
+<script type="text/javascript" src="<%= ResolveUrl("~/static/js/schema.js") %>"></script>
+<p>
+    Schema: <select id="schemaPicker" onchange="schemaPick(this.value)"><% foreach (var s in FullList) { %><option value="<%= s.pkId %>"<%= s.pkId == CurrentSchema.pkId ? " selected=\"selected\"" : "" %>><%= Server.HtmlEncode(s.name) %></option><% } %></select>
+    <button type="button" onclick="schemaWeek(-7)">&laquo; Föregående vecka</button>
+    <input type="date" id="schemaDate" onchange="schemaLoad()" />
+    <button type="button" onclick="schemaWeek(7)">Nästa vecka &raquo;</button>
+    <b id="schemaWeekNo"></b>
+</p>
+<div id="schemaStatus"></div>
+<table id="schemaTable" border="1" cellpadding="4" style="border-collapse:collapse"></table>
+<fieldset id="schemaMoveForm" style="display:none">
+    <legend>Flytta pass <span id="schemaMoveInfo"></span></legend>
+    <input type="hidden" id="schemaMoveId" />
+    Till: <select id="schemaMoveUser"></select>
+    Datum: <input type="date" id="schemaMoveDate" />
+    <button type="button" onclick="schemaMove()">Flytta</button>
+    <button type="button" onclick="document.getElementById('schemaMoveForm').style.display = 'none'">Avbryt</button>
+</fieldset>
+<fieldset>
+    <legend>Lägg till pass</legend>
+    Användare: <select id="schemaUser"></select>
+    Datum: <input type="date" id="schemaShiftDate" />
+    Passmall: <select id="schemaTemplate" onchange="schemaUseTemplate(this)"><option value="">-- Välj --</option>
+<asp:Repeater ID="repEventType" runat="server">
+    <ItemTemplate><option value="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></option></ItemTemplate>
+</asp:Repeater>
+    </select>
+    Passtyp: <input type="text" id="schemaShiftName" />
+    Från: <input type="time" id="schemaShiftStart" />
+    Till: <input type="time" id="schemaShiftEnd" />
+    <input type="hidden" id="schemaShiftColor" value="3366cc" />
+    <button type="button" onclick="schemaAdd()">Lägg till pass</button>
+</fieldset>
+<script type="text/javascript">schemaInit();</script>
+</asp:PlaceHolder>
 <asp:PlaceHolder ID="phStaffNeeds" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phToggleFullScreenMode" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phUserWishSchema" runat="server"></asp:PlaceHolder>
-<asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
-</asp:Repeater>

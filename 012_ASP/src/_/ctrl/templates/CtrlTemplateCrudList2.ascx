@@ -8,7 +8,7 @@
     <HeaderTemplate><ul class="crudList"></HeaderTemplate><ItemTemplate><li class="<%# (string)Eval("Key") == hfId.Value ? "selected" : "" %>"><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "crudItemClick:" + Eval("Key")) %>"><%# Eval("Value") %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repCrudSelectItems" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><select class="crudSelect" onchange="__doPostBack('<%# UniqueID %>', 'crudItemClick:' + this.value);"><option value=""></option></HeaderTemplate><ItemTemplate><option value="<%# Eval("Key") %>" <%# (string)Eval("Key") == hfId.Value ? "selected=\"selected\"" : "" %>><%# HttpUtility.HtmlEncode(System.Text.RegularExpressions.Regex.Replace((string)Eval("Value"), "<[^>]*>", "")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
 <asp:Button ID="btnAdd" runat="server" Text="btnAdd" OnClick="btnAdd_Click" />
 <asp:Button ID="btnAdd2" runat="server" Text="btnAdd2" />
