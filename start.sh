@@ -23,8 +23,9 @@ pgsql() { "$pgbin/psql" -h 127.0.0.1 -p "$pgport" -U postgres -X -q -v ON_ERROR_
 if [ ! -f "$pgdata/PG_VERSION" ]; then
   mkdir -p "$pgdata"; [ "$(id -u)" = 0 ] && chmod o+x "$run" && chown postgres "$pgdata"
   aspg "$pgbin/initdb" -D "$pgdata" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 >"$run/initdb.log"
-  # autovacuum analyzes tables soon after they fill: EF's large Include queries need the planner's statistics
-  printf "listen_addresses = '127.0.0.1'\nunix_socket_directories = ''\nfsync = off\nautovacuum_naptime = 5\nautovacuum_analyze_threshold = 10\n" >>"$pgdata/postgresql.conf"
+  # no JIT: EF's large Include queries (UNION ALL of dozens of joins) cost enough for it, and LLVM then takes
+  # most of a minute to compile a query that runs in milliseconds
+  printf "listen_addresses = '127.0.0.1'\nunix_socket_directories = ''\nfsync = off\njit = off\n" >>"$pgdata/postgresql.conf"
 fi
 if ! aspg "$pgbin/pg_ctl" -D "$pgdata" status >/dev/null 2>&1; then
   [ "$(id -u)" = 0 ] && touch "$run/postgres.log" && chown postgres "$run/postgres.log"
