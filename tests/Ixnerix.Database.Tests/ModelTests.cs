@@ -12,7 +12,7 @@ namespace Ixnerix.Database.Tests
     [Collection("database")]
     public class ModelTests
     {
-        public ModelTests(DatabaseFixture db) { DatabaseFixture.LoadConnectionStrings(); }
+        public ModelTests(DatabaseFixture db) { DatabaseFixture.LoadConfig(); }
 
         [Fact]
         public void EveryEntitySetIsQueryable()

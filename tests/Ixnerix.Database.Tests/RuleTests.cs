@@ -10,7 +10,7 @@ namespace Ixnerix.Database.Tests
     [Collection("database")]
     public class RuleTests
     {
-        public RuleTests(DatabaseFixture db) { DatabaseFixture.LoadConnectionStrings(); }
+        public RuleTests(DatabaseFixture db) { DatabaseFixture.LoadConfig(); }
 
         [Fact]
         public void StaffNeedQueueIsJoinedLeftAndBooked()

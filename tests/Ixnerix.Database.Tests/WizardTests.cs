@@ -15,7 +15,7 @@ namespace Ixnerix.Database.Tests
         {
             // The business layer caches through HttpContext.Current.Cache, as in a request.
             System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/", ""), new System.Web.HttpResponse(new System.IO.StringWriter()));
-            DatabaseFixture.LoadConnectionStrings();
+            DatabaseFixture.LoadConfig();
         }
 
         [Fact]
