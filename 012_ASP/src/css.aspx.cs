@@ -33,7 +33,8 @@ public partial class static_css_css : System.Web.UI.Page
         {
             StringBuilder sb = new StringBuilder();
 
-            string[] cssMappings = Directory.GetDirectories(Server.MapPath(""));
+            // "." is the folder of this page: Mono maps "" to the web root
+            string[] cssMappings = Directory.GetDirectories(Server.MapPath("."));
 
             foreach (var path in cssMappings)
             {

@@ -1,0 +1,1 @@
+// The wish and needs calendar (ctrl/schema/ctrlSchemaType1).

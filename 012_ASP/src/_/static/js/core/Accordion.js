@@ -1,0 +1,1 @@
+// The left accordion menu (ctrl/menu/ctrlAccordionMenu).

@@ -1,0 +1,1 @@
+// Cookies the screens' script reads and writes.

@@ -1,0 +1,1 @@
+// Checks of form fields before a post or a page-method call.

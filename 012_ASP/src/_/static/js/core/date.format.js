@@ -1,0 +1,1 @@
+// Date formatting of the screens' script.

@@ -1,0 +1,1 @@
+// Tooltips of the site's screens.

@@ -1,0 +1,1 @@
+// The schedule (ctrl/schema/ctrlSchemaType3), bundled by SchemaType1.aspx: StaffNeeds.

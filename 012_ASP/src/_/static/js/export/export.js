@@ -1,0 +1,1 @@
+// File exports of the report screens.

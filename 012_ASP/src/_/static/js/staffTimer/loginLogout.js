@@ -1,0 +1,1 @@
+// The stamp clock's sign-in and sign-out (ctrl/StaffTimer).

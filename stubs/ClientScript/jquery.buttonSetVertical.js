@@ -1,0 +1,2 @@
+// Stand-in for the jQuery plugin jquery.buttonSetVertical (vertical jQuery UI button sets), which the npm registry does not serve.
+// The project's own script calls none of its members, so it defines none; js.aspx / SchemaType1.aspx bundle this file by path.
