@@ -1221,9 +1221,15 @@ CREATE FUNCTION dbo."ListTimeReportEventsForCustomerByDate"("fkCustomerId" varch
 RETURNS TABLE("eventId" varchar, "startTime" timestamp, "endTime" timestamp, "totalHours" integer, "date" timestamp, "customerId" varchar, "projectId" varchar,
     "activityId" varchar, "customerName" varchar, "projectName" varchar, "activityName" varchar, "FirstName" varchar, "LastName" varchar,
     "attestStartTime" timestamp, "attestEndTime" timestamp, "attestTotalHours" integer, "projectRate" numeric, "activityRate" numeric) LANGUAGE sql AS $$
-    SELECT r."pkId", r."startTime", r."endTime", r."totalHours", r."date", c."pkId", p."pkId", a."pkId", c."customerName", coalesce(p."projectName", ''),
-           coalesce(a."activityName", ''), u."FirstName", u."LastName", r."attestStartTime", r."attestEndTime", r."attestTotalHours",
-           coalesce(p."rate", 0), coalesce(a."rate", 0)
+    -- A row reported with from/to times is stored with totalHours 0 (the week report keeps hours only for hours-only input):
+    -- its hours are the minutes between its times, reported and attested alike. Rates keep two decimals as the invoice
+    -- basis reads them ("0,00" means no rate of its own); a row without activity has the activity id ''.
+    SELECT r."pkId", r."startTime", r."endTime",
+           coalesce(nullif(r."totalHours", 0), (extract(epoch FROM r."endTime" - r."startTime") / 60)::integer, r."totalHours"),
+           r."date", c."pkId", p."pkId", coalesce(a."pkId", ''), c."customerName", coalesce(p."projectName", ''),
+           coalesce(a."activityName", ''), u."FirstName", u."LastName", r."attestStartTime", r."attestEndTime",
+           coalesce(nullif(r."attestTotalHours", 0), (extract(epoch FROM r."attestEndTime" - r."attestStartTime") / 60)::integer, r."attestTotalHours"),
+           coalesce(p."rate", 0)::numeric(18,2), coalesce(a."rate", 0)::numeric(18,2)
     FROM dbo."tblTimeReportEvent" r
     JOIN dbo."tblCustomer" c ON c."pkId" = r."fkCustomerId"
     LEFT JOIN dbo."tblProject" p ON p."pkId" = r."fkProjectId"

@@ -19,3 +19,12 @@ function CloseDialog(changed) {
         else location.reload();
     }
 }
+
+// ===== Invoice basis and taxi (helper "taxi") =====
+
+// Fakturaunderlag (ctrl/reports/ctrlInvoiceInfo): the customer and its basis for the period of the screen's date inputs,
+// from reported time (basis "tidrapport") or from the schedule ("schema").
+function OpenCustomerInfo(customerId, basis) {
+    OpenDialog('/Ajax/invoiceInfo/customerInfo.aspx?c=' + encodeURIComponent(customerId) + '&sd=' + encodeURIComponent($('#invoiceStartDate').val()) +
+        '&ed=' + encodeURIComponent($('#invoiceEndDate').val()) + '&b=' + (basis || 'tidrapport'), 'Fakturaunderlag', 900, 600);
+}
