@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Jobs.Tests
@@ -69,6 +71,44 @@ namespace Jobs.Tests
             Assert.DoesNotContain("Fakturering schema", b.Text);
             Assert.DoesNotContain("Fakturering tidrapport", b.Text);
             Assert.DoesNotContain("class=\"customers\"", b.Html);
+        }
+
+        /// <summary>
+        /// The maker's billing run (examples/BillingRun.cs, built and run by its README command): a billing row in force for
+        /// an active customer company gets an invoice with its rows and PDF, mailed with the PDF to the billing address
+        /// through the SMTP stand-in, and marked sent. The billing rows are the maker's back-office data: no screen makes them.
+        /// </summary>
+        [Fact]
+        public void BillingRunMakesTheInvoicePdfAndMailsIt()
+        {
+            string companyId = Guid.NewGuid().ToString(), email = "ekonomi." + companyId.Substring(0, 8) + "@example.se";
+            Db.Execute("INSERT INTO tblCompany (pkId, Name, createdDate, status, defaultAbsenceOnAllSchemas, fkUnionDealId, maxUsers, exportHogiaAbsenceOb, " +
+                "exportPaXmlForMonthlyWage, exportRegularHours, exportTimklasser, exportObRegularHours, exportObTimklasser) " +
+                "SELECT @c, 'Åkeri Öst AB', '2026-01-01', 100, false, MIN(pkId), 25, false, false, false, false, false, false FROM tblUnionDeal", ("@c", companyId));
+            Db.Execute("INSERT INTO tblBilling (pkId, validFromDate, billingMonthInterval, billingAmount, customerRefFirstName, customerRefLastName, companyName, " +
+                "companyLegalName, orgNumber, companyAdress1, zipCode, city, billingEmail, sendInvoiceByEmail, customerIdentity, billingSMSAmount, companyVAT, fkCompanyId) " +
+                "VALUES (@b, '2026-01-01', 12, 36000, 'Eva', 'Ek', 'Åkeri Öst', 'Åkeri Öst AB', '556677-8899', 'Box 12', '90326', 'Umeå', @e, true, '1001', 0.45, 25, @c)",
+                ("@b", Guid.NewGuid().ToString()), ("@e", email), ("@c", companyId));
+            string root = Path.GetDirectoryName(typeof(InvoiceTests).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "start.sh")))
+                root = Path.GetDirectoryName(root);
+
+            // README: the billing run of a date
+            var run = Process.Start(new ProcessStartInfo("bash", "-c \"cd 012_ASP/src/_ && mcs -out:bin/BillingRun.exe -lib:bin " +
+                "-r:System.Web,System.Configuration,System.Data.Entity,Ixnerix.BusinessLogic,Ixnerix.DataAccessLayer,Ixnerix.BusinessObject ../../../examples/BillingRun.cs " +
+                "&& MONO_IOMAP=all mono bin/BillingRun.exe " + DateTime.Today.ToString("yyyy-MM-dd") + "\"") { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true });
+            string output = run.StandardOutput.ReadToEnd();
+            run.WaitForExit();
+            Assert.True(run.ExitCode == 0, output);
+
+            var invoice = Db.Row("SELECT pdfFileName, isSent, emailAdress FROM tblInvoice WHERE fkCompanyId = @c", ("@c", companyId));
+            Assert.True(invoice != null, output);
+            string pdf = (string)invoice[0];
+            Assert.Equal(new object[] { true, email }, new[] { invoice[1], invoice[2] });
+            Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(root, "012_ASP/src/_/App_Data/pdf/Ixnerix", pdf)));
+            Assert.Equal("Licensavgift", ((string)Db.Row("SELECT d.description FROM tblInvoiceDetails d JOIN tblInvoice i ON i.pkId = d.fkInvoiceId WHERE i.fkCompanyId = @c AND d.rowNumber = 1", ("@c", companyId))[0]).Split(' ')[0]);
+            string outside = Path.Combine(Environment.GetEnvironmentVariable("IXNERIX_RUN") ?? "/tmp/ixnerix", "outside", "mail");
+            Assert.Contains(Directory.GetFiles(outside, "*.eml").Select(File.ReadAllText), m => m.Contains("To: " + email) && m.Contains("filename=" + pdf));
         }
     }
 }
