@@ -183,6 +183,7 @@ namespace Ixnerix.DataAccessLayer
                     newobj.description = obj.description;
                     newobj.extraInformation = obj.extraInformation;
                     newobj.identificationValue = obj.identificationValue;
+                    newobj.identificationNumber = obj.identificationNumber;
                     newobj.objectName = obj.objectName;
                     
                     newobj.tblCompanyReference.EntityKey = new EntityKey("IxnerixEntities.tblCompany", "pkId", companyId);

@@ -81,6 +81,8 @@ public partial class Ajax_taxi_BookableItemSchemaToday : System.Web.UI.Page
         // Only bookings the current user is mapped to, sorted by their start time.
         this.repUserBookings.DataSource = eventList.Where(fe => fe.tblEventUserMapping.Any(i => i.tblUsers.pkId == IxbeDex.CurrentUser.User.pkId)).OrderBy(t => t.tblEventType.TimeStart).ToList();
         this.repTodaysBookings.DataSource = objList;
+        // The context menu acts on the booking the script opened it on (CurrentEvent), not on one of the page's.
+        this.ctrlContextMenu1.currentEvent = new tblEvent();
         this.DataBind();
     }
 

@@ -112,6 +112,11 @@ public class ctrl_taxi_ctrlSchemaTaxi : System.Web.UI.UserControl
 
         SetDate(StartDate);
         LoadObjectsAndEvents();
+
+        // The one context menu of the grid gets an event not yet chosen: its items act on the shift the script
+        // opened it on (CurrentEvent).
+        ctrlContextMenu1.currentEvent = new tblEvent();
+        ctrlContextMenu1.DataBind();
     }
 
     private void LoadEventTypes()

@@ -36,14 +36,9 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
         if (string.IsNullOrEmpty(resp1) || resp1 == "ok")
         {
-            // Passet upplevs som bokningsbart, felmeddelanden ska inte visas mha denna if-sats
-            if (om.RemoveUserFromEvent(oldUserId, dataObj.eventId))
-            {
-                // Eftersom updateraden tar bort användaren först i databasen kan vi boka in användaren
-                if (om.BookUserToEvent(newUserId, dataObj.eventId, ref resp1))
-                    return "ok";
-
-            }
+            // Passet upplevs som bokningsbart och den nya föraren är redan inbokad ovan: den gamla tas bort
+            if (status && om.RemoveUserFromEvent(oldUserId, dataObj.eventId))
+                return "ok";
         }
         else
         {

@@ -28,3 +28,61 @@ function OpenCustomerInfo(customerId, basis) {
     OpenDialog('/Ajax/invoiceInfo/customerInfo.aspx?c=' + encodeURIComponent(customerId) + '&sd=' + encodeURIComponent($('#invoiceStartDate').val()) +
         '&ed=' + encodeURIComponent($('#invoiceEndDate').val()) + '&b=' + (basis || 'tidrapport'), 'Fakturaunderlag', 900, 600);
 }
+
+// The taxi schedule's context menu (ctrl/ContextMenu/ctrlContextMenuBookableItemSchema): opened on a shift or an empty day
+// of the selector, it sets CurrentEvent (the shift, its booked driver, the day, the vehicle) and shows the items that fit:
+// on an empty day only "add shift", on a shift the booking items (book or, when booked, remove/switch/driver info).
+function TaxiContextMenu(selector) {
+    $(selector).contextMenu('#divContextMenu', function () {
+        var pass = $(this), menu = $('#divContextMenu');
+        CurrentEvent = { id: String(pass.data('eventid') || ''), userId: String(pass.data('userid') || ''), date: pass.closest('td').data('date') || pass.data('date'),
+            schemaId: '', objectId: pass.closest('tr').data('objectid') || pass.data('objectid') };
+        menu.find('li').hide();
+        if (!CurrentEvent.id) { menu.find('li[id$=liCreateEvent]').show(); return; }
+        menu.find('li').not('[id$=liCreateEvent]').show();
+        menu.find(CurrentEvent.userId ? '[id$=liBookDriver],[id$=liBookSelf]' : '[id$=liRemoveDriver],[id$=liSwitchDriver],[id$=liInfoDriver],[id$=liDriverEvents],[id$=liSendMsg]').hide();
+        $('#txtEditDescription1').val(pass.data('description'));
+        $('#txtEditDescription2').val(pass.data('count'));
+    });
+    // the menu's own inputs do not close it
+    $(document).on('click', '#divContextMenu input, #divContextMenu select', function (e) { e.stopPropagation(); });
+}
+
+// A context-menu action on the taxi shift (updateDB.aspx's page methods): its answer "ok" brings the screen up to date,
+// any other answer is shown.
+function TaxiUpdate(method, dataObj, extra) {
+    var args = $.extend({ dataObj: $.extend({ eventId: CurrentEvent.id, currentDate: CurrentEvent.date, objectId: CurrentEvent.objectId }, dataObj) }, extra);
+    PageMethod('/Ajax/taxicontextmenu/updateDB.aspx/' + method, args, function (answer) {
+        if (answer != 'ok') alert(answer);
+        if (window.DialogChanged) DialogChanged(); else location.reload();
+    });
+}
+
+function OpenBookDialog(eventId) {
+    OpenDialog('/Ajax/taxi/BookStaff.aspx?eventId=' + (eventId || CurrentEvent.id) + '&d=' + CurrentEvent.date, 'Boka förare', 500, 400);
+}
+
+function OpenBookAsSelfDialog(eventId) {
+    if (confirm('Boka dig själv på passet?')) TaxiUpdate('bookSelfToItem', { eventId: eventId || CurrentEvent.id });
+}
+
+function OpenRemoveBookingDialog(eventId) {
+    if (confirm('Ta bort föraren från passet?')) TaxiUpdate('RemoveStaffFromEvent', { eventId: eventId || CurrentEvent.id, userId: CurrentEvent.userId });
+}
+
+function OpenUserInfoDialog(userId) {
+    OpenDialog('/Ajax/taxi/DriverInfo.aspx?userId=' + (userId || CurrentEvent.userId), 'Förarinfo', 500, 450);
+}
+
+function OpenUserEventDialog(userId) {
+    OpenDialog('/Ajax/taxi/StatisticsStaffById.aspx?userId=' + (userId || CurrentEvent.userId), 'Förarens pass', 800, 550);
+}
+
+function OpenDelEvent(eventId) {
+    if (confirm('Ta bort passet?')) TaxiUpdate('delEvent', { eventId: eventId || CurrentEvent.id });
+}
+
+// "Lägg till pass": a shift of the template on the day and vehicle the menu was opened on.
+function StartCreateEvent(eventTypeId, description) {
+    TaxiUpdate('addEventFromEventType', { eventTypeId: eventTypeId, eventId: '' });
+}
