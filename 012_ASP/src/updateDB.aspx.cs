@@ -196,6 +196,21 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
             return "Passet kunde inte bokas in. Laddar om schemat.";
     }
 
+    // "Redigera pass" of the context menu: the shift's own description and number of seats.
+    [System.Web.Services.WebMethod]
+    public static string UpdateEventDescription(ContextMenuOption dataObj, string description, int count)
+    {
+        SchemaManager sm = SchemaManager.Instance;
+        tblEvent evt = sm.RetriveEvent(dataObj.eventId);
+
+        if (evt == null || !IxbeDex.CurrentUser.IsOwnerSchema(CurrentState.SelectedTaxiSchema))
+            return "Passet kunde inte sparas. Laddar om schemat.";
+
+        evt.Description = description;
+        evt.Count = count;
+        return sm.UpdateEvent(evt) ? "ok" : "Passet kunde inte sparas. Laddar om schemat.";
+    }
+
     [System.Web.Services.WebMethod]
     public static string delEvent(ContextMenuOption dataObj)
     {

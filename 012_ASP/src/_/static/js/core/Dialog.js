@@ -86,3 +86,8 @@ function OpenDelEvent(eventId) {
 function StartCreateEvent(eventTypeId, description) {
     TaxiUpdate('addEventFromEventType', { eventTypeId: eventTypeId, eventId: '' });
 }
+
+// "Redigera pass": the description and number of seats typed in the menu.
+function UpdateEventDescription(eventId) {
+    TaxiUpdate('UpdateEventDescription', { eventId: eventId || CurrentEvent.id }, { description: $('#txtEditDescription1').val(), count: +$('#txtEditDescription2').val() });
+}
