@@ -32,13 +32,19 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
         else
             tbNumberOfFutureDays.Value = currentCompany.futureDaysToShow.ToString();
 
+        // LoadPage binds the lists before CompanySettings selects their stored items (a bind
+        // after it would select the first item again).
+        LoadPage();
         // The ids are passed by position, so their order must match the parameter list of
         // CompanySettings. For example, 8 lands in standardWorkMinutes, 14 in standardWorkHours
         // and 13 in getAttestTimeFrom. Moving one id moves its setting to another control.
         CompanySettings(1, 2, 3, 4, 5, 6, 8, 9, 10, 11, 14, 13, 15, 19, 20, 22, 23, 24, 25, 26, 27, 28, 30, 31, 32, 34, 35, 37, 39, 40, 42, 43);
-        // LoadPage runs after CompanySettings so that resetFlexsaldoKeyValue already holds the
-        // stored value when the reset dropdown is ordered.
-        LoadPage();
+        // CompanySettings must run before this line, because the sort reads
+        // resetFlexsaldoKeyValue, which CompanySettings assigns. OrderByDescending on a bool puts
+        // the stored option first, since true sorts after false. If nothing is stored the key
+        // stays 0, and the option with key 0, if there is one, goes first.
+        resetFlexSaldo.DataSource = ResetFlexSaldoOptions.Select(resetFlexSaldoOption => new { key = resetFlexSaldoOption.Key, value = resetFlexSaldoOption.Value }).OrderByDescending(e => e.key == resetFlexsaldoKeyValue);
+        resetFlexSaldo.DataBind();
         repSchemaComponents.DataSource = OrderList;
         repSchemaComponents.DataBind();
     }
@@ -59,12 +65,6 @@ public partial class ctrl_systemsettings_ctrlAccountSettings : UserControl
         inAfterSchedual.DataBind();
         outBeforeSchedual.DataBind();
         outAfterSchedual.DataBind();
-        // CompanySettings must run before this line, because the sort reads
-        // resetFlexsaldoKeyValue, which CompanySettings assigns. OrderByDescending on a bool puts
-        // the stored option first, since true sorts after false. If nothing is stored the key
-        // stays 0, and the option with key 0, if there is one, goes first.
-        resetFlexSaldo.DataSource = ResetFlexSaldoOptions.Select(resetFlexSaldoOption => new { key = resetFlexSaldoOption.Key, value = resetFlexSaldoOption.Value }).OrderByDescending(e => e.key == resetFlexsaldoKeyValue);
-        resetFlexSaldo.DataBind();
         repMonthly.DataSource = GetUserListMonthlyWages();
         repMonthly.DataBind();
 

@@ -35,7 +35,7 @@ public partial class ctrl_Messages_CtrlInbox : System.Web.UI.UserControl, IPostB
     public List<Mail> MailList {
         get {
             if (_mailList == null)
-                _mailList = mManager.GetUserMailSubject(IxbeDex.CurrentUser.User.pkId, (int)MessageManager.SortOrder.Descending);
+                _mailList = mManager.GetUserMailSubject(IxbeDex.CurrentUser.User.pkId, (int)MessageManager.SortOrder.Descending)?.Where(m => !m.IsDeletedReceiver).ToList();
 
             return _mailList;
         }
@@ -44,7 +44,7 @@ public partial class ctrl_Messages_CtrlInbox : System.Web.UI.UserControl, IPostB
     public List<Mail> SentMailList {
         get {
             if (_sentMailList == null)
-                _sentMailList = mManager.GetUserMailSent(IxbeDex.CurrentUser.User.pkId, (int)MessageManager.SortOrder.Descending);
+                _sentMailList = mManager.GetUserMailSent(IxbeDex.CurrentUser.User.pkId, (int)MessageManager.SortOrder.Descending)?.Where(m => !m.IsDeletedSender).ToList();
             return _sentMailList;
         }
     }

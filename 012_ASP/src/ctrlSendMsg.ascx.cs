@@ -116,6 +116,7 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
 
             ctrlUserList1.UserEmployeeGroup = sManager.ListAllEmployeeGroupsByCompanyId(IxbeDex.CurrentUser.CompanyId);
             ctrlUserList1.UserList = Userlist;
+            ctrlUserList1.CheckedUsers = UsersToSendMailTo;
             CtrlUserComboBox1.UserList = Userlist;
         }
     }

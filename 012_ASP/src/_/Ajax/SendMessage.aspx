@@ -2,14 +2,13 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_Messages_CtrlSendMsg" Src="~/ctrl/Messages/CtrlSendMsg.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>Skicka meddelande</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
 <uc:ctrl_Messages_CtrlSendMsg ID="CtrlSendMsg1" runat="server" />
-<script type="text/javascript">
-function SendMail(recipents, replyId, subject, body, cbSendSms, cbSendEmail, ok, fail) { PageMethods.SendMail(recipents, replyId, subject, body, cbSendSms, cbSendEmail, ok, fail); }
-</script>
 </form>
 </body>
 </html>

@@ -23,6 +23,7 @@
             <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailClickSent:" + Eval("pkId")) %>"><%# Eval("Subject") %></a></td>
             <td><%# HttpUtility.HtmlEncode(GetNameFromId(Eval("fkUserIdTo"))) %></td>
             <td><%# Eval("SendDate", "{0:yyyy-MM-dd HH:mm}") %></td>
+            <td><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "mailDelete:" + Eval("pkId")) %>">Ta bort</a></td>
         </tr></ItemTemplate>
     </asp:Repeater>
     </table>
@@ -33,7 +34,7 @@
         <div><asp:Label ID="lblBody" runat="server" /></div>
         <button id="btnMailReply" runat="server" type="button" disabled="disabled" onclick="document.getElementById('divMailWrite').style.display='block';">Svara</button>
     </div>
-    <div id="divMailWrite">
+    <div id="divMailWrite" style="display:none">
         <input type="hidden" name="hfRecipents" value="<%= CurrentReplyId %>" />
         <p>Ämne<br /><input type="text" name="tbSubject" value="<%= Subject %>" /></p>
         <p><textarea name="tbBody" rows="6" cols="60"></textarea></p>

@@ -19,3 +19,13 @@ function CloseDialog(changed) {
         else location.reload();
     }
 }
+
+// Messages (helper msgs): the send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi
+// schedule's context menu passes its shift's schema and id too, which the dialog does not need.
+function OpenSendMsgDialog(schemaId, userId, eventId) {
+    openSendMsg(userId);
+}
+
+function openSendMsg(userId) {
+    OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&usersToSendMailTo=' + encodeURIComponent(userId), 'Skicka meddelande', 640, 600);
+}
