@@ -70,5 +70,12 @@ namespace Ixnerix.BusinessLogic
 
             return SupportFaqDB.Instance.CreateFaqPost(faq);
         }
+
+        public bool DeleteFaqPost(int pkId, string langCode)
+        {
+            CacheManager.DeleteCache("GetFaqList" + langCode);
+
+            return SupportFaqDB.Instance.DeleteFaqPost(pkId);
+        }
     }
 }

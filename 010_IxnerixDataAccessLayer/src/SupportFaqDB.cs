@@ -73,6 +73,30 @@ namespace Ixnerix.DataAccessLayer
             }
             return list;
         }
+
+        public bool DeleteFaqPost(int pkId)
+        {
+            bool isSucess = true;
+            try
+            {
+                using (IxnerixEntities objDataBase = IxnerixEntitiesFactory.CreateIxnerixEntities())
+                {
+                    tblFaq faq = objDataBase.tblFaq.FirstOrDefault(s => s.PkId == pkId);
+                    if (faq != null)
+                    {
+                        objDataBase.DeleteObject(faq);
+                        objDataBase.SaveChanges();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                isSucess = false;
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName,
+                "DeleteFaqPost", ex, new object[] {pkId});
+            }
+            return isSucess;
+        }
         
     }
 }

@@ -53,6 +53,9 @@ public partial class Admin_FaqAdmin : System.Web.UI.Page
     }
     protected void btnDelete_Click(object sender, EventArgs e)
     {
-
+        int pkId;
+        if (int.TryParse(Key, out pkId))
+            SupportManager.Instance.DeleteFaqPost(pkId, "sv");
+        Response.Redirect("FaqAdmin.aspx");
     }
 }

@@ -2,12 +2,17 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlDialogFrame" Src="~/ctrl/templates/CtrlDialogFrame.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title></title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
-<uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame1" runat="server" />
-<div id="iFrame" runat="server"></div>
-
+<uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame1" runat="server">
+    <ContentTemplate>
+        <div style="width:<%= frameWidth %>;height:<%= frameHeight %>"><iframe id="iFrame" runat="server" frameborder="0" style="width:100%;height:100%"></iframe></div>
+    </ContentTemplate>
+</uc:ctrl_templates_CtrlDialogFrame>
 </form>
 </body>
 </html>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ajaxSupport.aspx.cs" Inherits="Ajax_support_ajaxSupport" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Support</title></head>
+<head runat="server"><meta charset="utf-8" /><title>Support</title></head>
 <body>
 <form id="form1" runat="server">
 <h3>Support</h3>

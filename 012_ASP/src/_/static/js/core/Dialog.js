@@ -20,8 +20,9 @@ function CloseDialog(changed) {
     }
 }
 
-// Messages (helper msgs): the send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi
-// schedule's context menu passes its shift's schema and id too, which the dialog does not need.
+// Messages, support and the IFrame dialog (helper msgs).
+// The send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi schedule's context menu
+// passes its shift's schema and id too, which the dialog does not need.
 function OpenSendMsgDialog(schemaId, userId, eventId) {
     openSendMsg(userId);
 }
@@ -29,3 +30,10 @@ function OpenSendMsgDialog(schemaId, userId, eventId) {
 function openSendMsg(userId) {
     OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&usersToSendMailTo=' + encodeURIComponent(userId), 'Skicka meddelande', 640, 600);
 }
+
+// The close link of a dialog page's frame (ctrl/templates/CtrlDialogFrame, whose code-behind writes Dialog.close(this)).
+var Dialog = {
+    close: function (link) {
+        parent.CloseDialog();
+    }
+};
