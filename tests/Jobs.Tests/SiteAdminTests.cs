@@ -49,7 +49,7 @@ namespace Jobs.Tests
             return (Value("cmsAdminUsername"), Value("cmsAdminPassword"));
         }
 
-        static Browser SignIn()
+        internal static Browser SignIn()
         {
             var (user, password) = Credentials();
             for (int i = 0; ; i++)
