@@ -54,7 +54,34 @@ public partial class ctrl_reports_ctrlTimeBank : UserControl, IPostBackEventHand
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        LoadPeriod();
         LoadData();
+    }
+
+    /// <summary>
+    /// The period posted in the date boxes (this month when none is), and the events and users the
+    /// time bank is computed from: EventList holds the events on schemas the current user owns,
+    /// FullEventList every event of the company in the period.
+    /// </summary>
+    private void LoadPeriod()
+    {
+        DateTime start, end;
+        if (!DateTime.TryParse(Request.Form[tbDateStart.UniqueID], out start) || !DateTime.TryParse(Request.Form[tbDateEnd.UniqueID], out end))
+        {
+            start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            end = start.AddMonths(1).AddDays(-1);
+        }
+        DateStart = start;
+        DateEnd = end;
+        tbDateStart.Text = start.ToString("yyyy-MM-dd");
+        tbDateEnd.Text = end.ToString("yyyy-MM-dd");
+
+        string companyId = IxbeDex.CurrentUser.CompanyId;
+        FullEventList = Ixnerix.BusinessLogic.SchemaManager.Instance.GetEventFromDateIdAndCompanyForSalary(start, end, companyId).ToList();
+        EventList = FullEventList.Where(ev => IxbeDex.CurrentUser.IsOwnerSchema(ev.FkSchemaId)).ToList();
+        UserList = new Ixnerix.BusinessLogic.UserManger().GetUserListFromCompanyId(companyId, "");
+        UserIdListFromEvents = EventList.Select(ev => ev.FkUserId).Distinct().ToList();
+        UserListFromEvents = UserList.Where(u => UserIdListFromEvents.Contains(u.pkId)).ToList();
     }
 
     private void LoadData()

@@ -91,7 +91,15 @@ namespace Microsoft.Office.Interop.Owc11
         public object Value2
         {
             get { return range.FirstCell().Value; }
-            set { range.Value = value; }
+            // As the spreadsheet takes typed text: a number in the page's culture ("1,5" in sv-SE) is a number, not a date.
+            set
+            {
+                double number;
+                if (value is string && double.TryParse((string)value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out number))
+                    range.Value = number;
+                else
+                    range.Value = value;
+            }
         }
 
         public double ColumnWidth

@@ -1,29 +1,58 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlNewSalary.ascx.cs" Inherits="ctrl_reports_ctrlNewSalary" %>
 <%@ Import Namespace="Ixnerix.DataAccessLayer" %>
-<asp:DropDownList ID="ddlOrderBy" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlOrderBy_SelectedIndexChanged"></asp:DropDownList>
-<select id="exportPayrollSoftware" runat="server" datatextfield="value" datavaluefield="key"></select>
-<asp:HiddenField ID="hfLoadStation" runat="server" />
-<asp:HiddenField ID="hfLoadUser" runat="server" />
-<asp:PlaceHolder ID="phEmptyList" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phHasDates" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phHogiaExceptionsBtn" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phHogiaSchemaBtn" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phNoSchemaExist" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phOldDataWarning" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phPaXmlBtn" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phSchemasExist" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phVismaBtn" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phWarnUnattested" runat="server"></asp:PlaceHolder>
-<asp:Repeater ID="repEmployeeGroup" runat="server">
-    <ItemTemplate><label><input type="checkbox" name="cbEmployeeGroup" value="<%# Eval("pkId") %>" /><%# HttpUtility.HtmlEncode(Eval("name")) %></label></ItemTemplate>
-</asp:Repeater>
+<h1>Lönerapport</h1>
+<asp:PlaceHolder ID="phNoSchemaExist" runat="server" Visible="false"><p>Du är inte ägare till något schema, därför finns det inget löneunderlag att visa.</p></asp:PlaceHolder>
+<asp:PlaceHolder ID="phSchemasExist" runat="server">
+<div class="reportFilter">
+    Period <asp:TextBox ID="tbDateStart" runat="server" CssClass="date" /> - <asp:TextBox ID="tbDateEnd" runat="server" CssClass="date" />
+    Sortera på <asp:DropDownList ID="ddlOrderBy" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlOrderBy_SelectedIndexChanged">
+        <asp:ListItem Value="0" Text="Anställd" />
+        <asp:ListItem Value="1" Text="Arbetsställe" />
+        <asp:ListItem Value="2" Text="Schema" />
+    </asp:DropDownList>
+    <asp:HiddenField ID="hfLoadUser" runat="server" />
+    <asp:HiddenField ID="hfLoadStation" runat="server" />
+    <asp:Repeater ID="repEmployeeGroup" runat="server">
+        <HeaderTemplate>Anställd <select id="selLoadUser" onchange="document.getElementById('<%# hfLoadUser.ClientID %>').value = this.value"><option value="-1">-- Alla anställda --</option></HeaderTemplate>
+        <ItemTemplate><optgroup label="<%# HttpUtility.HtmlEncode(Eval("name")) %>"><asp:Repeater ID="repUsers" runat="server" DataSource='<%# GetUsersByGroupId((string)Eval("pkId")) %>'><ItemTemplate><option value="<%# Eval("pkId") %>" <%# (string)Eval("pkId") == hfLoadUser.Value ? "selected" : "" %>><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></option></ItemTemplate></asp:Repeater></optgroup></ItemTemplate>
+        <FooterTemplate></select></FooterTemplate>
+    </asp:Repeater>
+    <asp:Repeater ID="repStationGroup" runat="server">
+        <HeaderTemplate>Arbetsställe <select id="selLoadStation" onchange="document.getElementById('<%# hfLoadStation.ClientID %>').value = this.value"><option value="-1">-- Alla arbetsställen --</option></HeaderTemplate>
+        <ItemTemplate><option value="<%# Eval("pkId") %>" <%# (string)Eval("pkId") == hfLoadStation.Value ? "selected" : "" %>><%# HttpUtility.HtmlEncode(Eval("name")) %></option></ItemTemplate>
+        <FooterTemplate></select></FooterTemplate>
+    </asp:Repeater>
+    <input type="button" value="Visa" onclick="<%= Page.ClientScript.GetPostBackEventReference(this, "setDate:1") %>" />
+</div>
+<asp:PlaceHolder ID="phOldDataWarning" runat="server"><p class="warning">Lönerapporten visar inte tid före 2011-01-01, använd "Lön och export" för äldre perioder.</p></asp:PlaceHolder>
+<asp:PlaceHolder ID="phEmptyList" runat="server"><p>Välj period och tryck på Visa.</p></asp:PlaceHolder>
+<asp:PlaceHolder ID="phHasDates" runat="server" Visible="false">
+<asp:PlaceHolder ID="phWarnUnattested" runat="server"><p class="warning">Det finns pass i perioden som inte är attesterade.</p></asp:PlaceHolder>
+<div class="reportExport">
+    Avtal <select id="selectExcelUnionExport" runat="server" datatextfield="value" datavaluefield="key"></select>
+    Kostnadsställe <select id="selectStationForSalaryExport" runat="server" datatextfield="value" datavaluefield="key"></select>
+    Löneprogram <select id="exportPayrollSoftware" runat="server" datatextfield="value" datavaluefield="key"></select>
+    <label><input type="checkbox" id="cbOnlyAttested" checked="checked" /> Endast attesterade pass</label>
+    <input type="button" value="Exportera till Excel" onclick="ExportSalaryExcel('<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>', '<%= ddlOrderBy.ClientID %>')" />
+    <input type="button" value="Exportera avtalet till Excel" onclick="ExportUnionDealExcel('<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= ddlOrderBy.ClientID %>')" />
+    <asp:PlaceHolder ID="phVismaBtn" runat="server"><input type="button" value="Exportera till Visma" onclick="ExportSalaryFile('visma', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
+    <asp:PlaceHolder ID="phPaXmlBtn" runat="server"><input type="button" value="Exportera till PAXml" onclick="ExportSalaryFile('paxml', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
+    <asp:PlaceHolder ID="phHogiaSchemaBtn" runat="server"><input type="button" value="Exportera schema till Hogia" onclick="ExportSalaryFile('hogiaschema', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
+    <asp:PlaceHolder ID="phHogiaExceptionsBtn" runat="server"><input type="button" value="Exportera avvikelser till Hogia" onclick="ExportSalaryFile('hogiaexceptions', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
+</div>
 <asp:Repeater ID="repEventList" runat="server">
-    <ItemTemplate><h3><%# SetCurrentList((SalaryReportHelper.UnionDealList)Container.DataItem) %><%# HttpUtility.HtmlEncode(Eval("UnionDealName")) %></h3><asp:Repeater ID="repGroups" runat="server" DataSource='<%# GetGroupListBySortOrder((SalaryReportHelper.UnionDealList)Container.DataItem) %>'><ItemTemplate><h4><%# HttpUtility.HtmlEncode(Eval("Value")) %></h4><asp:Repeater ID="repUsers" runat="server" DataSource='<%# GetUsersForCurrentList((string)Eval("Key")) %>'><ItemTemplate><div class="user"><b><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></b> <%# GetUserEmploymentRate((tblUsers)Container.DataItem) %> <%# GetUserBankHours((tblUsers)Container.DataItem) %><asp:Repeater ID="repEvents" runat="server" DataSource='<%# GetEventsFromUserAndSortOrder((string)Eval("pkId")) %>'><ItemTemplate><div class="<%# GetRowCss((tblEvent)Container.DataItem) %> <%# GetAttestedCss((tblEvent)Container.DataItem) %>"><%# Eval("dateStart", "{0:yyyy-MM-dd}") %> <%# HttpUtility.HtmlEncode(GetEventTitle((tblEvent)Container.DataItem)) %> <%# GetAttestedStartTime((tblEvent)Container.DataItem) %>-<%# GetAttestedEndTime((tblEvent)Container.DataItem) %> <%# GetAbsenceTitle((tblEvent)Container.DataItem) %></div></ItemTemplate></asp:Repeater></div></ItemTemplate></asp:Repeater></ItemTemplate></asp:Repeater></ItemTemplate>
+    <ItemTemplate><h3><%# SetCurrentList((SalaryReportHelper.UnionDealList)Container.DataItem) %><%# HttpUtility.HtmlEncode(Eval("UnionDealName")) %></h3>
+    <asp:Repeater ID="repGroups" runat="server" DataSource='<%# GetGroupListBySortOrder((SalaryReportHelper.UnionDealList)Container.DataItem) %>'><ItemTemplate><h4><%# SetCurrentSortGroup((string)Eval("Value")) %><%# GetTitleIcon() %><%# HttpUtility.HtmlEncode(Eval("Key")) %></h4>
+        <asp:Repeater ID="repUsers" runat="server" DataSource='<%# GetUsersForCurrentList((string)Eval("Value")) %>'><ItemTemplate><div class="salaryUser">
+            <b><%# HttpUtility.HtmlEncode(Eval("FirstName") + " " + Eval("LastName")) %></b> Anst. tim: <%# GetUserEmploymentRate((tblUsers)Container.DataItem) %> Tidbank: <%# GetUserBankHours((tblUsers)Container.DataItem) %>
+            <table class="list">
+            <tr><th>Datum</th><th>Pass</th><th>Schema</th><th>Schematid</th><th>Attesterad tid</th><th>Frånvaro</th></tr>
+            <asp:Repeater ID="repEvents" runat="server" DataSource='<%# GetEventsFromUserAndSortOrder((string)Eval("pkId")) %>'><ItemTemplate><tr class="<%# GetRowCss((tblEvent)Container.DataItem) %> <%# GetAttestedCss((tblEvent)Container.DataItem) %>"><td><%# Eval("dateStart", "{0:yyyy-MM-dd}") %></td><td><%# GetEventTitle((tblEvent)Container.DataItem) %></td><td><%# HttpUtility.HtmlEncode(GetSchemaAndStation((tblEvent)Container.DataItem)) %></td><td><%# GetOriginalStartTime((tblEvent)Container.DataItem) %>-<%# GetOriginalEndTime((tblEvent)Container.DataItem) %></td><td><%# GetAttestedStartTime((tblEvent)Container.DataItem) %>-<%# GetAttestedEndTime((tblEvent)Container.DataItem) %></td><td><%# GetAbsenceTitle((tblEvent)Container.DataItem) %></td></tr></ItemTemplate></asp:Repeater>
+            </table>
+            <div class="salarySum"><asp:Repeater ID="repSum" runat="server" DataSource='<%# GetUserTotalHoursForSort((string)Eval("pkId")) %>'><ItemTemplate><span class="<%# GetEventHourSumClass((string)Eval("Key")) %>"><%# HttpUtility.HtmlEncode(Eval("Key")) %>: <%# GetObValue((decimal)Eval("Value")) %></span> </ItemTemplate></asp:Repeater></div>
+        </div></ItemTemplate></asp:Repeater>
+    </ItemTemplate></asp:Repeater>
+    </ItemTemplate>
 </asp:Repeater>
-<asp:Repeater ID="repStationGroup" runat="server">
-    <ItemTemplate><label><input type="checkbox" name="cbStation" value="<%# Eval("pkId") %>" /><%# HttpUtility.HtmlEncode(Eval("name")) %></label></ItemTemplate>
-</asp:Repeater>
-<select id="selectExcelUnionExport" runat="server" datatextfield="value" datavaluefield="key"></select>
-<select id="selectStationForSalaryExport" runat="server" datatextfield="value" datavaluefield="key"></select>
-<asp:TextBox ID="tbDateEnd" runat="server" />
-<asp:TextBox ID="tbDateStart" runat="server" />
+</asp:PlaceHolder>
+</asp:PlaceHolder>
