@@ -34,7 +34,7 @@ namespace Jobs.Tests
         static void Reply(string from, string text)
         {
             using (var web = new WebClient())
-                web.DownloadString("http://127.0.0.1:9081/receive?from=" + Uri.EscapeDataString(from) + "&text=" + Uri.EscapeDataString(text));
+                web.DownloadString("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("IXNERIX_SMS_PORT") ?? "9081") + "/receive?from=" + Uri.EscapeDataString(from) + "&text=" + Uri.EscapeDataString(text));
         }
 
         [Fact]
