@@ -26,10 +26,10 @@
 <asp:PlaceHolder ID="phPrintDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phSchemaExist" runat="server">
 <script type="text/javascript">
-    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>';
+    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>', schemaId = '<%= CurrentSchema.pkId %>';
     var schemaUsers = [<% var schemaUserList = SchemaManager.Instance.ListUsersForSchema(CurrentSchema.pkId); if (schemaUserList != null) foreach (var su in schemaUserList) if (su.tblUsers.IsActive) { %>{ id: '<%= su.tblUsers.pkId %>', name: '<%= HttpUtility.JavaScriptStringEncode(su.tblUsers.FirstName + " " + su.tblUsers.LastName) %>' },<% } %>];
 </script>
-<script type="text/javascript" src="<%= ResolveUrl("~/static/js/schema.js") %>"></script>
+<script type="text/javascript" src="<%= ResolveUrl("~/static/js/ctrlSchemaType3/SchemaType1.aspx") %>"></script>
 <p>
     Schema: <select id="schemaPicker" onchange="schemaPick(this.value)"><% foreach (var s in FullList) { %><option value="<%= s.pkId %>"<%= s.pkId == CurrentSchema.pkId ? " selected=\"selected\"" : "" %>><%= Server.HtmlEncode(s.name) %></option><% } %></select>
     <button type="button" onclick="schemaWeek(-7)">&laquo; Föregående vecka</button>
@@ -38,24 +38,16 @@
     <b id="schemaWeekNo"></b>
 </p>
 <div id="schemaStatus"></div>
-<table id="schemaTable" border="1" cellpadding="4" style="border-collapse:collapse"></table>
-<fieldset id="schemaMoveForm" style="display:none">
-    <legend>Flytta pass <span id="schemaMoveInfo"></span></legend>
-    <input type="hidden" id="schemaMoveId" />
-    Till: <select id="schemaMoveUser"></select>
-    Datum: <input type="date" id="schemaMoveDate" />
-    <button type="button" onclick="schemaMove()">Flytta</button>
-    <button type="button" onclick="document.getElementById('schemaMoveForm').style.display = 'none'">Avbryt</button>
-</fieldset>
+<table id="schemaTable" class="schema-week"></table>
+<div id="schemaTemplates">Passmallar (klicka för att fylla i formuläret, dra till en dag för att lägga till passet):
+<asp:Repeater ID="repEventType" runat="server">
+    <ItemTemplate><span class="eventTemplate schema-event" style="border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></span></ItemTemplate>
+</asp:Repeater>
+</div>
 <fieldset>
     <legend>Lägg till pass</legend>
     Användare: <select id="schemaUser"></select>
     Datum: <input type="date" id="schemaShiftDate" />
-    Passmall: <select id="schemaTemplate" onchange="schemaUseTemplate(this)"><option value="">-- Välj --</option>
-<asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><option value="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></option></ItemTemplate>
-</asp:Repeater>
-    </select>
     Passtyp: <input type="text" id="schemaShiftName" />
     Från: <input type="time" id="schemaShiftStart" />
     Till: <input type="time" id="schemaShiftEnd" />
