@@ -3,11 +3,34 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSelectList" Src="~/ctrl/user/ctrlUserSelectList.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><title>Kopiera veckan</title>
+<script type="text/javascript" src="/static/js/js.aspx"></script>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+</head>
 <body>
 <form id="form1" runat="server">
-<uc:ctrl_user_ctrlUserSelectList ID="ucctrlUserSelectList" runat="server" />
+<% if (singleUserId == "") { %><uc:ctrl_user_ctrlUserSelectList ID="ucctrlUserSelectList" runat="server" /><% } %>
+<p>Kopiera passen från <input type="date" id="periodStart" value="<%= HttpUtility.HtmlAttributeEncode(Request.QueryString["start"]) %>" /> till <input type="date" id="periodEnd" /></p>
+<p>till perioden från <input type="date" id="copyStart" /> till <input type="date" id="copyEnd" /> eller <input type="number" id="repeatTimes" min="1" value="1" style="width:4em" /> gånger</p>
+<div id="repeatStatus" class="statusMsg"></div>
+<button type="button" onclick="RepeatUser()">Kopiera</button>
+<button type="button" onclick="parent.CloseDialog()">Avbryt</button>
 <uc:ctrl_manual_ctrlManualRepeatUser ID="ucctrlManualRepeatUser" runat="server" />
+<script type="text/javascript">
+    function addDays(iso, days) { var p = iso.split('-'), d = new Date(Date.UTC(p[0], p[1] - 1, p[2])); d.setUTCDate(d.getUTCDate() + days); return d.toISOString().substr(0, 10); }
+    if ($('#periodStart').val()) { $('#periodEnd').val(addDays($('#periodStart').val(), 6)); $('#copyStart').val(addDays($('#periodStart').val(), 7)); }
+
+    function RepeatUser() {
+        var users = '<%= singleUserId %>' ? ['<%= singleUserId %>'] : $('[id$=hfctrlUserSelectUserIds]').val().split(',');
+        $('#repeatStatus').text('Kopierar...');
+        PageMethod('/MethodProxy/Schema2.aspx/CreateRepeatingEventForMultipleUsers', { periodStartDate: $('#periodStart').val(), periodEndDate: $('#periodEnd').val(),
+            startDate: $('#copyStart').val(), endDate: $('#copyEnd').val(), userIds: users, repeatTimes: $('#repeatTimes').val() }, function (r) {
+            if (r.status == 'ok' && !r.DoubleBooked.length) parent.CloseDialog(true);
+            else if (r.status == 'ok') $('#repeatStatus').html('<span class="error">Passen kopierades utom ' + r.DoubleBooked.length + ' som skulle ha dubbelbokats.</span> <button type="button" onclick="parent.CloseDialog(true)">Stäng</button>');
+            else $('#repeatStatus').html('<span class="error">' + r.status + '</span>');
+        });
+    }
+</script>
 </form>
 </body>
 </html>

@@ -22,7 +22,7 @@ function ToggleGhostEvent() {
 function OpenUserDialog(select) {
     var userId = select.getAttribute('data-user'), action = select.value;
     select.value = '';
-    if (action == 'list') OpenDialog('/Ajax/V2/UserDetailedEventList.aspx?userId=' + userId + '&start=' + schemaMonday + '&days=7', 'Passlista', 520, 480);
+    if (action == 'list') OpenDialog('/Ajax/V2/UserDetailedEventList.aspx?userId=' + userId + '&start=' + schemaMonday + '&days=6', 'Passlista', 520, 480);
     if (action == 'repeat') OpenDialog('/Ajax/V2/EventUserRepeater.aspx?uid=' + userId + '&start=' + schemaMonday, 'Kopiera veckan', 520, 360);
     if (action == 'delete') OpenDialog('/Ajax/V2/DeleteAllEvents.aspx?uid=' + userId + '&start=' + schemaMonday, 'Ta bort pass', 520, 480);
     if (action == 'remove') OpenDialog('/Ajax/V2/RemoveUserFromSchema.aspx?u=' + userId + '&start=' + schemaMonday, 'Ta bort från schemat', 420, 260);
