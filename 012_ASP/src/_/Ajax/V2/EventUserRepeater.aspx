@@ -25,9 +25,11 @@
         $('#repeatStatus').text('Kopierar...');
         PageMethod('/MethodProxy/Schema2.aspx/CreateRepeatingEventForMultipleUsers', { periodStartDate: $('#periodStart').val(), periodEndDate: $('#periodEnd').val(),
             startDate: $('#copyStart').val(), endDate: $('#copyEnd').val(), userIds: users, repeatTimes: $('#repeatTimes').val() }, function (r) {
-            if (r.status == 'ok' && !r.DoubleBooked.length) parent.CloseDialog(true);
-            else if (r.status == 'ok') $('#repeatStatus').html('<span class="error">Passen kopierades utom ' + r.DoubleBooked.length + ' som skulle ha dubbelbokats.</span> <button type="button" onclick="parent.CloseDialog(true)">Stäng</button>');
-            else $('#repeatStatus').html('<span class="error">' + r.status + '</span>');
+            if (r.status != 'ok') { $('#repeatStatus').html('<span class="error">' + r.status + '</span>'); return; }
+            var left = [], kinds = { DoubleBooked: 'dubbelbokning', Overstaffed: 'inget behov', HoursLimited: 'för många timmar', Competence: 'saknar kompetens' };
+            for (var k in kinds) $.each(r[k], function () { left.push(this.date + ' ' + this.user + ' ' + this.desc + ' (' + kinds[k] + ')'); });
+            if (!left.length) parent.CloseDialog(true);
+            else $('#repeatStatus').html('<span class="error">Dessa pass kopierades inte:<br/>' + left.join('<br/>') + '</span><br/><button type="button" onclick="parent.CloseDialog(true)">Stäng</button>');
         });
     }
 </script>

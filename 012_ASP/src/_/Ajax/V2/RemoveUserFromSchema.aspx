@@ -18,7 +18,7 @@ function RemoveUserFromSchema(userId, startDate, ok, fail) { PageMethods.RemoveU
     function Remove() {
         RemoveUserFromSchema('<%= HttpUtility.JavaScriptStringEncode(userId) %>', document.getElementById('removeStartDate').value, function (r) {
             document.getElementById('removeStatus').innerHTML = '<span class="' + (r.ok == 0 ? 'success' : 'error') + '">' + r.ErrMessage + '</span>';
-            if (r.ok == 0) setTimeout(function () { parent.CloseDialog(true); }, 1000);
+            if (r.ok == 0) setTimeout(function () { parent.location.reload(); }, 1000);
         }, function () { document.getElementById('removeStatus').innerHTML = '<span class="error">Något gick fel.</span>'; });
     }
 </script>

@@ -1,6 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlSchemaType3.ascx.cs" Inherits="ctrl_schema_ctrlSchemaType3" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_ContextMenu_ctrlContextMenuRegularSchema" Src="~/ctrl/ContextMenu/ctrlContextMenuRegularSchema.ascx" %>
 <%@ Import Namespace="Ixnerix.BusinessLogic" %>
+<%@ Import Namespace="System.Linq" %>
 <uc:ctrl_ContextMenu_ctrlContextMenuRegularSchema ID="ctrlContextMenuRegularSchema1" runat="server" />
 <div id="divRadioSortOrder" runat="server"></div>
 <asp:PlaceHolder ID="phAdvancedOptions" runat="server"></asp:PlaceHolder>
@@ -9,7 +10,6 @@
 <asp:PlaceHolder ID="phAutoStartGuide" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phAvailableEvents" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phAvailableEventsDisabled" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phContextAddUser" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMail" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMailDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextWorkRequest" runat="server"></asp:PlaceHolder>
@@ -41,7 +41,7 @@
 <table id="schemaTable" class="schema-week"></table>
 <div id="schemaTemplates">Passmallar (klicka för att fylla i formuläret, dra till en dag för att lägga till passet):
 <asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><span class="eventTemplate schema-event" style="border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></span></ItemTemplate>
+    <ItemTemplate><span class="eventTemplate schema-event" style="display:inline-block;border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></span></ItemTemplate>
 </asp:Repeater>
 </div>
 <fieldset>
@@ -54,6 +54,10 @@
     <input type="hidden" id="schemaShiftColor" value="3366cc" />
     <button type="button" onclick="schemaAdd()">Lägg till pass</button>
 </fieldset>
+<asp:PlaceHolder ID="phContextAddUser" runat="server">
+<p>Lägg till personal i schemat: <select id="schemaAddUser"><% foreach (var u in um.GetUserListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "").Where(u => u.IsActive && !u.tblEmployeeGroup.isInternal)) { %><option value="<%= u.pkId %>"><%= Server.HtmlEncode(u.FullName) %></option><% } %></select>
+    <button type="button" onclick="schemaAddToSchema()">Lägg till</button></p>
+</asp:PlaceHolder>
 <script type="text/javascript">schemaInit();</script>
 </asp:PlaceHolder>
 <asp:PlaceHolder ID="phStaffNeeds" runat="server"></asp:PlaceHolder>

@@ -36,3 +36,7 @@ function schemaAddFromTemplate(eventTypeId, userId, date) {
         else schemaStatus(schemaText(r || 'Passet kunde inte sparas.'));
     });
 }
+
+function schemaAddToSchema() {
+    schemaCall('SetUsersOnSchema', { newUsers: [schemaEl('schemaAddUser').value] }, function () { location.reload(); });
+}
