@@ -29,16 +29,18 @@ namespace Jobs.Tests
         }
 
         /// <summary>A new schema made on ~/EditSchema.aspx (owner: the admin; the given users may queue for its needs); returns its id.</summary>
-        internal static string NewSchema(Browser b, string companyId, string name, string ownerId, string queueUserIds = "")
+        internal static string NewSchema(Browser b, string companyId, string name, string ownerId, string queueUserIds = "", bool overstaff = false)
         {
             b.Get("EditSchema.aspx");
             string crud = "ctl02$CtrlTemplateCrudList1$";
             b.Post((b.Field(crud + "btnAdd"), "btnAdd"));
             string station = Regex.Match(b.Html, "ddlStation\" id=\"[^\"]*\">\\s*<option value=\"([^\"]+)\"").Groups[1].Value;
-            b.Post((b.Field(crud + "tbName"), name), (b.Field(crud + "ddlStation"), station), (b.Field(crud + "ddlSchemaUnionDeal"), "-1"),
+            var fields = new List<(string, string)> { (b.Field(crud + "tbName"), name), (b.Field(crud + "ddlStation"), station), (b.Field(crud + "ddlSchemaUnionDeal"), "-1"),
                 (b.Field(crud + "cbActive"), "on"), (b.Field(crud + "dpActiveRangeStart"), DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd")),
                 (b.Field(crud + "dpVisibleUntil"), DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")),
-                ("cbUsersToAddSchemaOwner", ownerId), ("cbUsersToAddStaffNeedsQueue", queueUserIds), (b.Field(crud + "btnUpdate"), "btnUpdate"));
+                ("cbUsersToAddSchemaOwner", ownerId), ("cbUsersToAddStaffNeedsQueue", queueUserIds), (b.Field(crud + "btnUpdate"), "btnUpdate") };
+            if (overstaff) fields.Add((b.Field(crud + "cbOverbemanna"), "on"));
+            b.Post(fields.ToArray());
             var row = Db.Row("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE s.name = @n AND t.fkCompanyId = @c", ("@n", name), ("@c", companyId));
             Assert.True(row != null, "no schema stored; the page said: " + b.Text);
             b.SetCookie("SelectedSchema", (string)row[0]);     // the schema picker's choice

@@ -1,0 +1,129 @@
+using System;
+using Xunit;
+using static Jobs.Tests.ScheduleTests;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// The schedule's shift dialogs (~/Ajax/V2/*.aspx, opened from the regular schema's context menu and a user's row on
+    /// ~/schema.aspx), through the page methods their script calls, in the shared company. Each test takes a schema of its
+    /// own and an employee of its own, so that no other test's shifts double-book him.
+    /// </summary>
+    public class ScheduleDialogTests
+    {
+        /// <summary>The admin logged in on a new schema, a new employee on it, and next week's Monday.</summary>
+        static (Browser b, string schemaId, string userId, DateTime monday) Schema(bool overstaff = false)
+        {
+            var b = Company.LogIn();
+            string schemaId = NewSchema(b, Company.Id, "Dialog " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId, overstaff: overstaff);
+            string userId = UsersTests.NewEmployee(b, "Dialog", "0701" + new Random().Next(100000, 999999)).userId;
+            Assert.True((bool)b.PageMethod(Proxy + "SetUsersOnSchema", new { newUsers = new[] { userId } }));
+            return (b, schemaId, userId, DateTime.Parse(Monday));
+        }
+
+        static string Day(DateTime d) => d.ToString("yyyy-MM-dd");
+
+        static string NewShift(Browser b, string userId, DateTime day, string start, string end)
+        {
+            string created = (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = Shift(userId, Day(day), start, end, "Dag") });
+            Assert.StartsWith("ok_", created);
+            return created.Substring(3);
+        }
+
+        static int Shifts(string userId, string schemaId, DateTime from, DateTime to) => Convert.ToInt32(Db.Row(
+            "SELECT COUNT(*) FROM tblEvent WHERE fkUserId = @u AND fkSchemaId = @s AND dateStart >= @f AND dateStart < @t", ("@u", userId), ("@s", schemaId), ("@f", from), ("@t", to))[0]);
+
+        [Fact]
+        public void TheWeekViewAsksFromTheDayBeforeMondaySoMondaysShiftShows()
+        {
+            var (b, _, userId, monday) = Schema();
+            string eventId = NewShift(b, userId, monday, "08:00", "16:00");
+
+            Assert.Contains("ctrlSchemaType3/SchemaType1.aspx", b.Get("schema.aspx").Html);
+            var week = Json(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId, startdate = Day(monday.AddDays(-1)), enddate = Day(monday.AddDays(7)) }));
+            Assert.Contains(eventId, week);
+            Assert.DoesNotContain(eventId, Json(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId, startdate = Day(monday), enddate = Day(monday.AddDays(7)) })));   // the data layer takes dates after the start
+            Assert.Contains("v." + new System.Globalization.GregorianCalendar().GetWeekOfYear(monday, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday), b.Get("Ajax/V2/UserDetailedEventList.aspx?userId=" + userId + "&start=" + Day(monday) + "&days=6").Text);
+        }
+
+        [Fact]
+        public void TheEditorChangesAShift()
+        {
+            var (b, _, userId, monday) = Schema();
+            string eventId = NewShift(b, userId, monday.AddDays(1), "08:00", "16:00");
+            Assert.Contains("value=\"Dag\"", b.Get("Ajax/V2/EventEditor.aspx?e=" + eventId).Html);
+
+            var edit = Shift(userId, Day(monday.AddDays(1)), "07:00", "15:30", "Morgon", eventId);
+            edit["breakInMin"] = 30;
+            edit["breakStart"] = "11:00";
+            Assert.StartsWith("ok", (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = edit }));
+            Assert.Equal(new object[] { "Morgon", new TimeSpan(7, 0, 0), new TimeSpan(15, 30, 0), 30 }, Db.Row(
+                "SELECT t.Name, t.TimeStart, t.TimeEnd, t.BreakInMinutes FROM tblEvent e JOIN tblEventType t ON t.pkId = e.fkEventTypeId WHERE e.pkId = @id", ("@id", eventId)));
+        }
+
+        [Fact]
+        public void SplitMakesTwoShiftsOfOne()
+        {
+            var (b, schemaId, userId, monday) = Schema();
+            NewShift(b, userId, monday.AddDays(2), "08:00", "16:00");
+            string eventId = Id("SELECT pkId FROM tblEvent WHERE fkUserId = @u AND fkSchemaId = @s", ("@u", userId), ("@s", schemaId));
+            Assert.Contains("tpFirstEventEndTime", b.Get("Ajax/V2/SplitEvent.aspx?eid=" + eventId).Html);
+
+            var answer = Json(b.PageMethod(Proxy + "SplitEvent", new { eventId, firstEventEndTime = "12:00", secondEventStartTime = "12:30",
+                createStaffNeed = "false", firstEventToNeedsString = "false", secondEventToNeedsString = "false" }));
+            Assert.Contains("\"ReturnValue\":0", answer);
+            var times = Db.Row("SELECT MIN(t.TimeEnd), MAX(t.TimeStart), COUNT(*) FROM tblEvent e JOIN tblEventType t ON t.pkId = e.fkEventTypeId WHERE e.fkUserId = @u AND e.fkSchemaId = @s",
+                ("@u", userId), ("@s", schemaId));
+            Assert.Equal(new object[] { new TimeSpan(12, 0, 0), new TimeSpan(12, 30, 0), 2 }, new object[] { times[0], times[1], Convert.ToInt32(times[2]) });
+        }
+
+        [Fact]
+        public void RepeatAShiftAndCopyAWeek()
+        {
+            var (b, schemaId, userId, monday) = Schema(overstaff: true);
+            string eventId = NewShift(b, userId, monday, "08:00", "16:00");
+
+            var days = new bool[7];
+            days[(int)DayOfWeek.Monday] = days[(int)DayOfWeek.Thursday] = true;
+            var repeated = Json(b.PageMethod(Proxy + "CreateRepeatingEvent", new { startDate = Day(monday), endDate = "", days, eventId, interval = "1", repeatTimes = "2" }));
+            Assert.Contains("\"status\":\"ok\"", repeated);
+            Assert.Equal(4, Shifts(userId, schemaId, monday, monday.AddDays(14)));    // Monday and Thursday of two weeks
+
+            var copied = Json(b.PageMethod(Proxy + "CreateRepeatingEventForMultipleUsers", new { periodStartDate = Day(monday), periodEndDate = Day(monday.AddDays(6)),
+                startDate = Day(monday.AddDays(14)), endDate = "", userIds = new[] { userId }, repeatTimes = "1" }));
+            Assert.Contains("\"status\":\"ok\"", copied);
+            Assert.Equal(2, Shifts(userId, schemaId, monday.AddDays(14), monday.AddDays(21)));
+        }
+
+        [Fact]
+        public void DeleteOneShiftAndAWeeksShifts()
+        {
+            var (b, schemaId, userId, monday) = Schema();
+            string one = NewShift(b, userId, monday, "08:00", "16:00");
+            NewShift(b, userId, monday.AddDays(1), "08:00", "16:00");
+            NewShift(b, userId, monday.AddDays(2), "08:00", "16:00");
+            Assert.Contains("CheckIfEventIsRepeating", b.Get("Ajax/V2/DeleteEvents.aspx?eventId=" + one).Html);
+            Assert.False((bool)b.PageMethod(Proxy + "CheckIfEventIsRepeating", new { id = one }));
+
+            Assert.True((bool)b.PageMethod(Proxy + "DeleteEvent", new { pkid = one }));
+            Assert.Equal(2, Shifts(userId, schemaId, monday, monday.AddDays(7)));
+
+            Assert.True((bool)b.PageMethod(Proxy + "DeleteAllSelectedEvents", new { periodStart = Day(monday), periodEnd = Day(monday.AddDays(6)), userIds = new[] { userId },
+                eventIds = new string[0], customEvents = "true" }));
+            Assert.Equal(0, Shifts(userId, schemaId, monday, monday.AddDays(7)));
+        }
+
+        [Fact]
+        public void MoveAShiftToAnotherSchema()
+        {
+            var (b, fromSchema, userId, monday) = Schema(overstaff: true);     // the source schema's overstaffing lets the shift go without a need
+            string eventId = NewShift(b, userId, monday.AddDays(3), "08:00", "16:00");
+            string toSchema = NewSchema(b, Company.Id, "Dialog mål " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
+            b.SetCookie("SelectedSchema", fromSchema);
+            Assert.Contains(toSchema, b.Get("Ajax/V2/MoveEventToSchema.aspx?eid=" + eventId + "&uid=" + userId).Html);   // the drop-down offers it
+
+            Assert.Equal("ok", (string)b.PageMethod(Proxy + "SwitchEventToSchema", new { eventId, schemaId = toSchema }));
+            Assert.Equal(toSchema, Id("SELECT fkSchemaId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
+        }
+    }
+}
