@@ -476,7 +476,7 @@ public partial class ctrl_schema_ctrlEditEventType : System.Web.UI.UserControl
             phOptionRemove.Visible = true;
 
         if (e.FkSchemaId != null)
-            SelectedFkSchemaId = e.FkSchemaId;
+            hfSchemaFKId.Value = SelectedFkSchemaId = e.FkSchemaId;
 
         LoadEventCompetences(key);
     }

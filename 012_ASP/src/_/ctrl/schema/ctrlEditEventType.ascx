@@ -25,7 +25,15 @@
 <asp:RadioButtonList ID="rbBgImage" runat="server"></asp:RadioButtonList>
 <div id="divPattern" runat="server"></div>
 <input type="hidden" id="hfSchemaFKId" runat="server" />
-<uc:ctrl_inner_ctrlSchemaSelectPicker ID="ctrlSchemaSelectPicker1" runat="server" />
+Schema: <uc:ctrl_inner_ctrlSchemaSelectPicker ID="ctrlSchemaSelectPicker1" runat="server" />
+<script type="text/javascript">
+    $(function () {
+        var hf = $('#<%= hfSchemaFKId.ClientID %>'), picker = $('#<%= ctrlSchemaSelectPicker1.ClientID %>');
+        if (hf.val()) picker.val(hf.val());
+        hf.val(picker.val());
+        picker.change(function () { hf.val(this.value); });
+    });
+</script>
 <div id="divSchemaSelect" runat="server"></div>
 <asp:CheckBox ID="chkBxActive" runat="server" />
 <asp:PlaceHolder ID="phEditEventWarning" runat="server"></asp:PlaceHolder>

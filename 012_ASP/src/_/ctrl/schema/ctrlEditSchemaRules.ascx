@@ -11,7 +11,7 @@
 <asp:CheckBox ID="cbDay6" runat="server" />
 <asp:CheckBox ID="cbDay7" runat="server" />
 <asp:CheckBox ID="cbDefaultRule" runat="server" />
-<asp:DropDownList ID="ddlCompensationType" runat="server"></asp:DropDownList>
+<asp:DropDownList ID="ddlCompensationType" runat="server"><asp:ListItem Value="0">kr/timme</asp:ListItem><asp:ListItem Value="1">procent</asp:ListItem></asp:DropDownList>
 <asp:TextBox ID="dpValidFrom" runat="server" />
 <asp:TextBox ID="dpValidTo" runat="server" />
 <asp:TextBox ID="tbAlias" runat="server" />
