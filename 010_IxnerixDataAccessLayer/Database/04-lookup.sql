@@ -100,7 +100,60 @@ INSERT INTO dbo."tblMessageType" ("pkId", "messageType", "description", "active"
 -- Constants.UnionDeal; 0 is the "no union deal" a company gets from the sign-up wizard (its tblCompany.fkUnionDealId is left 0)
 INSERT INTO dbo."tblUnionDeal" ("pkId", "dealName", "isActive") VALUES (0, 'Inget kollektivavtal', true), (1, 'Hotell och restaurang', true), (2, 'Handels', true), (3, 'Kommunal', true);
 
--- Constants.CompanySettings (and 45 ShowFlex, 007 CompanyManager.Settings); the values per company are set by the program
+-- The OB types of the three union deals and their OB periods (OBHelper reads the periods of a deal by date: the union
+-- deal's example week, the OB of shifts and salary exports). Types, times and values as 007 CompanyManager's deal rules
+-- (CreateRestaurantDeal, CreateHandelsDeal, CreateKommunalsDeal) have them; CompensationType 0 there is kronor per hour,
+-- 1 percent. The export codes: paXMLName holds "OB" (XMLexport2 turns it into "OS" for absence OB).
+INSERT INTO dbo."tblUnionDealOBType" ("pkId", "obName", "paXMLName", "vismaName", "hogiaName", "personecName", "fkUnionDealId") VALUES
+ (1, 'OB1', 'OB1', 'OB1', 311, 'OB1', 1), (2, 'OB2', 'OB2', 'OB2', 312, 'OB2', 1),
+ (3, 'OB1', 'OB1', 'OB1', 321, 'OB1', 2), (4, 'OB2', 'OB2', 'OB2', 322, 'OB2', 2), (5, 'OB3', 'OB3', 'OB3', 323, 'OB3', 2),
+ (6, 'OB Vardag kväll', 'OB1', 'OB1', 331, 'OB1', 3), (7, 'OB Vardag natt', 'OB2', 'OB2', 332, 'OB2', 3),
+ (8, 'OB Helg', 'OB3', 'OB3', 333, 'OB3', 3), (9, 'OB Storhelg', 'OB4', 'OB4', 334, 'OB4', 3);
+-- One row per period and day, from the first of January last year to the end of the year after next (the load date
+-- decides). A day is 1-7 (Monday-Sunday) or 8 when it is a holiday of 009 SwedishHolidays (the same dates, computed
+-- the same way); a holiday's periods carry isHoliday and its name. No period crosses midnight.
+INSERT INTO dbo."tblOBValues" ("startDate", "endDate", "compValue", "isPercent", "isHoliday", "description", "dayStart", "fkUnionDealOBTypeId")
+WITH years AS (SELECT y, y % 19 AS a, y / 100 AS b, y % 100 AS c
+               FROM generate_series(extract(year FROM now())::int - 1, extract(year FROM now())::int + 2) AS y),
+     e1 AS (SELECT y, a, c, b, (19 * a + b - b / 4 - (b - (b + 8) / 25 + 1) / 3 + 15) % 30 AS h FROM years),
+     e2 AS (SELECT y, a, h, (32 + 2 * (b % 4) + 2 * (c / 4) - h - c % 4) % 7 AS l FROM e1),
+     easter AS (SELECT y, make_date(y, (h + l - 7 * ((a + 11 * h + 22 * l) / 451) + 114) / 31,
+                                    (h + l - 7 * ((a + 11 * h + 22 * l) / 451) + 114) % 31 + 1) AS e FROM e2),
+     holidays AS (
+         SELECT d, name FROM easter, LATERAL (VALUES
+             (make_date(y, 1, 1), 'Nyårsdagen'), (make_date(y, 1, 6), 'Trettondedag jul'), (e - 2, 'Långfredag'), (e, 'Påskdagen'),
+             (e + 1, 'Annandag påsk'), (make_date(y, 5, 1), 'Första maj'), (e + 39, 'Kristi himmelsfärdsdag'), (e + 49, 'Pingstdagen'),
+             (make_date(y, 6, 6), 'Sveriges nationaldag'),
+             (make_date(y, 6, 20) + (13 - extract(isodow FROM make_date(y, 6, 20))::int) % 7, 'Midsommardagen'),
+             (make_date(y, 10, 31) + (13 - extract(isodow FROM make_date(y, 10, 31))::int) % 7, 'Alla helgons dag'),
+             (make_date(y, 12, 25), 'Juldagen'), (make_date(y, 12, 26), 'Annandag jul')) AS h(d, name)),
+     days AS (SELECT g::date AS d, h.name, CASE WHEN h.name IS NULL THEN extract(isodow FROM g)::int ELSE 8 END AS k,
+                     (ARRAY['Måndag', 'Tisdag', 'Onsdag', 'Torsdag', 'Fredag', 'Lördag', 'Söndag'])[extract(isodow FROM g)::int] AS weekday
+              FROM generate_series(make_date(extract(year FROM now())::int - 1, 1, 1), make_date(extract(year FROM now())::int + 2, 12, 31), interval '1 day') AS g
+              LEFT JOIN holidays h ON h.d = g::date),
+     periods (type, days, starts, ends, value, percent) AS (VALUES
+         -- Hotell och restaurang: OB1 20-01 weekdays, from 16 on Saturday and 06 on Sunday; OB2 01-06 every day
+         (1, ARRAY[1,2,3,4,5,6,7,8], '00:00', '01:00', 19.2, false), (2, ARRAY[1,2,3,4,5,6,7,8], '01:00', '06:00', 36.1, false),
+         (1, ARRAY[1,2,3,4,5], '20:00', '24:00', 19.2, false), (1, ARRAY[6], '16:00', '24:00', 19.2, false),
+         (1, ARRAY[7,8], '06:00', '24:00', 19.2, false),
+         -- Handels: OB1 18:15-20 and OB2 20-24 weekdays, OB3 from 12 on Saturday and all Sunday
+         (3, ARRAY[1,2,3,4,5], '18:15', '20:00', 50, true), (4, ARRAY[1,2,3,4,5], '20:00', '24:00', 75, true),
+         (5, ARRAY[6], '12:00', '24:00', 100, true), (5, ARRAY[7,8], '00:00', '24:00', 100, true),
+         -- Kommunal: evenings 19-22 and nights 22-06 Monday-Thursday, the weekend from Friday 19 to Monday 07, big holidays
+         (6, ARRAY[1,2,3,4], '19:00', '22:00', 18.3, false), (7, ARRAY[1,2,3,4], '22:00', '24:00', 36.9, false),
+         (7, ARRAY[2,3,4,5], '00:00', '06:00', 36.9, false), (8, ARRAY[5], '19:00', '24:00', 45.5, false),
+         (8, ARRAY[6,7], '00:00', '24:00', 45.5, false), (8, ARRAY[1], '00:00', '07:00', 45.5, false),
+         (9, ARRAY[8], '00:00', '24:00', 91.1, false))
+SELECT d + starts::interval, d + ends::interval, value, percent, k = 8, name, weekday, type
+FROM days JOIN periods ON days.k = ANY (periods.days)
+ORDER BY 1, type;
+
+-- The payroll programs the company settings offer (tblCompany.fkPayrollSoftwareId): those of the salary exports
+INSERT INTO dbo."tblPayrollSoftware" ("pkId", "name", "isActive") VALUES (1, 'Hogia Lön', true), (2, 'Visma Lön', true), (3, 'Personec P', true), (4, 'PAXml', true);
+
+-- Constants.CompanySettings (and 45 ShowFlex, 007 CompanyManager.Settings); the values per company are set by the program.
+-- Each is typed as the account settings page (ctrlAccountSettings) writes it and its readers read it: the clock rules
+-- 27-34, the grosstransaction exports 35 and 37 and SeeContactInfo 43 are check boxes read as bool.
 INSERT INTO dbo."tblCompanySettings" ("pkId", "setting_name", "setting_val_type") VALUES
  (1, 'UseFlexSaldo', 'bool'), (2, 'ResetFlexSaldo', 'int'), (3, 'MaxSaldo', 'int'), (4, 'MinSaldo', 'int'), (5, 'AttestAdjustFlexSaldo', 'bool'),
  (6, 'CurrentUserOnTop', 'bool'), (7, 'AllowStaffClockForAllUnits', 'bool'), (8, 'StandardWorkMinutes', 'int'), (9, 'SeeAllSchedules', 'bool'),
@@ -108,10 +161,10 @@ INSERT INTO dbo."tblCompanySettings" ("pkId", "setting_name", "setting_val_type"
  (15, 'SickLeave', 'bool'), (16, 'SickLeaveToAdmin', 'bool'), (17, 'SickLeaveToScheduler', 'bool'), (18, 'UserCanOnlyReportTotalSickLeave', 'bool'),
  (19, 'SickLeaveSms', 'bool'), (20, 'SickLeaveMail', 'bool'), (21, 'SickLeaveInternalMessage', 'bool'), (22, 'AttestWarning', 'bool'),
  (23, 'AttestWarningHours', 'int'), (24, 'PreventSms', 'bool'), (25, 'UseOvertime', 'bool'), (26, 'UserCanOvertime', 'bool'),
- (27, 'ClockInAttestDefault', 'int'), (28, 'ClockInBeforeWorkStart', 'int'), (30, 'ClockInAfterWorkStart', 'int'), (31, 'ClockOutAttestDefualt', 'int'),
- (32, 'ClockOutBeforeWorkEnd', 'int'), (34, 'ClockOutAfterWorkEnd', 'int'), (35, 'ExportRegularHoursGrosstransaction', 'int'),
- (37, 'ExportTimeClassesGrosstransaction', 'int'), (38, 'CanChangeJobRequest', 'bool'), (39, 'EventTemplateSortOrder', 'int'),
- (40, 'QueueMail', 'bool'), (42, 'QueueSms', 'bool'), (43, 'SeeContactInfo', 'int'), (44, 'ExportFlexSchema', 'bool'), (45, 'ShowFlex', 'bool');
+ (27, 'ClockInAttestDefault', 'bool'), (28, 'ClockInBeforeWorkStart', 'bool'), (30, 'ClockInAfterWorkStart', 'bool'), (31, 'ClockOutAttestDefualt', 'bool'),
+ (32, 'ClockOutBeforeWorkEnd', 'bool'), (34, 'ClockOutAfterWorkEnd', 'bool'), (35, 'ExportRegularHoursGrosstransaction', 'bool'),
+ (37, 'ExportTimeClassesGrosstransaction', 'bool'), (38, 'CanChangeJobRequest', 'bool'), (39, 'EventTemplateSortOrder', 'int'),
+ (40, 'QueueMail', 'bool'), (42, 'QueueSms', 'bool'), (43, 'SeeContactInfo', 'bool'), (44, 'ExportFlexSchema', 'bool'), (45, 'ShowFlex', 'bool');
 
 -- Constants.ProductTypes: the product's Name is its id as 013 CurrentCompany compares it, except TaxiEnhanced, whose
 -- name 007 MessageManager compares. The five products the sign-up wizard switches on for a new company
@@ -152,6 +205,124 @@ INSERT INTO dbo."tblDictionary" ("keyName", "valueName", "languageCode", "isHtml
 ('sms.reply.bookingQueue.booked', 'Passet kan inte längre köas.', 'sv', false),
 ('sms.reply.booking.taken', 'Tyvärr, passet är redan bokat.', 'sv', false),
 ('sms.reply.booking.tech_error', 'Tekniskt fel, ditt svar kunde inte behandlas.', 'sv', false);
+
+-- the other texts the code reads through DictionaryManager (language sv); the code writes each as it reads it, so a
+-- key's spelling here is the code's (the lookup compares keys lower-cased)
+-- a job request (Ajax/V2/JobbRequest.aspx): the SMS and the internal mail get {0} name, {1} day, date and time,
+-- {2} the answer code, {3} schema, {4} station, {5} shift type, {6} " (alias)"; the e-mail gets the same without the code:
+-- {0} name, {1} day, date and time, {2} schema, {3} station, {4} shift type, {5} " (alias)"
+INSERT INTO dbo."tblDictionary" ("keyName", "valueName", "languageCode", "isHtml") VALUES
+('mail.requestjob.query.subject', 'Förfrågan om pass', 'sv', false),
+('sms.requestjob.query', 'Ledigt pass {1}, {4} / {3}: {5}{6}. Svara {2} för att ta passet.', 'sv', false),
+('sms.requestjobQueue.query', 'Pass {1}, {4} / {3}: {5}{6}. Svara {2} för att ställa dig i kö till passet.', 'sv', false),
+('mail.requestjob.query.body', 'Hej {0}! Det finns ett ledigt pass {1} på {4} / {3}: {5}{6}. Svara {2} på sms:et för att ta passet.', 'sv', false),
+('mail.requestjobQueue.query.body', 'Hej {0}! Du kan ställa dig i kö till passet {1} på {4} / {3}: {5}{6}. Svara {2} på sms:et för att ställa dig i kö.', 'sv', false),
+('email.requestjob.query.body', 'Hej {0}! Det finns ett ledigt pass {1} på {3} / {2}: {4}{5}. Svara på sms:et med koden som står där för att ta passet.', 'sv', false),
+-- the answers of the request pages (Ajax/BookEvent.aspx, Ajax/ManageTimeOffRequest.aspx)
+('mail.reply.booking.ok', 'Tack, passet är nu bokat på dig.', 'sv', false),
+('mail.reply.booking.taken', 'Tyvärr, passet är redan bokat.', 'sv', false),
+('mail.reply.queueing.ok', 'Tack, du står nu i kö till passet.', 'sv', false),
+('mail.reply.queueing.alredyBooked', 'Du står redan i kö till passet.', 'sv', false),
+('mail.reply.allowSwapEventRequest.ok', 'Bytet är godkänt och de anställda har fått besked.', 'sv', false),
+('mail.reply.allowSwapEventRequest.techError', 'Tekniskt fel, bytet kunde inte godkännas.', 'sv', false),
+('mail.reply.allowSwapEventRequest.notFound', 'Förfrågan finns inte längre.', 'sv', false),
+('mail.reply.denySwapEventRequest.ok', 'Bytet är nekat och de anställda har fått besked.', 'sv', false),
+('mail.reply.denySwapEventRequest.techError', 'Tekniskt fel, bytet kunde inte nekas.', 'sv', false),
+('mail.reply.allowTimeOff.ok', 'Ledigheten är godkänd och den anställde har fått besked.', 'sv', false),
+('mail.reply.allowTimeOff.ok.sms.notok', 'Ledigheten är godkänd, men sms eller e-post till den anställde kunde inte skickas.', 'sv', false),
+('mail.reply.allowTimeOff.ok.messageToUser.notok', 'Ledigheten är godkänd, men meddelandet till den anställde kunde inte skickas.', 'sv', false),
+('mail.reply.allowTimeOff.techError', 'Tekniskt fel, ledigheten kunde inte godkännas.', 'sv', false),
+('mail.reply.allowTimeOff.notFound', 'Förfrågan finns inte längre.', 'sv', false),
+('mail.reply.denyTimeOff.ok', 'Ledigheten är nekad och den anställde har fått besked.', 'sv', false),
+('mail.reply.denyTimeOff.ok.sms.notok', 'Ledigheten är nekad, men sms eller e-post till den anställde kunde inte skickas.', 'sv', false),
+('mail.reply.denyTimeOff.ok.messageToUser.notok', 'Ledigheten är nekad, men meddelandet till den anställde kunde inte skickas.', 'sv', false),
+('mail.reply.denyTimeOff.techError', 'Tekniskt fel, ledigheten kunde inte nekas.', 'sv', false),
+-- the forms' refusals (GlobalFunctions.SetErrorMessage)
+('ctrlEditUsers.tbFirstname.valError', '''Förnamn'' saknar värde.', 'sv', false),
+('ctrlEditUsers.tbLastname.valError', '''Efternamn'' saknar värde.', 'sv', false),
+('ctrlEditUsers.tbUserName.valError', '''Användarnamn'' saknar värde.', 'sv', false),
+('ctrleditschema2.tbname.valerror', '''Schemanamn'' saknar värde.', 'sv', false),
+('ctrlEditschema2.ddlStation.valError', 'Välj en station eller skriv namnet på en ny.', 'sv', false),
+('ctrlEditschema2.cbUsersToAdd.valError', 'Schemat måste ha minst en schemaägare.', 'sv', false),
+('ctrlEditSchemarules.tbName.valError', '''Namn'' saknar värde.', 'sv', false),
+('ctrlEditSchemarules.tbCompensation.valError', '''Ersättning'' måste vara ett tal skilt från 0.', 'sv', false),
+('ctrlEditStation.tbName.valError', '''Stationsnamn'' saknar värde.', 'sv', false),
+('ctrlEditUnit.tbName.valError', '''Enhetsnamn'' saknar värde.', 'sv', false),
+('ctrlCustomers.tbCustomerName.valError', '''Kundnamn'' saknar värde.', 'sv', false),
+('ctrlProjects.tbProjectName.valError', '''Projektnamn'' saknar värde.', 'sv', false),
+('ctrlProject.hfProject.valError', 'Välj en kund för projektet.', 'sv', false),
+('ctrlProjects.tbRate.valError', '''Timpris'' måste vara numeriskt.', 'sv', false),
+('ctrlProjectActivity.hfProject.valError', 'Välj ett projekt för aktiviteten.', 'sv', false),
+('ctrlProjectActivity.tbActivityName.valError', '''Aktivitet'' saknar värde.', 'sv', false),
+('ctrlProjectActivity.tbRate.valError', '''Timpris'' måste vara numeriskt.', 'sv', false),
+-- the tooltips (Ajax/tooltip.aspx?t=<control> reads <control>.tooltip)
+('ctrlEditUsers.tbFirstname.tooltip', 'Den anställdes förnamn.', 'sv', false),
+('ctrlEditUsers.tbLastname.tooltip', 'Den anställdes efternamn.', 'sv', false),
+('ctrlEditUsers.tbEmail.tooltip', 'E-postadressen dit meddelanden och inloggningsuppgifter skickas.', 'sv', false),
+('ctrlEditUsers.tbCellPhone.tooltip', 'Mobilnumret dit sms skickas, t.ex. 0701234567.', 'sv', false),
+('ctrlEditUsers.tbUsername.tooltip', 'Namnet den anställde loggar in med. Det måste vara unikt.', 'sv', false),
+('ctrlEditUsers.tbPassword.tooltip', 'Lösenordet den anställde loggar in med.', 'sv', false),
+('ctrlEditUsers.ddlStaffGroup.tooltip', 'Personalgruppen som den anställde tillhör.', 'sv', false),
+('ctrlEditUsers.tbNewEmployeeGroup.tooltip', 'Skriv ett namn här för att skapa en ny personalgrupp.', 'sv', false),
+('ctrlEditUsers.tbHourSalery.tooltip', 'Timlön eller kostnad per timme, används i kostnadsberäkningarna.', 'sv', false),
+('ctrlEditUsers.chkBxActive.tooltip', 'En inaktiv anställd kan inte logga in och visas inte i schemat.', 'sv', false),
+('ctrlEditUsers.ddlLevel.tooltip', 'Behörighet: Användare, Stationsadministratör eller Administratör.', 'sv', false),
+('ctrlEditUsers.btnSendLogin.tooltip', 'Skickar inloggningsuppgifterna till den anställde.', 'sv', false),
+('ctrlEditUsers.tbComments.tooltip', 'Egna anteckningar om den anställde.', 'sv', false),
+('ctrlEditUsers.advancedSalaryBtn.tooltip', 'Fler löneinställningar för den anställde.', 'sv', false),
+('ctrleditusers.tbaltemployeetax.tooltip', 'Arbetsgivaravgift i procent när den skiljer sig från den vanliga. Lämna tomt annars.', 'sv', false),
+('ctrlEditUsers.tbExternalEmployeeNumber.tooltip', 'Anställningsnumret i löneprogrammet, används vid löneexport.', 'sv', false),
+('ctrlEditUsers.tbPersonalNumber.tooltip', 'Personnummer, ÅÅMMDD-XXXX. Krävs när stämpelklockan används.', 'sv', false),
+('ctrlEditUserGroups2.tbName.tooltip', 'Personalgruppens namn.', 'sv', false),
+('ctrlEditUserGroups2.tbAlias.tooltip', 'Kortnamn som visas i schemat.', 'sv', false),
+('ctrlEditStation.tbName.tooltip', 'Stationens namn, t.ex. en arbetsplats eller avdelning.', 'sv', false),
+('ctrlEditStation.tbAlias.tooltip', 'Kortnamn för stationen.', 'sv', false),
+('ctrlEditStation.economyGroups.tooltip', 'Ekonomigrupperna som stationen räknas till i ekonomirapporten.', 'sv', false),
+('ctrlEditSchema2.ddlStation.tooltip', 'Stationen som schemat hör till.', 'sv', false),
+('ctrlEditSchema2.tbNewStation.tooltip', 'Skriv ett namn här för att skapa en ny station.', 'sv', false),
+('ctrlEditSchema2.tbName.tooltip', 'Schemats namn.', 'sv', false),
+('ctrlEditSchema2.repGroups.tooltip', 'Personalgrupperna som kan schemaläggas i schemat.', 'sv', false),
+('ctrlEditSchema2.tbAlias.tooltip', 'Kortnamn för schemat.', 'sv', false),
+('ctrlEditSchema2.ddlUnit.tooltip', 'Enheten som schemat hör till.', 'sv', false),
+('ctrlEditSchema2.tbNewUnit.tooltip', 'Skriv ett namn här för att skapa en ny enhet.', 'sv', false),
+('ctrlEditSchema2.tbDay1Prc.tooltip', 'Målet för personalkostnaden i procent av omsättningen.', 'sv', false),
+('ctrlEventType.tbName.tooltip', 'Passmallens namn.', 'sv', false),
+('ctrlEventType.tbAlias.tooltip', 'Kortnamn som visas på passet i schemat.', 'sv', false),
+('ctrlEventType.tbColor.tooltip', 'Passets färg i schemat.', 'sv', false),
+('ctrlEventType.rbBgImage.tooltip', 'Passets mönster i schemat.', 'sv', false),
+('ctrlEventType.timePickerStart.tooltip', 'Passets starttid.', 'sv', false),
+('ctrlEventType.timePickerEnd.tooltip', 'Passets sluttid.', 'sv', false),
+('ctrlEventType.tbBrake.tooltip', 'Rast i minuter.', 'sv', false),
+('ctrleventtype.tpbrakestarttime.tooltip', 'När rasten börjar.', 'sv', false),
+('ctrlEventType.cbSaveAddTemplate.tooltip', 'Spara passet som passmall.', 'sv', false),
+('ctrlEventType.chkBxActive.tooltip', 'En inaktiv passmall visas inte när pass läggs.', 'sv', false),
+('ctrlEditSchemaRules.tbName.tooltip', 'Regelns namn.', 'sv', false),
+('ctrlEditSchemaRules.tbCalOrder.tooltip', 'Ordningen som reglerna räknas i, lägst först.', 'sv', false),
+('ctrlEditSchemaRules.tbAlias.tooltip', 'Kortnamn för regeln.', 'sv', false),
+('ctrlEditSchemaRules.cbDay1.tooltip', 'Dagarna som regeln gäller.', 'sv', false),
+('ctrlEditSchemaRules.tpTimeStart1.tooltip', 'När regeln börjar gälla under dagen.', 'sv', false),
+('ctrlEditSchemaRules.tpTimeEnd1.tooltip', 'När regeln slutar gälla under dagen.', 'sv', false),
+('ctrlEditSchemaRules.ddlCompensationType.tooltip', 'Ersättning i kronor per timme eller i procent av timlönen.', 'sv', false),
+('ctrlEditSchemaRules.tbCompensation.tooltip', 'Ersättningens storlek.', 'sv', false),
+('ctrlEditUnit.tbName.tooltip', 'Enhetens namn.', 'sv', false),
+('ctrlEditUnit.tbAlias.tooltip', 'Kortnamn för enheten.', 'sv', false),
+('ctrlEditUnit.Timespan.tooltip', 'Tiden på dygnet som enheten är bemannad.', 'sv', false),
+('ctrlEditUnit.ddlSortOrder.tooltip', 'Enhetens plats i listorna.', 'sv', false),
+('CtrlStartPageAdmin.Explain.tooltip', 'Här ser du dagens pass, nya meddelanden och förfrågningar.', 'sv', false),
+('ctrlSchemaRulesDisplay.Omsmal.tooltip', 'Omsättningsmål.', 'sv', false),
+('ctrlSchemaRulesDisplay.Pkost.tooltip', 'Personalkostnad.', 'sv', false),
+('ctrlSchemaType.UserTotal.tooltip', 'Den anställdes schemalagda tid under perioden.', 'sv', false),
+('ctrlSchemaType.UserTotal.NoAck.tooltip', 'Schemalagd tid som inte är attesterad.', 'sv', false),
+-- the taxi start page (CtrlTaxiStartPageAdmin): a text for everyone and one per user level (GlobalEnums.UserLevel,
+-- Constants.UserLevel); a webb-admin edits them on ~/TextEditor.aspx
+('ctrl_CtrlTaxiStartPageAdmin', 'Välkommen till taxischemat.', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_0', '', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_1', '', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_50', 'Här ser du förarnas pass och tider.', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_100', 'Här ser du dina pass. Förfrågningar om pass kommer som sms och meddelanden.', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_400', 'Här ser du och bokar passen på dina stationer.', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_500', 'Här lägger du upp fordon, förare och pass.', 'sv', true),
+('ctrl_CtrlTaxiStartPageAdmin_1000', '', 'sv', true);
 
 -- identity columns go on after the ids given here
 DO $$

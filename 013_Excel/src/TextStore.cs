@@ -39,6 +39,8 @@ public class TextStore
         this.textManager.SaveItems();
     }
 
+    // The admin (003 TextManager) writes the items as <TextItem>.
+    [System.Xml.Serialization.XmlType("TextItem")]
     public class textItem : XmlDataManagerItem
     {
         public string Text { get; set; }
