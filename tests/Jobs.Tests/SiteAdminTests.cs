@@ -117,5 +117,23 @@ namespace Jobs.Tests
             Assert.Equal(text, (string)item.Element("Text"));
             Assert.Equal("Startsida", (string)item.Element("Alias"));
         }
+
+        [Fact]
+        public void ATextEditedThroughTheTreeShowsOnTheStartPage()
+        {
+            string text = "Välkommen till oss " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string shown = OnCopyOf("TextStore_sv.config", () =>
+            {
+                var b = SignIn();
+                b.Post(("__EVENTTARGET", "ctrlAdminTree1"), ("__EVENTARGUMENT", "editText:start.welcome,sv"));
+                b.Post(("tbKey", "start.welcome"), ("tbAlias", "Startsida"), ("tbText", text), ("btnSave", "Update"));
+                var visitor = new Browser();
+                for (int i = 0; i < 20 && !visitor.Get("").Text.Contains(text); i++)
+                    Thread.Sleep(500);    // the text store's cache goes when the host sees the file change
+                return visitor.Text;
+            });
+
+            Assert.Contains(text, shown);
+        }
     }
 }
