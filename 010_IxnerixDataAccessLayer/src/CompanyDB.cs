@@ -600,7 +600,8 @@ namespace Ixnerix.DataAccessLayer
                     // The same key rule as CreateCompany: the caller's pkId or a new GUID.
                     var newId = item.pkId ?? Guid.NewGuid().ToString();
 
-                    tblCompanyStaffTimerInfo newItem = tblCompanyStaffTimerInfo.CreatetblCompanyStaffTimerInfo(newId, item.name, item.organizationNumber, item.workplaceName, item.workplaceAddress, item.workplaceZipCode, item.workplaceCity, item.allowQuickLogin, item.allowStaffTimerCreateEvents, item.allowStaffTimerBreaks, item.forceComments, item.allowCreateNewUser);
+                    tblCompanyStaffTimerInfo newItem = tblCompanyStaffTimerInfo.CreatetblCompanyStaffTimerInfo(newId, item.name, item.organizationNumber, item.workplaceName, item.workplaceAddress, item.workplaceZipCode, item.workplaceCity, item.allowQuickLogin, item.allowStaffTimerCreateEvents, item.forceComments, item.allowCreateNewUser, item.allowStaffTimerBreaks);
+                    newItem.staffTimerTimeOffset = item.staffTimerTimeOffset;
 
                     // Setting the reference key fills in the foreign key without attaching
                     // item.tblCompany. Requires item.tblCompany to be non-null.

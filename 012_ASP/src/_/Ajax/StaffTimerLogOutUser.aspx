@@ -1,14 +1,24 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="StaffTimerLogOutUser.aspx.cs" Inherits="Ajax_StaffTimerLogOutUser" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><title></title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
-
-
+<p>Instämplad: <%= DateIn %><br />Pass: <%= HttpUtility.HtmlEncode(GetEventData()) %></p>
+<p>Utstämplad klockan<br /><input type="text" id="tbTimeOut" value="<%= TimeOut %>" size="5" /></p>
+<p>Kommentar<br /><input type="text" id="tbComment" value="<%= HttpUtility.HtmlAttributeEncode(DefaultCommentOut) %>" size="50" /></p>
+<a href="#" class="btn btn-primary" onclick="return LogOutUser();">Stämpla ut</a>
+<a href="#" class="btn btn-default" onclick="parent.CloseDialog(); return false;">Avbryt</a>
 <script type="text/javascript">
-function LogOutUser(pkId, timeOut, comment, ok, fail) { PageMethods.LogOutUser(pkId, timeOut, comment, ok, fail); }
+    function LogOutUser() {
+        PageMethod('/Ajax/StaffTimerLogOutUser.aspx/LogOutUser', { pkId: '<%= HttpUtility.JavaScriptStringEncode(pkId) %>', timeOut: $('#tbTimeOut').val(), comment: $('#tbComment').val() }, function (ok) {
+            if (ok) parent.CloseDialog(true); else alert('Utstämplingen misslyckades.');
+        });
+        return false;
+    }
 </script>
 </form>
 </body>
