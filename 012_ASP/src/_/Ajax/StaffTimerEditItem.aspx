@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_StaffTimerEditItem.aspx.cs" Inherits="Ajax_StaffTimerEditItem" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title>
+<head runat="server"><meta charset="utf-8" /><title></title>
 <link rel="stylesheet" href="/static/css/css.aspx" />
 <script src="/static/js/js.aspx"></script>
 </head>

@@ -2,7 +2,7 @@
 <%@ Import Namespace="Ixnerix.DataAccessLayer" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title>
+<head runat="server"><meta charset="utf-8" /><title></title>
 <link rel="stylesheet" href="/static/css/css.aspx" />
 <script src="/static/js/js.aspx"></script>
 </head>

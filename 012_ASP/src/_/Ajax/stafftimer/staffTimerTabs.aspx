@@ -2,7 +2,7 @@
 <%@ Import Namespace="Ixnerix.DataAccessLayer" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server">
 <div id="staffTimerTabs">

@@ -12,9 +12,22 @@ function StaffTimerBreak(staffTimeId, userId) {
     return false;
 }
 
-// In the dialog: the date of the time field from the year-month and the chosen day.
+// In the dialog: the date of the time field from the year-month and the chosen day (or the chosen date).
 function updateDate() {
-    $('#datepicker_staff').val($('#datepicker_staff_date1').text() + '-' + $('#datepicker_staff_date2').val());
+    var day = $('#datepicker_staff_date2 option:selected'), month = $('#datepicker_staff_date1').text();
+    $('#datepicker_staff').val(month ? month + '-' + day.val() : day.text());
+}
+
+// In the dialog: the value of a select, or of the checked radio button of that name.
+function StaffTimerValue(name) {
+    var e = $('select#' + name);
+    return e.length ? e.val() : $('input[name=' + name + ']:checked').val();
+}
+
+// In the dialog: a chosen shift takes its schema; without a shift every schema can be chosen.
+function checkIfEmptyEvent(radio) {
+    var schemaId = $(radio).attr('data-schemaId');
+    $('input[name=selSchema]').prop('disabled', !!schemaId).each(function () { if (schemaId && this.value == schemaId) this.checked = true; });
 }
 
 // In the dialog: stamps in (login) or out with the dialog's fields; closes it, or signs out when logout.
@@ -23,8 +36,8 @@ function StaffTimerStamp(login, logout) {
     if (f.data('commentrequired') == 'True' && comment == '') { alert('Du måste skriva en kommentar.'); return false; }
     updateDate();
     var args = {
-        userid: f.data('userid'), timeDesired: $('#tbTimeDesired').val() || '--:--', coment: comment, reason: parseInt($('#selReason').val() || '0', 10),
-        logout: logout, eventId: $('#selEvent').val() || (login ? '-1' : ''), schemaId: $('#selSchema').val() || '', dateLogout: $('#datepicker_staff').val() || ''
+        userid: f.data('userid'), timeDesired: $('#tbTimeDesired').val() || '--:--', coment: comment, reason: parseInt(StaffTimerValue('selReason') || '0', 10),
+        logout: logout, eventId: StaffTimerValue('selEvent') || (login ? '-1' : ''), schemaId: StaffTimerValue('selSchema') || '', dateLogout: $('#datepicker_staff').val() || ''
     };
     if (login) { args.forgotToLogInDesired = $('#tbForgotIn').val() || ''; args.forgotToLogOutDesired = $('#tbForgotOut').val() || ''; }
     PageMethod('/Ajax/StaffTimerLoginExtended.aspx/' + (login ? 'LoginStaffTimerEventExtended' : 'LogoutStaffTimerEventExtended'), args, function (d) {
