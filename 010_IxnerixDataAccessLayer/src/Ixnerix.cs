@@ -1146,10 +1146,10 @@ namespace Ixnerix.DataAccessLayer
                 return tblProjectReference.EntityKey.EntityKeyValues[0].Value.ToString();
             }
 
-            // The setter is empty, so assigning a project id here has no effect; link an activity
-            // to a project through tblProject or tblProjectReference instead.
+            // Links the activity to the project by key, the link the getter reads.
             set 
             {
+                tblProjectReference.EntityKey = new EntityKey("IxnerixEntities.tblProject", "pkId", value);
             }
         }
     }

@@ -40,7 +40,7 @@ protected void Page_Load(object sender, EventArgs e)
 
     // The staff id in the session wins over the logged-in user. This allows viewing another
     // person's week, and the first load stores the current user there.
-    if (CurrentState.CurrentStaffId == null)
+    if (string.IsNullOrEmpty(CurrentState.CurrentStaffId))
         CurrentState.CurrentStaffId = currentuserId;
     else
         currentuserId = CurrentState.CurrentStaffId;

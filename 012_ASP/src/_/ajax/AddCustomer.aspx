@@ -1,7 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ajax_AddCustomer.aspx.cs" Inherits="ajax_AddCustomer" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Ny kund</title></head>
+<head runat="server"><meta charset="utf-8" /><title>Ny kund</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
 <p>Kundnamn<br /><input type="text" id="tbCustomerName" /></p>
@@ -11,12 +14,11 @@
 <p>Telefon<br /><input type="text" id="tbTelephone" /> E-post<br /><input type="text" id="tbEmail" /></p>
 <input type="button" value="Spara" onclick="AddCustomer();" />
 <script type="text/javascript">
+    // Saves the customer (~/ajax/UpdateDB.aspx/AddCustomer) and closes the dialog.
     function AddCustomer() {
         var v = function (id) { return document.getElementById(id).value; };
-        var xhr = new XMLHttpRequest();
-        xhr.open('POST', 'UpdateDB.aspx/AddCustomer');
-        xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-        xhr.send(JSON.stringify({ customerName: v('tbCustomerName'), adress: v('tbAdress'), zipCode: v('tbZipCode'), city: v('tbCity'), telephone: v('tbTelephone'), email: v('tbEmail'), customerNr: v('tbCustomerNr') }));
+        PageMethod('/ajax/UpdateDB.aspx/AddCustomer', { customerName: v('tbCustomerName'), adress: v('tbAdress'), zipCode: v('tbZipCode'), city: v('tbCity'), telephone: v('tbTelephone'), email: v('tbEmail'), customerNr: v('tbCustomerNr') },
+            function () { parent.CloseDialog(true); });
     }
 </script>
 </form>
