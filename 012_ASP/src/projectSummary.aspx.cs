@@ -223,7 +223,7 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
         if (total.HasValue)
             theTotalTime = total.Value;
 
-        return GlobalFunctions.MinutesToHoursTwoDecimals(theTotalTime);
+        return GlobalFunctions.MinutesToHoursNoRound(theTotalTime);
     }
 
 
