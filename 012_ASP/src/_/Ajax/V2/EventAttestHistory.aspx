@@ -6,7 +6,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Repeater ID="repAttestedHistory" runat="server">
-    <HeaderTemplate><table class="list"><tr><th>Ändrad</th><th>Start</th><th>Slut</th><th>Attesterad av</th></tr></HeaderTemplate><ItemTemplate><tr><td><%# GetModifiedDate((tblAttestedTimesHist)Container.DataItem) %></td><td><%# GetAttestedStart((tblAttestedTimesHist)Container.DataItem) %></td><td><%# GetAttestedEnd((tblAttestedTimesHist)Container.DataItem) %></td><td><%# HttpUtility.HtmlEncode(GetAttester((tblAttestedTimesHist)Container.DataItem)) %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Ändrad</th><th>Start</th><th>Slut</th><th>Attesterad av</th></tr></HeaderTemplate><ItemTemplate><tr><td><%# GetModifiedDate((tblAttestedTimesHist)Container.DataItem) %></td><td><%# GetAttestedStart((tblAttestedTimesHist)Container.DataItem) %></td><td><%# GetAttestedEnd((tblAttestedTimesHist)Container.DataItem) %></td><td><%# GetAttester((tblAttestedTimesHist)Container.DataItem) %></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
 </form>
 </body>
