@@ -20,6 +20,24 @@ function CloseDialog(changed) {
     }
 }
 
+// Messages, support and the IFrame dialog (helper msgs).
+// The send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi schedule's context menu
+// passes its shift's schema and id too, which the dialog does not need.
+function OpenSendMsgDialog(schemaId, userId, eventId) {
+    openSendMsg(userId);
+}
+
+function openSendMsg(userId) {
+    OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&usersToSendMailTo=' + encodeURIComponent(userId), 'Skicka meddelande', 640, 600);
+}
+
+// The close link of a dialog page's frame (ctrl/templates/CtrlDialogFrame, whose code-behind writes Dialog.close(this)).
+var Dialog = {
+    close: function (link) {
+        parent.CloseDialog();
+    }
+};
+
 // ===== Invoice basis and taxi (helper "taxi") =====
 
 // Fakturaunderlag (ctrl/reports/ctrlInvoiceInfo): the customer and its basis for the period of the screen's date inputs,
@@ -46,6 +64,11 @@ function TaxiContextMenu(selector) {
     });
     // the menu's own inputs do not close it
     $(document).on('click', '#divContextMenu input, #divContextMenu select', function (e) { e.stopPropagation(); });
+    // "Skicka meddelande" goes to the shift's driver (the menu's link, written without a shift, has no arguments)
+    $(document).on('click', '#divContextMenu li[id$=liSendMsg] a', function (e) {
+        e.preventDefault();
+        OpenSendMsgDialog(CurrentEvent.schemaId, CurrentEvent.userId, CurrentEvent.id);
+    });
 }
 
 // A context-menu action on the taxi shift (updateDB.aspx's page methods): its answer "ok" brings the screen up to date,
