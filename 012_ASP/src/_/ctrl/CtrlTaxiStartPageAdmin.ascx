@@ -1,5 +1,8 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CtrlTaxiStartPageAdmin.ascx.cs" Inherits="ctrl_CtrlTaxiStartPageAdmin" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_news_ctrlNewsFromIxnerix" Src="~/ctrl/news/ctrlNewsFromIxnerix.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTaxiSchemaPicker" Src="~/ctrl/inner/ctrlTaxiSchemaPicker.ascx" %>
+<%-- the taxi schema that Taxischema and Förare show is chosen here first --%>
+<uc:ctrl_inner_ctrlTaxiSchemaPicker ID="ctrlTaxiSchemaPicker1" runat="server" SchemaType="2" />
 <div class="taxiStart"><%= Text %></div>
 <asp:Panel ID="pnlEditText" runat="server"><a href="javascript:OpenDialog('/TextEditor.aspx?key=<%= TextId %>', 'Redigera text', 700, 500);">Redigera texten</a></asp:Panel>
 <asp:Panel ID="pnlAdmin" runat="server">

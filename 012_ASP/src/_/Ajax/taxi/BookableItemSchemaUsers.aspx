@@ -2,7 +2,10 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_taxi_ctrlSchemaTaxiUsers" Src="~/ctrl/taxi/ctrlSchemaTaxiUsers.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>Förare</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
 <uc:ctrl_taxi_ctrlSchemaTaxiUsers ID="ctrlTaxiUsersSchema1" runat="server" />
