@@ -1126,7 +1126,7 @@ namespace Ixnerix.BusinessLogic
                     msg.smsText = emailText;
                     msg.mType = MessageTypesId.USER_LOGIN_SEND;
                     msg.companyId = companyId;
-                    msg.emailAddress = user.Email;
+                    msg.emailAddress = TwoWay.TryToDecryptString(user.Email);
                     msg.emailText = emailText;
 
                     return CheckResponseIfAnythingWentThrough(SendMessage(msg, true, true));

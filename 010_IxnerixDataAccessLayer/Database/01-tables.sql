@@ -1506,7 +1506,7 @@ ALTER TABLE dbo."tblUserSchemaViewMapping" ADD CONSTRAINT "FK_tblUserSchemaViewM
 ALTER TABLE dbo."tblUserSchemaViewMapping" ADD CONSTRAINT "FK_tblUserSchemaViewMapping_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersExtendedHistory" ADD CONSTRAINT "FK_tblUsersExtendedHistory_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersExtendedHistory" ADD CONSTRAINT "FK_tblUsersExtendedHistory_tblUsersExtended" FOREIGN KEY ("fkUsersExtendedId") REFERENCES dbo."tblUsersExtended" ("pkId") DEFERRABLE INITIALLY DEFERRED;
-ALTER TABLE dbo."tblUsersExtended" ADD CONSTRAINT "FK_tblUsersExtended_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE dbo."tblUsersExtended" ADD CONSTRAINT "FK_tblUsersExtended_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersRefreshToken" ADD CONSTRAINT "FK_tblUsersRefreshToken_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersTimebankHistory" ADD CONSTRAINT "FK_tblUsersTimebankHistory_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersTimebankHistory" ADD CONSTRAINT "FK_tblUsersTimebankHistory_tblUsersCreatedBy" FOREIGN KEY ("fkUsersCreatedById") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;

@@ -923,13 +923,13 @@ BEGIN
     GET DIAGNOSTICS n = ROW_COUNT; RETURN n;
 END $$;
 
--- The user's future events whose type needs a competence the user (with the listed competences) lacks.
+-- The user's future events whose type needs one of the listed competences (those being taken from the user).
 CREATE FUNCTION dbo."pListFutureEventsWhereUserLacksCompetence"("userId" varchar DEFAULT NULL, "stringWithUserCompetences" varchar DEFAULT NULL)
 RETURNS SETOF dbo."tblEvent" LANGUAGE sql AS $$
     SELECT e.* FROM dbo."tblEvent" e
     WHERE e."fkUserId" = $1 AND e."dateStart" >= localtimestamp
       AND EXISTS (SELECT 1 FROM dbo."tblEventTypeCompetence" tc WHERE tc."fkEventTypeId" = e."fkEventTypeId" AND tc."requiresCompetence"
-                  AND tc."fkCompetenceId"::varchar NOT IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($2)))
+                  AND tc."fkCompetenceId"::varchar IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($2)))
     ORDER BY e."dateStart"
 $$;
 

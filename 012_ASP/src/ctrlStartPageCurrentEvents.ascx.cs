@@ -10,7 +10,7 @@ using Ixnerix.BusinessLogic;
 
 public partial class ctrl_schema_ctrlStartPageCurrentEvents : System.Web.UI.UserControl
 {
-    SchemaManager sm = SchemaManager.Instance;
+    protected SchemaManager sm = SchemaManager.Instance;
 
     public string SchemaId = "";
 

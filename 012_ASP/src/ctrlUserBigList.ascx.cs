@@ -158,7 +158,8 @@ public class ctrl_user_ctrlUserBigList : System.Web.UI.UserControl
     private List<tblUsers> _UserList;
     public List<tblUsers> UserList
     {
-        get { return _UserList; }
+        // ctrlEditUsers hands its list on; hosted alone (Personalregister) the company's active staff are listed.
+        get { return _UserList ?? (_UserList = new UserManger().GetUserListFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(u => u.tblEmployeeGroup.isInternal == false && u.IsActive).ToList()); }
         set { _UserList = value; }
     }
     #endregion

@@ -1,11 +1,14 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_lostPass.aspx.cs" Inherits="Ajax_lostPass" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_support_ctrlLostPassDialog" Src="~/ctrl/support/ctrlLostPassDialog.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Glömt lösenord</title></head>
+<head runat="server"><title>Glömt lösenord</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+<script src="/static/js/js.aspx"></script>
+</head>
 <body>
 <form id="form1" runat="server">
-<p>Ange användarnamn eller mobilnummer så skickas dina inloggningsuppgifter till dig.</p>
-<input type="text" name="tbUsernameOrTele" />
+<uc:ctrl_support_ctrlLostPassDialog ID="ctrlLostPassDialog1" runat="server" />
 </form>
 </body>
 </html>

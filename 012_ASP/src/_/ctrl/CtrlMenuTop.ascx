@@ -12,4 +12,4 @@
     </asp:Repeater>
     </select>
 </div>
-<asp:PlaceHolder ID="phUserMenu" runat="server" Visible="false"><span class="company"><%= CompanyName %></span> <a href="default.aspx?signout=1">Logga ut</a></asp:PlaceHolder>
+<asp:PlaceHolder ID="phUserMenu" runat="server" Visible="false"><a href="default.aspx?signout=1">Logga ut</a></asp:PlaceHolder>

@@ -14,9 +14,9 @@
 <uc:ctrl_StaffTimer_CtrlStaffTimerLoginWarning ID="CtrlStaffTimerLoginWarning1" runat="server" />
 <uc:ctrl_StaffTimer_CtrlStaffTimerSignInOutCurrentUser ID="CtrlStaffTimerSignInOutCurrentUser2" runat="server" />
 <uc:ctrl_schema_ctrlStartPageCurrentEvents ID="ctrlStartPageCurrentEvents1" runat="server" />
-<div id="linkTimereport" runat="server"></div>
+<div id="linkTimereport" runat="server"><a href="tidrapport.aspx">Tidrapport</a></div>
 <uc:ctrl_Messages_CtrlStartPageCurrentMail ID="CtrlStartPageCurrentMail1" runat="server" />
-<div id="divEconomyLinkContainer" runat="server"></div>
+<div id="divEconomyLinkContainer" runat="server"><a href="ekonomi.aspx">Ekonomi</a></div>
 <asp:PlaceHolder ID="pnlEconomy" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="pnlAdmin" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="pnlBoss" runat="server"></asp:PlaceHolder>
@@ -24,6 +24,10 @@
 <asp:Panel ID="pnlManualForeword" runat="server"></asp:Panel>
 <asp:PlaceHolder ID="phUserDetails" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phAutoStartGuide" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phWizardCompanyInfo" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phWizardCompanyInfo" runat="server" Visible="false"><p>Er testperiod gäller i <%= ActiveDays %> dagar till.</p></asp:PlaceHolder>
 <uc:ctrl_news_ctrlNewsFromIxnerix ID="ctrlNewsFromIxnerix1" runat="server" />
 <asp:Panel ID="pnlNewsFromResursbokning" runat="server"></asp:Panel>
+<script type="text/javascript">
+    // nya villkor som företagets administratör ännu inte har accepterat
+    if (<%= DisplayTermsAndCondition() %>) $(function () { OpenDialog('/Ajax/V2/TermsAndConditionDialog.aspx', 'Villkor', 480, 260); });
+</script>

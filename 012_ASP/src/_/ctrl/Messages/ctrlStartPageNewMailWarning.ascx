@@ -1,2 +1,2 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlStartPageNewMailWarning.ascx.cs" Inherits="ctrl_Messages_ctrlStartPageNewMailWarning" %>
-<asp:PlaceHolder ID="phMsgExist" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phMsgExist" runat="server" Visible="false"><div class="newMailWarning">Du har <%= NewMessageCount + " " + NewWord + " " %><a href="meddelanden.aspx"><%= NewMessageCount == 1 ? "meddelande" : "meddelanden" %></a>.</div></asp:PlaceHolder>

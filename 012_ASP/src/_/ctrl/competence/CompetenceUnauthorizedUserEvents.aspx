@@ -1,17 +1,17 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ctrl_competence_CompetenceUnauthorizedUserEvents.cs" Inherits="ctrl_competence_CompetenceUnauthorizedUserEvents" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><title>Pass som kräver kompetensen</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+</head>
 <body>
 <form id="form1" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
+<p><%: UserName %> har <%= TotalAffectedEvents %> framtida pass som kräver kompetensen. Hantera passen innan kompetensen tas bort.</p>
 <asp:Repeater ID="repCompEvents" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Datum</th><th>Pass</th><th>Personal</th></tr></HeaderTemplate>
+    <ItemTemplate><tr><td><%# Eval("Date") %></td><td><%# HttpUtility.HtmlEncode(Eval("Desc")) %></td><td><%# HttpUtility.HtmlEncode(Eval("User")) %></td></tr></ItemTemplate>
+    <FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
-
-<script type="text/javascript">
-function CheckFutureEventsForUser(userId, competenceId, ok, fail) { PageMethods.CheckFutureEventsForUser(userId, competenceId, ok, fail); }
-</script>
 </form>
 </body>
 </html>

@@ -1,17 +1,17 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ctrl_competence_CompetenceUnauthorizedUsersByEventType.cs" Inherits="ctrl_competence_CompetenceUnauthorizedUsersByEventType" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><title>Personal som saknar kompetensen</title>
+<link rel="stylesheet" href="/static/css/css.aspx" />
+</head>
 <body>
 <form id="form1" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
+<p>Följande personal har framtida pass av passmallen men saknar kompetensen:</p>
 <asp:Repeater ID="repCompEvents" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Personal</th><th>Antal pass</th></tr></HeaderTemplate>
+    <ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("UserName")) %></td><td><%# Eval("Count") %></td></tr></ItemTemplate>
+    <FooterTemplate></table></FooterTemplate>
 </asp:Repeater>
-
-<script type="text/javascript">
-function CheckUsersForEventType(eventTypeId, competenceId, ok, fail) { PageMethods.CheckUsersForEventType(eventTypeId, competenceId, ok, fail); }
-</script>
 </form>
 </body>
 </html>

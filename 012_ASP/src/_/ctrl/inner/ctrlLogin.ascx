@@ -6,7 +6,7 @@
         <p>Användarnamn<br /><asp:TextBox ID="tbUsername" runat="server" /></p>
         <p>Lösenord<br /><asp:TextBox ID="tbPassword" runat="server" TextMode="Password" /></p>
         <asp:Button ID="btnLogin" runat="server" Text="Logga in" OnClick="btnLogin_Click" />
-        <asp:LinkButton ID="linkPasswordReset" runat="server" OnClick="linkPasswordReset_Click">Glömt lösenordet?</asp:LinkButton>
+        <asp:LinkButton ID="linkPasswordReset" runat="server" OnClick="linkPasswordReset_Click" OnClientClick="OpenDialog('/Ajax/lostPass.aspx', 'Glömt lösenord', 420, 260); return false;">Glömt lösenordet?</asp:LinkButton>
         <p>Personnummer<br /><asp:TextBox ID="tbUserSSN1" runat="server" MaxLength="6" /> - <asp:TextBox ID="tbUserSSN2" runat="server" MaxLength="4" /></p>
         <asp:Button ID="btnStaffTimeLogin" runat="server" Text="Stämpla in/ut" OnClick="btnStaffTimeLogin_Click" Visible="false" />
         <asp:Button ID="btnStaffTimeBreak" runat="server" Text="Rast in/ut" OnClick="breakInOut_Click" Visible="false" />
