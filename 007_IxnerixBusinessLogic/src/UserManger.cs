@@ -183,7 +183,7 @@ namespace Ixnerix.BusinessLogic
 
             if (Util.RetriveCurrentWebUser() != null)
             {
-                tblUsersExtended ext = RetriveUser(user.pkId).tblUsersExtended.FirstOrDefault();
+                tblUsersExtended ext = UserManager.Instance.RetriveUser(user.pkId).tblUsersExtended.FirstOrDefault();
                 if (!string.IsNullOrWhiteSpace(user.Password))
                 {
                     user.Password = PasswordHash.CreateHash(user.Password);

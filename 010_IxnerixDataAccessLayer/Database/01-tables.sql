@@ -1498,14 +1498,14 @@ ALTER TABLE dbo."tblTimeReportUserConfig" ADD CONSTRAINT "FK_tblTimeReportUserCo
 ALTER TABLE dbo."tblUnionDealOBType" ADD CONSTRAINT "FK_tblUnionDealOBType_tblUnionDeal" FOREIGN KEY ("fkUnionDealId") REFERENCES dbo."tblUnionDeal" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUnit" ADD CONSTRAINT "FK_tblUnit_tblCompany" FOREIGN KEY ("fkCompanyId") REFERENCES dbo."tblCompany" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUserCompetence" ADD CONSTRAINT "FK_tblUserCompetence_tblCompetence" FOREIGN KEY ("fkCompetenceId") REFERENCES dbo."tblCompetence" ("pkId") DEFERRABLE INITIALLY DEFERRED;
-ALTER TABLE dbo."tblUserCompetence" ADD CONSTRAINT "FK_tblUserCompetence_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE dbo."tblUserCompetence" ADD CONSTRAINT "FK_tblUserCompetence_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUserJobWarnings" ADD CONSTRAINT "FK_tblUserJobWarnings_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUserSchemaRepeaterMapping" ADD CONSTRAINT "FK_tblUserSchemaRepeaterMapping_tblSchemaRepeater" FOREIGN KEY ("fkSchemaRepeaterId") REFERENCES dbo."tblSchemaRepeater" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUserSchemaRepeaterMapping" ADD CONSTRAINT "FK_tblUserSchemaRepeaterMapping_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUserSchemaViewMapping" ADD CONSTRAINT "FK_tblUserSchemaViewMapping_tblSchema" FOREIGN KEY ("fkSchemaId") REFERENCES dbo."tblSchema" ("pkId") DEFERRABLE INITIALLY DEFERRED;
-ALTER TABLE dbo."tblUserSchemaViewMapping" ADD CONSTRAINT "FK_tblUserSchemaViewMapping_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE dbo."tblUserSchemaViewMapping" ADD CONSTRAINT "FK_tblUserSchemaViewMapping_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersExtendedHistory" ADD CONSTRAINT "FK_tblUsersExtendedHistory_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
-ALTER TABLE dbo."tblUsersExtendedHistory" ADD CONSTRAINT "FK_tblUsersExtendedHistory_tblUsersExtended" FOREIGN KEY ("fkUsersExtendedId") REFERENCES dbo."tblUsersExtended" ("pkId") DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE dbo."tblUsersExtendedHistory" ADD CONSTRAINT "FK_tblUsersExtendedHistory_tblUsersExtended" FOREIGN KEY ("fkUsersExtendedId") REFERENCES dbo."tblUsersExtended" ("pkId") ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersExtended" ADD CONSTRAINT "FK_tblUsersExtended_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersRefreshToken" ADD CONSTRAINT "FK_tblUsersRefreshToken_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE dbo."tblUsersTimebankHistory" ADD CONSTRAINT "FK_tblUsersTimebankHistory_tblUsers" FOREIGN KEY ("fkUserId") REFERENCES dbo."tblUsers" ("pkId") DEFERRABLE INITIALLY DEFERRED;

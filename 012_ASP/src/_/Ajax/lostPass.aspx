@@ -3,6 +3,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Glömt lösenord</title>
+<meta charset="utf-8" />
 <link rel="stylesheet" href="/static/css/css.aspx" />
 <script src="/static/js/js.aspx"></script>
 </head>

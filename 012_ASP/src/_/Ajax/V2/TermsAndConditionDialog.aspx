@@ -4,6 +4,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Villkor</title>
+<meta charset="utf-8" />
 <link rel="stylesheet" href="/static/css/css.aspx" />
 <script src="/static/js/js.aspx"></script>
 </head>

@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Pass som kräver kompetensen</title>
+<meta charset="utf-8" />
 <link rel="stylesheet" href="/static/css/css.aspx" />
 </head>
 <body>

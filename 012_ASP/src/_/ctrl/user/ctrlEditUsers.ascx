@@ -27,7 +27,7 @@
         <div id="divNewEmployeeGroup" style="display:<%= DivNewEmployeeDisplayValue %>">Ny personalgrupp <asp:TextBox ID="tbNewEmployeeGroup" runat="server" /></div></td></tr>
     <tr><th>Kollektivavtal</th><td><asp:DropDownList ID="ddlUserUnionDeal" runat="server"></asp:DropDownList></td></tr>
     <tr><th>Arbetstid per dag (minuter)</th><td><asp:TextBox ID="tbWorkMinutesPerDay" runat="server" /></td></tr>
-    <tr><th>Status</th><td><asp:RadioButton ID="rbUserActive" runat="server" GroupName="grpUserActive" Text="Aktiv" /> <asp:RadioButton ID="rbUserInactive" runat="server" GroupName="grpUserActive" Text="Inaktiv" /></td></tr>
+    <tr><th>Status</th><td><asp:RadioButton ID="rbUserActive" runat="server" GroupName="grpUserActive" Text="Aktiv" Checked="true" /> <asp:RadioButton ID="rbUserInactive" runat="server" GroupName="grpUserActive" Text="Inaktiv" /></td></tr>
     <tr><th>Övrigt</th><td><asp:TextBox ID="tbComments" runat="server" TextMode="MultiLine" Rows="3" /></td></tr>
 </table>
 
