@@ -3,8 +3,11 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSelectList" Src="~/ctrl/user/ctrlUserSelectList.ascx" %>
 <uc:ctrl_templates_CtrlTemplateCrudList2 ID="CtrlTemplateCrudList1" runat="server">
 <MainTemplate>
+<table class="form">
+    <tr><th>Namn</th><td><asp:TextBox ID="tbName" runat="server" /></td></tr>
+    <tr><th>Beskrivning</th><td><asp:TextBox ID="tbAlias" runat="server" /></td></tr>
+</table>
+<h3>Personal med kompetensen</h3>
 <uc:ctrl_user_ctrlUserSelectList ID="ctrlUserSelectList" runat="server" />
-<asp:TextBox ID="tbAlias" runat="server" />
-<asp:TextBox ID="tbName" runat="server" />
 </MainTemplate>
 </uc:ctrl_templates_CtrlTemplateCrudList2>
