@@ -27,7 +27,7 @@
         <div id="divNewEmployeeGroup" style="display:<%= DivNewEmployeeDisplayValue %>">Ny personalgrupp <asp:TextBox ID="tbNewEmployeeGroup" runat="server" /></div></td></tr>
     <tr><th>Kollektivavtal</th><td><asp:DropDownList ID="ddlUserUnionDeal" runat="server"></asp:DropDownList></td></tr>
     <tr><th>Arbetstid per dag (minuter)</th><td><asp:TextBox ID="tbWorkMinutesPerDay" runat="server" /></td></tr>
-    <tr><th>Status</th><td><asp:RadioButton ID="rbUserActive" runat="server" GroupName="grpUserActive" Text="Aktiv" Checked="true" /> <asp:RadioButton ID="rbUserInactive" runat="server" GroupName="grpUserActive" Text="Inaktiv" /></td></tr>
+    <tr><th>Status</th><td><asp:RadioButton ID="rbUserActive" runat="server" Text="Aktiv" Checked="true" /> <asp:RadioButton ID="rbUserInactive" runat="server" Text="Inaktiv" /></td></tr>
     <tr><th>Övrigt</th><td><asp:TextBox ID="tbComments" runat="server" TextMode="MultiLine" Rows="3" /></td></tr>
 </table>
 
@@ -76,6 +76,10 @@
             if (salary == '') return;
             var hour = type == 'Månad' ? (parseFloat(salary) / <%= GetMonthlyHours() %>).toFixed(2) : salary;
             $('#<%= tbSalaryData.ClientID %>').val(JSON.stringify([{ pkId: '', DateStart: $.trim($('#tbNewSalaryDate').val()), DateEnd: 'Tillsvidare', IsMonthly: type, Salary: salary, HourSalary: hour }]));
+        });
+        // Aktiv and Inaktiv post under names of their own: one ticked clears the other
+        $('#<%= rbUserActive.ClientID %>, #<%= rbUserInactive.ClientID %>').click(function () {
+            $('#<%= rbUserActive.ClientID %>, #<%= rbUserInactive.ClientID %>').not(this).prop('checked', false);
         });
         // picking a user in the search list selects it as the list beside does
         $('#<%= CtrlUserComboBox1.ClientID %>_select').prepend('<option value="" selected="selected"></option>').change(function () {
