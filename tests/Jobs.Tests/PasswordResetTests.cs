@@ -10,7 +10,8 @@ using Xunit;
 namespace Jobs.Tests
 {
     /// <summary>
-    /// Lost password from the start page (~/Default.aspx?LostPass=1, page method ChangePswrdLink, 007 UserManger.ChangePswrdLink):
+    /// Lost password from the start page ("Glömt lösenordet?" opens the dialog ~/Ajax/lostPass.aspx, whose script calls the page
+    /// method Default.aspx/ChangePswrdLink, 007 UserManger.ChangePswrdLink):
     /// an e-mail (SMTP stand-in) with a link shortened by the shortener stand-in that leads to resetPasswordUrl with a
     /// JwtManager token for the user; the start page opened by that link sets the new password (page method ChangePswrd).
     /// </summary>
@@ -21,10 +22,10 @@ namespace Jobs.Tests
         [Fact]
         public void LostPasswordLinkLetsTheUserSetANewPassword()
         {
-            var (admin, _, _) = ScheduleTests.Admin();
-            var (userName, userId) = UsersTests.NewEmployee(admin, "Bertil", "0706" + new Random().Next(100000, 999999));
-            var b = new Browser().Get("Default.aspx?LostPass=1");
-            Assert.Contains("Skicka inloggningsuppgifter", b.Text);
+            var (userName, userId) = UsersTests.NewEmployee(Company.LogIn(), "Bertil", "0706" + new Random().Next(100000, 999999));
+            Assert.Contains("OpenDialog('/Ajax/lostPass.aspx'", System.Web.HttpUtility.HtmlDecode(new Browser().Get("").Html));     // "Glömt lösenordet?"
+            var b = new Browser().Get("Ajax/lostPass.aspx");
+            Assert.Contains("PageMethod('/Default.aspx/ChangePswrdLink'", b.Html);
 
             var answer = (Dictionary<string, object>)b.PageMethod("Default.aspx/ChangePswrdLink", new { username = userName });
 
@@ -34,7 +35,7 @@ namespace Jobs.Tests
                 .Single(m => m.Contains("X-Envelope-To: " + userName + "@example.se"));
             string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n", RegexOptions.None)[1].Trim()));
             Assert.Contains("Användarnamn: " + userName, body);
-            string shortLink = Regex.Match(body, "http://127\\.0\\.0\\.1:9083/\\S+").Value;
+            string shortLink = Regex.Match(body, "http://127\\.0\\.0\\.1:\\d+/\\S+").Value;
             Assert.NotEqual("", shortLink);
 
             var request = (HttpWebRequest)WebRequest.Create(shortLink);
