@@ -111,12 +111,12 @@ namespace Ixnerix.Database.Tests
             var id = competence.pkId.ToString();
             Assert.True(CompetenceDB.AddCompetencesToEventType(s.EventTypeId, id, s.Anna));
             Assert.Equal(new[] { competence.pkId }, CompetenceDB.ListEventTypeCompetences(s.EventTypeId).Select(c => c.fkCompetenceId));
-            Assert.Equal(new[] { ev }, CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, "").Select(e => e.pkId));
+            Assert.Equal(new[] { ev }, CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, id).Select(e => e.pkId));   // the competences taken away
 
             Assert.True(CompetenceDB.AddCompetencesToUsers(s.Bo, id, s.Anna));
             var held = string.Join(",", CompetenceDB.ListUserCompetence(s.Bo).Select(c => c.fkCompetenceId));
             Assert.Equal(id, held);
-            Assert.Empty(CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, held));
+            Assert.Empty(CompetenceDB.ListFutureEventsWhereUserLacksCompetence(s.Bo, ""));
             Assert.Equal(1, CompetenceDB.ListUsersWithFutureEventTypeCounter(s.EventTypeId).Single(u => u.userId == s.Bo).totalEvents);
 
             Assert.True(CompetenceDB.UpdateUserCompetence(s.Anna, competence.pkId, s.CompanyId, s.Anna));
