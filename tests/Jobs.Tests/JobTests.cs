@@ -92,7 +92,7 @@ namespace Jobs.Tests
             var u = LogIn(userName, "Bertil.77");
             Assert.EndsWith("/adminStart.aspx", u.Url.AbsolutePath);
             Assert.Contains("Schema", u.Text);
-            Assert.DoesNotContain("Inställningar", u.Text);                   // an administrator's menu
+            Assert.DoesNotContain("href=\"meny70.aspx\"", u.Html);           // an administrator's menu (Inställningar)
         }
 
         [Fact]

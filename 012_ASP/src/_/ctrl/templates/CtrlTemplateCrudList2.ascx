@@ -8,13 +8,14 @@
     <HeaderTemplate><ul class="crudList"></HeaderTemplate><ItemTemplate><li class="<%# (string)Eval("Key") == hfId.Value ? "selected" : "" %>"><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "crudItemClick:" + Eval("Key")) %>"><%# Eval("Value") %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repCrudSelectItems" runat="server">
-    <HeaderTemplate><select class="crudSelect" onchange="__doPostBack('<%# UniqueID %>', 'crudItemClick:' + this.value);"><option value=""></option></HeaderTemplate><ItemTemplate><option value="<%# Eval("Key") %>" <%# (string)Eval("Key") == hfId.Value ? "selected=\"selected\"" : "" %>><%# HttpUtility.HtmlEncode(System.Text.RegularExpressions.Regex.Replace((string)Eval("Value"), "<[^>]*>", "")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
+    <HeaderTemplate><select class="crudSelect" onchange="__doPostBack('<%# UniqueID %>', 'crudItemClick:' + this.value);"><option value=""></option></HeaderTemplate><ItemTemplate><option value="<%# Eval("Key") %>" <%# (string)Eval("Key") == hfId.Value ? "selected=\"selected\"" : "" %>><%# HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace((string)Eval("Value"), "<[^>]*>", ""))) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
 </asp:Repeater>
-<asp:Button ID="btnAdd" runat="server" Text="btnAdd" OnClick="btnAdd_Click" />
-<asp:Button ID="btnAdd2" runat="server" Text="btnAdd2" />
-<asp:Button ID="btnDeleteDialog" runat="server" Text="btnDeleteDialog" />
-<asp:Button ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<asp:Button ID="btnAdd" runat="server" Text="Lägg till ny" OnClick="btnAdd_Click" />
+<asp:Button ID="btnAdd2" runat="server" Text="Lägg till ny" style="display:none" />
+<asp:Button ID="btnDeleteDialog" runat="server" Text="Ta bort" OnClientClick="return false;" />
+<asp:Button ID="btnUpdate" runat="server" Text="Spara" OnClick="btnUpdate_Click" />
 <div id="divNewInfo" runat="server"></div>
 <div id="divNoRightsWarning" runat="server"></div>
 <asp:HiddenField ID="hfId" runat="server" />
-<asp:Button ID="btnDelete" runat="server" Text="btnDelete" OnClick="btnDelete_Click" />
+<asp:Button ID="btnDelete" runat="server" Text="Ta bort" OnClick="btnDelete_Click" style="display:none" />
+<script type="text/javascript">$('#<%= btnDeleteDialog.ClientID %>').click(function () { if (confirm('<%= HttpUtility.JavaScriptStringEncode(DeleteText) %>')) $('#<%= btnDelete.ClientID %>').click(); });</script>
