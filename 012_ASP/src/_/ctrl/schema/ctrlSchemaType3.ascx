@@ -1,6 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlSchemaType3.ascx.cs" Inherits="ctrl_schema_ctrlSchemaType3" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_ContextMenu_ctrlContextMenuRegularSchema" Src="~/ctrl/ContextMenu/ctrlContextMenuRegularSchema.ascx" %>
 <%@ Import Namespace="Ixnerix.BusinessLogic" %>
+<%@ Import Namespace="System.Linq" %>
 <uc:ctrl_ContextMenu_ctrlContextMenuRegularSchema ID="ctrlContextMenuRegularSchema1" runat="server" />
 <div id="divRadioSortOrder" runat="server"></div>
 <asp:PlaceHolder ID="phAdvancedOptions" runat="server"></asp:PlaceHolder>
@@ -9,7 +10,6 @@
 <asp:PlaceHolder ID="phAutoStartGuide" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phAvailableEvents" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phAvailableEventsDisabled" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phContextAddUser" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMail" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMailDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextWorkRequest" runat="server"></asp:PlaceHolder>
@@ -26,10 +26,10 @@
 <asp:PlaceHolder ID="phPrintDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phSchemaExist" runat="server">
 <script type="text/javascript">
-    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>';
+    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>', schemaId = '<%= CurrentSchema.pkId %>';
     var schemaUsers = [<% var schemaUserList = SchemaManager.Instance.ListUsersForSchema(CurrentSchema.pkId); if (schemaUserList != null) foreach (var su in schemaUserList) if (su.tblUsers.IsActive) { %>{ id: '<%= su.tblUsers.pkId %>', name: '<%= HttpUtility.JavaScriptStringEncode(su.tblUsers.FirstName + " " + su.tblUsers.LastName) %>' },<% } %>];
 </script>
-<script type="text/javascript" src="<%= ResolveUrl("~/static/js/schema.js") %>"></script>
+<script type="text/javascript" src="<%= ResolveUrl("~/static/js/ctrlSchemaType3/SchemaType1.aspx") %>"></script>
 <p>
     Schema: <select id="schemaPicker" onchange="schemaPick(this.value)"><% foreach (var s in FullList) { %><option value="<%= s.pkId %>"<%= s.pkId == CurrentSchema.pkId ? " selected=\"selected\"" : "" %>><%= Server.HtmlEncode(s.name) %></option><% } %></select>
     <button type="button" onclick="schemaWeek(-7)">&laquo; Föregående vecka</button>
@@ -38,30 +38,26 @@
     <b id="schemaWeekNo"></b>
 </p>
 <div id="schemaStatus"></div>
-<table id="schemaTable" border="1" cellpadding="4" style="border-collapse:collapse"></table>
-<fieldset id="schemaMoveForm" style="display:none">
-    <legend>Flytta pass <span id="schemaMoveInfo"></span></legend>
-    <input type="hidden" id="schemaMoveId" />
-    Till: <select id="schemaMoveUser"></select>
-    Datum: <input type="date" id="schemaMoveDate" />
-    <button type="button" onclick="schemaMove()">Flytta</button>
-    <button type="button" onclick="document.getElementById('schemaMoveForm').style.display = 'none'">Avbryt</button>
-</fieldset>
+<table id="schemaTable" class="schema-week"></table>
+<div id="schemaTemplates">Passmallar (klicka för att fylla i formuläret, dra till en dag för att lägga till passet):
+<asp:Repeater ID="repEventType" runat="server">
+    <ItemTemplate><span class="eventTemplate schema-event" style="display:inline-block;border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></span></ItemTemplate>
+</asp:Repeater>
+</div>
 <fieldset>
     <legend>Lägg till pass</legend>
     Användare: <select id="schemaUser"></select>
     Datum: <input type="date" id="schemaShiftDate" />
-    Passmall: <select id="schemaTemplate" onchange="schemaUseTemplate(this)"><option value="">-- Välj --</option>
-<asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><option value="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></option></ItemTemplate>
-</asp:Repeater>
-    </select>
     Passtyp: <input type="text" id="schemaShiftName" />
     Från: <input type="time" id="schemaShiftStart" />
     Till: <input type="time" id="schemaShiftEnd" />
     <input type="hidden" id="schemaShiftColor" value="3366cc" />
     <button type="button" onclick="schemaAdd()">Lägg till pass</button>
 </fieldset>
+<asp:PlaceHolder ID="phContextAddUser" runat="server">
+<p>Lägg till personal i schemat: <select id="schemaAddUser"><% foreach (var u in um.GetUserListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "").Where(u => u.IsActive && !u.tblEmployeeGroup.isInternal)) { %><option value="<%= u.pkId %>"><%= Server.HtmlEncode(u.FullName) %></option><% } %></select>
+    <button type="button" onclick="schemaAddToSchema()">Lägg till</button></p>
+</asp:PlaceHolder>
 <script type="text/javascript">schemaInit();</script>
 </asp:PlaceHolder>
 <asp:PlaceHolder ID="phStaffNeeds" runat="server"></asp:PlaceHolder>

@@ -19,3 +19,21 @@ function CloseDialog(changed) {
         else location.reload();
     }
 }
+
+// Messages, support and the IFrame dialog (helper msgs).
+// The send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi schedule's context menu
+// passes its shift's schema and id too, which the dialog does not need.
+function OpenSendMsgDialog(schemaId, userId, eventId) {
+    openSendMsg(userId);
+}
+
+function openSendMsg(userId) {
+    OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&usersToSendMailTo=' + encodeURIComponent(userId), 'Skicka meddelande', 640, 600);
+}
+
+// The close link of a dialog page's frame (ctrl/templates/CtrlDialogFrame, whose code-behind writes Dialog.close(this)).
+var Dialog = {
+    close: function (link) {
+        parent.CloseDialog();
+    }
+};
