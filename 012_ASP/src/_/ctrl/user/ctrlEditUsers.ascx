@@ -81,9 +81,9 @@
         $('#<%= rbUserActive.ClientID %>, #<%= rbUserInactive.ClientID %>').click(function () {
             $('#<%= rbUserActive.ClientID %>, #<%= rbUserInactive.ClientID %>').not(this).prop('checked', false);
         });
-        // picking a user in the search list selects it as the list beside does
+        // picking a user in the search list opens the page with it selected (sk), as the list's own redirects do
         $('#<%= CtrlUserComboBox1.ClientID %>_select').prepend('<option value="" selected="selected"></option>').change(function () {
-            if (this.value) __doPostBack('<%= CtrlTemplateCrudList1.UniqueID %>', 'crudItemClick:' + this.value);
+            if (this.value) location.search = '?sk=' + this.value;
         });
         // a competence taken away: the user's future shifts that need it are shown
         $('#<%= ctrlCompetenceList.ClientID %>_list').on('click', 'input.cbCompetence', function () {
