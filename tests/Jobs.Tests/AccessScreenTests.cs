@@ -103,7 +103,7 @@ namespace Jobs.Tests
             string stored = (string)Db.Row("SELECT bankAccount FROM tblUsersExtended WHERE fkUserId = @u", ("@u", userId))[0];
             Assert.NotEqual("1234567890", stored);
 
-            UsersTests.Click(b.Get("personal.aspx"), "crudItemClick:" + userId);
+            UsersTests.Pick(b.Get("personal.aspx"), userId);
             var form = UsersTests.Form(b.Html).ToDictionary(f => f.Item1, f => f.Item2);
             Assert.Equal("1234567890", form[b.Field("tbKontonummer")]);
             Assert.Equal("8327", form[b.Field("tbClearingnummer")]);
@@ -118,11 +118,11 @@ namespace Jobs.Tests
         {
             var (b, userId) = UserWithSalary();
 
-            UsersTests.Click(b.Get("personal.aspx"), "crudItemClick:" + userId);
+            UsersTests.Pick(b.Get("personal.aspx"), userId);
             b.Post(("btnDelete", "btnDelete"));
 
             Assert.Null(Db.Row("SELECT pkId FROM tblUsers WHERE pkId = @u", ("@u", userId)));
-            Assert.DoesNotContain("crudItemClick:" + userId, b.Html);
+            Assert.DoesNotContain("?sk=" + userId, b.Html);
         }
 
         [Fact]
@@ -135,7 +135,7 @@ namespace Jobs.Tests
             admin.Post(("tbName", name), ("tbAlias", "Får köra truck"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
             string competenceId = Db.Row("SELECT pkId FROM tblCompetence WHERE competenceName = @n", ("@n", name))[0].ToString();
 
-            UsersTests.Click(admin.Get("personal.aspx"), "crudItemClick:" + userId);
+            UsersTests.Pick(admin.Get("personal.aspx"), userId);
             Assert.Contains("class=\"cbCompetence\" value=\"" + competenceId + "\"", admin.Html);
             var form = UsersTests.Form(admin.Html).ToDictionary(f => f.Item1, f => f.Item2);
             admin.Post(form.Select(f => (f.Key, f.Value)).Concat(new[] { ("hfctrlCompetenceListSelectCompIds", competenceId), ("btnUpdate", "btnUpdate") }).ToArray());

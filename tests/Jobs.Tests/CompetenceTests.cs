@@ -19,7 +19,7 @@ namespace Jobs.Tests
             Assert.Equal("Får köra truck", competence[1]);
             var given = Db.Row("SELECT hasCompetence FROM tblUserCompetence WHERE fkUserId = @u AND fkCompetenceId = @k", ("@u", userId), ("@k", competence[0]));
             Assert.Equal(true, given?[0]);
-            UsersTests.Click(b.Get("kompetenser.aspx"), "crudItemClick:" + competence[0]);     // the list shows it; picked, it shows its holders
+            UsersTests.Pick(b.Get("kompetenser.aspx"), competence[0].ToString());     // the list shows it; picked, it shows its holders
             Assert.Contains("value=\"Truckkort\"", b.Html);
             Assert.Matches("hfctrlUserSelectUserIds\" value=\"" + userId + "\"", b.Html);
         }

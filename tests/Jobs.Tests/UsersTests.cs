@@ -57,6 +57,13 @@ namespace Jobs.Tests
         }
 
         /// <summary>Clicks a link that posts back (__doPostBack(target, argument)) whose argument is given.</summary>
+        /// <summary>Picks an item of the page's template list by its link (?sk=key), as a click on it does.</summary>
+        internal static Browser Pick(Browser b, string key)
+        {
+            Assert.Contains("href=\"?sk=" + key + "\"", b.Html);
+            return b.Get(b.Url.GetLeftPart(UriPartial.Path) + "?sk=" + key);
+        }
+
         internal static Browser Click(Browser b, string argument)
         {
             var m = Regex.Match(b.Html, "__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;),\\s*(?:'|&#39;)" + Regex.Escape(argument) + "(?:'|&#39;)\\)");
@@ -79,7 +86,7 @@ namespace Jobs.Tests
             string groupId = (string)stored[0];
             Assert.Contains(group, b.Get("personalgrupper.aspx").Text);
 
-            Click(b.Get("personal.aspx"), "crudItemClick:" + userId);
+            Pick(b.Get("personal.aspx"), userId);
             var form = Form(b.Html).ToDictionary(f => f.Item1, f => f.Item2);
             string last = b.Field("tbLastname"), staffGroup = b.Field("ddlStaffGroup");
             Assert.Equal("Berg", form[last]);

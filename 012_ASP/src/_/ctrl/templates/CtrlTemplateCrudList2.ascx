@@ -5,7 +5,7 @@
 <asp:PlaceHolder ID="phFilterTopAutoCombo" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phMain" runat="server"></asp:PlaceHolder>
 <asp:Repeater ID="repCrudItems" runat="server">
-    <HeaderTemplate><ul class="crudList"></HeaderTemplate><ItemTemplate><li class="<%# (string)Eval("Key") == hfId.Value ? "selected" : "" %>"><a href="<%# Page.ClientScript.GetPostBackClientHyperlink(this, "crudItemClick:" + Eval("Key")) %>"><%# Eval("Value") %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
+    <HeaderTemplate><ul class="crudList"></HeaderTemplate><ItemTemplate><li class="<%# (string)Eval("Key") == hfId.Value ? "selected" : "" %>"><a href="?sk=<%# HttpUtility.UrlEncode((string)Eval("Key")) %>"><%# Eval("Value") %></a></li></ItemTemplate><FooterTemplate></ul></FooterTemplate>
 </asp:Repeater>
 <asp:Repeater ID="repCrudSelectItems" runat="server">
     <HeaderTemplate><select class="crudSelect" onchange="__doPostBack('<%# UniqueID %>', 'crudItemClick:' + this.value);"><option value=""></option></HeaderTemplate><ItemTemplate><option value="<%# Eval("Key") %>" <%# (string)Eval("Key") == hfId.Value ? "selected=\"selected\"" : "" %>><%# HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace((string)Eval("Value"), "<[^>]*>", ""))) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
