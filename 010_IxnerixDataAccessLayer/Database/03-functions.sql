@@ -1217,18 +1217,29 @@ $$;
 
 -- The time-report rows in the period that are reported on a customer, for the company (TimeReportDB passes the
 -- company id) or for one customer.
+-- A week-report row given from/to times is stored with totalHours 0 (ajax/UpdateDB.AddWeekReportEvent keeps hours only
+-- for hours-only input), and its attest with times likewise: its hours (minutes) are the time between its times.
+CREATE FUNCTION dbo."tblTimeReportEvent_hours"() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+    IF coalesce(NEW."totalHours", 0) = 0 AND NEW."endTime" > NEW."startTime" THEN
+        NEW."totalHours" := (extract(epoch FROM NEW."endTime" - NEW."startTime") / 60)::integer;
+    END IF;
+    IF coalesce(NEW."attestTotalHours", 0) = 0 AND NEW."attestEndTime" > NEW."attestStartTime" THEN
+        NEW."attestTotalHours" := (extract(epoch FROM NEW."attestEndTime" - NEW."attestStartTime") / 60)::integer;
+    END IF;
+    RETURN NEW;
+END $$;
+CREATE TRIGGER "tblTimeReportEvent_hours" BEFORE INSERT OR UPDATE ON dbo."tblTimeReportEvent" FOR EACH ROW EXECUTE FUNCTION dbo."tblTimeReportEvent_hours"();
+
 CREATE FUNCTION dbo."ListTimeReportEventsForCustomerByDate"("fkCustomerId" varchar DEFAULT NULL, "startTime" timestamp DEFAULT NULL, "endTime" timestamp DEFAULT NULL)
 RETURNS TABLE("eventId" varchar, "startTime" timestamp, "endTime" timestamp, "totalHours" integer, "date" timestamp, "customerId" varchar, "projectId" varchar,
     "activityId" varchar, "customerName" varchar, "projectName" varchar, "activityName" varchar, "FirstName" varchar, "LastName" varchar,
     "attestStartTime" timestamp, "attestEndTime" timestamp, "attestTotalHours" integer, "projectRate" numeric, "activityRate" numeric) LANGUAGE sql AS $$
-    -- A row reported with from/to times is stored with totalHours 0 (the week report keeps hours only for hours-only input):
-    -- its hours are the minutes between its times, reported and attested alike. Rates keep two decimals as the invoice
-    -- basis reads them ("0,00" means no rate of its own); a row without activity has the activity id ''.
-    SELECT r."pkId", r."startTime", r."endTime",
-           coalesce(nullif(r."totalHours", 0), (extract(epoch FROM r."endTime" - r."startTime") / 60)::integer, r."totalHours"),
+    -- Rates keep two decimals as the invoice basis reads them ("0,00" means no rate of its own); a row without activity
+    -- has the activity id ''.
+    SELECT r."pkId", r."startTime", r."endTime", r."totalHours",
            r."date", c."pkId", p."pkId", coalesce(a."pkId", ''), c."customerName", coalesce(p."projectName", ''),
-           coalesce(a."activityName", ''), u."FirstName", u."LastName", r."attestStartTime", r."attestEndTime",
-           coalesce(nullif(r."attestTotalHours", 0), (extract(epoch FROM r."attestEndTime" - r."attestStartTime") / 60)::integer, r."attestTotalHours"),
+           coalesce(a."activityName", ''), u."FirstName", u."LastName", r."attestStartTime", r."attestEndTime", r."attestTotalHours",
            coalesce(p."rate", 0)::numeric(18,2), coalesce(a."rate", 0)::numeric(18,2)
     FROM dbo."tblTimeReportEvent" r
     JOIN dbo."tblCustomer" c ON c."pkId" = r."fkCustomerId"

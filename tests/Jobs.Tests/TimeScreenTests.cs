@@ -131,13 +131,13 @@ namespace Jobs.Tests
             Assert.Contains("value=\"15:30\"", row);
 
             string list = "rapporteradtid.aspx?start=" + first.ToString("yyyy-MM-dd") + "&end=" + first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd");
-            Assert.Contains("David Al 8.00 (attesterat 0.00, frånvaro 0.00)", admin.Get(list).Text);
+            Assert.Contains("David Al 16.30 (attesterat 0.00, frånvaro 0.00)", admin.Get(list).Text);   // the row with times counts its 8:30   // the row with times counts its 8.5 hours
             var listed = Regex.Match(admin.Html, "data-cpa=\"A_([^\"]*)\" data-eventid=\"([^\"]*)\" data-uid=\"" + employeeId + "\" data-date=\"" + monday.ToString("yyyy-MM-dd") +
                 "\" data-start=\"([^\"]*)\" data-end=\"([^\"]*)\" data-minutes=\"([^\"]*)\"");
             Assert.Equal("480", listed.Groups[5].Value);
             admin.PageMethod(UpdateDb + "AttestTimes", new { CPA = "A_" + listed.Groups[1].Value, eventId = listed.Groups[2].Value, userId = employeeId,
                 startTime = listed.Groups[3].Value, endTime = listed.Groups[4].Value, eventDate = monday.ToString("yyyy-MM-dd"), totalHours = listed.Groups[5].Value });
-            Assert.Contains("David Al 8.00 (attesterat 8.00, frånvaro 0.00)", admin.Get(list).Text);
+            Assert.Contains("David Al 16.30 (attesterat 8.00, frånvaro 0.00)", admin.Get(list).Text);
         }
 
         [Fact]
