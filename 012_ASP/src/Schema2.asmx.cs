@@ -269,7 +269,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
                     foreach (SchemaManager.EventClassRow loadedEventClass in eventClasses.rows)
                     {
-                        var eventClass = CreateEventClass(newEvTypeId, int.Parse(loadedEventClass.fkEventClassType), TimeSpan.Parse(loadedEventClass.startTime), TimeSpan.Parse(loadedEventClass.endTime), double.Parse(loadedEventClass.factor), Boolean.Parse(loadedEventClass.exportClassDespiteAbsence));
+                        var eventClass = CreateEventClass(newEvTypeId, int.Parse(loadedEventClass.fkEventClassType), TimeSpan.Parse(loadedEventClass.startTime), TimeSpan.Parse(loadedEventClass.endTime), double.Parse(loadedEventClass.factor, System.Globalization.CultureInfo.InvariantCulture), Boolean.Parse(loadedEventClass.exportClassDespiteAbsence));
                         if (eventClass == null)
                             return "Timklass kunde ej skapas.";
 
@@ -327,7 +327,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
 
                     foreach (var loadedEventClass in eventClasses.rows)
                         if (int.Parse(loadedEventClass.fkEventClassType) == 5)
-                            oldTotalHours = oldTotalHours + (int)(double.Parse(loadedEventClass.factor) * Ixnerix.BusinessLogic.SchemaManager.Instance.ClassTimeUnit(TimeSpan.Parse(loadedEventClass.startTime), TimeSpan.Parse(loadedEventClass.endTime)));
+                            oldTotalHours = oldTotalHours + (int)(double.Parse(loadedEventClass.factor, System.Globalization.CultureInfo.InvariantCulture) * Ixnerix.BusinessLogic.SchemaManager.Instance.ClassTimeUnit(TimeSpan.Parse(loadedEventClass.startTime), TimeSpan.Parse(loadedEventClass.endTime)));
 
                     if (oldTotalHours != ot)
                         um.CreateOrUpdateOvertimeSaldo(eventInfo.userId, eventId, oldTotalHours, ot);

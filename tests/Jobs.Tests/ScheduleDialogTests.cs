@@ -125,5 +125,22 @@ namespace Jobs.Tests
             Assert.Equal("ok", (string)b.PageMethod(Proxy + "SwitchEventToSchema", new { eventId, schemaId = toSchema }));
             Assert.Equal(toSchema, Id("SELECT fkSchemaId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
         }
+
+        [Fact]
+        public void ATimeClassGoesOnTheMarkedDays()
+        {
+            var (b, schemaId, userId, monday) = Schema();
+            string eventId = NewShift(b, userId, monday.AddDays(1), "08:00", "16:00");
+            string typeId = Id("SELECT fkEventTypeId FROM tblEvent WHERE pkId = @id", ("@id", eventId));
+            Assert.Contains("value=\"eventClass\"", b.Get("Ajax/V2/NewActionDialog.aspx").Html);
+
+            var overtime = new { fkEventClassType = "3", startTime = "16:00", endTime = "18:00", factor = "1.5", exportClassDespiteAbsence = "false" };
+            var days = new[] { new { ei = eventId, et = typeId, ui = userId, date = Day(monday.AddDays(1)) }, new { ei = "", et = "", ui = userId, date = Day(monday.AddDays(2)) } };
+            Assert.Equal("ok", (string)b.PageMethod(Proxy + "AddEventClassFromWeb", new { eventClasses = new { rows = new[] { overtime } }, events = new { rows = days }, description = "" }));
+
+            foreach (var day in new[] { monday.AddDays(1), monday.AddDays(2) })    // the shift's type, and a new shift on the empty day, have the class
+                Assert.Equal(new object[] { 3, new TimeSpan(16, 0, 0), 1.5 }, Db.Row("SELECT c.fkEventClassTypeId, c.StartTime, c.factor FROM tblEvent e JOIN tblEventClass c ON c.fkEventTypeId = e.fkEventTypeId " +
+                    "WHERE e.fkUserId = @u AND e.fkSchemaId = @s AND e.dateStart >= @d AND e.dateStart < @n", ("@u", userId), ("@s", schemaId), ("@d", day), ("@n", day.AddDays(1))));
+        }
     }
 }

@@ -72,6 +72,32 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ATemplateKeepsItsTimeClassWhenSavedOnTheTemplateScreen()
+        {
+            var b = Company.LogIn();
+            NewSchema(b, Company.Id, "Mallar " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
+            string name = "Kväll " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var template = Shift("", Monday, "16:00", "22:00", name);
+            template["saveAsTemplate"] = "on";
+            template["eventClass"] = new { rows = new[] { new { fkEventClassType = "2", startTime = "20:00", endTime = "22:00", factor = "1", exportClassDespiteAbsence = "false" } } };
+            string answer = (string)b.PageMethod(Proxy + "CreateEventTypeFromWeb", new { eventInfo = template });   // the new-template dialog (CreateEventType)
+            Assert.StartsWith("ok ", answer);
+
+            b.Get("passmallar.aspx");
+            string crud = Regex.Match(b.Html, "__doPostBack\\('([^']*CrudList1)'").Groups[1].Value;
+            b.Post(("__EVENTTARGET", crud), ("__EVENTARGUMENT", "crudItemClick:" + answer.Substring(3)));    // the template picked in the list
+            string savedRow = Regex.Match(b.Html, "name=\"([^\"]*repEventClass\\$ctl0(\\d)\\$ddlEventClassTypeSavedRows)\"").Groups[1].Value;
+            string row = savedRow.Substring(savedRow.Length - 28, 1);
+            Assert.Contains("name=\"tbTimeStart_hf" + row + "\"", b.Html);     // the row's times are posted under its row number
+
+            b.Post((b.Field("tbName"), name), (b.Field("tbBrake"), "0"), ("timePickerStart_hf", "16:00"), ("timePickerEnd_hf", "22:00"), ("tpBrakeStartTime_hf", "19:00"),
+                ("ctrlColorPicker1_hf", "#3366cc"), (b.Field("chkBxActive"), "on"), (savedRow, "2"), ("tbTimeStart_hf" + row, "20:00:00"), ("tbTimeEnd_hf" + row, "22:00:00"),
+                ("tbFactor_hf" + row, "1"), ("cbExport_hf" + row, "false"), (b.Field("btnUpdate"), "btnUpdate"));
+            Assert.Equal(new object[] { 2, new TimeSpan(20, 0, 0) }, Db.Row("SELECT c.fkEventClassTypeId, c.StartTime FROM tblEventType t JOIN tblEventClass c ON c.fkEventTypeId = t.pkId " +
+                "WHERE t.Name = @n AND t.IsCustom = false AND t.pkId <> @old", ("@n", name), ("@old", answer.Substring(3))));   // the saved template (a new row) has it
+        }
+
+        [Fact]
         public void AdminPutsShiftsOnTheSchemaSeesThemMovesAndDeletesOne()
         {
             var (b, companyId, adminId) = Admin();

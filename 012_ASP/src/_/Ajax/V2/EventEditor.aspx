@@ -26,9 +26,17 @@
 </asp:PlaceHolder>
 </table>
 <asp:PlaceHolder ID="plcCustommerComments" runat="server" Visible="false"><p>Kundens kommentar: <%= HttpUtility.HtmlEncode(LblCustComments) %></p></asp:PlaceHolder>
+<p>Timklasser</p>
+<table class="list" id="eventClassRows">
+<tr><th>Timklass</th><th>Från</th><th>Till</th><th>Faktor</th><th>Exportera trots frånvaro</th></tr>
 <asp:Repeater ID="repEventClass" runat="server">
-    <HeaderTemplate><p>Timklasser</p><table class="list"></HeaderTemplate><ItemTemplate><tr class="eventClassRow" data-id="<%# Eval("pkId") %>"><td><%# GetEventClassSelect(((tblEventClass)Container.DataItem).fkEventClassTypeId) %></td><td><input type="text" class="tb tpEventClassStart" value="<%# Eval("StartTime", "{0:hh\\:mm}") %>" /></td><td><input type="text" class="tb tpEventClassEnd" value="<%# Eval("EndTime", "{0:hh\\:mm}") %>" /></td><td><input type="text" class="tb tbFactor" value="<%# Factor((string)Eval("pkId"), (double)Eval("factor")) %>" /></td></tr></ItemTemplate><FooterTemplate></table></FooterTemplate>
+    <ItemTemplate><tr class="eventClassRow" data-id="<%# Eval("pkId") %>"><td><%# GetEventClassSelect(((tblEventClass)Container.DataItem).fkEventClassTypeId) %></td><td><input type="text" class="tb tpEventClassStart" size="5" value="<%# Eval("StartTime", "{0:hh\\:mm}") %>" /></td><td><input type="text" class="tb tpEventClassEnd" size="5" value="<%# Eval("EndTime", "{0:hh\\:mm}") %>" /></td><td><input type="number" step="0.01" min="0" class="tb tbFactor" style="width:5em" value="<%# Factor((string)Eval("pkId"), (double)Eval("factor")) %>" /></td><td><input type="checkbox" class="cbExport" <%# Export((bool)Eval("exportDespiteAbsence")) %> /></td></tr></ItemTemplate>
 </asp:Repeater>
+</table>
+<button type="button" onclick="AddEventClassRow()">Lägg till timklass</button>
+<p>Tillägg</p>
+<div id="eventAddons"></div>
+<button type="button" onclick="AddEventAddonRow()">Lägg till tillägg</button>
 <asp:PlaceHolder ID="phRepeatingEventOptions" runat="server" Visible="false"><p><label><input type="checkbox" id="cbChangeUpcomingEvents" /> Ändra även kommande pass i rullningen</label></p></asp:PlaceHolder>
 <asp:PlaceHolder ID="phCompetenceTab" runat="server"><uc:ctrl_competence_ctrlCompetenceList ID="ctrlCompetenceList" runat="server" /></asp:PlaceHolder>
 <asp:PlaceHolder ID="phEditEventAdvanced" runat="server" Visible="false">
@@ -44,26 +52,40 @@
     <a href="MoveEventToSchema.aspx?eid=<%= EventId %>&amp;uid=<%= CEvent.FkUserId %>">Flytta till annat schema</a> |
     <a href="../EventInfo.aspx?e=<%= EventId %>">Passinfo</a> |
     <a href="EventLog.aspx?e=<%= EventId %>">Händelselogg</a> |
-    <a href="EventAttestHistory.aspx?eventid=<%= EventId %>">Attesthistorik</a>
+    <a href="EventAttestHistory.aspx?eventid=<%= EventId %>">Attesthistorik</a> |
+    <a href="EventClass.aspx?eid=<%= EventId %>">Timklasser</a>
 </p>
 <script type="text/javascript">
     var eventUserId = '<%= CEvent.FkUserId %>', eventDate = '<%= CEvent.dateStart.ToString("yyyy-MM-dd") %>', eventId = '<%= EventId %>';
     $('#hfAccountable').val('<%= AccountableId %>');
     if (<%= NoEditBool %>) $('#btnSaveEvent').hide().after('Passet har frånvaro och kan inte ändras.');
+    $.get('/ctrl/Components/EventAddonComponent.aspx?e=' + eventId + '&c=<%= TbColor %>', function (html) { $('#eventAddons').html($('<div/>').html(html).find('table')); });
+
+    function AddEventClassRow() {
+        $.get('/ctrl/Components/EventClassComponent.aspx', function (html) { $('#eventClassRows').append($('<div/>').html(html).find('tr.eventClassRow')); });
+    }
+
+    function AddEventAddonRow() {
+        $.get('/ctrl/Components/EventAddonComponent.aspx?e=-1', function (html) { $('#eventAddons table').append($('<div/>').html(html).find('tr.eventAddonRow')); });
+    }
 
     function SaveEvent() {
-        var rows = [];
+        var rows = [], addons = [];
         $('.eventClassRow').each(function () {
             var r = $(this), type = r.find('.selEventClass').val();
             if (type && type != '-1')
-                rows.push({ fkEventClassType: type, startTime: r.find('.tpEventClassStart').val(), endTime: r.find('.tpEventClassEnd').val(), factor: r.find('.tbFactor').val(), exportClassDespiteAbsence: 'false' });
+                rows.push({ fkEventClassType: type, startTime: r.find('.tpEventClassStart').val(), endTime: r.find('.tpEventClassEnd').val(), factor: r.find('.tbFactor').val() || '1', exportClassDespiteAbsence: r.find('.cbExport').is(':checked') ? 'true' : 'false' });
+        });
+        $('.eventAddonRow').each(function () {
+            var r = $(this), type = r.find('.selEventAddon').val();
+            if (type && type != '-1') addons.push({ fkEventAddonType: type, addonValue: r.find('.tbAddonValue').val() || '0' });
         });
         var breakInMin = parseInt($('#tbBreakInMinutes').val(), 10) || 0;
         var eventInfo = {
             userId: eventUserId, date: eventDate, eventId: eventId, text: $('#tbName').val(), comment: $('#tbAlias').val(), color: $('#tbColor').val(),
             timeStart: $('#timePickerStart_hf').val(), timeEnd: $('#timePickerEnd_hf').val(), breakInMin: breakInMin, breakStart: breakInMin > 0 ? $('#tpBrakeStartTime_hf').val() : '',
             bgImage: '<%= SelBgImage %>', saveAsTemplate: '', saveTemplateOnAllSchema: '', hfAccountable: $('#hfAccountable').val() || '',
-            changeUpcomingEvents: $('#cbChangeUpcomingEvents').is(':checked'), eventClass: { rows: rows }, eventTypeClassficationId: 0, CompetenceIds: ''
+            changeUpcomingEvents: $('#cbChangeUpcomingEvents').is(':checked'), eventClass: { rows: rows }, eventAddon: { rows: addons }, eventTypeClassficationId: 0, CompetenceIds: ''
         };
         $('#eventEditorStatus').text('Sparar...');
         PageMethod('/MethodProxy/Schema2.aspx/CreateOrUpdateEvent', { eventInfo: eventInfo }, function (r) {

@@ -19,7 +19,7 @@
 <asp:PlaceHolder ID="phFBScript" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phFullScreenModeDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phHoverCSS" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phNewEventTypeHelp" runat="server"></asp:PlaceHolder>
+<asp:PlaceHolder ID="phNewEventTypeHelp" runat="server"><p>Det finns inga passmallar för schemat än: skapa en med Ny passmall under schemat.</p></asp:PlaceHolder>
 <asp:PlaceHolder ID="phNoSchema" runat="server"><p>Det finns inget schema att visa.</p></asp:PlaceHolder>
 <asp:PlaceHolder ID="phOtherSchemas" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phPrint" runat="server"></asp:PlaceHolder>
@@ -39,10 +39,12 @@
 </p>
 <div id="schemaStatus"></div>
 <table id="schemaTable" class="schema-week"></table>
+<p><button type="button" onclick="OpenNewAction()">Ny händelse för markerade dagar</button> (klicka i en dag för att markera den)</p>
 <div id="schemaTemplates">Passmallar (klicka för att fylla i formuläret, dra till en dag för att lägga till passet):
-<asp:Repeater ID="repEventType" runat="server">
-    <ItemTemplate><span class="eventTemplate schema-event" style="display:inline-block;border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# Server.HtmlEncode((string)Eval("Name")) %> <%# Eval("TimeStart", "{0:hh\\:mm}") %>-<%# Eval("TimeEnd", "{0:hh\\:mm}") %></span></ItemTemplate>
-</asp:Repeater>
+<span id="schemaTemplateList"><asp:Repeater ID="repEventType" runat="server">
+    <ItemTemplate><span <%# GetHotKeyForEventType((Ixnerix.DataAccessLayer.tblEventType)Container.DataItem) %> class="eventTemplate schema-event<%# HotkeyClass %>" style="display:inline-block;border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %> <%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %></span></ItemTemplate>
+</asp:Repeater></span>
+<button type="button" onclick="OpenCreateEventType()">Ny passmall</button>
 </div>
 <fieldset>
     <legend>Lägg till pass</legend>

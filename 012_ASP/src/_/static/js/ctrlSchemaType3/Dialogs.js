@@ -1,8 +1,13 @@
 // The schedule (ctrl/schema/ctrlSchemaType3), bundled by SchemaType1.aspx: Dialogs. The context menu's Open* functions (on
-// CurrentEvent) and the user row's dialogs; a dialog that changed something brings the week up to date.
-function DialogChanged() { schemaLoad(); }
+// CurrentEvent), the user row's dialogs, the new action for the marked days and a new template; a dialog that changed
+// something brings the templates and the week up to date.
+function DialogChanged() {
+    schemaSelected = {};
+    schemaLoadTemplates();
+    schemaLoad();
+}
 
-function OpenEventEditor() { OpenDialog('/Ajax/V2/EventEditor.aspx?e=' + CurrentEvent.id, 'Redigera pass', 640, 560); }
+function OpenEventEditor() { OpenDialog('/Ajax/V2/EventEditor.aspx?e=' + CurrentEvent.id, 'Redigera pass', 760, 600); }
 
 function OpenSplitEvent() { OpenDialog('/Ajax/V2/SplitEvent.aspx?eid=' + CurrentEvent.id, 'Dela pass', 520, 360); }
 
@@ -14,7 +19,8 @@ function OpenSendMessage() { OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&use
 
 function ToggleGhostEvent() {
     schemaCall('GhostProtocolSingleEvent', { eventId: CurrentEvent.id }, function (r) {
-        if (r && r.status < 0) schemaStatus(schemaText(r.message));
+        // GhostProtocol answers a Tuple (Item1 < 0 on failure, Item2 the message); its catch { status, message }.
+        if (r && (r.Item1 < 0 || r.status < 0)) schemaStatus(schemaText(r.Item2 || r.message));
         else schemaLoad();
     });
 }
@@ -27,3 +33,7 @@ function OpenUserDialog(select) {
     if (action == 'delete') OpenDialog('/Ajax/V2/DeleteAllEvents.aspx?uid=' + userId + '&start=' + schemaMonday, 'Ta bort pass', 520, 480);
     if (action == 'remove') OpenDialog('/Ajax/V2/RemoveUserFromSchema.aspx?u=' + userId + '&start=' + schemaMonday, 'Ta bort från schemat', 420, 260);
 }
+
+function OpenNewAction() { OpenDialog('/Ajax/V2/NewActionDialog.aspx', 'Ny händelse', 720, 520); }
+
+function OpenCreateEventType() { OpenDialog('/Ajax/V2/CreateEventType.aspx?save=1', 'Ny passmall', 720, 560); }

@@ -17,3 +17,8 @@ function schemaBindDraggable() {
 function schemaBindTemplates() {
     $('#schemaTemplates .eventTemplate').draggable({ helper: 'clone', revert: 'invalid' }).click(function () { schemaUseTemplate(this); });
 }
+
+// The templates anew (a template was made in a dialog): the schema's drag list, EventTemplatesDragList.aspx.
+function schemaLoadTemplates() {
+    $('#schemaTemplateList').load('/Ajax/V2/EventTemplatesDragList.aspx .eventTemplate', schemaBindTemplates);
+}

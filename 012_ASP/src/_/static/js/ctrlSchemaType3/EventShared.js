@@ -40,3 +40,25 @@ function schemaAddFromTemplate(eventTypeId, userId, date) {
 function schemaAddToSchema() {
     schemaCall('SetUsersOnSchema', { newUsers: [schemaEl('schemaAddUser').value] }, function () { location.reload(); });
 }
+
+// Days marked for a new action (NewActionDialog): a click on a day outside its shifts marks or unmarks it.
+var schemaSelected = {};
+
+function schemaToggleDay(e) {
+    if ($(e.target).closest('.schema-event').length) return;
+    var cell = $(this), key = cell.attr('data-user') + '|' + cell.attr('data-date');
+    if (schemaSelected[key]) delete schemaSelected[key];
+    else schemaSelected[key] = true;
+    cell.toggleClass('schema-selected', !!schemaSelected[key]);
+}
+
+// The marked days as the new action's page methods take them: one row per shift (ei its id, et its type), or one per empty day.
+function schemaSelection() {
+    var rows = [];
+    $('#schemaTable td.schema-selected').each(function () {
+        var cell = $(this), ui = cell.attr('data-user'), date = cell.attr('data-date'), events = cell.find('.schema-event');
+        if (events.length == 0) rows.push({ ei: '', et: '', ui: ui, date: date });
+        events.each(function () { rows.push({ ei: $(this).attr('data-id'), et: $(this).attr('data-et'), ui: ui, date: date }); });
+    });
+    return rows;
+}

@@ -8,5 +8,6 @@ function schemaInit() {
     schemaEl('schemaShiftDate').value = schemaStart;
     schemaBindContextMenu();
     schemaBindTemplates();
+    $('#schemaTable').on('click', 'td.schema-day', schemaToggleDay);
     schemaLoad();
 }

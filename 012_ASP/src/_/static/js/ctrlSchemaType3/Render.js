@@ -1,5 +1,5 @@
 // The schedule (ctrl/schema/ctrlSchemaType3), bundled by SchemaType1.aspx: Render. One row per user, one cell per day; each shift
-// carries its id, user and day for the context menu and the drag and drop.
+// carries its id, type, user and day for the context menu, the drag and drop and the marked days.
 function schemaRender() {
     var html = '<tr><th>Användare</th>';
     for (var d = 0; d < 7; d++) html += '<th>' + schemaDays[d] + '<br/>' + schemaAddDays(schemaMonday, d) + '</th>';
@@ -10,10 +10,10 @@ function schemaRender() {
             + '<option value="delete">Ta bort pass</option><option value="remove">Ta bort från schemat</option></select></td>';
         for (var d = 0; d < 7; d++) {
             var day = schemaAddDays(schemaMonday, d);
-            html += '<td class="schema-day" data-user="' + row.id + '" data-date="' + day + '">';
+            html += '<td class="schema-day' + (schemaSelected[row.id + '|' + day] ? ' schema-selected' : '') + '" data-user="' + row.id + '" data-date="' + day + '">';
             row.events.forEach(function (e) {
                 if (schemaIso(new Date(parseInt(e.startdate.substr(6)))) != day) return;
-                html += '<div class="schema-event" style="border-left-color:' + schemaText(e.color) + '" data-id="' + e.id + '" data-user="' + row.id
+                html += '<div class="schema-event" style="border-left-color:' + schemaText(e.color) + '" data-id="' + e.id + '" data-et="' + e.eventTypeId + '" data-user="' + row.id
                     + '" data-date="' + day + '">' + e.startdate2 + '-' + e.enddate2 + ' ' + schemaText(e.name) + '</div>';
             });
             html += '</td>';
