@@ -485,6 +485,8 @@ namespace Ixnerix.DataAccessLayer
                         eventList = context.tblEvent
                             .Include("tblEventType")
                             .Include("tblEventType.tblEventTypeClassification")
+                            .Include("tblUsers")
+                            .Include("tblSchema")
                             .Where(e => e.tblUsers.pkId == userId && e.tblSchema.pkId == schemaId && e.isDeletedMappedToRepeater == false && e.tblSchema.active == true)
                             .ToList();
                     }

@@ -377,6 +377,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         return "ok";
     }
 
+    [WebMethod]
     public static bool CreateNeedFromEvent(string eventId, string startTime, string endTime)
     {
         try

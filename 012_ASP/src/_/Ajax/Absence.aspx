@@ -3,17 +3,34 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlDialogFrame" Src="~/ctrl/templates/CtrlDialogFrame.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server">
 <uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame" runat="server">
 <ContentTemplate>
+<p>Frånvaro:
 <asp:Repeater ID="repAbsenceTypes" runat="server">
-    <HeaderTemplate><select id="selAbsenceType" name="selAbsenceType"><%# GetFirstOption() %></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("absenceName")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
-</asp:Repeater>
-<uc:ctrl_inner_ctrlTimePicker ID="tpAbsenceStartTime" runat="server" />
+    <HeaderTemplate><select id="selAbsence" name="selAbsence"><%# GetFirstOption() %></HeaderTemplate><ItemTemplate><option value="<%# Eval("pkId") %>"><%# HttpUtility.HtmlEncode(Eval("absenceName")) %></option></ItemTemplate><FooterTemplate></select></FooterTemplate>
+</asp:Repeater></p>
+<p>Omfattning: <select id="selAbsenceType"><%= GetAbsenceType() %></select> från <uc:ctrl_inner_ctrlTimePicker ID="tpAbsenceStartTime" runat="server" /></p>
+<input type="button" value="Spara" onclick="saveAbsence()" />
+<div id="divResult"></div>
 </ContentTemplate>
 </uc:ctrl_templates_CtrlDialogFrame>
 </form>
+<script src="/static/js/js.aspx"></script>
+<script type="text/javascript">
+    $('#selAbsence').val('<%= cbAbsenceValue %>');
+    // the absence on the shift, from the chosen time to the shift's end (or the whole shift)
+    function saveAbsence() {
+        var dataObj = {
+            eventId: '<%= HttpUtility.JavaScriptStringEncode(eventId) %>', hfHadOriginEvent: '<%= hadOriginEvent %>', selAbsence: $('#selAbsence').val(), selAbsenceType: $('#selAbsenceType').val(),
+            hfAbsenceName: $('#selAbsence option:selected').text(), dp_dpStart: '', dp_dpStop: '', tpAbsenceStartTime_hf: $('#tpAbsenceStartTime_hf').val(), tpAbsenceEndTime_hf: '<%= EventTypeTimeEnd %>'.substring(0, 5),
+            hbCurrentUserDate: '', hbCurrentUserId: '', hfEventTypeTimeEnd: '<%= EventTypeTimeEnd %>', hfEventTypeTimeStart: '<%= EventTypeTimeStart %>', hfEventBreakInMinutes: '<%= EventBreakInMinutes %>',
+            cbCreateNeedFromAbsence: 'false', cbDeleteOriginalNeed: 'false', hfCreateNewAbsenceEvents: '', hfCreateNewAbsenceEventsOnEmpty: ''
+        };
+        PageMethod('<%= ResolveUrl("~/MethodProxy/Schema2.aspx/AddAbsence") %>', { dataObj: dataObj }, function (d) { if (d == 'ok') parent.CloseDialog(true); else $('#divResult').text(d); });
+    }
+</script>
 </body>
 </html>

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlDialogFrame" Src="~/ctrl/templates/CtrlDialogFrame.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Boka pass</title></head>
+<head runat="server"><meta charset="utf-8" /><title>Boka pass</title></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />

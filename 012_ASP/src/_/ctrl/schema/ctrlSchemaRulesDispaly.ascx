@@ -1,4 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlSchemaRulesDispaly.aspx.cs" Inherits="ctrl_schema_ctrlSchemaRulesDispaly" %>
 <asp:Repeater ID="repRules" runat="server">
-    <ItemTemplate><%# Container.DataItem %></ItemTemplate>
+    <HeaderTemplate><table class="list"><tr><th>Kostnad</th><th>mån</th><th>tis</th><th>ons</th><th>tor</th><th>fre</th><th>lör</th><th>sön</th></tr></HeaderTemplate>
+    <ItemTemplate><tr><td><%# HttpUtility.HtmlEncode(Eval("Name")) %></td><td><%# GetRuleCost((string)Eval("Name"), "1") %></td><td><%# GetRuleCost((string)Eval("Name"), "2") %></td><td><%# GetRuleCost((string)Eval("Name"), "3") %></td><td><%# GetRuleCost((string)Eval("Name"), "4") %></td><td><%# GetRuleCost((string)Eval("Name"), "5") %></td><td><%# GetRuleCost((string)Eval("Name"), "6") %></td><td><%# GetRuleCost((string)Eval("Name"), "0") %></td></tr></ItemTemplate>
+    <FooterTemplate><tr><th>Totalt</th><th><%= GetTotalCost("1").ToString("C0") %></th><th><%= GetTotalCost("2").ToString("C0") %></th><th><%= GetTotalCost("3").ToString("C0") %></th><th><%= GetTotalCost("4").ToString("C0") %></th><th><%= GetTotalCost("5").ToString("C0") %></th><th><%= GetTotalCost("6").ToString("C0") %></th><th><%= GetTotalCost("0").ToString("C0") %></th></tr></table></FooterTemplate>
 </asp:Repeater>

@@ -19,3 +19,22 @@ function CloseDialog(changed) {
         else location.reload();
     }
 }
+
+// Needs and requests (helper "needs"): the links that the code writes into the messages of a request, with its code.
+// A given shift accepted: the shift the code names moved to the one it was given to, the giver told.
+function acceptEventFromUser(code) {
+    PageMethod('/Ajax/AcceptGivenEvent.aspx/AcceptGivenEvent', { rCode: code }, function (d) {
+        if (!d) { alert('Förfrågan finns inte längre.'); return; }
+        if (!confirm('Vill du ta emot passet den ' + d[0].date + '?')) return;
+        PageMethod('/MethodProxy/Schema2.aspx/MoveEvent', { date: d[0].date, eventId: d[0].eventId, userId: d[0].userId, isStaffNeeds: false, isWorkRequest: false, doubleBookCheck: true }, function (r) {
+            if (r != 'ok') { alert(r); return; }
+            PageMethod('/Ajax/V2/GiveEvent.aspx/MailAndLogGiveEventAccepted', { eventGiverId: d[1].parentUserId, eventId: d[1].eventId }, function () { alert('Passet är nu ditt.'); });
+        });
+    });
+    return false;
+}
+// A swap or a cancel request granted or denied by the schema's owner (Ajax/ManageTimeOffRequest.aspx).
+function allowSwapEventByUser(code) { OpenDialog('/Ajax/ManageTimeOffRequest.aspx?sw=1&a=0&rCode=' + code, 'Förfrågan om passbyte', 420, 240); return false; }
+function denySwapEventByUser(code) { OpenDialog('/Ajax/ManageTimeOffRequest.aspx?sw=1&a=1&rCode=' + code, 'Förfrågan om passbyte', 420, 240); return false; }
+function allowTimeOff(code) { OpenDialog('/Ajax/ManageTimeOffRequest.aspx?a=0&rCode=' + code, 'Begäran om ledighet', 420, 240); return false; }
+function denyTimeOff(code) { OpenDialog('/Ajax/ManageTimeOffRequest.aspx?a=1&rCode=' + code, 'Begäran om ledighet', 420, 240); return false; }
