@@ -101,6 +101,7 @@ namespace Jobs.Tests
             string eventId = (string)b.PageMethod("Ajax/V2/JobbRequest.aspx/CreateJobRequestEvent", new { date = Thursday, eventTypeId = typeId, day = 0, eventCount = 1 });
             Assert.Equal("ok", b.PageMethod("Ajax/V2/JobbRequest.aspx/SendJobRequestBulk", new { userIds = new[] { eva }, eventId, timeToSendSms = 0, sendSms = true, sendEmail = false }));
             string code = (string)Db.Row("SELECT requestCode FROM tblRequestEventMapping WHERE fkEventId = @e AND fkUserId = @u", ("@e", eventId), ("@u", eva))[0];
+            Assert.NotNull(SmsTests.SentSms("0709876543", "Svara " + code + " "));       // the reply is the code alone
 
             var visitor = new Browser().Get("Ajax/BookEvent.aspx?rCode=" + code);      // the link of the request, no login
             Assert.Contains("Vill du ta passet?", visitor.Text);

@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_templates_CtrlDialogFrame" Src="~/ctrl/templates/CtrlDialogFrame.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <uc:ctrl_templates_CtrlDialogFrame ID="CtrlDialogFrame" runat="server">
@@ -18,7 +18,6 @@
 </ContentTemplate>
 </uc:ctrl_templates_CtrlDialogFrame>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     $('#selAbsence').val('<%= cbAbsenceValue %>');
     // the absence on the shift, from the chosen time to the shift's end (or the whole shift)

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSelectList" Src="~/ctrl/user/ctrlUserSelectList.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
@@ -47,6 +47,5 @@ function CreateJobRequestEvent(date, eventTypeId, day, eventCount, ok, fail) { P
 function CheckForDoubleBookings(date, eventTypeId, day, ok, fail) { PageMethods.CheckForDoubleBookings(date, eventTypeId, day, ok, fail); }
 </script>
 </form>
-<script src="/static/js/js.aspx"></script>
 </body>
 </html>

@@ -2,7 +2,7 @@
 <%@ Import Namespace="System.Linq" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <script runat="server">
     // the company's active staff, by name
@@ -25,7 +25,6 @@
     <input type="button" value="OK" onclick="post('<%= type == "3" ? "copyUser:" + HttpUtility.JavaScriptStringEncode(evs) : type == "4" ? "swapUser:" + HttpUtility.JavaScriptStringEncode(evs) : "swapUserAllUpcomingForSchema:1" %>', { ddlUsers: $('#ddlUsers').val(), uid: '<%= HttpUtility.JavaScriptStringEncode(userid) %>' })" />
 <% } %>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     // the choice handed on to the schedule behind the dialog, which posts it to its control
     function post(arg, fields) { parent.ctrlSchemaType1Post(arg, fields); }

@@ -2,7 +2,7 @@
 <%@ Import Namespace="System.Linq" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>Rulla en person</title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title>Rulla en person</title></head>
 <body>
 <form id="form1" runat="server">
 <h3>Rulla schemat en person</h3>
@@ -10,6 +10,5 @@
 <p>Antal veckor i rullningen: <input type="number" id="tbRows" value="1" min="1" max="52" /></p>
 <input type="button" value="OK" onclick="parent.ctrlSchemaType1Post('addRollByOneUser:' + $('#tbRows').val(), { ddlUsers: $('#ddlUsers').val() })" />
 </form>
-<script src="/static/js/js.aspx"></script>
 </body>
 </html>

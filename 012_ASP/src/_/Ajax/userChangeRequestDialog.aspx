@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="userChangeRequestDialog.aspx.cs" Inherits="Ajax_userChangeRequestDialog" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <h3><%= dialogTitle %></h3>
@@ -16,7 +16,6 @@
 </asp:PlaceHolder>
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     var eventId = '<%= HttpUtility.JavaScriptStringEncode(eventId) %>';
     function sendChangeRequest() {

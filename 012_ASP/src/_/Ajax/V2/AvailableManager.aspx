@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title><link rel="stylesheet" href="/static/css/css.aspx" /></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <p><asp:Label ID="lblTitle" runat="server" /></p>
@@ -12,7 +12,6 @@
 <input type="button" value="Spara" onclick="saveWish()" />
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     // The wish saved (a changed one is made anew), then the wish schedule behind the dialog brought up to date.
     function saveWish() {

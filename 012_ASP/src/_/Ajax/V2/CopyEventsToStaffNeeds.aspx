@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSelectList" Src="~/ctrl/user/ctrlUserSelectList.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <p>Kopiera passen för perioden <input type="date" id="tbPeriodStart" /> till <input type="date" id="tbPeriodEnd" /></p>
@@ -14,7 +14,6 @@
 <input type="button" value="Kopiera" onclick="copyEvents()" />
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     // the chosen users' shifts of the period copied to the chosen schema's needs
     function copyEvents() {

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <p>Frånvaro:
@@ -17,7 +17,6 @@
 <input type="button" value="Spara" onclick="saveAbsence()" />
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     $('#selAbsence').val('<%= cbAbsenceValue %>');
     $('#selAbsenceType').val('<%= isWholeEvent == 1 ? "2" : "1" %>');

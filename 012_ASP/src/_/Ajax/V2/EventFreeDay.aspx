@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_EventFreeDay.aspx.cs" Inherits="Ajax_V2_EventFreeDay" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <div id="divDayOff" runat="server">
@@ -12,7 +12,6 @@
 </div>
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     function saveDayOff() {
         PageMethod('<%= ResolveUrl("~/MethodProxy/Schema2.aspx/AddDayOff") %>', { alias: $('#tbAlias').val(), onAllSchemas: String($('#cbOnAllSchemas').prop('checked')),

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_EventMessage.aspx.cs" Inherits="Ajax_V2_EventMessage" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <p>Meddelande den <%= HttpUtility.HtmlEncode(StartDate) %>:</p>
@@ -11,7 +11,6 @@
 <% if (CurrentMessageId > 0) { %><input type="button" value="Ta bort" onclick="deleteMessage()" /><% } %>
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     var proxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', messageId = '<%= CurrentMessageId %>', date = '<%= HttpUtility.JavaScriptStringEncode(StartDate) %>';
     var text = $('#<%= tbMessageLarge.ClientID %>');

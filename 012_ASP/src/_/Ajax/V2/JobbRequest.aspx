@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_user_ctrlUserSelectList" Src="~/ctrl/user/ctrlUserSelectList.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
@@ -29,7 +29,7 @@ function checkDoubleBookings() {
     $('.cbUserToAdd').prop('disabled', false);
     CheckForDoubleBookings($('#tbDate').val(), $('#selEventType').val(), 0, function (list) {
         $.each(list || [], function (i, t) {
-            $('.cbUserToAdd[value="' + t.Item1 + '"]').prop('checked', false).prop('disabled', true).parent().append('<span class="doubleBooked"> - ' + $('<div/>').text(t.Item2).html() + '</span>');
+            $('.cbUserToAdd[value="' + t.Item1 + '"]').prop('checked', false).prop('disabled', true).parent().append('<span class="doubleBooked"> - ' + t.Item2 + '</span>');
         });
         $('.cbUserToAdd').first().change();
     }, fail);
@@ -55,7 +55,6 @@ function SendJobRequest(userId, eventId, timeToSendSms, sendSms, sendEmail, requ
 function SendJobRequestBulk(userIds, eventId, timeToSendSms, sendSms, sendEmail, ok, fail) { PageMethods.SendJobRequestBulk(userIds, eventId, timeToSendSms, sendSms, sendEmail, ok, fail); }
 </script>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">$(checkDoubleBookings);</script>
 </body>
 </html>

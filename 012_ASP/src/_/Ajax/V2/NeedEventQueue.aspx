@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Ajax_V2_NeedEventQueue.aspx.cs" Inherits="Ajax_V2_NeedEventQueue" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <p>Lediga behov: <%= AvailableNeeds %>. I kö: <%= ListCount %>.</p>
@@ -10,7 +10,6 @@
 </asp:Repeater>
 <div id="divResult"></div>
 </form>
-<script src="/static/js/js.aspx"></script>
 <script type="text/javascript">
     // the free needs of the day, booked one at a time
     var eventsToBook = <%= EventsToBookJson %>;

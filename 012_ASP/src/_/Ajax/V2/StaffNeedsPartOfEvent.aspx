@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
@@ -25,6 +25,5 @@ function save() {
 function CalculateTotalHours(orgEvMinutes, newEvStart, newEvEnd, orgEvStart, orgEvEnd, ok, fail) { PageMethods.CalculateTotalHours(orgEvMinutes, newEvStart, newEvEnd, orgEvStart, orgEvEnd, ok, fail); }
 </script>
 </form>
-<script src="/static/js/js.aspx"></script>
 </body>
 </html>

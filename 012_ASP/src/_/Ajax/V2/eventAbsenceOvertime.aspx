@@ -2,12 +2,12 @@
 <%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlTimePicker" Src="~/ctrl/inner/ctrlTimePicker.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><script src="/static/js/js.aspx"></script><title></title></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
 <p>Sparad övertid: <%= GetAccumulatedOvertime() %> min.</p>
-<p>Passet: <%= EventTypeTimeStart %>-<%= EventTypeTimeEnd %></p>
+<p>Passet: <%= EventTypeTimeStart.Substring(0, 5) %>-<%= EventTypeTimeEnd.Substring(0, 5) %></p>
 <p>Ledig från <uc:ctrl_inner_ctrlTimePicker ID="tpOvertimeAbsenceStartTime" runat="server" /> till <uc:ctrl_inner_ctrlTimePicker ID="tpOvertimeAbsenceEndTime" runat="server" /></p>
 <p>Eller ta ut <input type="number" id="tbOvertime" min="0" step="15" style="width:5em" /> minuter <input type="button" value="Räkna ut sluttid" onclick="endTime()" /></p>
 <input type="button" value="Spara" onclick="saveAbsence()" />
@@ -38,6 +38,5 @@ function saveAbsence() {
 function OvertimeEndTime(eid, start, overtime, ok, fail) { PageMethods.OvertimeEndTime(eid, start, overtime, ok, fail); }
 </script>
 </form>
-<script src="/static/js/js.aspx"></script>
 </body>
 </html>
