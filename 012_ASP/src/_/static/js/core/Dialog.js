@@ -20,6 +20,24 @@ function CloseDialog(changed) {
     }
 }
 
+// Messages, support and the IFrame dialog (helper msgs).
+// The send-message dialog (~/Ajax/SendMessage.aspx) with the user as its recipient; the taxi schedule's context menu
+// passes its shift's schema and id too, which the dialog does not need.
+function OpenSendMsgDialog(schemaId, userId, eventId) {
+    openSendMsg(userId);
+}
+
+function openSendMsg(userId) {
+    OpenDialog('/Ajax/SendMessage.aspx?sendByAjax=1&usersToSendMailTo=' + encodeURIComponent(userId), 'Skicka meddelande', 640, 600);
+}
+
+// The close link of a dialog page's frame (ctrl/templates/CtrlDialogFrame, whose code-behind writes Dialog.close(this)).
+var Dialog = {
+    close: function (link) {
+        parent.CloseDialog();
+    }
+};
+
 // Needs and requests (helper "needs"): the links that the code writes into the messages of a request, with its code.
 // A given shift accepted: the shift the code names moved to the one it was given to, the giver told.
 function acceptEventFromUser(code) {
