@@ -339,18 +339,3 @@ END $$;
 -- many-Include queries of EF (tblEvent with its types, staff times, attests, absences) get nested-loop plans that
 -- run for minutes on a few rows (checked: EventDB.GetEventFromDateIdAndCompanyForSalary 19 s before, 0.09 s after)
 ANALYZE;
-
--- needs and requests (helper "needs"): the texts of a job request (Ajax/V2/JobbRequest SendJobRequest / SendJobRequestBulk):
--- {0} name, {1} day and time, {2} the code, {3} schema, {4} station, {5} shift type, {6} its alias; the e-mail body
--- (email.requestjob.query.body) has no code: {2} schema, {3} station, {4} type, {5} alias. An SMS reply is read whole as
--- the code (MessageManager), so the SMS asks for the code alone.
-INSERT INTO dbo."tblDictionary" ("keyName", "valueName", "languageCode", "isHtml")
-SELECT k, v, 'sv', h FROM (VALUES
-('sms.requestjob.query', 'Hej {0}! Vill du jobba {1} ({4}/{3}) {5}{6}? Svara {2} för att ta passet.', false),
-('sms.requestjobQueue.query', 'Hej {0}! Vill du ställa dig i kö till passet {1} ({4}/{3}) {5}{6}? Svara {2} för att ställa dig i kö.', false),
-('mail.requestjob.query.subject', 'Förfrågan om pass', false),
-('mail.requestjob.query.body', 'Hej {0}!<br/>Vill du jobba {1} ({4}/{3}) {5}{6}?<br/>Tryck <a href="Ajax/BookEvent.aspx?rCode={2}" target="_blank">här</a> för att ta passet, eller svara {2} på sms:et.', true),
-('mail.requestjobQueue.query.body', 'Hej {0}!<br/>Vill du ställa dig i kö till passet {1} ({4}/{3}) {5}{6}?<br/>Tryck <a href="Ajax/BookEvent.aspx?rCode={2}" target="_blank">här</a> för att ställa dig i kö, eller svara {2} på sms:et.', true),
-('email.requestjob.query.body', 'Hej {0}! Det finns ett ledigt pass {1} ({3}/{2}) {4}{5}. Svara på sms:et med koden i det för att ta passet.', false)
-) AS t (k, v, h)
-WHERE NOT EXISTS (SELECT 1 FROM dbo."tblDictionary" d WHERE lower(d."keyName") = lower(t.k) AND d."languageCode" = 'sv');
