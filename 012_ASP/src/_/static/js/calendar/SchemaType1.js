@@ -63,6 +63,6 @@ function ctrlSchemaType1User(item) {
 function ctrlSchemaType1Wish(kind) {
     var date = ctrlSchemaType1Field('hbCurrentUserDate').substring(0, 10);
     if (kind) OpenDialog('Ajax/V2/AvailableManager.aspx?a=' + kind + '&d=' + date, 'Önskemål', 420, 360);
-    else OpenDialog('Ajax/V2/AvailableManager.aspx?eid=' + ctrlSchemaType1Field('hbCurrentEventId') + '&d=' + date, 'Önskemål', 420, 360);
+    else OpenDialog('Ajax/AvailableManager.aspx?eid=' + ctrlSchemaType1Field('hbCurrentEventId'), 'Önskemål', 420, 360);
     return false;
 }
