@@ -24,7 +24,7 @@
     function saveAbsence() {
         var dataObj = {
             eventId: '<%= HttpUtility.JavaScriptStringEncode(eventId) %>', hfHadOriginEvent: '<%= hadOriginEvent %>', selAbsence: $('#selAbsence').val(), selAbsenceType: $('#selAbsenceType').val(),
-            hfAbsenceName: $('#selAbsence option:selected').text(), dp_dpStart: '', dp_dpStop: '', tpAbsenceStartTime_hf: $('#tpAbsenceStartTime_hf').val(), tpAbsenceEndTime_hf: '<%= EventTypeTimeEnd %>'.substring(0, 5),
+            hfAbsenceName: $('#selAbsence option:selected').text(), dp_dpStart: '', dp_dpStop: '', tpAbsenceStartTime_hf: $('[name=tpAbsenceStartTime_hf]').val(), tpAbsenceEndTime_hf: '<%= EventTypeTimeEnd %>'.substring(0, 5),
             hbCurrentUserDate: '', hbCurrentUserId: '', hfEventTypeTimeEnd: '<%= EventTypeTimeEnd %>', hfEventTypeTimeStart: '<%= EventTypeTimeStart %>', hfEventBreakInMinutes: '<%= EventBreakInMinutes %>',
             cbCreateNeedFromAbsence: 'false', cbDeleteOriginalNeed: 'false', hfCreateNewAbsenceEvents: '', hfCreateNewAbsenceEventsOnEmpty: ''
         };
