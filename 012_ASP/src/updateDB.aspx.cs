@@ -36,14 +36,9 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
         if (string.IsNullOrEmpty(resp1) || resp1 == "ok")
         {
-            // Passet upplevs som bokningsbart, felmeddelanden ska inte visas mha denna if-sats
-            if (om.RemoveUserFromEvent(oldUserId, dataObj.eventId))
-            {
-                // Eftersom updateraden tar bort användaren först i databasen kan vi boka in användaren
-                if (om.BookUserToEvent(newUserId, dataObj.eventId, ref resp1))
-                    return "ok";
-
-            }
+            // Passet upplevs som bokningsbart och den nya föraren är redan inbokad ovan: den gamla tas bort
+            if (status && om.RemoveUserFromEvent(oldUserId, dataObj.eventId))
+                return "ok";
         }
         else
         {
@@ -199,6 +194,21 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
         else
             return "Passet kunde inte bokas in. Laddar om schemat.";
+    }
+
+    // "Redigera pass" of the context menu: the shift's own description and number of seats.
+    [System.Web.Services.WebMethod]
+    public static string UpdateEventDescription(ContextMenuOption dataObj, string description, int count)
+    {
+        SchemaManager sm = SchemaManager.Instance;
+        tblEvent evt = sm.RetriveEvent(dataObj.eventId);
+
+        if (evt == null || !IxbeDex.CurrentUser.IsOwnerSchema(CurrentState.SelectedTaxiSchema))
+            return "Passet kunde inte sparas. Laddar om schemat.";
+
+        evt.Description = description;
+        evt.Count = count;
+        return sm.UpdateEvent(evt) ? "ok" : "Passet kunde inte sparas. Laddar om schemat.";
     }
 
     [System.Web.Services.WebMethod]

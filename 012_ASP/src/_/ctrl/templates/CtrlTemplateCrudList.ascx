@@ -8,7 +8,7 @@
 </p>
 <p>
     Namn: <asp:TextBox ID="tbNewItem" runat="server" />
-    <span id="divNewInfo" runat="server"><asp:Button ID="btnAdd" runat="server" Text="Lägg till" OnClick="btnAdd_Click" /></span>
+    <span id="divNewInfo" runat="server"><asp:Button ID="btnAdd" runat="server" Text="Lägg till ny" OnClick="btnAdd_Click" /></span>
     <asp:Button ID="btnChangeName" runat="server" Text="Byt namn" OnClick="btnChangeName_Click" />
 </p>
 <asp:Literal ID="litDisableBtnAdd" runat="server" Visible="false" /><asp:Literal ID="litDisableBtnAdd2" runat="server" Visible="false" />
