@@ -58,7 +58,7 @@ public partial class static_gfx_event_img_EventImg : System.Web.UI.Page
                 if (IsUnderFolder(Server.MapPath("~/static/gfx/event/img/"), filePath)
                     && IsUnderFolder(Server.MapPath("~/static/gfx/event/"), sourcePath))
                 {
-                    new EventImage().GenaretBitMap("#" + C, sourcePath, filePath, T, S, LogoColumn, Context, width, height);
+                    lock (EventImage.Drawing) new EventImage().GenaretBitMap("#" + C, sourcePath, filePath, T, S, LogoColumn, Context, width, height);
                 }
             }
         }

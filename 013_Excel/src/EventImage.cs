@@ -20,6 +20,9 @@ public class EventImage
         return font;
     }
 
+    /// <summary>Held while an event image is drawn: Mono's libgdiplus crashes the host when several requests draw text at once.</summary>
+    public static readonly object Drawing = new object();
+
     public void GenaretBitMap(string color, string bgPath, string savePath, string label, string subText,int labelCount, HttpContext context, int width,int height)
     {
         Bitmap imagePath = new Bitmap(bgPath, true);

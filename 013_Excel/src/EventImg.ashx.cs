@@ -50,7 +50,7 @@ public class EventImg : IHttpHandler
                 if (IsInsideFolder(bgPath, context.Server.MapPath("~/static/gfx/event/")))
                 {
                     EventImage bm = new EventImage();
-                    bm.GenaretBitMap("#"+fileName, bgPath, filenamePath, labelText, subText,imageCount, context, iW, iH);
+                    lock (EventImage.Drawing) bm.GenaretBitMap("#"+fileName, bgPath, filenamePath, labelText, subText,imageCount, context, iW, iH);
                 }
             }
             

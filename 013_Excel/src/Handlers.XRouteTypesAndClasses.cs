@@ -62,9 +62,9 @@ public class EventImg2 : IHttpHandler
                 || !IsInsideFolder(context.Server.MapPath("~/static/gfx/event/"), backgroundFile))
                 throw new ArgumentException("Invalid image path.");
             if (p.StartsWith("bgE") && quoteCount > 0)
-                new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, quoteCount, context, startVirtical, startHorizontal, i);
+                lock (EventImage.Drawing) new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, quoteCount, context, startVirtical, startHorizontal, i);
             if (p.StartsWith("bgE"))
-                new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, context, startVirtical, startHorizontal, i);
+                lock (EventImage.Drawing) new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, context, startVirtical, startHorizontal, i);
         }
         catch (Exception)
         {
