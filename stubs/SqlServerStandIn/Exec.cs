@@ -342,7 +342,8 @@ namespace SqlServerStandIn
         NpgsqlCommand Command(string sql, List<NpgsqlParameter> ps)
         {
             var c = new NpgsqlCommand(sql, pg, tx);
-            if (ps != null) foreach (var p in ps) c.Parameters.Add(p);
+            // a copy of each: a statement run again (after a lost connection) would find them in the first command's collection
+            if (ps != null) foreach (var p in ps) c.Parameters.Add(p.Clone());
             return c;
         }
 
