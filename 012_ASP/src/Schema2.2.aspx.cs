@@ -439,7 +439,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                     start = needGroup.Key.eS,
                     end = needGroup.Key.eE
                 }),
-                sortOrder = sortOrderList
+                sortOrder = sortOrderList,
+                messages = messageData.Select(m => new { id = m.pkId, d = m.date.ToString("yyyy-MM-dd"), message = m.message })
 
             };
 

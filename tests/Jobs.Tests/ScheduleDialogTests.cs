@@ -47,6 +47,19 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ADayMessageIsWrittenAndComesWithItsWeek()
+        {
+            var (b, _, _, monday) = Schema();
+            b.PageMethod(Proxy + "CreateMessage", new { message = "Inventering hela dagen", date = Day(monday.AddDays(2)), repeatFrequency = "0", startDate = Day(monday.AddDays(2)),
+                endDate = Day(monday.AddDays(2)), days = new bool[7], eventId = "", interval = "", repeatTimes = "" });
+
+            var week = (System.Collections.Generic.Dictionary<string, object>)b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Day(monday), days = 7, skipRollOut = "", imageLinkStyle = "" });
+            var message = (System.Collections.Generic.Dictionary<string, object>)Assert.Single((object[])week["messages"]);
+            Assert.Equal(new object[] { Day(monday.AddDays(2)), "Inventering hela dagen" }, new[] { message["d"], message["message"] });
+            Assert.Contains("Inventering hela dagen", b.Get("Ajax/V2/EventMessage.aspx?date=" + Day(monday.AddDays(2)) + "&mId=" + message["id"]).Html);
+        }
+
+        [Fact]
         public void TheEditorChangesAShift()
         {
             var (b, _, userId, monday) = Schema();

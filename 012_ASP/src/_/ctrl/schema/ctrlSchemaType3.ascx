@@ -12,7 +12,6 @@
 <asp:PlaceHolder ID="phAvailableEventsDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMail" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextSendMassMailDisabled" runat="server"></asp:PlaceHolder>
-<asp:PlaceHolder ID="phContextWorkRequest" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phContextWorkRequestDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phEconomics" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phEconomicsDisabled" runat="server"></asp:PlaceHolder>
@@ -26,7 +25,7 @@
 <asp:PlaceHolder ID="phPrintDisabled" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phSchemaExist" runat="server">
 <script type="text/javascript">
-    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>', schemaId = '<%= CurrentSchema.pkId %>';
+    var schemaProxy = '<%= ResolveUrl("~/MethodProxy/Schema2.aspx/") %>', schemaStart = '<%= StartDate.Replace("/", "-") %>', schemaId = '<%= CurrentSchema.pkId %>', schemaOwner = <%= IsOwnerOfSchema %>, schemaShowNeeds = false;
     var schemaUsers = [<% var schemaUserList = SchemaManager.Instance.ListUsersForSchema(CurrentSchema.pkId); if (schemaUserList != null) foreach (var su in schemaUserList) if (su.tblUsers.IsActive) { %>{ id: '<%= su.tblUsers.pkId %>', name: '<%= HttpUtility.JavaScriptStringEncode(su.tblUsers.FirstName + " " + su.tblUsers.LastName) %>' },<% } %>];
 </script>
 <script type="text/javascript" src="<%= ResolveUrl("~/static/js/ctrlSchemaType3/SchemaType1.aspx") %>"></script>
@@ -39,7 +38,22 @@
 </p>
 <div id="schemaStatus"></div>
 <table id="schemaTable" class="schema-week"></table>
-<p><button type="button" onclick="OpenNewAction()">Ny händelse för markerade dagar</button> (klicka i en dag för att markera den)</p>
+<%-- the menu of a day outside its shifts and the menu of a need (a shift of the needs row); CurrentEvent holds the day or the need --%>
+<div class="contextMenu" id="divDayMenu"><ul>
+    <li class="mark"><a href="javascript:schemaToggleDay();">Markera dag</a></li>
+    <li style="display:<%= IsSchemaOwnerDisplayAbs() %>"><a href="javascript:OpenEventAbsenceOnEmpty();">Frånvaro</a></li>
+    <li style="display:<%= IsSchemaOwnerDisplay() %>"><a href="javascript:OpenEventFreeDay();">Ledig dag</a></li>
+    <li style="display:<%= IsRealSchemaOwnerDisplay() %>"><a href="javascript:OpenEventMessage();">Meddelande för dagen</a></li>
+    <asp:PlaceHolder ID="phContextWorkRequest" runat="server"><li><a href="javascript:OpenJobRequest();">Skicka förfrågan</a></li></asp:PlaceHolder>
+    <li style="display:<%= IsRealSchemaOwnerDisplay() %>"><a href="javascript:OpenCopyEventsToStaffNeeds();">Kopiera pass till behov</a></li>
+</ul></div>
+<div class="contextMenu" id="divNeedMenu"><ul>
+    <% if (CanStaffNeedsQueue()) { %><li><a href="javascript:StaffNeedsQueueUser();">Anmäl intresse</a></li><% } %>
+    <li style="display:<%= IsRealSchemaOwnerDisplay() %>"><a href="javascript:OpenNeedEventQueue();">Kö och bokning</a></li>
+    <% if (ShowRequestButton) { %><li><a href="javascript:OpenJobRequest();">Skicka förfrågan</a></li><% } %>
+</ul></div>
+<asp:PlaceHolder ID="phStaffNeeds" runat="server"><script type="text/javascript">schemaShowNeeds = true;</script></asp:PlaceHolder>
+<p><button type="button" onclick="OpenNewAction()">Ny händelse för markerade dagar</button> (klicka i en dag och välj Markera dag)</p>
 <div id="schemaTemplates">Passmallar (klicka för att fylla i formuläret, dra till en dag för att lägga till passet):
 <span id="schemaTemplateList"><asp:Repeater ID="repEventType" runat="server">
     <ItemTemplate><span <%# GetHotKeyForEventType((Ixnerix.DataAccessLayer.tblEventType)Container.DataItem) %> class="eventTemplate schema-event<%# HotkeyClass %>" style="display:inline-block;border-left-color:#<%# Eval("Color") %>" data-id="<%# Eval("pkId") %>" data-name="<%# Server.HtmlEncode((string)Eval("Name")) %>" data-start="<%# Eval("TimeStart", "{0:hh\\:mm}") %>" data-end="<%# Eval("TimeEnd", "{0:hh\\:mm}") %>" data-color="<%# Eval("Color") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %> <%# HttpUtility.HtmlEncode(Eval("DisplayDateLable")) %></span></ItemTemplate>
@@ -62,6 +76,5 @@
 </asp:PlaceHolder>
 <script type="text/javascript">schemaInit();</script>
 </asp:PlaceHolder>
-<asp:PlaceHolder ID="phStaffNeeds" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phToggleFullScreenMode" runat="server"></asp:PlaceHolder>
 <asp:PlaceHolder ID="phUserWishSchema" runat="server"></asp:PlaceHolder>

@@ -41,15 +41,14 @@ function schemaAddToSchema() {
     schemaCall('SetUsersOnSchema', { newUsers: [schemaEl('schemaAddUser').value] }, function () { location.reload(); });
 }
 
-// Days marked for a new action (NewActionDialog): a click on a day outside its shifts marks or unmarks it.
+// Days marked for a new action (NewActionDialog): the day menu's "Markera dag" marks or unmarks the day it was opened on.
 var schemaSelected = {};
 
-function schemaToggleDay(e) {
-    if ($(e.target).closest('.schema-event').length) return;
-    var cell = $(this), key = cell.attr('data-user') + '|' + cell.attr('data-date');
+function schemaToggleDay() {
+    var key = CurrentEvent.userId + '|' + CurrentEvent.date;
     if (schemaSelected[key]) delete schemaSelected[key];
     else schemaSelected[key] = true;
-    cell.toggleClass('schema-selected', !!schemaSelected[key]);
+    $('#schemaTable td.schema-day[data-user="' + CurrentEvent.userId + '"][data-date="' + CurrentEvent.date + '"]').toggleClass('schema-selected', !!schemaSelected[key]);
 }
 
 // The marked days as the new action's page methods take them: one row per shift (ei its id, et its type), or one per empty day.

@@ -8,6 +8,5 @@ function schemaInit() {
     schemaEl('schemaShiftDate').value = schemaStart;
     schemaBindContextMenu();
     schemaBindTemplates();
-    $('#schemaTable').on('click', 'td.schema-day', schemaToggleDay);
     schemaLoad();
 }
