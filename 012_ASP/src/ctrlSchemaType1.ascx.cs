@@ -438,6 +438,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
             ShowStaffNeeds = "display:table-row-group";
         base.OnInit(e);
         loadCurrentUserAccess();
+        ctrlAddUserDialog1.AddUser += ctrlAddUserDialog1_AddUser;
     }
 
     private bool DisplayAckTimes
@@ -553,6 +554,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
 
         LoadEventTypes();
         SetDate(StartDate);
+        ctrlAddUserDialog1.LoadAvailableUsers();
         if (!IsPostBack)
             RenderEvents();
 

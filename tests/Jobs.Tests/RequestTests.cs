@@ -69,6 +69,20 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AdminAddsAnEmployeeToTheNeedsGridThroughItsAddUserDialog()
+        {
+            var (b, _) = Schema("Tillägg");
+            string userId = UsersTests.NewEmployee(b, "Ulla", "0701" + new Random().Next(100000, 999999)).userId;
+            b.Get("Behovsschema.aspx");
+            Assert.DoesNotContain("openUserMenu(this, '" + userId + "'", b.Html);
+
+            string dialog = Regex.Match(b.Html, "ctrlAddUserDialogAdd\\('[^']*', '[^']*', '([^']+)'\\)").Groups[1].Value;
+            b.Post(("__EVENTTARGET", dialog), ("__EVENTARGUMENT", "addUsers:1"), ("hbUsersToAdd", userId));
+
+            Assert.Contains("openUserMenu(this, '" + userId + "'", b.Html);     // the grid rendered anew with his row
+        }
+
+        [Fact]
         public void EmployeeQueuesForANeedAndTheAdminBooksHimFromTheQueue()
         {
             var b0 = Company.LogIn();

@@ -1,5 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ctrlSchemaType1.ascx.cs" Inherits="ctrl_schema_ctrlSchemaType1" %>
 <%@ Register TagPrefix="uc" TagName="ctrl_schema_ctrlSchemaRulesDispaly" Src="~/ctrl/schema/ctrlSchemaRulesDispaly.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ctrl_inner_ctrlAddUserDialog" Src="~/ctrl/inner/ctrlAddUserDialog.ascx" %>
 <div class="schemaType1" data-postback="<%= UniqueID %>">
 <asp:HiddenField ID="hbCurrentRow" runat="server" />
 <asp:HiddenField ID="hbCurrentEventId" runat="server" />
@@ -40,7 +41,7 @@
 <asp:Panel ID="pnlSchema" runat="server">
 <div>
     <b><%= HttpUtility.HtmlEncode(SchemaName) %></b> <%= GetSchemadateLabel() %> <%= GetPrevWeek() %> <%= GetNextWeek() %>
-    <div id="divAddUser" runat="server"><a href="#" onclick="OpenDialog('Ajax/SingleUserList.aspx', 'Lägg till personal', 400, 480); return false;">Lägg till personal</a></div>
+    <div id="divAddUser" runat="server"><a href="#" onclick="$(this).next().toggle(); return false;">Lägg till personal</a><div style="display:none"><uc:ctrl_inner_ctrlAddUserDialog ID="ctrlAddUserDialog1" runat="server" /></div></div>
     <div id="divJobRequest" runat="server"><a href="#" onclick="OpenDialog('Ajax/SendJobbRequest.aspx?d=<%= CurrentDate.ToString("yyyy-MM-dd") %>', 'Skicka förfrågan', 640, 520); return false;">Skicka förfrågan</a></div>
     <div id="divPrint" runat="server"><a href="#" onclick="window.print(); return false;">Skriv ut</a></div>
     <div id="divShowComments" runat="server"></div>
