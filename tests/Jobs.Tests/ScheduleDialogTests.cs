@@ -60,6 +60,26 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ACompetenceTickedOnATemplateShowsTheStaffWithItsShiftsWhoLackIt()
+        {
+            var (b, _, userId, monday) = Schema();
+            string eventId = NewShift(b, userId, monday.AddDays(3), "08:00", "16:00");
+            string typeId = (string)Db.Row("SELECT fkEventTypeId FROM tblEvent WHERE pkId = @id", ("@id", eventId))[0];
+            string held = "Truck " + Guid.NewGuid().ToString("N").Substring(0, 6), lacked = "Kassa " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            foreach (var (name, holders) in new[] { (held, userId), (lacked, "") })
+            {
+                b.Get("kompetenser.aspx").Post(("btnAdd", "btnAdd"));
+                b.Post(("tbName", name), ("tbAlias", ""), ("hfctrlUserSelectUserIds", holders), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            }
+            string competenceId = Db.Row("SELECT pkId FROM tblCompetence WHERE competenceName = @n", ("@n", lacked))[0].ToString();
+
+            const string page = "ctrl/competence/CompetenceUnauthorizedUsersByEventType.aspx";
+            var check = (System.Collections.Generic.Dictionary<string, object>)b.PageMethod(page + "/CheckUsersForEventType", new { eventTypeId = typeId, competenceId });
+            Assert.Equal(1, check["ID"]);
+            Assert.Contains("Dialog Berg", b.Get(page + "?e=" + typeId + "&c=" + competenceId).Text);
+        }
+
+        [Fact]
         public void TheEditorChangesAShift()
         {
             var (b, _, userId, monday) = Schema();

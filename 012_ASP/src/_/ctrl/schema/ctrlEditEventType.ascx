@@ -74,6 +74,18 @@ exportera trots frånvaro <uc:ctrl_inner_ctrlExportDespiteAbsencePicker ID="cbEx
 <div id="ddlEventClassTypeExtraRow3_divExport" runat="server"></div>
 <uc:ctrl_competence_ctrlCompetenceComboBox ID="ctrlCompetenceComboBox" runat="server" />
 <uc:ctrl_competence_ctrlCompetenceList ID="ctrlCompetenceList" runat="server" />
+<script type="text/javascript">
+    // a competence ticked on a template that is in use: when staff with its coming shifts lack it, they are shown
+    $(function () {
+        var eventTypeId = '<%= EventTypeId %>', page = '/ctrl/competence/CompetenceUnauthorizedUsersByEventType.aspx';
+        $('#<%= ctrlCompetenceList.ClientID %>_list input.cbCompetence').change(function () {
+            var competenceId = this.value;
+            if (eventTypeId && this.checked) PageMethod(page + '/CheckUsersForEventType', { eventTypeId: eventTypeId, competenceId: competenceId }, function (d) {
+                if (d.ID == 1) OpenDialog(page + '?e=' + eventTypeId + '&c=' + competenceId, d.Msg, 480, 360);
+            });
+        });
+    });
+</script>
 <uc:ctrl_manual_ctrlManualEditEventType ID="ctrlManualEditEventType1" runat="server" />
 </MainTemplate>
 </uc:ctrl_templates_CtrlTemplateCrudList2>
