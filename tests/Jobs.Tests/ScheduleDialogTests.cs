@@ -47,6 +47,39 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ADayMessageIsWrittenAndComesWithItsWeek()
+        {
+            var (b, _, _, monday) = Schema();
+            b.PageMethod(Proxy + "CreateMessage", new { message = "Inventering hela dagen", date = Day(monday.AddDays(2)), repeatFrequency = "0", startDate = Day(monday.AddDays(2)),
+                endDate = Day(monday.AddDays(2)), days = new bool[7], eventId = "", interval = "", repeatTimes = "" });
+
+            var week = (System.Collections.Generic.Dictionary<string, object>)b.PageMethod(Proxy + "GetEventsFromDate", new { startdate = Day(monday), days = 7, skipRollOut = "", imageLinkStyle = "" });
+            var message = (System.Collections.Generic.Dictionary<string, object>)Assert.Single((object[])week["messages"]);
+            Assert.Equal(new object[] { Day(monday.AddDays(2)), "Inventering hela dagen" }, new[] { message["d"], message["message"] });
+            Assert.Contains("Inventering hela dagen", b.Get("Ajax/V2/EventMessage.aspx?date=" + Day(monday.AddDays(2)) + "&mId=" + message["id"]).Html);
+        }
+
+        [Fact]
+        public void ACompetenceTickedOnATemplateShowsTheStaffWithItsShiftsWhoLackIt()
+        {
+            var (b, _, userId, monday) = Schema();
+            string eventId = NewShift(b, userId, monday.AddDays(3), "08:00", "16:00");
+            string typeId = (string)Db.Row("SELECT fkEventTypeId FROM tblEvent WHERE pkId = @id", ("@id", eventId))[0];
+            string held = "Truck " + Guid.NewGuid().ToString("N").Substring(0, 6), lacked = "Kassa " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            foreach (var (name, holders) in new[] { (held, userId), (lacked, "") })
+            {
+                b.Get("kompetenser.aspx").Post(("btnAdd", "btnAdd"));
+                b.Post(("tbName", name), ("tbAlias", ""), ("hfctrlUserSelectUserIds", holders), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            }
+            string competenceId = Db.Row("SELECT pkId FROM tblCompetence WHERE competenceName = @n", ("@n", lacked))[0].ToString();
+
+            const string page = "ctrl/competence/CompetenceUnauthorizedUsersByEventType.aspx";
+            var check = (System.Collections.Generic.Dictionary<string, object>)b.PageMethod(page + "/CheckUsersForEventType", new { eventTypeId = typeId, competenceId });
+            Assert.Equal(1, check["ID"]);
+            Assert.Contains("Dialog Berg", b.Get(page + "?e=" + typeId + "&c=" + competenceId).Text);
+        }
+
+        [Fact]
         public void TheEditorChangesAShift()
         {
             var (b, _, userId, monday) = Schema();
