@@ -20,15 +20,8 @@ namespace Jobs.Tests
     public class ReportScreenTests
     {
         /// <summary>An employee (level 100) with an employee number, made on ~/personal.aspx; returns his id.</summary>
-        static string Employee(Browser admin, string lastName, string number)
-        {
-            string userName = "rep." + Guid.NewGuid().ToString("N").Substring(0, 8);
-            admin.Get("personal.aspx").Post(("btnAdd", "btnAdd"));
-            admin.Post(("tbFirstname", "Bertil"), ("tbLastname", lastName), ("tbUsername", userName), ("tbPassword", TimeReportTests.EmployeePassword),
-                ("tbEmail", "bertil@example.se"), ("tbCellPhone", "0707654321"), ("tbPersonalNumber", "850101"), ("tbPersonalNumber2", "1234"),
-                ("tbExternalEmployeeNumber", number), ("ddlLevel", "100"), ("rbUserActive", "rbUserActive"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            return ScheduleTests.Id("SELECT pkId FROM tblUsers WHERE UserName = @u", ("@u", userName));
-        }
+        static string Employee(Browser admin, string lastName, string number) =>
+            UsersTests.NewEmployee(admin, "Bertil", "0707654321", ("tbLastname", lastName), ("tbExternalEmployeeNumber", number)).userId;
 
         static string Testschema => ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'", ("@c", Company.Id));
 

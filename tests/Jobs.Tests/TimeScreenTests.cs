@@ -19,15 +19,8 @@ namespace Jobs.Tests
         const string UpdateDb = "ajax/UpdateDB.aspx/";
 
         /// <summary>An employee (level 100, a personal number of his own) made by the admin on ~/personal.aspx.</summary>
-        static (string userName, string userId) Employee(Browser admin, string first, string last)
-        {
-            string userName = first.ToLower() + "." + Guid.NewGuid().ToString("N").Substring(0, 8);
-            admin.Get("personal.aspx").Post(("btnAdd", "btnAdd"));
-            admin.Post(("tbFirstname", first), ("tbLastname", last), ("tbUsername", userName), ("tbPassword", TimeReportTests.EmployeePassword),
-                ("tbEmail", userName + "@example.se"), ("tbPersonalNumber", "850101"), ("tbPersonalNumber2", new Random().Next(1000, 9999).ToString()),
-                ("ddlLevel", "100"), ("rbUserActive", "rbUserActive"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            return (userName, ScheduleTests.Id("SELECT pkId FROM tblUsers WHERE UserName = @u", ("@u", userName)));
-        }
+        static (string userName, string userId) Employee(Browser admin, string first, string last) =>
+            UsersTests.NewEmployee(admin, first, "", ("tbLastname", last), ("tbPersonalNumber2", new Random().Next(1000, 9999).ToString()));
 
         static string SchemaId() => ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'",
             ("@c", Company.Id));

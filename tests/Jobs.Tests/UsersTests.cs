@@ -14,13 +14,14 @@ namespace Jobs.Tests
     public class UsersTests
     {
         /// <summary>An employee (level 100) made by the admin on ~/personal.aspx; returns his user name and id.</summary>
-        internal static (string userName, string userId) NewEmployee(Browser admin, string firstName, string cellPhone)
+        internal static (string userName, string userId) NewEmployee(Browser admin, string firstName, string cellPhone, params (string name, string value)[] fields)
         {
             string userName = firstName.ToLower() + "." + Guid.NewGuid().ToString("N").Substring(0, 8);
             admin.Get("personal.aspx").Post(("btnAdd", "btnAdd"));
-            admin.Post(("tbFirstname", firstName), ("tbLastname", "Berg"), ("tbUsername", userName), ("tbPassword", "Bertil.77"),
+            var form = new[] { ("tbFirstname", firstName), ("tbLastname", "Berg"), ("tbUsername", userName), ("tbPassword", "Bertil.77"),
                 ("tbEmail", userName + "@example.se"), ("tbCellPhone", cellPhone), ("tbPersonalNumber", "850101"), ("tbPersonalNumber2", "1234"),
-                ("ddlLevel", "100"), ("rbUserActive", "rbUserActive"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+                ("ddlLevel", "100"), ("rbUserActive", "rbUserActive"), ("hfId", ""), ("btnUpdate", "btnUpdate") };
+            admin.Post(form.Where(f => !fields.Any(g => g.name == f.Item1)).Concat(fields).ToArray());
             var row = Db.Row("SELECT pkId FROM tblUsers WHERE UserName = @u", ("@u", userName));
             Assert.True(row != null, "no user stored; the page said: " + admin.Text);
             return (userName, (string)row[0]);
