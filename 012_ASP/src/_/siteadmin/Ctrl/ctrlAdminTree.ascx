@@ -25,6 +25,7 @@ var hideTimer = null;
 function showMenu(el, id)
 {
     var div = document.getElementById(id);
+    if (el == div) { clearTimeout(hideTimer); return; }
     var r = el.getBoundingClientRect();
     div.style.left = (r.left + window.pageXOffset + 20) + "px";
     div.style.top = (r.top + window.pageYOffset + 10) + "px";
