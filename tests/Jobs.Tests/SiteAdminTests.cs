@@ -102,6 +102,22 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AControlOfAShippedPageUpdatedThroughThePageKeepsItsPath()
+        {
+            var faq = OnCopyOf("site.config", () =>
+            {
+                var b = SignIn();
+                b.Post(("__EVENTTARGET", "ctrlAdminTree1"), ("__EVENTARGUMENT", "editPage:16,sv"));    // page "Hjälp" (a left click in the tree)
+                b.Post(("__EVENTTARGET", "ctrlAdminTree1$ctrl_Page"), ("__EVENTARGUMENT", "editCtrl:164"));    // the edit icon of its FAQ control
+                b.Post(AttestTests.FormFields(b).Concat(new[] { ("tbAccessLevelCtrl", "50"), ("btnAddControl", "Add/Update control") }).ToArray());
+                return XDocument.Load(Path.Combine(webRoot, "site.config")).Descendants("Control").Single(c => (string)c.Attribute("Id") == "164");
+            });
+
+            Assert.Equal("~/ctrl/support/ctrlFaq.ascx", (string)faq.Element("Path"));
+            Assert.Equal("Main", (string)faq.Element("Container"));
+        }
+
+        [Fact]
         public void ATextEditedThroughTheTreeIsStoredInTheTextStore()
         {
             string text = "Välkommen " + Guid.NewGuid().ToString("N").Substring(0, 8);
