@@ -96,7 +96,7 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
 
         rate = EventList.Where(e => e.projectId != null && e.projectId == projectId).FirstOrDefault().projectRate.ToString();
 
-        if (rate != null && rate != "0,00")
+        if (rate != null && decimal.Parse(rate) != 0)
             return rate;
         else
             return "";
@@ -110,7 +110,7 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
         projectRate = EventList.Where(e => e.activityId != null && e.activityId == projectActivityId)
                 .FirstOrDefault().activityRate.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-        if (projectRate != null && projectRate != "0,00")
+        if (projectRate != null && decimal.Parse(projectRate, System.Globalization.CultureInfo.InvariantCulture) != 0)
             return projectRate;
 
 

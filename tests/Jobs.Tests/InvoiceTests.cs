@@ -56,6 +56,34 @@ namespace Jobs.Tests
             Assert.Contains("Summa exkl. moms 5 187,50 Moms 25 % 1 296,88 Att fakturera inkl. moms 6 484,38", basis);
         }
 
+        /// <summary>
+        /// With the module on, "Fakturering schema" (customerInfo with b=schema loads ~/Ajax/invoiceInfo/projectSummary.aspx):
+        /// the period's shifts on the customer's project, a shift without activity at the project's rate, the sum, VAT and total.
+        /// </summary>
+        [Fact]
+        public void InvoiceBasisFromTheScheduleTakesTheProjectRateForAShiftWithoutActivity()
+        {
+            Company.EnableModule("8");
+            var b = Company.LogIn();
+            string name = "Bageriet " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            b.Get("kunder.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbCustomerName", name), ("tbCustomerNr", "K-72"), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            string customerId = (string)Db.Row("SELECT pkId FROM tblCustomer WHERE customerName = @n", ("@n", name))[0];
+            b.Get("projekt.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbProjectName", "Service"), ("tbProjectNr", "P-72"), ("tbRate", "600"), ("hfCustomer", customerId), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            string projectId = (string)Db.Row("SELECT pkId FROM tblProject WHERE fkCustomerId = @c", ("@c", customerId))[0];
+            ScheduleTests.NewSchema(b, Company.Id, name, Company.AdminId);
+            Assert.True((bool)b.PageMethod(ScheduleTests.Proxy + "SetUsersOnSchema", new { newUsers = new[] { Company.AdminId } }));
+            var shift = ScheduleTests.Shift(Company.AdminId, ScheduleTests.Monday, "08:00", "16:00", "Service");
+            shift["hfAccountable"] = "P_" + projectId;      // the shift editor's "Kund/projekt"
+            Assert.StartsWith("ok_", (string)b.PageMethod(ScheduleTests.Proxy + "CreateOrUpdateEvent", new { eventInfo = shift }));
+
+            Assert.Contains("OpenCustomerInfo('" + customerId + "', 'schema')", b.Get("fakturaunderlag.aspx").Html);
+            string basis = b.Get("Ajax/invoiceInfo/projectSummary.aspx?c=" + customerId + "&sd=" + ScheduleTests.Monday + "&ed=" + ScheduleTests.Monday).Text.Replace('\u00a0', ' ');
+            Assert.Contains("Service 8.00 8.00 600 4 800,00", basis);
+            Assert.Contains("Summa 4 800,00 Moms 25 % 1 200,00 Att betala 6 000,00", basis);
+        }
+
         [Fact]
         public void TrialCompanyIsRefusedTheInvoicingModule()
         {
