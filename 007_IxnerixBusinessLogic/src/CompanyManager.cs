@@ -920,7 +920,7 @@ namespace Ixnerix.BusinessLogic
                 // AddDays(0..6) gives Monday to Sunday. This switch does the same job as
                 // GetMondayFromDate, but it cannot be called from here because this method is
                 // static and GetMondayFromDate is an instance method.
-                DateTime today = DateTime.Now;
+                DateTime today = DateTime.Today;
                 DateTime mondayOfCurWeek;
 
                 switch (today.DayOfWeek)
