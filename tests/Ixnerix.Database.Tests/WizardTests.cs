@@ -46,6 +46,7 @@ namespace Ixnerix.Database.Tests
                 Assert.Contains(users, u => u.UserName == "__RequestJobbUser");
                 Assert.Equal(6, users.Count(u => u.FirstName == "Person"));
                 Assert.Equal(5, db.tblProductMapping.Count(p => p.tblCompany.pkId == created.pkId && p.Enabled));
+                Assert.All(db.tblEvent.Where(e => e.tblUsers.tblCompany.pkId == created.pkId).ToList(), e => Assert.Equal(TimeSpan.Zero, e.dateStart.TimeOfDay));   // the demo shifts lie on their dates
             }
         }
     }
