@@ -41,8 +41,7 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
         List<tblTimeReportEvent> temp = new List<tblTimeReportEvent>();
 
         temp = TimeReportManager.Instance.GetTimeReportUserListByCompany(monthstart, monthend, IxbeDex.CurrentUser.CompanyId);
-        // Entries with zero minutes are dropped, but a null total is kept, and the projection
-        // below then reads totalHours.Value on it.
+        // Entries with zero minutes are dropped; a week report's row has hours but no from/to.
         elist = temp.Where(e => e.tblUsers.pkId == userid && (e.totalHours != 0 || e.totalHours == null)).OrderBy(e => e.date).ThenBy(e => e.tblCustomer.AccountableText).ToList();
 
         var result = elist.Select(evt => new
@@ -50,9 +49,9 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
             date = evt.date.Value.ToString("yyyy-MM-dd"),
             eventid = evt.pkId,
             userid = evt.tblUsers.pkId,
-            totalhours = GlobalFunctions.MinutesToHours(evt.totalHours.Value),
-            starttime = evt.startTime.Value.ToString("HH:mm"),
-            endtime = evt.endTime.Value.ToString("HH:mm"),
+            totalhours = GlobalFunctions.MinutesToHours(evt.totalHours ?? 0),
+            starttime = evt.startTime.HasValue ? evt.startTime.Value.ToString("HH:mm") : "",
+            endtime = evt.endTime.HasValue ? evt.endTime.Value.ToString("HH:mm") : "",
             ProjectName = evt.tblCustomer.AccountableText
         }).ToList();
 

@@ -134,6 +134,24 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void MonthsReportsListAWeekReportRowWithItsHoursAndNoTimes()
+        {
+            var admin = Company.LogIn();
+            var (employee, employeeId) = Employee(admin, "Erik", "Ek");
+            string monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)).ToString("yyyy-MM-dd");
+            var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
+            string cpa = Regex.Match(e.Get("tidrapport.aspx?d=" + monday).Html, "<option value=\"(C_[^\"]+)\"").Groups[1].Value;
+            var saved = (Dictionary<string, object>)e.PageMethod(UpdateDb + "AddWeekReportEvent", new { eventId = "", date = monday, startTime = "", endTime = "", totalTime = "8.00", CPA = cpa });
+            Assert.Equal("ok", saved["status"]);
+
+            string date = Regex.Match(admin.Get("Ajax/tidrapport/userStats.aspx?d=" + monday + "&u=" + employeeId).Html, "data-date=\"([^\"]*)\"").Groups[1].Value;
+            var rows = (object[])admin.PageMethod("Ajax/tidrapport/userStats.aspx/GetProjectsAndTimeByUserId", new { userid = employeeId, date });
+
+            var row = (Dictionary<string, object>)Assert.Single(rows);
+            Assert.Equal(new object[] { monday, "8", "", "" }, new[] { row["date"], row["totalhours"], row["starttime"], row["endtime"] });
+        }
+
+        [Fact]
         public void QuickAddedActivityIsLinkedToItsProject()
         {
             var admin = Company.LogIn();
