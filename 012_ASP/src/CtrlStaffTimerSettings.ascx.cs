@@ -270,7 +270,9 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerSettings : System.Web.UI.User
         // field.
         if (pkId.Text == "")
         {
-            companyManager.CreateStaffTimerInfo(newInfo);
+            newInfo.pkId = Guid.NewGuid().ToString();
+            if (companyManager.CreateStaffTimerInfo(newInfo))
+                pkId.Text = newInfo.pkId;
         }
         else
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -47,6 +48,18 @@ namespace Jobs.Tests
             e.Get("time.aspx");
             var row = Regex.Match(e.Html, "(?s)data-stafftimerid=\"" + staffTimeId + "\".*?<td class=\"stamped\">([^<]*)</td>");
             Assert.Equal(((DateTime)stamp[0]).ToString("HH:mm") + "-" + ((DateTime)stamp[1]).ToString("HH:mm"), row.Groups[1].Value);
+        }
+
+        [Fact]
+        public void SettingsSavedTwiceInOneVisitUpdateTheirOneRow()
+        {
+            var (admin, companyId, _) = ScheduleTests.Admin();
+            admin.Get("stampelklocka.aspx");
+
+            foreach (string name in new[] { "Testbolaget AB", "Bageriet Centrum AB" })
+                admin.Post(AttestTests.FormFields(admin).Where(f => !f.Item1.EndsWith("$tbCompanyName")).Concat(new[] { ("tbCompanyName", name), ("btnSaveInfo", "Spara") }).ToArray());
+
+            Assert.Equal(new object[] { 1, "Bageriet Centrum AB" }, Db.Row("SELECT count(*), max(name) FROM tblCompanyStaffTimerInfo WHERE fkCompanyId = @c", ("@c", companyId)));
         }
     }
 }
