@@ -739,16 +739,17 @@ public class GlobalFunctions
             int hours = 0;
             int minutes = 0;
           
-            hours = timeInMinutes / 60;
-            minutes = timeInMinutes % 60;
+            string sign = timeInMinutes < 0 ? "-" : "";
+            hours = Math.Abs(timeInMinutes / 60);
+            minutes = Math.Abs(timeInMinutes % 60);
 
             if (minutes > 0)
             {
-                return String.Format("{0}:{1}", hours, minutes.ToString("0#"));
+                return String.Format("{0}{1}:{2}", sign, hours, minutes.ToString("0#"));
             }
             else
             {
-                return String.Format("{0}:00", hours);
+                return String.Format("{0}{1}:00", sign, hours);
             }
         }
         catch { }

@@ -95,5 +95,12 @@ namespace App_Code.Tests
                 Assert.Equal("Datum", total.Cell(2, 1).GetString());
             }
         }
+
+        [Fact]
+        public void NegativeTimeBankKeepsItsMinutes()
+        {
+            Assert.Equal(new[] { "-148:08", "-0:30", "8:15", "-2:00" },
+                new[] { -8888, -30, 495, -120 }.Select(GlobalFunctions.ConvertMinutesToDisplayHoursAndMinutes).ToArray());
+        }
     }
 }
