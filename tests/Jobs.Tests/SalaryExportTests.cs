@@ -50,5 +50,28 @@ namespace Jobs.Tests
             Assert.Equal("08:00 - 16:00", cells[row - 1]);
             Assert.Equal("9", cells[row + 2]);
         }
+
+        [Fact]
+        public void TheExcelButtonWithACostCentreChosenGivesTheWorkbookOfThatCostCentre()
+        {
+            var admin = Company.LogIn();
+            string lastName = "Kst" + Guid.NewGuid().ToString("N").Substring(0, 6), userId = UsersTests.NewEmployee(admin, "Bertil", "0707654321", ("tbLastname", lastName)).userId;
+            string schemaId = ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'", ("@c", Company.Id));
+            DateTime day = DateTime.Today.AddDays(-4);
+            AttestTests.Shift(admin, schemaId, userId, day, "08:00", "16:00");
+            AttestTests.Attest(admin, userId, day, "08:00", "17:00", "08:00", "16:00");
+            string date = day.ToString("yyyy-MM-dd");
+
+            admin.Get("lonerapport.aspx");                                                  // "Visa" with the day as the period
+            admin.Post(("tbDateStart", date), ("tbDateEnd", date), ("__EVENTTARGET", Regex.Match(admin.Html, "__doPostBack\\('([^']*)','setDate:1'\\)").Groups[1].Value), ("__EVENTARGUMENT", "setDate:1"));
+            string station = Regex.Match(admin.Html, "<option value=\"([^\"]+)\">Teststation</option>").Groups[1].Value;     // Kostnadsställe
+            Assert.Matches("function ExportSalaryExcel[^}]*'&statname=' \\+ encodeURIComponent\\(\\$\\('#' \\+ stationSelect \\+ ' option:selected'\\)\\.text\\(\\)\\)",
+                admin.Get("static/js/export/export.js").Html);                              // the button's script sends the chosen one's id and name
+            byte[] file = admin.Download("Ajax/export/ExcelNewExport.aspx?dateStart=" + date + "&dateEnd=" + date + "&uid=0&uname=Standard&orderByIndex=0&orderByName=Anst%C3%A4lld&sid=" + station + "&statname=Teststation&onlyAttested=1");
+
+            var cells = Cells(file);
+            Assert.Contains("Bertil " + lastName, cells);
+            Assert.Contains("08:00 - 17:00", cells);
+        }
     }
 }

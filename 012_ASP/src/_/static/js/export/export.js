@@ -5,7 +5,7 @@ function ExportSalaryExcel(from, to, unionSelect, stationSelect, orderBySelect) 
     var union = $('#' + unionSelect + ' option:selected'), orderBy = $('#' + orderBySelect + ' option:selected');
     location.href = 'Ajax/export/ExcelNewExport.aspx?dateStart=' + from + '&dateEnd=' + to + '&uid=' + union.val() + '&uname=' + encodeURIComponent(union.text()) +
         '&orderByIndex=' + orderBy.val() + '&orderByName=' + encodeURIComponent(orderBy.text()) + '&sid=' + $('#' + stationSelect).val() +
-        ($('#cbOnlyAttested').is(':checked') ? '&onlyAttested=1' : '');
+        '&statname=' + encodeURIComponent($('#' + stationSelect + ' option:selected').text()) + ($('#cbOnlyAttested').is(':checked') ? '&onlyAttested=1' : '');
 }
 
 // Lönerapport: the workbook of one union deal (ExcelExport), grouped by the chosen sort order.
