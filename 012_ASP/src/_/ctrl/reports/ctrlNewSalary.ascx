@@ -31,7 +31,7 @@
 <div class="reportExport">
     Avtal <select id="selectExcelUnionExport" runat="server" datatextfield="value" datavaluefield="key"></select>
     Kostnadsställe <select id="selectStationForSalaryExport" runat="server" datatextfield="value" datavaluefield="key"></select>
-    Löneprogram <select id="exportPayrollSoftware" runat="server" datatextfield="value" datavaluefield="key"></select>
+    Löneprogram <select id="exportPayrollSoftware" runat="server" datatextfield="value" datavaluefield="key" onchange="SavePayrollSoftware(this)"></select>
     <label><input type="checkbox" id="cbOnlyAttested" checked="checked" /> Endast attesterade pass</label>
     <input type="button" value="Exportera till Excel" onclick="ExportSalaryExcel('<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>', '<%= ddlOrderBy.ClientID %>')" />
     <input type="button" value="Exportera avtalet till Excel" onclick="ExportUnionDealExcel('<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= ddlOrderBy.ClientID %>')" />
@@ -40,6 +40,28 @@
     <asp:PlaceHolder ID="phHogiaSchemaBtn" runat="server"><input type="button" value="Exportera schema till Hogia" onclick="ExportSalaryFile('hogiaschema', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
     <asp:PlaceHolder ID="phHogiaExceptionsBtn" runat="server"><input type="button" value="Exportera avvikelser till Hogia" onclick="ExportSalaryFile('hogiaexceptions', '<%= GetFromDate() %>', '<%= GetToDate() %>', '<%= selectExcelUnionExport.ClientID %>', '<%= selectStationForSalaryExport.ClientID %>')" /></asp:PlaceHolder>
 </div>
+<script type="text/javascript">
+// Löneprogram: the company's program is chosen in the list (a new one, not yet in it, is added by its name).
+function ShowPayrollSoftware(list, name) {
+    PageMethod('MethodProxy/Schema2.aspx/GetPayrollPkIdByCompany', {}, function (id) {
+        if (id <= 0) return;
+        if (name && !$(list).find('option[value="' + id + '"]').length) $('<option>').val(id).text(name).insertBefore($(list).find('option[value="0"]'));
+        $(list).val(id);
+    });
+}
+
+// Stores the chosen program as the company's; "--Lägg till löneprogram--" (0) asks for the name of a new program.
+function SavePayrollSoftware(list) {
+    var isNew = list.value == '0', name = isNew ? prompt('Det nya löneprogrammets namn:') : $(list).find('option:selected').text();
+    if (!name) return ShowPayrollSoftware(list);
+    PageMethod('MethodProxy/Schema2.aspx/AddOrCreatePayrollSoftwareToCompany', { payrollId: isNew ? '' : list.value, payrollName: name }, function (ok) {
+        if (ok) ShowPayrollSoftware(list, name);
+        else alert('Löneprogrammet kunde inte sparas.');
+    });
+}
+
+$(function () { ShowPayrollSoftware(document.getElementById('<%= exportPayrollSoftware.ClientID %>')); });
+</script>
 <asp:Repeater ID="repEventList" runat="server">
     <ItemTemplate><h3><%# SetCurrentList((SalaryReportHelper.UnionDealList)Container.DataItem) %><%# HttpUtility.HtmlEncode(Eval("UnionDealName")) %></h3>
     <asp:Repeater ID="repGroups" runat="server" DataSource='<%# GetGroupListBySortOrder((SalaryReportHelper.UnionDealList)Container.DataItem) %>'><ItemTemplate><h4><%# SetCurrentSortGroup((string)Eval("Value")) %><%# GetTitleIcon() %><%# HttpUtility.HtmlEncode(Eval("Key")) %></h4>
