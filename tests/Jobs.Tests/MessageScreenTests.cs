@@ -35,6 +35,7 @@ namespace Jobs.Tests
 
             UsersTests.Click(b, "mailDelete:" + id);
             Assert.DoesNotContain(subject, b.Text);
+            Assert.DoesNotContain("Det finns ingen personal att välja.", b.Text);                 // the send form keeps its recipients over the postback
             Assert.Null(Db.Row("SELECT pkId FROM tblMsg WHERE pkId = @id", ("@id", id)));        // deleted on both sides: gone
         }
 
