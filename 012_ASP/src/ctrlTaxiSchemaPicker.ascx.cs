@@ -61,8 +61,8 @@ public class ctrl_inner_ctrlTaxiSchemaPicker : UserControl, IPostBackEventHandle
                             CurrentState.CurrentTaxiSchema = this.FullList.Where(f => f.IsEnabled).ToList()[0];
                             CurrentState.SelectedSchema = ddlSchemaSelectedValue.Value;
                             CurrentState.CurrentSchema = this.FullList.Where(f => f.IsEnabled).ToList()[0];
-                            // setSchema redirects to the same URL, so this request ends here and
-                            // the page reloads with the new session values.
+                            // setSchema redirects to the same URL, so the page reloads with the
+                            // new session values.
                             setSchema();
                         }
                     }
@@ -254,8 +254,12 @@ public class ctrl_inner_ctrlTaxiSchemaPicker : UserControl, IPostBackEventHandle
         if (DropDownListChange != null)
             DropDownListChange(SelectedValue);
 
-        // Redirecting to the raw URL turns the postback into a fresh GET with the new selection.
-        Response.Redirect(Request.RawUrl);
+        // Redirecting to the raw URL turns the postback into a fresh GET with the new selection. No thread abort
+        // (Response.End): SelectedValue calls this inside a catch (Exception), where under Mono the abort leaks into
+        // a later request (502); the request completes instead and the page is not rendered behind the redirect.
+        Response.Redirect(Request.RawUrl, false);
+        Context.ApplicationInstance.CompleteRequest();
+        Page.Visible = false;
     }
 
     public void RaisePostBackEvent(string eventArgument)
