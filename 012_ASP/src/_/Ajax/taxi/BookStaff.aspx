@@ -20,15 +20,17 @@
 <uc:ctrl_user_ctrlUserSelectList ID="ctrlUserList1" runat="server" />
 </form>
 <script type="text/javascript">
-// Books the chosen driver on the shift; on a full shift the chosen driver takes the booked one's place.
+// Books the drivers ticked in the list on the shift, the chosen one when none is ticked; on a full shift the chosen driver
+// takes the booked one's place.
 function BookDriver() {
     var url = '/Ajax/taxicontextmenu/updateDB.aspx/', dataObj = { eventId: '<%= HttpUtility.JavaScriptStringEncode(Request.QueryString["eventId"]) %>' };
     var driver = $('#CtrlUserComboBox1_select').val(), booked = $('.bookedUser').first().data('uid');
+    var ticked = $('.cbUserToAdd:checked').map(function () { return this.value; }).get();
     var done = function (answer) { if (answer == 'ok') parent.CloseDialog(true); else alert(answer); };
     if (<%= currentBookedUserCount >= maxUserCount && currentBookedUserCount > 0 ? "true" : "false" %>)
         PageMethod(url + 'ReplaceUserOnEvent', { oldUserId: booked, newUserId: driver, dataObj: dataObj }, done);
     else
-        PageMethod(url + 'BookStaffListToEvent', { userlist: [driver], dataObj: dataObj }, done);
+        PageMethod(url + 'BookStaffListToEvent', { userlist: ticked.length > 0 ? ticked : [driver], dataObj: dataObj }, done);
 }
 </script>
 </body>
