@@ -51,8 +51,8 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
 
         DateTime currentDate = CurrentState.SelectedDateByMonth;
         
-        StartDate = new DateTime(CurrentState.SelectedDateByMonth.Year, CurrentState.SelectedDateByMonth.Month, 1);        
-        EndDate = StartDate.AddMonths(1).AddDays(-1);
+        StartDate = GlobalFunctions.GetMondayFromDate(GetSelectedDate());
+        EndDate = StartDate.AddDays(6);
 
         SetDate(StartDate);
 
@@ -84,7 +84,7 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
     public List<Ixnerix.DataAccessLayer.tblEvent> GetEventsForUser(tblUsers user)
     {
         return (from e in EventList
-                where e.tblUsers == user
+                where e.tblEventUserMapping.Any(m => m.tblUsers.pkId == user.pkId)
                 select e).ToList();
     }
 
