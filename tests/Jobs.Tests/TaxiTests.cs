@@ -10,7 +10,8 @@ namespace Jobs.Tests
     /// The taxi product (module 15, which a trial lacks): a taxi schema made on "Taxischeman" (ctrlEditSchemaTaxi), a shift
     /// template on "Taxipassmallar" (ctrlEditEventTypeTaxi), a vehicle on "Fordon"; the month grid of "Taxischema"
     /// (~/Ajax/taxi/BookableItemSchema.aspx) and its context menu's page methods (~/Ajax/taxicontextmenu/updateDB.aspx), the
-    /// static-schedule wizard (~/Ajax/taxi/CreateEventsFromWizard.aspx).
+    /// booking dialog (~/Ajax/taxi/BookStaff.aspx), the drivers' week ("Förare"), the static-schedule wizard
+    /// (~/Ajax/taxi/CreateEventsFromWizard.aspx).
     /// </summary>
     public class TaxiTests
     {
@@ -69,11 +70,34 @@ namespace Jobs.Tests
             Assert.Contains("data-userid=\"" + per2 + "\"", cell.Value);
             Assert.Contains("07:00-15:00", cell.Value);
 
+            // the drivers' week ("Förare") has a row of the booked driver with the shift on its day
+            var row = Regex.Match(b.Get("forare.aspx?d=2031-05-14").Html, "(?s)<tr><td>Person 2</td>(?:(?!</tr>).)*data-date=\"2031-05-14\"><div class=\"schema-event\" data-id=\"" + eventId + "\"");
+            Assert.True(row.Success, "the drivers' week has no row of Person 2 with the shift: " + b.Text);
+
             // the statistics count the booked shift in its hours, none the hour after
             var counts = (Dictionary<string, object>)b.PageMethod("Ajax/taxi/BookableItemSchemaStats.aspx/GetEventStatisticsForHighChartAsAjax", new { date = "2031-05-01" });
             var booked = ((object[])counts["booked"]).Cast<int>().ToList();
             int hour = 13 * 24;    // 14 May 00:00
             Assert.Equal(new[] { 0, 1, 1, 0 }, new[] { booked[hour + 6], booked[hour + 7], booked[hour + 14], booked[hour + 15] });
+        }
+
+        [Fact]
+        public void BookingDialogBooksTheDriversTickedInItsList()
+        {
+            var (b, schemaId, typeId, objectId) = TaxiSchemaWithAVehicle();
+            Assert.Equal(true, b.PageMethod("Ajax/taxi/BookableItemSchema.aspx/SetObjectsOnSchema", new { newObjects = new[] { objectId } }));
+            Assert.Equal("ok", b.PageMethod(Menu + "addEventFromEventType", new { dataObj = new { eventTypeId = typeId, currentDate = "2031-05-15", objectId } }));
+            string eventId = (string)Db.Row("SELECT pkId FROM tblEvent WHERE fkObjectId = @o AND fkSchemaId = @s AND dateStart = '2031-05-15'", ("@o", objectId), ("@s", schemaId))[0];
+            string per3 = Driver("3"), per4 = Driver("4");
+
+            // "Boka förare" with Person 3 and Person 4 ticked in the list: its button books the ticked boxes' drivers
+            string dialog = b.Get("Ajax/taxi/BookStaff.aspx?eventId=" + eventId + "&d=2031-05-15").Html;
+            Assert.Contains("class=\"cbUserToAdd\" value=\"" + per3 + "\"", dialog);
+            Assert.Contains("class=\"cbUserToAdd\" value=\"" + per4 + "\"", dialog);
+            Assert.Contains("$('.cbUserToAdd:checked')", Regex.Match(dialog, "(?s)function BookDriver\\(\\).*?</script>").Value);
+            Assert.Equal("ok", b.PageMethod(Menu + "BookStaffListToEvent", new { userlist = new[] { per3, per4 }, dataObj = new { eventId } }));
+
+            Assert.Equal(2, Convert.ToInt32(Db.Row("SELECT count(*) FROM tblEventUserMapping WHERE fkEventId = @e AND fkUserId IN (@a, @b)", ("@e", eventId), ("@a", per3), ("@b", per4))[0]));
         }
 
         [Fact]
