@@ -47,12 +47,14 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Request.QueryString["d"] != null)
+            CurrentState.SelectedMonth = GetSelectedDate().ToShortDateString();
         SelectedMonth = CurrentState.SelectedMonth;
 
         DateTime currentDate = CurrentState.SelectedDateByMonth;
         
-        StartDate = GlobalFunctions.GetMondayFromDate(GetSelectedDate());
-        EndDate = StartDate.AddDays(6);
+        StartDate = new DateTime(CurrentState.SelectedDateByMonth.Year, CurrentState.SelectedDateByMonth.Month, 1);        
+        EndDate = StartDate.AddMonths(1).AddDays(-1);
 
         SetDate(StartDate);
 
