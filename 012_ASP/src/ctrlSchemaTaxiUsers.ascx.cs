@@ -47,6 +47,8 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Request.QueryString["d"] != null)
+            CurrentState.SelectedMonth = GetSelectedDate().ToShortDateString();
         SelectedMonth = CurrentState.SelectedMonth;
 
         DateTime currentDate = CurrentState.SelectedDateByMonth;
@@ -84,7 +86,7 @@ public partial class ctrl_taxi_ctrlSchemaTaxiUsers : System.Web.UI.UserControl
     public List<Ixnerix.DataAccessLayer.tblEvent> GetEventsForUser(tblUsers user)
     {
         return (from e in EventList
-                where e.tblUsers == user
+                where e.tblEventUserMapping.Any(m => m.tblUsers.pkId == user.pkId)
                 select e).ToList();
     }
 
