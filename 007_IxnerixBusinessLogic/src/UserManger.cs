@@ -183,8 +183,9 @@ namespace Ixnerix.BusinessLogic
 
             if (Util.RetriveCurrentWebUser() != null)
             {
-                tblUsersExtended ext = UserManager.Instance.RetriveUser(user.pkId).tblUsersExtended.FirstOrDefault();
-                if (!string.IsNullOrWhiteSpace(user.Password))
+                tblUsers stored = UserManager.Instance.RetriveUser(user.pkId);
+                tblUsersExtended ext = stored.tblUsersExtended.FirstOrDefault();
+                if (!string.IsNullOrWhiteSpace(user.Password) && user.Password != stored.Password)
                 {
                     user.Password = PasswordHash.CreateHash(user.Password);
                     if (user.Password.Length > 100)
@@ -192,7 +193,7 @@ namespace Ixnerix.BusinessLogic
                         return false;
                     }
                 }
-                if (user.Email.Contains("@"))
+                if (user.Email != null && user.Email.Contains("@"))
                 {
                     user.Email = twoWay.EncryptToString(user.Email);
                 }
