@@ -48,6 +48,8 @@ public class ctrl_user_CtrlSettings : System.Web.UI.UserControl
     public void btnUpdate_Click(Object sender, EventArgs e)
     {
 
+        if (!Page.IsValid)
+            return;
         UserManger um = new UserManger();
         tblUsers user = um.RetriveUser(((tblUsers)IxbeDex.CurrentUser.User).pkId, true);
         tblUsersExtended userEx = null;

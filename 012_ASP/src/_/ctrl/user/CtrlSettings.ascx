@@ -3,7 +3,7 @@
 <div class="settings">
     <h3>Mina inställningar</h3>
     <p>Nytt lösenord<br /><asp:TextBox ID="tbPass" runat="server" TextMode="Password" /></p>
-    <p>Upprepa nytt lösenord<br /><asp:TextBox ID="tbPass1" runat="server" TextMode="Password" /></p>
+    <p>Upprepa nytt lösenord<br /><asp:TextBox ID="tbPass1" runat="server" TextMode="Password" /> <asp:CompareValidator ID="cvPass1" runat="server" ControlToValidate="tbPass" ControlToCompare="tbPass1" ErrorMessage="Lösenorden matchar inte." Display="Dynamic" EnableClientScript="false" /></p>
     <p>Nuvarande lösenord<br /><asp:TextBox ID="tbPassOld" runat="server" TextMode="Password" /></p>
     <p>E-post<br /><asp:TextBox ID="tbMail" runat="server" /></p>
     <p>Mobilnummer<br /><asp:TextBox ID="tbMob" runat="server" /></p>
