@@ -858,9 +858,9 @@ CREATE FUNCTION dbo."pAddCompetencesToUsers"("stringWithUserIds" varchar DEFAULT
 RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE n integer;
 BEGIN
-    UPDATE dbo."tblUserCompetence" uc SET "hasCompetence" = true, "modifiedDate" = localtimestamp, "modifiedBy" = coalesce($3, '')
-    WHERE uc."fkUserId" IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($1))
-      AND uc."fkCompetenceId" IN (SELECT x::integer FROM dbo."SplitStringWithIdsIntoTable"($2) x);
+    UPDATE dbo."tblUserCompetence" uc SET "hasCompetence" = (uc."fkCompetenceId" IN (SELECT x::integer FROM dbo."SplitStringWithIdsIntoTable"($2) x)),
+        "modifiedDate" = localtimestamp, "modifiedBy" = coalesce($3, '')
+    WHERE uc."fkUserId" IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($1));
     INSERT INTO dbo."tblUserCompetence" ("fkCompetenceId", "fkUserId", "hasCompetence", "createdDate", "createdBy", "modifiedDate", "modifiedBy")
     SELECT c::integer, u, true, localtimestamp, coalesce($3, ''), localtimestamp, coalesce($3, '')
     FROM dbo."SplitStringWithIdsIntoTable"($1) u, dbo."SplitStringWithIdsIntoTable"($2) c
