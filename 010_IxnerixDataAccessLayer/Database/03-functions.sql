@@ -901,9 +901,14 @@ RETURNS SETOF dbo."tblEventTypeCompetence" LANGUAGE sql AS $$
     SELECT * FROM dbo."tblEventTypeCompetence" tc WHERE tc."fkEventTypeId" = $1 AND tc."requiresCompetence"
 $$;
 
+-- A row for each competence of the user's company; one the user has no row for comes with "hasCompetence" false.
 CREATE FUNCTION dbo."pListUserCompetences"("userId" varchar DEFAULT NULL)
 RETURNS SETOF dbo."tblUserCompetence" LANGUAGE sql AS $$
-    SELECT * FROM dbo."tblUserCompetence" uc WHERE uc."fkUserId" = $1 AND uc."hasCompetence"
+    SELECT coalesce(uc."pkId", -c."pkId"), c."pkId", u."pkId", coalesce(uc."hasCompetence", false), coalesce(uc."createdDate", c."createdDate"),
+        coalesce(uc."createdBy", ''), coalesce(uc."modifiedDate", c."modifiedDate"), coalesce(uc."modifiedBy", '')
+    FROM dbo."tblUsers" u JOIN dbo."tblCompetence" c ON c."fkCompanyId" = u."fkCompanyId"
+    LEFT JOIN dbo."tblUserCompetence" uc ON uc."fkUserId" = u."pkId" AND uc."fkCompetenceId" = c."pkId"
+    WHERE u."pkId" = $1
 $$;
 
 CREATE FUNCTION dbo."ListUserCompetences"("userId" varchar DEFAULT NULL)

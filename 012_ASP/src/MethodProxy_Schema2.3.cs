@@ -428,7 +428,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 List<tblUserCompetence> competences = CompetenceManager.ListUsersCompetences(userId);
                 if (competences.Any())
                 {
-                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId);
+                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId && x.hasCompetence);
                     if (comp == null)
                     {
                         usersWithoutCompetence.Add(userId);
@@ -501,7 +501,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 List<tblUserCompetence> competences = CompetenceManager.ListUsersCompetences(userId);
                 if (competences.Any())
                 {
-                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId);
+                    tblUserCompetence comp = competences.Find(x => x.fkCompetenceId.ToString() == competenceId && x.hasCompetence);
                     if (comp == null)
                     {
                         usersWithoutCompetence.Add(userId);

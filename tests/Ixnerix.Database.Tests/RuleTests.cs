@@ -120,7 +120,7 @@ namespace Ixnerix.Database.Tests
             Assert.Equal(1, CompetenceDB.ListUsersWithFutureEventTypeCounter(s.EventTypeId).Single(u => u.userId == s.Bo).totalEvents);
 
             Assert.True(CompetenceDB.UpdateUserCompetence(s.Anna, competence.pkId, s.CompanyId, s.Anna));
-            Assert.Empty(CompetenceDB.ListUserCompetence(s.Bo));
+            Assert.DoesNotContain(CompetenceDB.ListUserCompetence(s.Bo), c => c.hasCompetence);
         }
 
         [Fact]
