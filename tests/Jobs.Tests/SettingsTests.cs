@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jobs.Tests
 {
-    /// <summary>The company's settings on ~/konto.aspx (ctrl/systemsettings/ctrlAccountSettings): changed, saved, read back.</summary>
+    /// <summary>The company's settings on ~/konto.aspx (ctrl/systemsettings/ctrlAccountSettings): changed, saved, read back; a user's own settings.</summary>
     public class SettingsTests
     {
         [Fact]
@@ -32,6 +32,23 @@ namespace Jobs.Tests
             Assert.Equal(new[] { "450", "30", "on", "Namn", third }, new[] { read[minutes], read[days], read[flex], read[sort], read[attest] });
             Assert.False(read.ContainsKey(all));
             Assert.Equal(30, Db.Row("SELECT futureDaysToShow FROM tblCompany WHERE pkId = @c", ("@c", companyId))[0]);
+        }
+
+        /// <summary>Own settings (~/installningar.aspx): a repeat that differs is refused; saved with the password boxes empty, the password stays.</summary>
+        [Fact]
+        public void OwnSettingsSavedWithoutANewPasswordKeepTheLogin()
+        {
+            var (userName, userId) = UsersTests.NewEmployee(Company.LogIn(), "Sven", "0708" + new Random().Next(100000, 999999));
+            var b = JobTests.LogIn(userName, "Bertil.77").Get("installningar.aspx");
+
+            b.Post(("tbPass", "Nytt.Lösen7"), ("tbPass1", "Nytt.Lösen8"), ("tbPassOld", "Bertil.77"), ("tbMob", "0709998866"), ("btnUpdate", "Spara"));
+            Assert.Contains("Lösenorden matchar inte.", b.Text);
+            Assert.NotEqual("0709998866", Db.Row("SELECT cellPhone FROM tblUsersExtended WHERE fkUserId = @u", ("@u", userId))[0]);
+
+            b.Post(("tbMob", "0709998866"), ("btnUpdate", "Spara"));
+            Assert.Contains("Inställningarna är nu ändrade.", b.Text);
+            Assert.Equal("0709998866", Db.Row("SELECT cellPhone FROM tblUsersExtended WHERE fkUserId = @u", ("@u", userId))[0]);
+            Assert.EndsWith("/adminStart.aspx", JobTests.LogIn(userName, "Bertil.77").Url.AbsolutePath);
         }
     }
 }
