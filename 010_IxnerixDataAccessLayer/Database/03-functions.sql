@@ -858,9 +858,9 @@ CREATE FUNCTION dbo."pAddCompetencesToUsers"("stringWithUserIds" varchar DEFAULT
 RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE n integer;
 BEGIN
-    UPDATE dbo."tblUserCompetence" uc SET "hasCompetence" = true, "modifiedDate" = localtimestamp, "modifiedBy" = coalesce($3, '')
-    WHERE uc."fkUserId" IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($1))
-      AND uc."fkCompetenceId" IN (SELECT x::integer FROM dbo."SplitStringWithIdsIntoTable"($2) x);
+    UPDATE dbo."tblUserCompetence" uc SET "hasCompetence" = (uc."fkCompetenceId" IN (SELECT x::integer FROM dbo."SplitStringWithIdsIntoTable"($2) x)),
+        "modifiedDate" = localtimestamp, "modifiedBy" = coalesce($3, '')
+    WHERE uc."fkUserId" IN (SELECT * FROM dbo."SplitStringWithIdsIntoTable"($1));
     INSERT INTO dbo."tblUserCompetence" ("fkCompetenceId", "fkUserId", "hasCompetence", "createdDate", "createdBy", "modifiedDate", "modifiedBy")
     SELECT c::integer, u, true, localtimestamp, coalesce($3, ''), localtimestamp, coalesce($3, '')
     FROM dbo."SplitStringWithIdsIntoTable"($1) u, dbo."SplitStringWithIdsIntoTable"($2) c
@@ -901,9 +901,14 @@ RETURNS SETOF dbo."tblEventTypeCompetence" LANGUAGE sql AS $$
     SELECT * FROM dbo."tblEventTypeCompetence" tc WHERE tc."fkEventTypeId" = $1 AND tc."requiresCompetence"
 $$;
 
+-- A row for each competence of the user's company; one the user has no row for comes with "hasCompetence" false.
 CREATE FUNCTION dbo."pListUserCompetences"("userId" varchar DEFAULT NULL)
 RETURNS SETOF dbo."tblUserCompetence" LANGUAGE sql AS $$
-    SELECT * FROM dbo."tblUserCompetence" uc WHERE uc."fkUserId" = $1 AND uc."hasCompetence"
+    SELECT coalesce(uc."pkId", -c."pkId"), c."pkId", u."pkId", coalesce(uc."hasCompetence", false), coalesce(uc."createdDate", c."createdDate"),
+        coalesce(uc."createdBy", ''), coalesce(uc."modifiedDate", c."modifiedDate"), coalesce(uc."modifiedBy", '')
+    FROM dbo."tblUsers" u JOIN dbo."tblCompetence" c ON c."fkCompanyId" = u."fkCompanyId"
+    LEFT JOIN dbo."tblUserCompetence" uc ON uc."fkUserId" = u."pkId" AND uc."fkCompetenceId" = c."pkId"
+    WHERE u."pkId" = $1
 $$;
 
 CREATE FUNCTION dbo."ListUserCompetences"("userId" varchar DEFAULT NULL)
