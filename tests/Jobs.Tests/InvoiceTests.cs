@@ -14,6 +14,18 @@ namespace Jobs.Tests
     /// </summary>
     public class InvoiceTests
     {
+        /// <summary>A customer (customer number K-nr) made on "Kunder" and its project (P-nr) at the rate on "Projekt".</summary>
+        static (string name, string customerId, string projectId) CustomerWithProject(Browser b, string nr, string projectName, string rate)
+        {
+            string name = "Bageriet " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            b.Get("kunder.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbCustomerName", name), ("tbCustomerNr", "K-" + nr), ("tbCity", "Umeå"), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            string customerId = (string)Db.Row("SELECT pkId FROM tblCustomer WHERE customerName = @n", ("@n", name))[0];
+            b.Get("projekt.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbProjectName", projectName), ("tbProjectNr", "P-" + nr), ("tbRate", rate), ("hfCustomer", customerId), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            return (name, customerId, (string)Db.Row("SELECT pkId FROM tblProject WHERE fkCustomerId = @c", ("@c", customerId))[0]);
+        }
+
         /// <summary>
         /// With the module on, "Fakturering tidrapport" lists the customer (OpenCustomerInfo opens
         /// ~/Ajax/invoiceInfo/customerInfo.aspx with the period, which loads ~/Ajax/tidrapport/invoiceTimeReport.aspx): the
@@ -25,13 +37,7 @@ namespace Jobs.Tests
         {
             Company.EnableModule("7");
             var b = Company.LogIn();
-            string name = "Bageriet " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            b.Get("kunder.aspx").Post(("btnAdd", "btnAdd"));
-            b.Post(("tbCustomerName", name), ("tbCustomerNr", "K-71"), ("tbCity", "Umeå"), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            string customerId = (string)Db.Row("SELECT pkId FROM tblCustomer WHERE customerName = @n", ("@n", name))[0];
-            b.Get("projekt.aspx").Post(("btnAdd", "btnAdd"));
-            b.Post(("tbProjectName", "Ombyggnad kök"), ("tbProjectNr", "P-71"), ("tbRate", "450"), ("hfCustomer", customerId), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            string projectId = (string)Db.Row("SELECT pkId FROM tblProject WHERE fkCustomerId = @c", ("@c", customerId))[0];
+            var (name, customerId, projectId) = CustomerWithProject(b, "71", "Ombyggnad kök", "450");
             b.Get("aktiviteter.aspx").Post(("btnAdd", "btnAdd"));
             b.Post(("tbActivityName", "Rivning"), ("tbActivityCode", "A1"), ("tbRate", "500"), ("hfProject", projectId), ("hfId", ""), ("btnUpdate", "btnUpdate"));
             b.Get("aktiviteter.aspx").Post(("btnAdd", "btnAdd"));
@@ -65,13 +71,7 @@ namespace Jobs.Tests
         {
             Company.EnableModule("8");
             var b = Company.LogIn();
-            string name = "Bageriet " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            b.Get("kunder.aspx").Post(("btnAdd", "btnAdd"));
-            b.Post(("tbCustomerName", name), ("tbCustomerNr", "K-72"), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            string customerId = (string)Db.Row("SELECT pkId FROM tblCustomer WHERE customerName = @n", ("@n", name))[0];
-            b.Get("projekt.aspx").Post(("btnAdd", "btnAdd"));
-            b.Post(("tbProjectName", "Service"), ("tbProjectNr", "P-72"), ("tbRate", "600"), ("hfCustomer", customerId), ("cbActive", "on"), ("hfId", ""), ("btnUpdate", "btnUpdate"));
-            string projectId = (string)Db.Row("SELECT pkId FROM tblProject WHERE fkCustomerId = @c", ("@c", customerId))[0];
+            var (name, customerId, projectId) = CustomerWithProject(b, "72", "Service", "600");
             ScheduleTests.NewSchema(b, Company.Id, name, Company.AdminId);
             Assert.True((bool)b.PageMethod(ScheduleTests.Proxy + "SetUsersOnSchema", new { newUsers = new[] { Company.AdminId } }));
             var shift = ScheduleTests.Shift(Company.AdminId, ScheduleTests.Monday, "08:00", "16:00", "Service");
