@@ -10,7 +10,7 @@ namespace Jobs.Tests
     /// The taxi product (module 15, which a trial lacks): a taxi schema made on "Taxischeman" (ctrlEditSchemaTaxi), a shift
     /// template on "Taxipassmallar" (ctrlEditEventTypeTaxi), a vehicle on "Fordon"; the month grid of "Taxischema"
     /// (~/Ajax/taxi/BookableItemSchema.aspx) and its context menu's page methods (~/Ajax/taxicontextmenu/updateDB.aspx), the
-    /// booking dialog (~/Ajax/taxi/BookStaff.aspx), the drivers' week ("Förare"), the static-schedule wizard
+    /// booking dialog (~/Ajax/taxi/BookStaff.aspx), the drivers' month ("Förare"), the static-schedule wizard
     /// (~/Ajax/taxi/CreateEventsFromWizard.aspx).
     /// </summary>
     public class TaxiTests
@@ -70,9 +70,9 @@ namespace Jobs.Tests
             Assert.Contains("data-userid=\"" + per2 + "\"", cell.Value);
             Assert.Contains("07:00-15:00", cell.Value);
 
-            // the drivers' week ("Förare") has a row of the booked driver with the shift on its day
+            // the drivers' month ("Förare") has a row of the booked driver with the shift on its day
             var row = Regex.Match(b.Get("forare.aspx?d=2031-05-14").Html, "(?s)<tr><td>Person 2</td>(?:(?!</tr>).)*data-date=\"2031-05-14\"><div class=\"schema-event\" data-id=\"" + eventId + "\"");
-            Assert.True(row.Success, "the drivers' week has no row of Person 2 with the shift: " + b.Text);
+            Assert.True(row.Success, "the drivers' month has no row of Person 2 with the shift: " + b.Text);
 
             // the statistics count the booked shift in its hours, none the hour after
             var counts = (Dictionary<string, object>)b.PageMethod("Ajax/taxi/BookableItemSchemaStats.aspx/GetEventStatisticsForHighChartAsAjax", new { date = "2031-05-01" });
