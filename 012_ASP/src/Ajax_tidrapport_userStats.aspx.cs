@@ -42,7 +42,7 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
 
         temp = TimeReportManager.Instance.GetTimeReportUserListByCompany(monthstart, monthend, IxbeDex.CurrentUser.CompanyId);
         // Entries with zero minutes are dropped; a week report's row has hours but no from/to.
-        elist = temp.Where(e => e.tblUsers.pkId == userid && (e.totalHours != 0 || e.totalHours == null)).OrderBy(e => e.date).ThenBy(e => e.tblCustomer.AccountableText).ToList();
+        elist = temp.Where(e => e.tblUsers.pkId == userid && (e.totalHours != 0 || e.totalHours == null)).OrderBy(e => e.date).ThenBy(e => e.tblCustomer != null ? e.tblCustomer.AccountableText : "").ToList();
 
         var result = elist.Select(evt => new
         {
@@ -52,7 +52,7 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
             totalhours = GlobalFunctions.MinutesToHours(evt.totalHours ?? 0),
             starttime = evt.startTime.HasValue ? evt.startTime.Value.ToString("HH:mm") : "",
             endtime = evt.endTime.HasValue ? evt.endTime.Value.ToString("HH:mm") : "",
-            ProjectName = evt.tblCustomer.AccountableText
+            ProjectName = evt.tblCustomer != null ? evt.tblCustomer.AccountableText : "Frånvaro: " + evt.tblAbsence.absenceName
         }).ToList();
 
         return result;

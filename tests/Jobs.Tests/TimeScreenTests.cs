@@ -134,7 +134,7 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void MonthsReportsListAWeekReportRowWithItsHoursAndNoTimes()
+        public void MonthsReportsListWeekReportRowsWithTheirHoursAndAnAbsenceWithItsName()
         {
             var admin = Company.LogIn();
             var (employee, employeeId) = Employee(admin, "Erik", "Ek");
@@ -143,12 +143,16 @@ namespace Jobs.Tests
             string cpa = Regex.Match(e.Get("tidrapport.aspx?d=" + monday).Html, "<option value=\"(C_[^\"]+)\"").Groups[1].Value;
             var saved = (Dictionary<string, object>)e.PageMethod(UpdateDb + "AddWeekReportEvent", new { eventId = "", date = monday, startTime = "", endTime = "", totalTime = "8.00", CPA = cpa });
             Assert.Equal("ok", saved["status"]);
+            string absence = Regex.Match(e.Html, "<option value=\"(F_[^\"]+)\">Frånvaro: Semester<").Groups[1].Value;   // a row with no customer
+            e.PageMethod(UpdateDb + "AddWeekReportEvent", new { eventId = "", date = monday, startTime = "", endTime = "", totalTime = "4.00", CPA = absence });
 
             string date = Regex.Match(admin.Get("Ajax/tidrapport/userStats.aspx?d=" + monday + "&u=" + employeeId).Html, "data-date=\"([^\"]*)\"").Groups[1].Value;
             var rows = (object[])admin.PageMethod("Ajax/tidrapport/userStats.aspx/GetProjectsAndTimeByUserId", new { userid = employeeId, date });
 
-            var row = (Dictionary<string, object>)Assert.Single(rows);
-            Assert.Equal(new object[] { monday, "8", "", "" }, new[] { row["date"], row["totalhours"], row["starttime"], row["endtime"] });
+            Assert.Equal(2, rows.Length);
+            var row = (Dictionary<string, object>)rows.Single(r => (string)((Dictionary<string, object>)r)["totalhours"] == "8");
+            Assert.Equal(new object[] { monday, "", "" }, new[] { row["date"], row["starttime"], row["endtime"] });
+            Assert.Contains(rows, r => (string)((Dictionary<string, object>)r)["ProjectName"] == "Frånvaro: Semester");
         }
 
         [Fact]
