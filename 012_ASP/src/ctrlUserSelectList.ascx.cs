@@ -19,7 +19,8 @@ public partial class ctrl_user_ctrlUserSelectList : System.Web.UI.UserControl
             return false;
     }
 
-    protected void Page_Load(object sender, EventArgs e)
+    // Bound at PreRender, after the posted hidden field is loaded, so the boxes show the ticks it holds.
+    protected void Page_PreRender(object sender, EventArgs e)
     {
         phCheckboxAll.Visible = false;
         phEmptyList.Visible = false;
@@ -29,7 +30,7 @@ public partial class ctrl_user_ctrlUserSelectList : System.Web.UI.UserControl
         IsAdmin();
         phCheckboxAll.Visible = true;
 
-        // UserList must be set before Page_Load; it starts as an empty list, which shows the
+        // UserList must be set before PreRender; it starts as an empty list, which shows the
         // empty-list panel.
         if (!UserList.Any())
         {

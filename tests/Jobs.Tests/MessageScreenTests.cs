@@ -33,9 +33,10 @@ namespace Jobs.Tests
             Assert.DoesNotContain(subject, u.Get("meddelanden.aspx").Text);
             Assert.Contains(subject, b.Get("meddelanden.aspx").Text);                             // still in the sender's sent list
 
-            UsersTests.Click(b, "mailDelete:" + id);
+            UsersTests.Click(b, "mailDelete:" + id, ("hfctrlUserSelectUserIds", userId));        // Greta ticked as recipient
             Assert.DoesNotContain(subject, b.Text);
             Assert.DoesNotContain("Det finns ingen personal att välja.", b.Text);                 // the send form keeps its recipients over the postback
+            Assert.Matches("class=\"cbUserToAdd\" value=\"" + userId + "\"[^>]* checked=", b.Html);    // and shows her ticked
             Assert.Null(Db.Row("SELECT pkId FROM tblMsg WHERE pkId = @id", ("@id", id)));        // deleted on both sides: gone
         }
 

@@ -65,11 +65,11 @@ namespace Jobs.Tests
             return b.Get(b.Url.GetLeftPart(UriPartial.Path) + "?sk=" + key);
         }
 
-        internal static Browser Click(Browser b, string argument)
+        internal static Browser Click(Browser b, string argument, params (string name, string value)[] fields)
         {
             var m = Regex.Match(b.Html, "__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;),\\s*(?:'|&#39;)" + Regex.Escape(argument) + "(?:'|&#39;)\\)");
             Assert.True(m.Success, "no link posting back " + argument + " on " + b.Url);
-            return b.Post(("__EVENTTARGET", m.Groups[1].Value), ("__EVENTARGUMENT", argument));
+            return b.Post(new[] { ("__EVENTTARGET", m.Groups[1].Value), ("__EVENTARGUMENT", argument) }.Concat(fields).ToArray());
         }
 
         [Fact]
