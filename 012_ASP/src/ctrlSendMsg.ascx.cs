@@ -65,7 +65,7 @@ public partial class ctrl_Messages_CtrlSendMsg : UserControl
         else
             divSendRegular.Visible = true;
 
-        // The lists on every load, a postback's too: ctrlUserSelectList binds its rows from them on each load.
+        // The lists on every load, a postback's too: ctrlUserSelectList binds its rows from them on each request.
         {
             SchemaManager sManager = SchemaManager.Instance;
             UserManger uManager = new UserManger();

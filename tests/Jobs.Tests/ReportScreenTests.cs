@@ -23,7 +23,7 @@ namespace Jobs.Tests
         static string Employee(Browser admin, string lastName, string number) =>
             UsersTests.NewEmployee(admin, "Bertil", "0707654321", ("tbLastname", lastName), ("tbExternalEmployeeNumber", number)).userId;
 
-        static string Testschema => ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'", ("@c", Company.Id));
+        internal static string Testschema => ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'", ("@c", Company.Id));
 
         /// <summary>Posts the current page as its script's __doPostBack(control, argument) does, with the given fields.</summary>
         static Browser PostBack(Browser b, string argument, params (string, string)[] fields)

@@ -56,9 +56,8 @@ namespace Jobs.Tests
         {
             var admin = Company.LogIn();
             string lastName = "Kst" + Guid.NewGuid().ToString("N").Substring(0, 6), userId = UsersTests.NewEmployee(admin, "Bertil", "0707654321", ("tbLastname", lastName)).userId;
-            string schemaId = ScheduleTests.Id("SELECT s.pkId FROM tblSchema s JOIN tblStation t ON t.pkId = s.fkStationId WHERE t.fkCompanyId = @c AND s.name = 'Testschema'", ("@c", Company.Id));
             DateTime day = DateTime.Today.AddDays(-4);
-            AttestTests.Shift(admin, schemaId, userId, day, "08:00", "16:00");
+            AttestTests.Shift(admin, ReportScreenTests.Testschema, userId, day, "08:00", "16:00");
             AttestTests.Attest(admin, userId, day, "08:00", "17:00", "08:00", "16:00");
             string date = day.ToString("yyyy-MM-dd");
 

@@ -16,8 +16,8 @@
     <a href="?d=<%= StartDate.AddMonths(1).ToString("yyyy-MM-dd") %>">Nästa månad &raquo;</a></p>
 <table id="schemaTable" class="schema-week">
 <tr><th>Förare</th><% for (DateTime day = StartDate; day <= EndDate; day = day.AddDays(1)) { %><th><%= day.ToString("ddd") %><br/><%= day.Day %></th><% } %></tr>
-<% foreach (var user in UserList) { %><tr><td><%= HttpUtility.HtmlEncode(user.FirstName + " " + user.LastName) %></td>
-    <% for (DateTime day = StartDate; day <= EndDate; day = day.AddDays(1)) { %><td class="schema-day" data-user="<%= user.pkId %>" data-date="<%= day.ToString("yyyy-MM-dd") %>"><% foreach (var ev in GetEventsForUser(user).Where(ev => ev.dateStart.Date == day)) { %><div class="schema-event" data-id="<%= ev.pkId %>" data-et="<%= ev.tblEventType.pkId %>" data-user="<%= user.pkId %>" data-date="<%= day.ToString("yyyy-MM-dd") %>"><%= HttpUtility.HtmlEncode(ev.tblEventType.DisplayDateLable + " " + ev.tblEventType.Name) %></div><% } %></td><% } %></tr>
+<% foreach (var user in UserList) { var events = GetEventsForUser(user); %><tr><td><%= HttpUtility.HtmlEncode(user.FirstName + " " + user.LastName) %></td>
+    <% for (DateTime day = StartDate; day <= EndDate; day = day.AddDays(1)) { %><td class="schema-day" data-user="<%= user.pkId %>" data-date="<%= day.ToString("yyyy-MM-dd") %>"><% foreach (var ev in events.Where(ev => ev.dateStart.Date == day)) { %><div class="schema-event" data-id="<%= ev.pkId %>" data-et="<%= ev.tblEventType.pkId %>" data-user="<%= user.pkId %>" data-date="<%= day.ToString("yyyy-MM-dd") %>"><%= HttpUtility.HtmlEncode(ev.tblEventType.DisplayDateLable + " " + ev.tblEventType.Name) %></div><% } %></td><% } %></tr>
 <% } %></table>
 <% if (UserList.Count == 0) { %><p>Inga förare är bokade den här månaden.</p><% } %>
 <script type="text/javascript">
