@@ -211,8 +211,8 @@ namespace MELVALIN.Data.DataBase.OR
         }//hydrate
 
         /// <summary>
-        /// The custom procedure runs only when the class also defines a retrieve procedure, because
-        /// the check looks at sqlCmdRetrieve and not at sp.
+        /// The given procedure runs when its name is not empty, whether or not the class defines a
+        /// retrieve procedure.
         /// </summary>
         public bool Retrieve(string sp,params object[] param)
         {
@@ -221,11 +221,11 @@ namespace MELVALIN.Data.DataBase.OR
 
             if (param.Length == 0)
             {
-                if (this.sqlCmdRetrieve.Length > 0) dt = (DataTable)this.execDB(sp, DBEngine.ReturnType.SqlDataAdapter);
+                if (sp.Length > 0) dt = (DataTable)this.execDB(sp, DBEngine.ReturnType.SqlDataAdapter);
             }
             else
             {
-                if (this.sqlCmdRetrieve.Length > 0) dt = (DataTable)this.DB.ExecStoredProcedure(sp, DBEngine.ReturnType.SqlDataAdapter, null, param);
+                if (sp.Length > 0) dt = (DataTable)this.DB.ExecStoredProcedure(sp, DBEngine.ReturnType.SqlDataAdapter, null, param);
             }
 
             // Only the first row is loaded. A null or empty result leaves the properties
@@ -419,6 +419,7 @@ namespace MELVALIN.Data.DataBase.OR
                                 {
                                     //some times we have differents types from the class and the group.. change them here
                                     _item.PI.SetValue(this, Convert.ChangeType(row[_item.databaseName], _item.PI.PropertyType), null);
+                                    continue;
                                 }
                                 catch (Exception err2)
                                 {
