@@ -76,14 +76,13 @@ namespace MELVALIN.Data.DataBase
                 }
 
                 // Runs the drop right away against the database, even when the caller only wants
-                // the script text; it fails if the procedure does not exist yet.
+                // the script text; it is skipped if the procedure does not exist yet.
                 if (dropIfExists)
-                    db.ExecTSQL(string.Format("drop PROCEDURE   spOR{0}Create", tableName), DBEngine.ReturnType.ExecuteNonQuery);
+                    db.ExecTSQL(string.Format("if object_id('spOR{0}Create') is not null drop PROCEDURE   spOR{0}Create", tableName), DBEngine.ReturnType.ExecuteNonQuery);
 
                 sb.AppendFormat("{1}{1}CREATE PROCEDURE  spOR{0}Create {1}", tableName, Environment.NewLine);
-                // i counts every column including the id, so the "last" check compares against the
-                // full count; if the id column is last, the previous parameter keeps its trailing
-                // comma.
+                // i counts every column including the id; when the id column is last, the column
+                // before it is treated as the last one.
                 int i = 1;
                 foreach (KeyValuePair<string, string> item in cols)
                 {
@@ -92,7 +91,7 @@ namespace MELVALIN.Data.DataBase
                     if (idColumnName == item.Key)
                     {
                     }
-                    else if (i == cols.Count)
+                    else if (i == cols.Count || (i == cols.Count - 1 && cols.Keys.Last() == idColumnName))
                         sb.AppendFormat("@{0} {1} {2}{2}", item.Key, item.Value, Environment.NewLine);
                     else
                         sb.AppendFormat("@{0} {1}, {2}", item.Key, item.Value, Environment.NewLine);
@@ -121,7 +120,7 @@ namespace MELVALIN.Data.DataBase
                     if (idColumnName == item.Key)
                     {
                     }
-                    else if (i == cols.Count)
+                    else if (i == cols.Count || (i == cols.Count - 1 && cols.Keys.Last() == idColumnName))
                         sb.AppendFormat("{0} {1}", item.Key, Environment.NewLine);
                     else
                         sb.AppendFormat("{0}, {1}", item.Key, Environment.NewLine);
@@ -141,7 +140,7 @@ namespace MELVALIN.Data.DataBase
                     if (idColumnName == item.Key)
                     {
                     }
-                    else if (i == cols.Count)
+                    else if (i == cols.Count || (i == cols.Count - 1 && cols.Keys.Last() == idColumnName))
                         sb.AppendFormat("@{0} {1}", item.Key, Environment.NewLine);
                     else
                         sb.AppendFormat("@{0}, {1}", item.Key, Environment.NewLine);
@@ -219,7 +218,7 @@ namespace MELVALIN.Data.DataBase
                     // row's id cannot change through this procedure.
                     if (idColumnName == item.Key)
                     {  }
-                    else if (i == cols.Count)
+                    else if (i == cols.Count || (i == cols.Count - 1 && cols.Keys.Last() == idColumnName))
                         sb.AppendFormat("{0}=@{0}{1}", item.Key, Environment.NewLine);
                     else
                         sb.AppendFormat("{0}=@{0},{1}", item.Key, Environment.NewLine);
