@@ -13,6 +13,7 @@ namespace MELVALIN.Web.ServerControls
         private ITemplate _ItemTemplateFirstRow;
         private ITemplate _ItemTemplateLastRow;
         private int _DataItemCount;
+        private System.Collections.IEnumerable _BoundData;
         
         public ExtendedRepeater()
         {
@@ -44,12 +45,12 @@ namespace MELVALIN.Web.ServerControls
                 {
                     try
                     {
-                        if (DataSource == null)
+                        object ds = _BoundData != null ? _BoundData : DataSource;
+                        if (ds == null)
                         {
                             _DataItemCount = 0;
                             return _DataItemCount;
                         }
-                        object ds = DataSource;
                         // For an enumerator, the element at its Current position is what gets
                         // counted.
                         System.Collections.IEnumerator ieDataSource = ds as System.Collections.IEnumerator;
@@ -69,9 +70,9 @@ namespace MELVALIN.Web.ServerControls
                         }
                         System.Collections.IDictionary dictDataSource = ds as System.Collections.IDictionary;
 
-                       // A source that is neither a collection nor a dictionary leaves -2. No
-                       // index then matches, the last-row template is unused, and the count is
-                       // recomputed on each read.
+                       // Read before binding, a source that is neither a collection nor a
+                       // dictionary leaves -2, and the count is recomputed on each read; GetData
+                       // hands the bound rows over as a collection.
                        if (dictDataSource != null)
                        {
                            _DataItemCount = dictDataSource.Count - 1;
@@ -94,6 +95,19 @@ namespace MELVALIN.Web.ServerControls
                 _DataItemCount = value;
             }
 
+        }
+        protected override System.Collections.IEnumerable GetData()
+        {
+            System.Collections.IEnumerable data = base.GetData();
+            if (data != null && !(data is System.Collections.ICollection))
+            {
+                System.Collections.ArrayList rows = new System.Collections.ArrayList();
+                foreach (object row in data)
+                    rows.Add(row);
+                data = rows;
+            }
+            _BoundData = data;
+            return data;
         }
         protected override void OnItemCreated(RepeaterItemEventArgs e)
         {
