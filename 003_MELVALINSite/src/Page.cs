@@ -147,8 +147,10 @@ namespace MELVALIN.Site
             if (TrimWhitespace == true)
             {
 
-                // Removes every CR, LF and tab; "a\r\n\tb" becomes "ab".
-                html = Regex.Replace(html, "[\\r\\n\\t]+", "");
+                // Collapses each run of CR, LF and tab that holds a line break into one line break,
+                // then removes the remaining tabs; "a\r\n\tb" becomes "a", a line break and "b".
+                html = Regex.Replace(html, "[\\r\\n\\t]*[\\r\\n][\\r\\n\\t]*", Environment.NewLine);
+                html = Regex.Replace(html, "\\t+", "");
                 // Puts a line break back after each comment opener.
                 html = Regex.Replace(html, "<!--", "<!--" + Environment.NewLine);
                 // Three or more spaces in a row collapse to one space; exactly two spaces are left
