@@ -155,7 +155,7 @@ namespace MELVALIN.Site
         /// </summary>
         public Structure.Page GetCurrentPageOrChildDefaultPage()
         { 
-            Menu currentMenu = this.CurrentSite.Menus.FirstOrDefault(x => x.PageId == this.CurrentPageId);
+            Menu currentMenu = this.CurrentSite == null ? null : this.CurrentSite.Menus.FirstOrDefault(x => x.PageId == this.CurrentPageId);
 
             if (currentMenu != null)
             {
