@@ -320,6 +320,8 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
 
         int menuId = -1;
         if (!int.TryParse(tbMenuId.Text, out menuId)) { return; }
+        int parentId = Convert.ToInt32(tbMenuParentId.Text);
+        if (isOwnDescendant(menuId, parentId)) { return; }
 
         Menu menu = GetMenuFromId(menuId);
         if (menu == null)
@@ -347,7 +349,7 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
 
         menu.LinkName = alias;
         menu.Order = Convert.ToInt32(tbMenuOrder.Text);
-        menu.ParentId = Convert.ToInt32(tbMenuParentId.Text);
+        menu.ParentId = parentId;
         menu.Url = tbMenuUrl.Text;
         menu.PageId = Convert.ToInt32(pageId);
         menu.IsDefault = cbMenuIsDefault.Checked;
@@ -431,6 +433,19 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
         menu.Level = qString.Count()-2;
 
         return string.Format("{0}__p={1}", _qstring, menu.PageId);
+    }
+
+    private bool isOwnDescendant(int menuId, int parentId)
+    {
+        if (parentId == menuId) return true;
+        int guard = siteManager.CurrentSite.Menus.Count;
+        Menu p = GetMenuFromId(parentId);
+        while (p != null && guard-- >= 0)
+        {
+            if (p.Id == menuId) return true;
+            p = getParentMenu(p);
+        }
+        return false;
     }
 
     private Menu getParentMenu(Menu menu)
