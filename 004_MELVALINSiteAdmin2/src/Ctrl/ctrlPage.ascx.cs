@@ -148,6 +148,7 @@ namespace MELVALIN.Site.Admin2.Ctrl
             {
                 page = site.Pages.FirstOrDefault(obj => obj.Id == _pageId);
 
+                if (page == null) return;
                 ctrl = page.Controls.FirstOrDefault(obj1 => obj1.Id == _ctrlId);
                 if (ctrl != null)
                 {
@@ -200,6 +201,7 @@ namespace MELVALIN.Site.Admin2.Ctrl
             if (int.TryParse(id, out _ctrlId) && int.TryParse(tbPageId.Text, out _pageId))
             {
                 page = site.Pages.FirstOrDefault(obj => obj.Id == _pageId);
+                if (page == null) return;
                 page.Controls.RemoveAll(obj => obj.Id == _ctrlId);
                 siteData.SaveItems();
                 // Clearing the stored id makes the next save add a new control.
@@ -215,6 +217,7 @@ namespace MELVALIN.Site.Admin2.Ctrl
 
             MELVALIN.Site.Structure.Page page = null;
             MELVALIN.Site.Structure.Site site = siteData[ddlSite.SelectedItem.Text];
+            tbCtrlId.Value = "";
             if (cmd == cmdType.edit)
                 page = site.Pages.FirstOrDefault(s => s.Id == pId);
             if (page == null)
@@ -258,6 +261,7 @@ namespace MELVALIN.Site.Admin2.Ctrl
             {
                 MELVALIN.Site.Structure.Site site = siteData[ddlSite.SelectedItem.Text];
                 MELVALIN.Site.Structure.Page page = site.Pages.FirstOrDefault(s => s.Id == pId);
+                if (page == null) return;
 
                 string PathCtrl = ddlControls.SelectedItem.Text;
                 string container = ddlContainer.SelectedItem.Text;
