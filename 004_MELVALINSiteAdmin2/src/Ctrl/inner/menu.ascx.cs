@@ -97,8 +97,8 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner {
 		private int getMaxPosition(int parentId) {
 			int max = 0;
 			if (this.siteManager.CurrentSite.Menus.Count > 0) {
-				var qu = this.siteManager.CurrentSite.Menus.Where(m => m.ParentId == parentId).Select(m => m.Id);
-				if (qu.Count() > 0) max = qu.Max();
+				var qu = this.siteManager.CurrentSite.Menus.Where(m => m.ParentId == parentId).Select(m => m.Order);
+				if (qu.Count() > 0) max = qu.Max() + 1;
 			}
 			return max;
 		}
