@@ -42,8 +42,8 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
         }
 
         /// <summary>
-        /// CtrlData is "pageId,siteId,cmd", for example "7,main,e". A check for more than one part
-        /// still reads tmp[2], so a two-part value throws IndexOutOfRange.
+        /// CtrlData is "pageId,siteId,cmd", for example "7,main,e". A two-part value loads the
+        /// lists but runs no command.
         /// </summary>
         private void parseInData()
         {
@@ -55,7 +55,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
                 int.TryParse(tmp[0], out pageId);
                 siteId = tmp[1];
 
-                cmd = tmp[2];
+                cmd = tmp.Length > 2 ? tmp[2] : "";
                 siteManager = new SiteManager(siteId);
                 // The lists are cleared before they are refilled, so repeated loads do not
                 // duplicate entries.
@@ -191,6 +191,8 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
         {
             Structure.Site site = siteManager.CurrentSite;
             Structure.Page page = site.Pages.FirstOrDefault(s => s.Id == pageId);
+            if (page == null)
+                return;
 
             // SelectedItem is null when a list is empty, and reading .Text then throws.
             string ctrlName = ddlControls.SelectedItem.Text;
