@@ -21,7 +21,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner {
 		private void ParseInData() {
 			string[] values = this.CtrlData.Split(new char[] { ',' });
 
-			if (values.Length > 1) {
+			if (values.Length > 2) {
 				this.textId = values[0];
 				this.siteId = values[1];
 				this.cmd = values[2];
