@@ -70,8 +70,9 @@ namespace ASP {
         private global::System.Web.UI.WebControls.TextBox __BuildControltbPassword() {
             global::System.Web.UI.WebControls.TextBox @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.TextBox();
-            // The password box has no TextMode set here, so it renders as a plain single-line text
-            // input.
+            // The password box uses the Password TextMode, so it renders as a masked input whose
+            // value is not written back into the page.
+            @__ctrl.TextMode = global::System.Web.UI.WebControls.TextBoxMode.Password;
             this.tbPassword = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "tbPassword";
