@@ -39,7 +39,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
                 tbAccessLevel.Text = DataTable_Help.GetDataRow_String("accessLevel", dt.Rows[0]);
                 tbModule.Text = DataTable_Help.GetDataRow_String("module", dt.Rows[0]);
                 int pageId = int.Parse(DataTable_Help.GetDataRow_String("pageId", dt.Rows[0]));
-                ddlMenuPageId.SelectedIndex = pageId;
+                ddlMenuPageId.SelectedIndex = ddlMenuPageId.Items.IndexOf(ddlMenuPageId.Items.FindByValue(pageId.ToString()));
             }
             else
             {
@@ -52,7 +52,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
                 tbAccessLevel.Text = DataTable_Help.GetDataRow_String("accessLevel", Request.QueryString["args"]);
                 tbModule.Text = DataTable_Help.GetDataRow_String("module", Request.QueryString["args"]);
                 int pageId = int.Parse(DataTable_Help.GetDataRow_String("pageId", Request.QueryString["args"]));
-                ddlMenuPageId.SelectedIndex = pageId;
+                ddlMenuPageId.SelectedIndex = ddlMenuPageId.Items.IndexOf(ddlMenuPageId.Items.FindByValue(pageId.ToString()));
             }
         }
         /// <summary>
@@ -63,7 +63,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
             DataTable dtPages = SP_Site.GetPages.Execute();
             foreach (DataRow item in dtPages.Rows)
             {
-                ddlMenuPageId.Items.Add(item.ItemArray[1].ToString());
+                ddlMenuPageId.Items.Add(new ListItem(item.ItemArray[1].ToString(), item.ItemArray[0].ToString()));
             }
         }
         /// <summary>
@@ -80,7 +80,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
             bool menuIsDefault = cbMenuIsDefault.Checked;
             string accessLevel = tbAccessLevel.Text;
             string module = tbModule.Text;
-            int pageId = ddlMenuPageId.SelectedIndex;
+            int pageId = int.Parse(ddlMenuPageId.SelectedValue);
             int result;
             
             DataTable dt = DB_Site.Add_Menu.Execute(menuId, menuOrder, menuParentId, menuAlias, menuUrl, menuIsActive, menuIsDefault, accessLevel, module, pageId, out result);
