@@ -186,7 +186,7 @@ namespace MELVALIN.Users
 
         public bool IsInRole(string role)
         {
-            return true;
+            return Roles.Enabled && Roles.IsUserInRole(this.Username, role);
         }
     }
 }
