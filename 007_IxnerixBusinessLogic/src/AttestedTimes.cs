@@ -435,7 +435,7 @@ namespace Ixnerix.BusinessLogic
             {
                 // Flex balance is recalculated only when company setting 5 is true and the shift's
                 // user has flex.
-                var csm = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(attTimes.tblEvent.FKCompanyId, 5);
+                var csm = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(Util.CompanyId(), 5);
 
                 if (csm != null)
                 {
