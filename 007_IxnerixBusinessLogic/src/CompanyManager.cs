@@ -310,7 +310,11 @@ namespace Ixnerix.BusinessLogic
                                 userBoss.tblEmployeeGroupReference.EntityKey = new EntityKey("IxnerixEntities.tblEmployeeGroup", "pkId", empGroupId);
                                 var userEx3 = tblUsersExtended.CreatetblUsersExtended(Guid.NewGuid().ToString(), 0, 0, new DateTime(2001, 1, 1));
                                 userBoss.tblUsersExtended.Add(userEx3);
-                                Ixnerix.DataAccessLayer.UserManager.Instance.CreateUserExtForStartUp(userBoss, resCompany.pkId, createdBy.pkId);
+                                if (Ixnerix.DataAccessLayer.UserManager.Instance.CreateUserExtForStartUp(userBoss, resCompany.pkId, createdBy.pkId))
+                                {
+                                    ClearCache();
+                                    return true;
+                                }
                             }
                         }
                     }
