@@ -41,8 +41,7 @@ namespace Ixnerix.BusinessLogic.Export.Visma
 
       /// <summary>
       /// Emits one Employee element per item with its attributes in a fixed order. Values are
-      /// inserted between single quotes without escaping, so a quote or "&amp;" in a name breaks
-      /// the XML.
+      /// XML-escaped before being inserted between single quotes.
       /// </summary>
       public string Employees
         {
@@ -52,14 +51,14 @@ namespace Ixnerix.BusinessLogic.Export.Visma
                 foreach (EmployeeItem employee in EmployeeList)
                 {
             builder.AppendFormat("<Employee EmploymentNo='{0}' Signature='{1}' FirstName='{2}' Name='{3}' PersonalNo='{4}' HourlyWage='{5}' FromDate='{6}' ToDate='{7}'>\n",
-                                                                                                                                                                employee.EmploymentNo,
-                                                                                                                                                                employee.Signature,
-                                                                                                                                                                employee.FirstName,
-                                                                                                                                                                employee.Name,
-                                                                                                                                                                employee.PersonalNo, 
-                                                                                                                                                                employee.HourlyWage,
-                                                                                                                                                                employee.FromDate,
-                                                                                                                                                                employee.ToDate);
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.EmploymentNo),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.Signature),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.FirstName),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.Name),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.PersonalNo), 
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.HourlyWage),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.FromDate),
+                                                                                                                                                                System.Security.SecurityElement.Escape(employee.ToDate));
                 // Child sections are written as fixed placeholders; the per-employee
                 // NormalWorkingTimesList, TimeList and TimeAdjustments are not written here.
                 builder.AppendFormat("<NormalWorkingTimes>XX</NormalWorkingTimes>\n");
