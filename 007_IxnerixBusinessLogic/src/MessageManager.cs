@@ -424,7 +424,7 @@ namespace Ixnerix.BusinessLogic
             List<tblEvent> tmpEvents = tmpSchemaMan.GetObjectEventsAndFullInfoFromDateAndObjectIdAndCompanyId(startDate, endDate, carObj.pkId, companyId);
             if (tmpEvents != null)
             {
-                currentEvent = tmpEvents.Where(e => e.dateStart < DateTime.Now && e.dateStart > DateTime.Now).FirstOrDefault();
+                currentEvent = tmpEvents.Where(e => e.dateStart < DateTime.Now && e.dateEnd > DateTime.Now).FirstOrDefault();
             }
 
             //Hämta eventets förare tillagd mobilnummer och tilldela sms´et till denna preson.
