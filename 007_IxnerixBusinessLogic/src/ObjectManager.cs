@@ -119,8 +119,8 @@ namespace Ixnerix.BusinessLogic
             string key = "RetriveEventUsers_" + evt.pkId;
             List<tblEventUserMapping> EvtUsr = CacheManager.RetriveCache(key) as List<tblEventUserMapping>;
 
-            // Event users are cached by event id and are not removed by CleraCache, so this entry
-            // can outlive a booking change until it expires.
+            // Event users are cached by event id and are not removed by CleraCache; the booking
+            // and removal methods delete this entry for the affected event.
             if (EvtUsr == null)
             {
                 EvtUsr = ObjectManger.Instance.RetrieveEventUsers(evt);
@@ -364,6 +364,7 @@ namespace Ixnerix.BusinessLogic
                     // The caches are cleared before the write, so a read made between the clear
                     // and the save can cache the old state again.
                     CleraCache();
+                    CacheManager.DeleteCache("RetriveEventUsers_" + evt.pkId);
                     return ObjectManger.Instance.BookUserListToEvent(userlist, evt);
                 }
             }
@@ -411,6 +412,7 @@ namespace Ixnerix.BusinessLogic
                     }
                 }
 
+                CacheManager.DeleteCache("RetriveEventUsers_" + evt.pkId);
                 return ObjectManger.Instance.BookUserToEvent(evt, userId);
             }
             else
@@ -425,6 +427,7 @@ namespace Ixnerix.BusinessLogic
         public bool RemoveUserFromEvent(string userId, string eventId)
         {
             CleraCache();
+            CacheManager.DeleteCache("RetriveEventUsers_" + eventId);
             return ObjectManger.Instance.RemoveUserFromEvent(userId, eventId);
         }
 
