@@ -199,6 +199,12 @@ namespace Ixnerix.BusinessLogic
                     }
                     else if (startTime == needEvent.OriginalWorkStartDateTime.ToShortTimeString() && endTime == needEvent.OriginalWorkEndDateTime.ToShortTimeString())
                     {
+                        if (returnObjectWorker.ReturnValue < 0)
+                        {
+                            errorReturn.ReturnValue = -1;
+                            errorReturn.Message = "Ett fel inträffade: " + returnObjectWorker.Message;
+                            return errorReturn;
+                        }
                         schemaManager.DeleteEvent(needEvent);
                         bookScope.Complete();
                         errorReturn.ReturnValue = 0;
