@@ -641,7 +641,7 @@ namespace Ixnerix.BusinessLogic
                 // A start earlier than the type's start means the time falls after midnight of an
                 // overnight type. Example: type 22:00-06:00 and start 01:00 puts the shift on the
                 // following day.
-                if (startTS < fsStart.Value)
+                if (startTS < fsStart.Value && fsStart.Value > fsEnd.Value)
                 {
                     eventDate = eventDate.AddDays(1);
                 }
@@ -701,7 +701,7 @@ namespace Ixnerix.BusinessLogic
 
                 // An overnight type (start later than end) gets its shift end pushed one day
                 // forward, so that end comes after start. A shift that starts exactly at midnight
-                // is pushed as well, together with the break start.
+                // is pushed as well, together with the break.
                 if (originalStartTime > originalEndTime)
                 {
                     eventEndFixed = eventEndFixed + timeNextDay;
@@ -709,20 +709,26 @@ namespace Ixnerix.BusinessLogic
                     {
                         eventStartFixed = eventStartFixed + timeNextDay;
                         breakStartFixed = breakStartFixed + timeNextDay;
+                        breakEndFixed = breakEndFixed + timeNextDay;
+                    }
+                    else if (startEventTime > endEventTime && startBreakTime < endEventTime) // break after midnight
+                    {
+                        breakStartFixed = breakStartFixed + timeNextDay;
+                        breakEndFixed = breakEndFixed + timeNextDay;
                     }
                 }
 
                 if (eventStartFixed < eventEndFixed)//If event does not last a full day
                 {
                     // Example: a break 12:00-12:30 with a shift 13:00-17:00 gives no break at all.
-                    if (breakEndFixed <= eventStartFixed || startBreakTime >= eventEndFixed) //Breaks are before event start or after event end, no breaks
+                    if (breakEndFixed <= eventStartFixed || breakStartFixed >= eventEndFixed) //Breaks are before event start or after event end, no breaks
                     {
                         return result;
                     }
                     // When the shift starts inside the break, only the remaining part counts, from
                     // the shift start. Example: a break 12:00-12:30 and a shift from 12:10 gives
                     // 20 minutes starting 12:10.
-                    if (startBreakTime <= eventStartFixed && breakEndFixed > eventStartFixed) //If slotpasset starts during a break
+                    if (breakStartFixed <= eventStartFixed && breakEndFixed > eventStartFixed) //If slotpasset starts during a break
                     {
                         return new Tuple<string, int>(startEventTime.ToString(), (int)Math.Round((breakEndFixed - eventStartFixed).TotalMinutes));
                     }
