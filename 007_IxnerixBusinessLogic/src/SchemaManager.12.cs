@@ -661,6 +661,7 @@ namespace Ixnerix.BusinessLogic
         public bool UpdateSchema(tblSchema newSchema, string companyId)
         {
             CacheManager.DeleteCache("GetSchemaFromCompanyIdList_" + companyId);
+            CacheManager.DeleteCache("GetSchemaAndStationFromCompanyIdList_" + companyId);
             DeleteCacheEvent(companyId);
 
             return SchemaDB.Instance.UpdateSchema(newSchema, companyId);
@@ -672,6 +673,7 @@ namespace Ixnerix.BusinessLogic
         public bool CreateSchema(tblSchema newSchema, string companyId, ref string schemaId)
         {
             CacheManager.DeleteCache("GetSchemaFromCompanyIdList_" + companyId);
+            CacheManager.DeleteCache("GetSchemaAndStationFromCompanyIdList_" + companyId);
 
             return SchemaDB.Instance.CreateSchema(newSchema, companyId, ref schemaId);
         }
@@ -701,6 +703,7 @@ namespace Ixnerix.BusinessLogic
         public bool DeleteSchema(tblSchema schema, string companyId)
         {
             CacheManager.DeleteCache("GetSchemaFromCompanyIdList_" + companyId);
+            CacheManager.DeleteCache("GetSchemaAndStationFromCompanyIdList_" + companyId);
 
             // The owner and repeaters are removed before the schema row, so nothing is left
             // pointing at a schema that no longer exists.
