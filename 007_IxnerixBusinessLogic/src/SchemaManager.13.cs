@@ -451,13 +451,14 @@ namespace Ixnerix.BusinessLogic
         #region SchemaOwner
 
         /// <summary>
-        /// Removes the per-schema owner caches so the next read reloads them from the database.
-        /// Call this before any change to a schema's owners.
+        /// Removes the per-schema owner caches and the per-user owned-schema caches so the next
+        /// read reloads them from the database. Call this before any change to a schema's owners.
         /// </summary>
         void ClearCache(string schemaId)
         {
             CacheManager.DeleteCache("GetOwnersFromSchemaId_" + schemaId);
             CacheManager.DeleteCache("GetOwnerStatusFromSchemaId_" + schemaId);
+            CacheManager.DeleteCacheStartsWith("GetSchemasOwnedByUserId_");
         }
 
         /// <summary>
