@@ -458,7 +458,8 @@ namespace Ixnerix.BusinessLogic
                                             EventClassDB.Instance.DeleteEventClass(tblEventClass.pkId);
                                         }
 
-                                        if (onOldInterval != null && (onOldInterval[0] != onOldInterval[1]))
+                                        if (onOldInterval != null && (onOldInterval[0] != onOldInterval[1]) &&
+                                            onRequestedInterval != null && (onRequestedInterval[0] != onRequestedInterval[1]))
                                         {
                                             EventClassDB.Instance.CreateEventClass(clonedEventTypeId,
                                                 int.Parse(tblEventClass.FkEventClassTypeId),
@@ -467,7 +468,8 @@ namespace Ixnerix.BusinessLogic
                                                 tblEventClass.factor, tblEventClass.exportDespiteAbsence);
                                         }
 
-                                        if (onRestOfOldInterval != null && (onRestOfOldInterval[0] != onRestOfOldInterval[1]))
+                                        if (onRestOfOldInterval != null && (onRestOfOldInterval[0] != onRestOfOldInterval[1]) &&
+                                            onRequestedInterval != null && (onRequestedInterval[0] != onRequestedInterval[1]))
                                         {
                                             EventClassDB.Instance.CreateEventClass(clonedEventTypeId,
                                                 int.Parse(tblEventClass.FkEventClassTypeId),
@@ -610,7 +612,8 @@ namespace Ixnerix.BusinessLogic
                                         EventClassDB.Instance.DeleteEventClass(tblEventClass.pkId);
                                     }
 
-                                    if (onOldInterval != null && (onOldInterval[0] != onOldInterval[1]))
+                                    if (onOldInterval != null && (onOldInterval[0] != onOldInterval[1]) &&
+                                        onRequestedInterval != null && (onRequestedInterval[0] != onRequestedInterval[1]))
                                     {
                                         EventClassDB.Instance.CreateEventClass(clonedEventTypeId,
                                             int.Parse(tblEventClass.FkEventClassTypeId),
@@ -618,7 +621,8 @@ namespace Ixnerix.BusinessLogic
                                             tblEventClass.factor, tblEventClass.exportDespiteAbsence);
                                     }
 
-                                    if (onRestOfOldInterval != null && (onRestOfOldInterval[0] != onRestOfOldInterval[1]))
+                                    if (onRestOfOldInterval != null && (onRestOfOldInterval[0] != onRestOfOldInterval[1]) &&
+                                        onRequestedInterval != null && (onRequestedInterval[0] != onRequestedInterval[1]))
                                     {
                                         EventClassDB.Instance.CreateEventClass(clonedEventTypeId,
                                             int.Parse(tblEventClass.FkEventClassTypeId),
