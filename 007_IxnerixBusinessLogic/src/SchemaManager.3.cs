@@ -474,10 +474,11 @@ new TransactionOptions
                     {
                         if (orgEventClassList.Count > 0)
                         {
-                            // The first part is reloaded after the need is created and its classes
-                            // are written a second time.
+                            // The first part is reloaded after the need is created, and its classes
+                            // are written again only when it no longer has the template that got them.
                             tblEvent firstEventNoLongerSplitted = Instance.RetriveEvent(firstEvent.pkId);
-                            UpdateEventClassOnEvent(orgEventClassList, firstEventNoLongerSplitted, orgWorkStart, orgWorkEnd);
+                            if (firstEventNoLongerSplitted.FkEventTypeId != firstEventTypeId)
+                                UpdateEventClassOnEvent(orgEventClassList, firstEventNoLongerSplitted, orgWorkStart, orgWorkEnd);
                         }
 
                         tblEvent staffNeed = Instance.RetriveEvent(status);
@@ -733,8 +734,8 @@ new TransactionOptions
 
                                 if (eventTypeAddons.Any())
                                 {
-                                    CopyEventAddonToEvent(firstEventNoLongerSplitted.FkEventTypeId, ((tblUsers)Util.RetriveCurrentWebUser()).pkId, firstEvent.FkEventTypeId);
-                                    CopyEventAddonToEvent(secondEvent.FkEventTypeId, ((tblUsers)Util.RetriveCurrentWebUser()).pkId, firstEvent.FkEventTypeId);
+                                    CopyEventAddonToEvent(firstEventNoLongerSplitted.FkEventTypeId, cUser.pkId, firstEvent.FkEventTypeId);
+                                    CopyEventAddonToEvent(secondEvent.FkEventTypeId, cUser.pkId, firstEvent.FkEventTypeId);
                                 }
                             }
                             else
@@ -779,7 +780,7 @@ new TransactionOptions
 
                                 if (eventTypeAddons.Any())
                                 {
-                                    CopyEventAddonToEvent(staffNeed.FkEventTypeId, ((tblUsers)Util.RetriveCurrentWebUser()).pkId, firstEvent.FkEventTypeId);
+                                    CopyEventAddonToEvent(staffNeed.FkEventTypeId, cUser.pkId, firstEvent.FkEventTypeId);
                                 }
 
                                 if (reqComp.Any())
