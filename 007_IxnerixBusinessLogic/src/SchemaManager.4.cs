@@ -305,6 +305,7 @@ namespace Ixnerix.BusinessLogic
 
             var isOverstaffAllowed = GetSchema(schemaId).OverbemannaSchema;
             var resultList = new List<DataAccessLayer.tblEvent>();
+            var success = true;
             // This flag is shared by all users in the loop. After one user below level 100 clears
             // it, later users are not double-book checked.
             var doubleBookCheck = true;
@@ -322,9 +323,12 @@ namespace Ixnerix.BusinessLogic
                         string repeaterId = "";
                         if (CreateSchemaRepeater(repeater, ref repeaterId))
                         {
-                            // resultList is overwritten for each user, so only the last user's
-                            // created events are returned.
-                            resultList = CreateRepeatingEventsFromEventListByUserIdAndDates(userEventsToCopy, userId, copyEventStart, copyEventEnd, dateStart, dateEnd, repeaterId, creatorUserId, doubleBookCheck, ref DoubleBookedEvents, isOverstaffAllowed, ref overstaffedEvents, ref schemaHourLimitedEvents);
+                            // The created events of every user are collected in resultList.
+                            var userResult = CreateRepeatingEventsFromEventListByUserIdAndDates(userEventsToCopy, userId, copyEventStart, copyEventEnd, dateStart, dateEnd, repeaterId, creatorUserId, doubleBookCheck, ref DoubleBookedEvents, isOverstaffAllowed, ref overstaffedEvents, ref schemaHourLimitedEvents);
+                            if (userResult != null)
+                                resultList.AddRange(userResult);
+                            else
+                                success = false;
                             LogRepeatingEvents(userId, userEventsToCopy.Count, dateStart, dateEnd, repeaterId);
                         }
 
@@ -333,9 +337,9 @@ namespace Ixnerix.BusinessLogic
 
                 }
             }
-            // The result is true when the last processed user's create succeeded, or when no user
+            // The result is true when every processed user's create succeeded, or when no user
             // had any events to copy.
-            return new Tuple<bool, List<DataAccessLayer.tblEvent>>(resultList != null, resultList);
+            return new Tuple<bool, List<DataAccessLayer.tblEvent>>(success, resultList);
 
 
         }
@@ -401,9 +405,11 @@ namespace Ixnerix.BusinessLogic
                         }
                     }
 
-                    // This replaces the caller's list instead of adding to it, so results from
-                    // earlier users are lost.
-                    schemaHourLimitedEvents = notAllowedEvents;
+                    // This adds to the caller's list, so results from earlier users are kept.
+                    if (schemaHourLimitedEvents == null)
+                        schemaHourLimitedEvents = notAllowedEvents;
+                    else
+                        schemaHourLimitedEvents.AddRange(notAllowedEvents);
                     checkListFromDB.RemoveAll(e => notAllowedEvents.Contains(e));
 
 
@@ -460,9 +466,9 @@ namespace Ixnerix.BusinessLogic
 
             var generateFromDateStart = dateStart;
 
-
-            // The stride is not checked for zero or a negative value. With dateStart on or before
-            // copyEventStart, currentDate never advances and this loop does not end.
+            // A stride of zero or below would never advance currentDate, so nothing is generated.
+            if (copyEventRangeInDays <= 0)
+                return genEventList;
             for (DateTime currentDate = generateFromDateStart; currentDate <= dateEnd; currentDate = currentDate.AddDays(copyEventRangeInDays))
             {
 
@@ -475,7 +481,7 @@ namespace Ixnerix.BusinessLogic
                     // Events whose shifted start falls after dateEnd come back as null and are
                     // skipped. A period's tail can therefore be cut off at the end of the range.
                     var genEvent = GenerateEventWithMovedDayAndEventRepeater(item, daysToDelayEvent, dateEnd, repeaterId, creatorUserId);
-                    if (genEvent != null)
+                    if (genEvent != null && genEvent.dateStart >= dateStart.Date)
                         genEventList.Add(genEvent);
                 }
             }
@@ -520,7 +526,7 @@ namespace Ixnerix.BusinessLogic
             {
                 DataAccessLayer.tblEvent newEvent = DataAccessLayer.tblEvent.CreatetblEvent(Guid.NewGuid().ToString(), dateTime, dateTime, 0, DateTime.Now, DateTime.Now, 1, false);
                 DataAccessLayer.tblUsers user = EventToCopy.tblUsers;
-                newEvent.tblEventType = new DataAccessLayer.tblEventType() { pkId = EventToCopy.FkEventTypeId, TimeStart = eventType.TimeStart, TimeEnd = eventType.TimeEnd, Alias = eventType.Alias, Name = eventType.Name, TimeUnit = eventType.TimeUnit };
+                newEvent.tblEventType = new DataAccessLayer.tblEventType() { pkId = EventToCopy.FkEventTypeId, TimeStart = eventType.TimeStart, TimeEnd = eventType.TimeEnd, Alias = eventType.Alias, Name = eventType.Name, TimeUnit = eventType.TimeUnit, BreakInMinutes = eventType.BreakInMinutes };
                 
                  
                 if (user != null)
