@@ -383,7 +383,7 @@ namespace Ixnerix.BusinessLogic
             // Shifts before today are never deleted, because a start date in the past is moved
             // forward to today.
             startDate = startDate.Date < DateTime.Now.Date ? startDate = DateTime.Now.Date : startDate;
-            var events = GetEventFromDateIdAndUserId(startDate.AddDays(-1), endDate.AddDays(1), userId).Where(e => e.FkSchemaId == schemaId).ToList();
+            var events = GetEventFromDateIdAndUserId(startDate.AddDays(-1), endDate.AddDays(1), userId).Where(e => e.FkSchemaId == schemaId && e.dateStart.Date >= DateTime.Now.Date).ToList();
 			var result = "Inga pass hittades att tas bort.";
 
 			if(events != null && events.Count > 0)
@@ -460,6 +460,11 @@ namespace Ixnerix.BusinessLogic
             string companyId = Util.CompanyId() ?? userManager.RetriveUser(cEvent.FkUserId, true).FkCompanyId;
             var anyAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(companyId).Where(u => u.UserName == "__StaffNeedsDynamicUser").ToList();
             var yesAnswerNeeds = userManager.RetriveSystemUserFromCompanyId(companyId).Where(u => u.UserName == "__StaffNeedsUser").ToList();
+
+            if (anyAnswerNeeds.Count == 0)
+                anyAnswerNeeds.Add(new tblUsers { pkId = "0" });//empty for disabling the option;
+            if (yesAnswerNeeds.Count == 0)
+                yesAnswerNeeds.Add(new tblUsers { pkId = "0" });//empty for disabling the option;
 
             var dynamicUserId = anyAnswerNeeds[0].pkId;
             var staticUserId = yesAnswerNeeds[0].pkId;
