@@ -73,10 +73,9 @@ namespace Ixnerix.BusinessLogic
 
                 if (chkDoublebooking)
                 {
-                    // This is the same reference as event_, not a copy. Changing the user key
-                    // below changes the cached instance too, and the change is seen by anyone who
-                    // gets the same cached object.
-                    tblEvent eventToBeChecked = event_;
+                    // This is a separate instance read from the database, not the cached object, so
+                    // changing the user key below does not affect other callers.
+                    tblEvent eventToBeChecked = EventDB.Instance.RetriveEventWithEventType(eventId);
                     // Points the shift's user reference at the candidate user, so IsDoubleBooked
                     // checks the shift as if this user already holds it.
                     eventToBeChecked.tblUsersReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblUsers", "pkId", user.pkId);
@@ -140,10 +139,8 @@ namespace Ixnerix.BusinessLogic
             {
                 companyId = Util.CompanyId();
             }
-            // The last two prefixes have no underscore after the name, so they must match the way
-            // those keys are built. Keys starting with GetUsersFromEventDateAndCompany_,
-            // GetEventsWithinAllowedDeviation or GetEventFromDateIdAndFkUserMappingId_ are not in
-            // this list, so this call leaves them in place.
+            // Some prefixes have no underscore after the name, so they must match the way those
+            // keys are built.
             CacheManager.DeleteCacheStartsWith(new List<string>{
                 "GetEventFromDateIdAndCompany_" + companyId,
                 "RetriveEvent_" + companyId,
@@ -168,7 +165,11 @@ namespace Ixnerix.BusinessLogic
                 "GetEventWithAbsenceFromDateIdAndSchemaId_" + companyId,
                 "GetObListFromDateTimeAndUnionIdWithBreakCheckAndCacheCheck_" + companyId,
                 "ListEventsForCalendarByUserIdAndDate" + companyId,
-                "ListAllAvailableEventsForUser" + companyId
+                "ListAllAvailableEventsForUser" + companyId,
+                "GetUsersFromEventDateAndCompany_" + companyId,
+                "GetEventsWithinAllowedDeviationBeforeNow_" + companyId,
+                "GetEventsWithinAllowedDeviationAfterNow" + companyId,
+                "GetEventFromDateIdAndFkUserMappingId_" + companyId
             });
         }
 
@@ -308,7 +309,7 @@ namespace Ixnerix.BusinessLogic
 
         public List<tblEvent> GetEventsFromDateIdAndCompanyAndSchemaType(DateTime dateStart, DateTime dateEnd, string CompanyId, int fkSchemaTypeId)
         {
-            string cacheKey = "GetEventsFromDateIdAndCompanyAndSchemaType_" + CompanyId + "_" + dateStart + "_" + dateEnd;
+            string cacheKey = "GetEventsFromDateIdAndCompanyAndSchemaType_" + CompanyId + "_" + fkSchemaTypeId + "_" + dateStart + "_" + dateEnd;
             List<tblEvent> events = CacheManager.RetriveCache(cacheKey) as List<tblEvent>;
             if (events == null)
             {
@@ -464,18 +465,17 @@ namespace Ixnerix.BusinessLogic
             events = CacheManager.RetriveCache(cacheKey) as List<tblEvent>;
             if (events == null)
             {
-                // Fetches yesterday through tomorrow, but only the event type's clock times are
-                // compared below. The event's own date does not affect the match.
+                // Fetches yesterday through tomorrow. The event type's clock times are placed on
+                // the event's own date before they are compared below.
                 var eve = GetEventFromDateIdAndUserId(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), userId).OrderBy(ev => ev.dateStart).ToList();
                 events = new List<tblEvent>();
                 foreach (tblEvent ev in eve)
                 {
 
-                    // Start and end are both placed on today's date. A shift type whose TimeEnd is
-                    // earlier than its TimeStart, such as one crossing midnight, gets an end
-                    // before its start. TimeStart and TimeEnd must have values, or .Value throws.
-                    DateTime evTimeStart = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
-                    DateTime evTimeEnd = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeEnd.Value.Hours, ev.tblEventType.TimeEnd.Value.Minutes, 0);
+                    // Start is placed on the event's date, and a shift crossing midnight ends on
+                    // the next day. TimeStart and TimeEnd must have values, or .Value throws.
+                    DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                    DateTime evTimeEnd = ev.WorkEndDateTime;
                     // The bounds are strict, so a time exactly at the lower limit or exactly at
                     // now is not matched. The else-if adds each event at most once, even when both
                     // its start and its end fall in the window.
@@ -527,8 +527,8 @@ namespace Ixnerix.BusinessLogic
                 foreach (tblEvent ev in eve)
                 {
 
-                    DateTime evTimeStart = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
-                    DateTime evTimeEnd = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeEnd.Value.Hours, ev.tblEventType.TimeEnd.Value.Minutes, 0);
+                    DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                    DateTime evTimeEnd = ev.WorkEndDateTime;
                     // Only times strictly after now and strictly before the upper limit count.
                     if (evTimeStart > now && evTimeStart < upperLimit)
                     {
@@ -545,8 +545,8 @@ namespace Ixnerix.BusinessLogic
         }
 
         /// <summary>
-        /// Returns at most one shift: the first, ordered by dateStart, whose clock times on today's
-        /// date surround now. The result is not cached, so every call reads the current state.
+        /// Returns at most one shift: the first, ordered by dateStart, whose clock times on the
+        /// event's date surround now. The result is not cached, so every call reads the current state.
         /// </summary>
         public List<tblEvent> GetEventsCurrentScheduledEvent(string userId, tblCompany company)
         {
@@ -562,8 +562,8 @@ namespace Ixnerix.BusinessLogic
             foreach (tblEvent ev in eve)
             {
 
-                DateTime evTimeStart = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
-                DateTime evTimeEnd = new DateTime(now.Year, now.Month, now.Day, ev.tblEventType.TimeEnd.Value.Hours, ev.tblEventType.TimeEnd.Value.Minutes, 0);
+                DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                DateTime evTimeEnd = ev.WorkEndDateTime;
                 if (evTimeStart < now && evTimeEnd > now)
                 {
                     events.Add(ev);
