@@ -338,6 +338,7 @@ namespace Ixnerix.BusinessLogic
                                         }
                                         lowestRowIndex = listIndex;
                                     }
+                                    listIndex = lowestRowIndex.Value;
                                     // Shifts whose row differs from the chosen row are removed
                                     // from the returned list. They still get a user assigned
                                     // below, but that change is only made on a removed object.
@@ -430,6 +431,7 @@ namespace Ixnerix.BusinessLogic
                                         }
                                         lowestRowIndex = listIndex;
                                     }
+                                    listIndex = lowestRowIndex.Value;
                                     if (lowestRowIndex != e.row)
                                     {
                                         repeatingEvents.Remove(e);

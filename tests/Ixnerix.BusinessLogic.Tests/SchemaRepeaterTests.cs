@@ -46,7 +46,7 @@ namespace Ixnerix.BusinessLogic.Tests
         [Fact]
         public void RollingWeeksKeepsOnlyThisWeeksRow()
         {
-            Assert.Equal(new[] { "e1:u0" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 1));
+            Assert.Equal(new[] { "e1:u1" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 1));
             Assert.Equal(new[] { "e0:u0" }, Expand(SchemaRepeaterTypes.ROLLINGBYONE, 3));
         }
     }
