@@ -322,8 +322,8 @@ namespace Ixnerix.BusinessLogic
                     if (abcenceOption == 3)
                     {
                         // Option 3 limits the range to the day of the selected event.
-                        dateStart = currentEvent.dateStart.Date.ToString(CultureInfo.InvariantCulture);
-                        dateEnd = currentEvent.dateStart.Date.ToString(CultureInfo.InvariantCulture);
+                        dateStart = currentEvent.dateStart.Date.ToString(CultureInfo.CurrentCulture);
+                        dateEnd = currentEvent.dateStart.Date.ToString(CultureInfo.CurrentCulture);
                     }
                     if (DateTime.TryParse(dateStart, out parsedDateStart) && DateTime.TryParse(dateEnd, out parsedDateEnd))
                     {
@@ -346,7 +346,7 @@ namespace Ixnerix.BusinessLogic
                                     // Events with classification 4 are skipped.
                                     if (ev.tblEventType.tblEventTypeClassification == null || ev.tblEventType.tblEventTypeClassification.pkId != 4)
                                     {
-                                        if (UpdateEventAddAbsenceInApp(ev.pkId, absObj.FkAbsenceId, ev.tblEventType.TimeStart, ev.tblEventType.TimeEnd, 
+                                        if (UpdateEventAddAbsenceInApp(ev.pkId, absObj.FkAbsenceId, ev.tblEventType.TimeEnd, ev.tblEventType.TimeStart, 
                                             absObj.hadOriginEvent, absObj.isWholeEvent, ev.tblEventType.BreakInMinutes))
                                         {
                                             updateCount++;
