@@ -52,7 +52,7 @@ namespace Ixnerix.BusinessLogic
                 errorMsg = "Kostnadsställe kan ej tas bort. Det finns scheman knytna:<br>";
                 foreach (tblSchema schema in tmp_result)
                 {
-                    errorMsg += schema.name + "<br>";
+                    errorMsg += System.Net.WebUtility.HtmlEncode(schema.name) + "<br>";
                 }
                 return false;
             }
@@ -468,6 +468,7 @@ namespace Ixnerix.BusinessLogic
             // The user reference is pointed at the booking user before the double-booking check,
             // so the clone and the check both run against that user rather than the current
             // holder.
+            System.Data.EntityKey originalUserKey = target_event.tblUsersReference.EntityKey;
             target_event.tblUsersReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblUsers", "pkId", userId);
             string conflictDescription = "";
 
@@ -492,6 +493,7 @@ namespace Ixnerix.BusinessLogic
                         // example, a shift with Count 3 drops to 2 and the user gets a separate
                         // event with Count 1.
                         target_event.Count--;
+                        target_event.tblUsersReference.EntityKey = originalUserKey;
                         EventDB.Instance.UpdateEvent(target_event);
                         DeleteCacheEvent("");
                     }
@@ -538,6 +540,7 @@ namespace Ixnerix.BusinessLogic
         public int BookEventByRequest(string requestCode, string eventId, ref string doubleBookedText, ref string clonePkId, string userId)
         {
             tblEvent target_event = RetriveEventWithRequestMapping(eventId);
+            System.Data.EntityKey originalUserKey = target_event.tblUsersReference.EntityKey;
             target_event.tblUsersReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblUsers", "pkId", userId);
             string conflictDescription = "";
             clonePkId = "";
@@ -558,6 +561,7 @@ namespace Ixnerix.BusinessLogic
                     if (!IsDoubledBooked(clonedEvent, ref conflictDescription, ref doubleBookedText))
                     {
                         target_event.Count--;
+                        target_event.tblUsersReference.EntityKey = originalUserKey;
                         EventDB.Instance.UpdateEvent(target_event);
                         DeleteCacheEvent("");
                     }
