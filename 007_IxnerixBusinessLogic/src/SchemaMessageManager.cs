@@ -55,9 +55,11 @@ namespace Ixnerix.BusinessLogic
 
         public static List<tblSchemaMessage>CreateMessages(String currentDate, String message, List<DateTime> dateList,  String userId, String schemaId)
         {
-            // If the first message fails, sm is null and reading sm.pkId below throws, because
-            // this method has no catch of its own.
+            // If the first message fails, sm is null and null is returned, because the repeats
+            // need its pkId.
             tblSchemaMessage sm = CreateMessage(currentDate, message, userId, schemaId);
+            if (sm == null)
+                return null;
             // The list starts with the first message, so for N dates it holds N + 1 entries, and
             // each failed repeat adds a null entry.
             List<tblSchemaMessage> sList = new List<tblSchemaMessage>{sm};
