@@ -167,9 +167,8 @@ namespace Ixnerix.BusinessLogic.StaffTimer
             }
             else if (triggerId > (int)ActionOrigEnum.Staffroom && hasFlex)
             {
-                // Unlike Create, the flex check looks up currentUserId here rather than the
-                // stamp's owner.
-                var user = UM.RetriveUser(currentUserId, true);
+                // As in Create, the flex check looks up the stamp's owner.
+                var user = UM.RetriveUser(item.FkUserId, true);
                 if (user == null)
                     return true;
                 if (user.HasFlex)
@@ -329,7 +328,7 @@ namespace Ixnerix.BusinessLogic.StaffTimer
 
                 absenceTimeInMinutes = DateHelper.GetTimeInMinutesFromTimeSpanForStaffTimer(TimeSpan.Parse(tblEventAbsence.startTime.ToString()), TimeSpan.Parse(tblEventAbsence.stopTime.ToString()));
                 // A negative amount lowers the overtime balance by the absence length.
-                UM.CreateOrUpdateOvertime(currentUserId, eventId, -absenceTimeInMinutes, 2);
+                UM.CreateOrUpdateOvertime(item.FkUserId, eventId, -absenceTimeInMinutes, 2);
 
                 tblEventAbsence.tblEvent.pkId = eventId;
                 tblEventAbsence.isWholeEvent = false;
