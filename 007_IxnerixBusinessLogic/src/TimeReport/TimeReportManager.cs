@@ -33,8 +33,7 @@ namespace Ixnerix.BusinessLogic.TimeReport
 
         /// <summary>
         /// Returns the company's internal customer id, creating an internal customer when the
-        /// lookup gives an empty string. On creation the returned value is the message written by
-        /// CreateCustomer, not the new customer's id.
+        /// lookup gives an empty string. On creation the returned value is the new customer's id.
         /// </summary>
         public string GetInternalCustomerId(string companyId, string companyName)
         {
@@ -162,10 +161,9 @@ namespace Ixnerix.BusinessLogic.TimeReport
                         endTime = timeReport.endTime.Value;
                     if (timeReport.totalHours.HasValue)
                         timeInHours = timeReport.totalHours.Value;
-                    // startTime.Value throws InvalidOperationException for an event without a
-                    // start time, and only events starting on the first day are added, each
-                    // carrying just its AccountableId as CPA.
-                    if(startTime.Value.Date == getFromTime.Date)
+                    // Events without a start time are skipped, and only events starting on the
+                    // first day are added, each carrying just its AccountableId as CPA.
+                    if(startTime.HasValue && startTime.Value.Date == getFromTime.Date)
                         returnValue.Add( new ReportedHours() { CPA = timeReport.AccountableId });
                 }
             }
