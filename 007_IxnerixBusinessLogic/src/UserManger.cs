@@ -1647,6 +1647,10 @@ namespace Ixnerix.BusinessLogic
 
                         var standardHoursInWeekSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.StandardWorkHours);
                         int hoursWeek = 168;
+                        if (standardHoursInWeekSetting != null && standardHoursInWeekSetting.val_int != null)
+                        {
+                            hoursWeek = standardHoursInWeekSetting.val_int.Value;
+                        }
                         if (!salary.HasValue)
                         {
 
