@@ -215,9 +215,9 @@ namespace Ixnerix.Common
         {
             try
             {
-            // Compares only hours, so 10:30 to 10:45 also counts as crossing midnight and yields
-            // 1455 minutes rather than 15.
-            if (end.Hours <= start.Hours )
+            // An end at or before the start counts as crossing midnight, so 20:00 to 02:00 yields
+            // 360 minutes.
+            if (end <= start)
             {
                 var startDate = new DateTime(2001, 1, 1, start.Hours, start.Minutes, start.Seconds);
                 var endDate = new DateTime(2001, 1, 2, end.Hours, end.Minutes, end.Seconds);
