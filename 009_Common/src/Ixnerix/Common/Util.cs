@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Net.Mail;
+using System.Security.Cryptography;
 
 namespace Ixnerix.Common
 {
@@ -42,11 +43,14 @@ namespace Ixnerix.Common
             int num = 0;
             do
             {
-                string newGuid = Guid.NewGuid().ToString();
-                // Seven lowercase hex characters: five from the start of one GUID and two from
-                // near the end of another. The loop retries while all seven are digits, so the
-                // result always holds at least one letter a-f.
-                randomPassword = Guid.NewGuid().ToString().Substring(0, 5) + newGuid.Substring(newGuid.Length - 4, 2);
+                byte[] randomBytes = new byte[16];
+                using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+                {
+                    rng.GetBytes(randomBytes);
+                }
+                // Thirty-two lowercase hex characters from 16 cryptographically random bytes, the
+                // size of a GUID. The loop retries while the text parses as an int.
+                randomPassword = BitConverter.ToString(randomBytes).Replace("-", "").ToLowerInvariant();
             } while (int.TryParse(randomPassword, out num));
 
             return randomPassword;
