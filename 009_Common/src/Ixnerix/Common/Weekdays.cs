@@ -6,6 +6,7 @@ namespace Ixnerix.Common
 	public static class WeekDays
 	{
 		private static List<Day> daysOfWeek = new List<Day>();
+		private static readonly object daysOfWeekLock = new object();
 		/// <summary>
 		/// Filled on first read with Monday as 0 through Sunday as 6. Every caller gets the same
 		/// shared list. An assigned list without exactly seven items gets seven more days appended.
@@ -14,6 +15,7 @@ namespace Ixnerix.Common
 		{
 			get
 			{
+				lock(daysOfWeekLock){
 				if(daysOfWeek.Count == 7){
 					return daysOfWeek;
 				}
@@ -27,6 +29,7 @@ namespace Ixnerix.Common
 				daysOfWeek.Add(new Day(6, "Söndag"));
 				
 				return daysOfWeek;
+				}
 			}
 			set
 			{
