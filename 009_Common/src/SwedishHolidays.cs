@@ -13,6 +13,8 @@ public class SwedishHolidays
     /// </summary>
     private static Dictionary<int, Dictionary<string, DateTime>> yearsCached;
 
+    private static readonly object cacheLock = new object();
+
     /// <summary>
     /// Runs the extended holiday calculation and throws away the result. A duplicate key or an
     /// invalid date there would surface as an exception.
@@ -29,27 +31,30 @@ public class SwedishHolidays
     /// <returns></returns>
     public static Dictionary<string, DateTime> GetHolidays(int year)
     {
-        // The check-then-add sequence has no lock. Two threads asking for an uncached year
-        // together can both call Add, and the second Add throws on the duplicate key.
-        if (yearsCached != null)
+        // The check-then-add sequence runs under a lock, so a year is computed and added only once
+        // even when several threads ask for it together.
+        lock (cacheLock)
         {
-            if (yearsCached.ContainsKey(year))
-                return yearsCached[year];
+            if (yearsCached != null)
+            {
+                if (yearsCached.ContainsKey(year))
+                    return yearsCached[year];
+                else
+                {
+                    // Callers get the cached instance itself, so any change they make to the returned
+                    // dictionary changes it for every later caller of that year.
+                    var d = Get(year);
+                    yearsCached.Add(year, d);
+                    return d;
+                }
+            }
             else
             {
-                // Callers get the cached instance itself, so any change they make to the returned
-                // dictionary changes it for every later caller of that year.
+                yearsCached = new Dictionary<int, Dictionary<string, DateTime>>();
                 var d = Get(year);
                 yearsCached.Add(year, d);
                 return d;
             }
-        }
-        else
-        {
-            yearsCached = new Dictionary<int, Dictionary<string, DateTime>>();
-            var d = Get(year);
-            yearsCached.Add(year, d);
-            return d;
         }
     }
 
