@@ -53,7 +53,7 @@ namespace Ixnerix.DataAccessLayer.Administration
         {
           // Filters on the project's customer and returns only the first matching activity, or
           // null.
-          tProjectActivity = (from cu in ixnerix.tblProjectActivity.Include("tblProject").Include("tblCustomer") where cu.tblProject.tblCustomer.pkId == customerId select cu).FirstOrDefault();
+          tProjectActivity = (from cu in ixnerix.tblProjectActivity.Include("tblProject").Include("tblProject.tblCustomer") where cu.tblProject.tblCustomer.pkId == customerId select cu).FirstOrDefault();
         }
       }
       catch (Exception ex)
