@@ -89,11 +89,12 @@ namespace Ixnerix.DataAccessLayer
             {
                 using (var entities = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
-                    // Attaching a stub that holds only the key, then applying comp's values, marks
-                    // the changed columns as modified. This lets SaveChanges issue an UPDATE
-                    // without first loading the row.
+                    // Attaching a stub that holds only the key, then applying comp's values and
+                    // marking the entity modified, marks every column as modified. This lets
+                    // SaveChanges issue an UPDATE without first loading the row.
                     entities.Attach(new tblCompetence { pkId = comp.pkId, EntityKey = comp.EntityKey });
-                    entities.ApplyCurrentValues(comp.EntityKey.EntitySetName, comp);
+                    var attached = entities.ApplyCurrentValues(comp.EntityKey.EntitySetName, comp);
+                    entities.ObjectStateManager.ChangeObjectState(attached, EntityState.Modified);
                     entities.SaveChanges();
                     return true;
                 }
