@@ -156,9 +156,18 @@ namespace Ixnerix.DataAccessLayer
                     }
 
                     entities.Attach(new tblDictionary { pkId = dic.pkId, EntityKey = dic.EntityKey });
-                    // ApplyPropertyChanges copies dic's scalar values onto the attached stub so
-                    // that only the differing columns are updated.
+                    // ApplyPropertyChanges copies dic's scalar values onto the attached stub, and
+                    // every non-key column is then marked modified so that all are updated.
                     entities.ApplyPropertyChanges(dic.EntityKey.EntitySetName, dic);
+                    var entry = entities.ObjectStateManager.GetObjectStateEntry(dic.EntityKey);
+                    for (int i = 0; i < entry.CurrentValues.FieldCount; i++)
+                    {
+                        string name = entry.CurrentValues.GetName(i);
+                        if (name != "pkId")
+                        {
+                            entry.SetModifiedProperty(name);
+                        }
+                    }
                     entities.SaveChanges();
                 }
             }
