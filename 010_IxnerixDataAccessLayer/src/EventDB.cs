@@ -242,10 +242,14 @@ namespace Ixnerix.DataAccessLayer
             try
             {
                 // The repeater itself is removed only if its upcoming events were removed first.
-                // If that first step fails, success stays true even though nothing was deleted.
+                // If that first step fails, success is false and nothing more is deleted.
                 if (DeleteAllUpcomingEvents(schemaRepeater, deleteDate))
                 {
                     success = SchemaRepeaterDB.Instance.DeleteSchemaRepeater(schemaRepeater);
+                }
+                else
+                {
+                    success = false;
                 }
             }
             catch (Exception exc)
@@ -890,7 +894,7 @@ namespace Ixnerix.DataAccessLayer
                         .Where(e => e.tblUsers.pkId == userId && e.dateStart > dateStart && e.dateStart < dateEnd && e.tblSchema.active == true && e.isDeletedMappedToRepeater == false)
                         .ToList();
 
-                    events.AddRange(simEvents);
+                    events.AddRange(simEvents.Where(s => !events.Any(e => e.pkId == s.pkId)).ToList());
                 }
             }
             catch (Exception exc)
@@ -1526,7 +1530,7 @@ namespace Ixnerix.DataAccessLayer
             {
                 using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
-                    context.pEventChangeEventTypeOnAllUpcoming(newEventTypeId, oldEventTypeId, DateTime.Now);
+                    context.pEventChangeEventTypeOnAllUpcoming(newEventTypeId, oldEventTypeId, date);
                 }
             }
             catch (Exception exc)
