@@ -270,6 +270,7 @@ namespace Ixnerix.DataAccessLayer
 
                     ent.Attach(skeleton);
                     ent.ApplyCurrentValues(eventTypeToUpdate.EntityKey.EntitySetName, eventTypeToUpdate);
+                    ent.ObjectStateManager.ChangeObjectState(skeleton, EntityState.Modified);
                     // History is queued before SaveChanges so both rows are saved together.
                     // CreateHistory reports failure only through its return value, which is
                     // ignored here.
