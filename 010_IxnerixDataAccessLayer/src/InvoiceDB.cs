@@ -5,6 +5,7 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Data.Objects;
 
 //custom dependencies
 using Ixnerix.Common;
@@ -138,6 +139,13 @@ namespace Ixnerix.DataAccessLayer
                                         orderby t.invoiceNumber == g.Max(y => y.invoiceNumber) descending
                                         select t).FirstOrDefault()
                                    ).ToList<tblInvoice>();
+                    foreach (tblInvoice inv in invoiceList)
+                    {
+                        if (inv != null && !inv.tblCompanyReference.IsLoaded)
+                        {
+                            inv.tblCompanyReference.Load();
+                        }
+                    }
                 }
             }
             catch (Exception)
@@ -197,14 +205,16 @@ namespace Ixnerix.DataAccessLayer
                     // The maximum is taken over every invoice of every company, so numbering is
                     // global, not per company.
                     lastInvoiceNumber = (from i in dbCtx.tblInvoice
-                                         select i.invoiceNumber).Max(e=>e);
+                                         select (int?)i.invoiceNumber).Max(e=>e);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {  
+                DBErrorLog.Log(Util.RetriveCurrentWebUser(), GetType().FullName, e);
+                throw;
             }
 
-            return lastInvoiceNumber.Value;
+            return lastInvoiceNumber.GetValueOrDefault();
         }
 
         /// <summary>
@@ -548,10 +558,18 @@ namespace Ixnerix.DataAccessLayer
                         invoice.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblInvoice", "pkId", invoice.pkId);
                     }
                     // A stub with only the key is attached. ApplyCurrentValues then copies every
-                    // scalar value of the passed invoice onto it, and each value that differs from
-                    // the stub's defaults is written. Relationships are not copied.
+                    // scalar value of the passed invoice onto it, and every scalar value except
+                    // the key is written. Relationships are not copied.
                     dbCtx.Attach(new tblInvoice() { pkId = invoice.pkId, EntityKey = invoice.EntityKey });
                     dbCtx.ApplyCurrentValues(invoice.EntityKey.EntitySetName, invoice);
+                    ObjectStateEntry entry = dbCtx.ObjectStateManager.GetObjectStateEntry(invoice.EntityKey);
+                    foreach (var field in entry.CurrentValues.DataRecordInfo.FieldMetadata)
+                    {
+                        if (field.FieldType.Name != "pkId")
+                        {
+                            entry.SetModifiedProperty(field.FieldType.Name);
+                        }
+                    }
                     dbCtx.SaveChanges();
                 }
             }
