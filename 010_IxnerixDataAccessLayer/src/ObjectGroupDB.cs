@@ -191,11 +191,12 @@ namespace Ixnerix.DataAccessLayer
                     }
 
                     // A stub holding only the key is attached as unchanged. ApplyCurrentValues
-                    // then copies the scalar values of curr onto it, so only properties that
-                    // differ from the stub are saved. This needs curr.EntityKey, which is set just
+                    // then copies the scalar values of curr onto it, and every property is marked
+                    // modified so all of them are saved. This needs curr.EntityKey, which is set just
                     // above when it is missing.
                     context.Attach(new tblObjectGroup { pkId = curr.pkId, EntityKey = curr.EntityKey });
-                    context.ApplyCurrentValues(curr.EntityKey.EntitySetName, curr);
+                    tblObjectGroup attached = context.ApplyCurrentValues(curr.EntityKey.EntitySetName, curr);
+                    context.ObjectStateManager.ChangeObjectState(attached, EntityState.Modified);
                     context.SaveChanges();
                 }
             }
