@@ -394,7 +394,8 @@ namespace Ixnerix.DataAccessLayer
           catch (Exception ex)
           {
               success = false;
-              DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, MethodBase.GetCurrentMethod().Name, ex, new object[] { eventId, Util.RetriveCurrentWebUser().tblCompany.pkId });
+              var webUser = Util.RetriveCurrentWebUser();
+              DBErrorLog.Log(webUser, this.GetType().FullName, MethodBase.GetCurrentMethod().Name, ex, new object[] { eventId, webUser != null && webUser.tblCompany != null ? webUser.tblCompany.pkId : null });
           }
 
           return success;
