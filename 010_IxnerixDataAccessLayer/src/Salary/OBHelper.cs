@@ -130,7 +130,7 @@ namespace Ixnerix.DataAccessLayer.Salary
             return eventOBs;
         }
         /// <summary>
-        /// Reads raw OB periods whose start lies inside the window. Returns null if the read fails,
+        /// Reads raw OB periods that overlap the window. Returns null if the read fails,
         /// after logging the error.
         /// </summary>
         public List<tblOBValues> GetOBListFromDateTimeAndUnionIdFromCacheOrDB(DateTime dateStart, DateTime dateEnd, int fkUnionDealId)
@@ -143,10 +143,10 @@ namespace Ixnerix.DataAccessLayer.Salary
                 {
                     using (IxnerixEntities ent = IxnerixEntitiesFactory.CreateIxnerixEntities())
                     {
-                        // The filter is on start date only. A period that starts before the window
-                        // is not returned here, even if it reaches into it.
+                        // Every period that overlaps the window is returned, including one that
+                        // starts before the window and reaches into it.
                         lstOb = ent.tblOBValues.Include("tblUnionDealOBType").Include("tblUnionDealOBType.tblUnionDeal").Where(o => o.tblUnionDealOBType.tblUnionDeal.pkId == fkUnionDealId
-                        && o.startDate >= dateStart
+                        && o.endDate >= dateStart
                         && o.startDate <= dateEnd)
                         .ToList();
                     }
@@ -180,7 +180,10 @@ namespace Ixnerix.DataAccessLayer.Salary
                 // one event keeps a single live entry.
                 CacheManager.DeleteCacheStartsWith("GetObListFromDateTimeAndUnionIdWithBreakCheckAndCacheCheck_" + companyId + "_" + evt.pkId);
                 lstOb = GetOBListFromDateTimeAndUnionIdWithBreakCheck(evt, dateStart, dateEnd, BreakStart, BreakEnd, fkUnionDealId, isForAbsenceOB);
-                CacheManager.CreateCache(key, lstOb);
+                if (!isForAbsenceOB)
+                {
+                    CacheManager.CreateCache(key, lstOb);
+                }
             }
 
             return lstOb;
@@ -232,6 +235,10 @@ namespace Ixnerix.DataAccessLayer.Salary
                                 // The absence times are times of day. They are combined with the
                                 // dates of the shift's start and end.
                                 sceduleDateStart = dateStart.Date + evt.tblEventAbsence.FirstOrDefault().startTime.Value;
+                                if (sceduleDateStart < evt.WorkStartDateTime)
+                                {
+                                    sceduleDateStart = sceduleDateStart.AddDays(1);
+                                }
                                 sceduleDateEnd = dateEnd.Date + evt.tblEventAbsence.FirstOrDefault().stopTime.Value;
                                 if (sceduleDateEnd > evt.WorkEndDateTime)
                                 {
