@@ -91,7 +91,7 @@ namespace Ixnerix.DataAccessLayer.Salary
                     minutes = absTimeInMinutes,
                     minutesThatCostEmployer = getEmployerCostMinutes(absTimeInMinutes, evt),
                     AbscenceStartDateTime = !evt.tblEventAbsence.FirstOrDefault().isWholeEvent ? GetStartDateTime(evt.WorkStartDateTime, evt.tblEventAbsence.FirstOrDefault().startTime.Value) : evt.WorkStartDateTime,
-                    AbscenceEndDateTime = getEndDateTime(evt.WorkStartDateTime, evt.WorkEndDateTime),
+                    AbscenceEndDateTime = !evt.tblEventAbsence.FirstOrDefault().isWholeEvent ? GetStartDateTime(evt.WorkStartDateTime, evt.tblEventAbsence.FirstOrDefault().stopTime.Value) : getEndDateTime(evt.WorkStartDateTime, evt.WorkEndDateTime),
                     TimeStart = eventAbsenceStartTime
                 };
                 return eo;
