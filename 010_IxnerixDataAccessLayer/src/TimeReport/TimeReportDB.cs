@@ -170,8 +170,8 @@ namespace Ixnerix.DataAccessLayer.TimeReport
                 using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
                     retList = context.tblProject
-                                                .Include("tblCustomer").Include("tblProject.tblProjectActivity")
-                                                .Where(cu => cu.tblCustomer.pkId == companyId).ToList();
+                                                .Include("tblCustomer").Include("tblProjectActivity")
+                                                .Where(cu => cu.tblCustomer.tblCompany.pkId == companyId).ToList();
 
                 }
             }
@@ -189,7 +189,7 @@ namespace Ixnerix.DataAccessLayer.TimeReport
             {
                 using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
-                    retList = context.tblProjectActivity.Where(cu => cu.tblProject.pkId == companyId).ToList();
+                    retList = context.tblProjectActivity.Where(cu => cu.tblProject.tblCustomer.tblCompany.pkId == companyId).ToList();
 
                 }
             }
@@ -389,8 +389,8 @@ namespace Ixnerix.DataAccessLayer.TimeReport
                         existing.FkProjectId = projectId;
                         existing.FkProjectActivityId = projectActivityId;
                         existing.FkAbsenceId = absId;
-                        existing.attestStartTime = attestStartTime.GetValueOrDefault();
-                        existing.attestEndTime = attestEndTime.GetValueOrDefault();
+                        existing.attestStartTime = attestStartTime;
+                        existing.attestEndTime = attestEndTime;
                         existing.FkUserId = userId;
                         existing.attestTotalHours = attestTotalHours;
                         existing.isAttested = true;
