@@ -294,11 +294,14 @@ namespace Ixnerix.DataAccessLayer
                     }
 
                     ent.Attach(new tblUsers() { pkId = user.pkId, EntityKey = user.EntityKey });
-                    ent.Attach(new tblUsersExtended() { pkId = ue.pkId, EntityKey = ue.EntityKey });
-
                     ent.ApplyCurrentValues(user.EntityKey.EntitySetName, user);
-                    ent.ApplyCurrentValues(ue.EntityKey.EntitySetName, ue);
-                    CreateHistory(ent, false, ue, modifiedBy, companyId);
+
+                    if (ue != null)
+                    {
+                        ent.Attach(new tblUsersExtended() { pkId = ue.pkId, EntityKey = ue.EntityKey });
+                        ent.ApplyCurrentValues(ue.EntityKey.EntitySetName, ue);
+                        CreateHistory(ent, false, ue, modifiedBy, companyId);
+                    }
 
                     ent.SaveChanges();
                 }
@@ -427,8 +430,10 @@ namespace Ixnerix.DataAccessLayer
 
             try
             {
+                using (var scope = new TransactionScope())
                 using (IxnerixEntities ent = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
+                    ent.Connection.Open();
                     foreach (var item in users)
                     {
                         ent.AddTotblUsers(item);
@@ -447,6 +452,7 @@ namespace Ixnerix.DataAccessLayer
                     }
 
                     ent.SaveChanges();
+                    scope.Complete();
                 }
             }
             catch (Exception ex)
