@@ -1183,7 +1183,7 @@ namespace Ixnerix.DataAccessLayer
                         afterBreak.tblEventType.TimeStart = afterBreak.tblEventType.TimeStart.Value.Subtract(new TimeSpan(24, 0, 0));
                         afterBreak.IsEventSplitAndLastPartOnNextDay = true;
                     }
-                    else if (anEvent.BreakStartDateTime.Value.Day > anEvent.OriginalWorkStartDateTime.Day)
+                    else if (anEvent.BreakStartDateTime.Value.Date > anEvent.OriginalWorkStartDateTime.Date)
                     {
                         afterBreak.IsEventSplitAndLastPartOnNextDay = true;
                         breakEvent.IsEventSplitAndLastPartOnNextDay = true;
