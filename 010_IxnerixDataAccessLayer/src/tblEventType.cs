@@ -1063,7 +1063,7 @@ namespace Ixnerix.DataAccessLayer
                     {
                         // For a range formatted as "08:00-16:00" and Name "Day", this gives
                         // "08:00-16:00<br/>Day".
-                        return Ixnerix.Common.Util.GetEventTime(TimeStart, TimeEnd) + "<br/>" + this.Name;
+                        return Ixnerix.Common.Util.GetEventTime(TimeStart, TimeEnd) + "<br/>" + System.Net.WebUtility.HtmlEncode(this.Name);
                     }
                     else
                     {
@@ -1205,8 +1205,8 @@ namespace Ixnerix.DataAccessLayer
 
 
         /// <summary>
-        /// Unlike FkEventTypeClassificationId, this has no -1 fallback. It reads EntityKey
-        /// directly, which expects a classification link to exist.
+        /// Like FkEventTypeClassificationId, this returns -1 when there is no classification
+        /// link.
         /// </summary>
         public int FkEventTypeClassification
         {
@@ -1216,10 +1216,12 @@ namespace Ixnerix.DataAccessLayer
                 {
                     return this.tblEventTypeClassification.pkId;
                 }
-                else
+                else if (tblEventTypeClassificationReference.EntityKey != null)
                 {
                     return int.Parse(tblEventTypeClassificationReference.EntityKey.EntityKeyValues[0].Value.ToString());
                 }
+
+                return -1;
             }
             // The setter ignores its value.
             set
