@@ -581,6 +581,11 @@ namespace Ixnerix.DataAccessLayer
 
                     TimeSpan timespan = (DateOutDesired.Value.AddMinutes(-breakInMinutesInternal).TimeOfDay).Subtract(DateInDesired.Value.TimeOfDay);
 
+                    if (timespan.Hours < 0 || timespan.Minutes < 0)
+                    {
+                        timespan = timespan.Add(new TimeSpan(24, 0, 0));
+                    }
+
                     return timespan.Minutes;
                 }
                 catch
@@ -605,6 +610,10 @@ namespace Ixnerix.DataAccessLayer
                     {
                         start = (DateOutDesired.Value.AddMinutes(-breakInMinutesInternal).TimeOfDay);
                         end = (DateInDesired.Value.TimeOfDay);
+                    }
+                    else
+                    {
+                        return 0;
                     }
 
                     TimeSpan timespan = new TimeSpan();
