@@ -175,6 +175,9 @@ namespace Ixnerix.MessageSystem
             try
             {
                 Mail m = GetMail(pkId); //Ej läst denna. Alltså markera först och hämta sedan igen.
+                string userId = Util.RetriveCurrentWebUser().pkId;
+                if (m.fkUserIdTo != userId && m.fkUserIdFrom != userId)
+                    return null;
                 MailMarkAsRead(m);
                 m = GetMail(pkId);
 
@@ -283,7 +286,7 @@ namespace Ixnerix.MessageSystem
             {
                 string userId = Util.RetriveCurrentWebUser().pkId;
                 
-                if (m.fkUserIdFrom != userId)
+                if (m.fkUserIdTo == userId)
                 {
                     db.tblMsgs.FirstOrDefault(x => x.pkId == m.pkId).IsRead = true;
                     db.SubmitChanges();
