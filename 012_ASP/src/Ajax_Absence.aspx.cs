@@ -43,9 +43,11 @@ public partial class Ajax_Absence : System.Web.UI.Page {
                 EventBreakInMinutes = eventx.tblEventType.BreakInMinutes.Value;
             EventTypeTimeEnd = eventt.TimeEnd.ToString();
             EventTypeTimeStart = eventt.TimeStart.ToString();
-            string startTime = (eventt.TimeStart.ToString().Substring(0, 2));
-            string[] timeDisplayHours = DisplayHoursArray(startTime, (eventt.TimeEnd.ToString().Substring(0, 2)));
-            tpAbsenceStartTime.DisplayHours = timeDisplayHours;
+            if (eventt.TimeStart != null && eventt.TimeEnd != null) {
+                string startTime = (eventt.TimeStart.ToString().Substring(0, 2));
+                string[] timeDisplayHours = DisplayHoursArray(startTime, (eventt.TimeEnd.ToString().Substring(0, 2)));
+                tpAbsenceStartTime.DisplayHours = timeDisplayHours;
+            }
             tpAbsenceStartTime.Value = EventTypeTimeStart;
 
             if (eventx.tblEventAbsence == null || eventx.tblEventAbsence.Count == 0) {
