@@ -44,7 +44,8 @@ public partial class Ajax_UnionDealUpdate : System.Web.UI.Page {
         string ud = "-1";
         if (company != null)
             ud = company.fkUnionDealId.ToString(CultureInfo.InvariantCulture);
-        ddlCompanyUnionDeal.SelectedValue = ud;
+        if (ddlCompanyUnionDeal.Items.FindByValue(ud) != null)
+            ddlCompanyUnionDeal.SelectedValue = ud;
     }
 
     private List<tblUnionDeal> _unionDealList;
