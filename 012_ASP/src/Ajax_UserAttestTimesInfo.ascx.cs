@@ -264,7 +264,7 @@ public partial class Ajax_UserAttestTimesInfo : System.Web.UI.Page
 
 		if (isStartTime && !useStampedStart)
 			orderList = StampedIn(currentEvent, staffTime, orderList);
-		else if(!useStampedEnd)
+		else if(!isStartTime && !useStampedEnd)
 			orderList = StampedOut(currentEvent, staffTime, orderList);
 
 		return orderList;
