@@ -13,7 +13,7 @@ public partial class Ajax_V2_DeleteMessage : System.Web.UI.Page
     {
         SchemaMessageManager sm = new SchemaMessageManager();
         var mId = Request.QueryString["mId"];
-        var date = Request.QueryString["date"].Replace("/", "-");
+        var date = (Request.QueryString["date"] ?? "").Replace("/", "-");
         var message = Request.QueryString["message"];
 
         if (!string.IsNullOrWhiteSpace(date))
