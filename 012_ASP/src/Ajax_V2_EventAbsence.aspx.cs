@@ -19,8 +19,8 @@ public partial class Ajax_V2_EventAbsence : System.Web.UI.Page
     private string eid = "";
     public string hadOriginEvent = "0";
     public string showAbsType = "none";
-    public static int UserOvertime;
-    TimeSpan timeSpan = TimeSpan.FromMinutes(UserOvertime); 
+    public int UserOvertime;
+    TimeSpan timeSpan = TimeSpan.Zero; 
     public int EventTypeTimeUnitInt;
     public string CbNeedFromAbsenceInitialValue = "false";
     public bool FromNeed = false;
@@ -71,7 +71,7 @@ public partial class Ajax_V2_EventAbsence : System.Web.UI.Page
         {
             absenceTypes = sm.ListAllAbsenceTypes().Where(a => a.userCanReport == true).OrderBy(a => a.absenceName).ToList();
 
-            var sickAbsenceType = absenceTypes.Single(v => v.pkId == 6);
+            var sickAbsenceType = absenceTypes.FirstOrDefault(v => v.pkId == 6);
             var justSickAbsenceType = absenceTypes.FirstOrDefault(a => a.pkId == 9);
 
             var fieldRetirveManager = CompanyManager.Instance;
