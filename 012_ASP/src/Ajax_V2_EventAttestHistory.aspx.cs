@@ -70,7 +70,7 @@ public partial class Ajax_V2_EventAttestHistory : System.Web.UI.Page, IRequiresS
         if (attestorUser != null)
         {
 
-            return "<i class=\"L sprite sprite-" + attestorUser.Sprite + "\"></i><strong>" + attestorUser.FullName + "</strong>";
+            return "<i class=\"L sprite sprite-" + attestorUser.Sprite + "\"></i><strong>" + HttpUtility.HtmlEncode(attestorUser.FullName) + "</strong>";
         }
         return "";
     }
