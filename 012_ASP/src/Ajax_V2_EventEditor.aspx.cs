@@ -223,7 +223,7 @@ public partial class Ajax_V2_EventEditor : System.Web.UI.Page
                 tpBrakeStartTime.Value = string.Format("{0:hh\\:mm}", evtype.BreakStartTime.Value);
             else
             {
-                tpBrakeStartTime.Value = string.Format("{0:hh\\:mm}", TimeSpan.FromTicks((evtype.TimeStart.Value.Ticks + evtype.TimeEnd.Value.Ticks) / 2));
+                tpBrakeStartTime.Value = string.Format("{0:hh\\:mm}", TimeSpan.FromTicks((evtype.TimeStart.GetValueOrDefault().Ticks + evtype.TimeEnd.GetValueOrDefault().Ticks) / 2));
 
             }
 
@@ -326,21 +326,21 @@ public partial class Ajax_V2_EventEditor : System.Web.UI.Page
                     Clist.Add(new ComboBoxList()
                     {
                         CPA = "A_" + activity.pkId,
-                        CPAName = activity.tblProject.CustomerName + " &raquo; " + activity.tblProject.projectName + " &raquo; " + activity.activityName
+                        CPAName = HttpUtility.HtmlEncode(activity.tblProject.CustomerName) + " &raquo; " + HttpUtility.HtmlEncode(activity.tblProject.projectName) + " &raquo; " + HttpUtility.HtmlEncode(activity.activityName)
                     });
 
                 foreach (var project in projects)
                     Clist.Add(new ComboBoxList()
                     {
                         CPA = "P_" + project.pkId,
-                        CPAName = project.CustomerName + " &raquo; " + project.projectName
+                        CPAName = HttpUtility.HtmlEncode(project.CustomerName) + " &raquo; " + HttpUtility.HtmlEncode(project.projectName)
                     });
 
                 foreach (var customer in customers)
                     Clist.Add(new ComboBoxList()
                     {
                         CPA = "C_" + customer.pkId,
-                        CPAName = customer.customerName
+                        CPAName = HttpUtility.HtmlEncode(customer.customerName)
                     });
             }
             else
