@@ -141,7 +141,7 @@ public partial class Ajax_V2_EventTemplatesDragList : System.Web.UI.Page
             eventDetails.Time = HttpUtility.UrlEncode(eventType.DisplayDateLable);
 
         // Time is dropped for an all-day range and for classifications 4 and 5.
-        if (eventDetails.Time == "00:00-00:00" || eventType.FkEventTypeClassificationId == 4 || eventType.FkEventTypeClassificationId == 5)
+        if (HttpUtility.UrlDecode(eventDetails.Time) == "00:00-00:00" || eventType.FkEventTypeClassificationId == 4 || eventType.FkEventTypeClassificationId == 5)
             eventDetails.Time = "";
 
         if (eventType.Color != null)
