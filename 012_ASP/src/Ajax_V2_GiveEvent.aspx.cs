@@ -175,7 +175,7 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
         if (eventItem != null)
         {
             var feScheme = CurrentState.CurrentSchema;
-            var st = SchemaManager.Instance.GetStationById(feScheme.FkStationId);
+            var st = feScheme != null ? SchemaManager.Instance.GetStationById(feScheme.FkStationId) : null;
 
             string scheme = "";
             string station = "";
@@ -211,7 +211,7 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
             
             // Skapa mail innehåll
             string title = "Ge bort pass";
-            string message = string.Format("Hej {0},<br/>{1} vill ge dig ett pass {6}{7}{2} på {5}/{4}.<br/><i>(Notera att om passet ändrats av schemaläggaren efter att förfrågan skickats så kanske inte alla uppgifter ovan är korrekta).</i><br/>Om du accepterar tryck <a href='#' onclick='acceptEventFromUser(\"{3}\")'>här</a>", receiver.FirstName, IxbeDex.CurrentUser.User.FullName, dateText, sc, scheme, station, eventTypeName, eventTypeAlias);
+            string message = string.Format("Hej {0},<br/>{1} vill ge dig ett pass {6}{7}{2} på {5}/{4}.<br/><i>(Notera att om passet ändrats av schemaläggaren efter att förfrågan skickats så kanske inte alla uppgifter ovan är korrekta).</i><br/>Om du accepterar tryck <a href='#' onclick='acceptEventFromUser(\"{3}\")'>här</a>", HttpUtility.HtmlEncode(receiver.FirstName), HttpUtility.HtmlEncode(IxbeDex.CurrentUser.User.FullName), HttpUtility.HtmlEncode(dateText), HttpUtility.HtmlAttributeEncode(sc), HttpUtility.HtmlEncode(scheme), HttpUtility.HtmlEncode(station), HttpUtility.HtmlEncode(eventTypeName), HttpUtility.HtmlEncode(eventTypeAlias));
 
             // trigga push metod
             SchemaManager.Instance.LogGiveEvent(eventItem, IxbeDex.CurrentUser.User.FullName, receiver.FullName, true);
