@@ -193,7 +193,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
             int breakInMinutes = 0;
             if (eventType.BreakInMinutes != null)
                 breakInMinutes = eventType.BreakInMinutes.Value;
-            if (!SchemaManager.AllowShemaHours(date, eventType.TimeEnd.ToString(), eventType.TimeStart.ToString(), user.pkId, breakInMinutes, PEvt, false, PEvt.FkSchemaId, PEvt.FKCompanyId))
+            if (!SchemaManager.AllowShemaHours(d.ToString(), eventType.TimeEnd.ToString(), eventType.TimeStart.ToString(), user.pkId, breakInMinutes, PEvt, false, PEvt.FkSchemaId, PEvt.FKCompanyId))
                 return "#3 " + eventId;
         }
 
@@ -252,6 +252,10 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
         MessageManager mm = MessageManager.Instance;
 
         tblEvent evt = sm.RetriveEventWithEventType(eventId);
+        if (evt != null &&
+            (!string.Equals(Convert.ToString(evt.FKCompanyId), Convert.ToString(IxbeDex.CurrentUser.CompanyId), StringComparison.OrdinalIgnoreCase) ||
+             !um.GetUserAllListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "").Any(u => u.pkId == userId)))
+            return "Pass kunde inte hittas - Kanske passet togs bort innan meddelande kunde skickas";
         if (evt != null)
         {
             tblSchema schema = CurrentState.CurrentSchema;
