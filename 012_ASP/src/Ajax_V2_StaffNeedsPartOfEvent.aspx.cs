@@ -69,6 +69,8 @@ public partial class Ajax_V2_StaffNeedsPartOfEvent : System.Web.UI.Page
                 EventTypeTimeEnd = et.TimeEnd.ToString();
                 EventTypeOrgTimeEnd = et.TimeEnd.ToString();
 
+                if (!String.IsNullOrEmpty(EventTypeTimeStart) && !String.IsNullOrEmpty(EventTypeTimeEnd))
+                {
                 string[] displayHours = DisplayHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
 
                 string[] displayEndHours = DisplayEndHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
@@ -77,6 +79,7 @@ public partial class Ajax_V2_StaffNeedsPartOfEvent : System.Web.UI.Page
                 tpNewEventStartTime.Value = EventTypeTimeStart;
                 tpNewEventEndTime.DisplayHours = displayEndHours;
                 tpNewEventEndTime.Value = EventTypeTimeEnd;
+                }
 
                 if (sm.ListEventClassesForEvent(eventBase).Count > 0)
                     EventHasTimeclass = "block";
