@@ -172,6 +172,7 @@ public partial class Ajax_V2_UserDetailedEventList : System.Web.UI.Page, IRequir
             string alias = evt.tblEventType.Alias;
             if (!string.IsNullOrEmpty(alias))
             {
+                alias = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(alias));
                 alias = alias.Replace("\n", "<br />");
                 retVal = Regex.Replace(alias, @"((http|https|ftp)\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(:[a-zA-Z0-9]*)?/?([a-zA-Z" + "\u200C\u200B" + @"0-9\-\._\?\,\'/\\\+&amp;%\$#\=~])*)", "<a href='$1' target='_blank'>$1</a>");
             }
