@@ -83,12 +83,12 @@ public partial class Ajax_taxi_BookableItemSchemaStats : System.Web.UI.Page, IRe
     }
 
     /// <summary>
-    /// Last day of the month at 00:00, so that day's hours after midnight are not covered by the
+    /// Last instant of the last day of the month, so every hour of that day is covered by the
     /// hourly loop.
     /// </summary>
     public static DateTime GetEndDateTimeFromDate(DateTime startDate)
     {
-        return startDate.AddMonths(1).AddDays(-1);
+        return startDate.AddMonths(1).AddTicks(-1);
     }
 
     [WebMethod]
