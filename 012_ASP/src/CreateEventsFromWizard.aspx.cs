@@ -30,8 +30,9 @@ public partial class Ajax_taxi_CreateEventsFromWizard : System.Web.UI.Page
 
         foreach (var evt in incomingObj)
         {
-            DateTime.TryParse(evt.FromDate, out fromDate);
-            DateTime.TryParse(evt.ToDate, out dt);
+            DateTime parsedDate;
+            if (DateTime.TryParse(evt.FromDate, out parsedDate)) fromDate = parsedDate;
+            if (DateTime.TryParse(evt.ToDate, out parsedDate)) dt = parsedDate;
 
             TimeSpan start, end;
             bool resultStart = TimeSpan.TryParse(evt.EventStart, out start);
