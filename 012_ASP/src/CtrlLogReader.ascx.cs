@@ -22,7 +22,7 @@ public partial class ctrl_Log_CtrlLogReader : System.Web.UI.UserControl
             return "";
         else
             if (data.Length > 0)
-                return data.Replace( Environment.NewLine,"<br />" );
+                return HttpUtility.HtmlEncode(data).Replace( Environment.NewLine,"<br />" );
             else
                 return data;
         
