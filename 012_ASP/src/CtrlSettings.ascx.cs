@@ -95,6 +95,11 @@ public class ctrl_user_CtrlSettings : System.Web.UI.UserControl
         {
             msg += Environment.NewLine + "Har ändrat Mobiltelefonnummer till: " + tbMob.Text;
             userEx = user.tblUsersExtended.FirstOrDefault();
+            if (userEx == null)
+            {
+                userEx = new tblUsersExtended();
+                user.tblUsersExtended.Add(userEx);
+            }
             userEx.cellPhone = tbMob.Text;
         }
 
