@@ -248,9 +248,12 @@ public class ctrl_StaffTimer_CtrlStaffTimer : System.Web.UI.UserControl, IPostBa
 
     private void SetDate()
     {
-        // DateTime.Parse throws on empty or unparseable text, and there is no handling here.
-        dateStart = DateTime.Parse(tbDateStart.Text);
-        dateEnd = DateTime.Parse(tbDateEnd.Text);
+        // Empty or unparseable text keeps the current date for that end of the range.
+        DateTime parsed;
+        if (DateTime.TryParse(tbDateStart.Text, out parsed))
+            dateStart = parsed;
+        if (DateTime.TryParse(tbDateEnd.Text, out parsed))
+            dateEnd = parsed;
         tbDateStart.Text = dateStart.ToString("yyyy-MM-dd");
         tbDateEnd.Text = dateEnd.ToString("yyyy-MM-dd");
         LoadDataForTaxControl();
