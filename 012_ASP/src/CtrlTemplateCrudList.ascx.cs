@@ -108,6 +108,7 @@ public partial class ctrl_templates_CtrlTemplateCrudList : System.Web.UI.UserCon
                 {
                     repCrudItems.SelectedValue = crudList.Keys.ElementAt(0);
                     hfId.Value = crudList.Keys.ElementAt(0);
+                    selectedKey = crudList.Keys.ElementAt(0);
                 }
         }
         catch (Exception)
@@ -302,7 +303,7 @@ public partial class ctrl_templates_CtrlTemplateCrudList : System.Web.UI.UserCon
 			if (string.IsNullOrEmpty(pk))
 				GlobalFunctions.RedirectSuccess("sk", hfId.Value);
 			else
-				GlobalFunctions.RedirectSuccess("", "");			
+				GlobalFunctions.RedirectSuccess("sk", pk);			
         }
     }
 
