@@ -223,7 +223,7 @@ public partial class ctrl_templates_CtrlTemplateCrudList2 : System.Web.UI.UserCo
             if (hfId.Value != "")
             {
                 btnUpdate.Enabled = true;
-                btnDeleteDialog.Enabled = false;
+                btnDeleteDialog.Enabled = true;
             }
         }
         else
