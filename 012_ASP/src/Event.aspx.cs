@@ -60,17 +60,17 @@ public partial class Ajax_Event : System.Web.UI.Page
 
                 foreach (tblProjectActivity activity in activityList)
                 {
-                    clist.Add(new ComboBoxList() { CPA = "A_" + activity.pkId, CPAName = activity.tblProject.CustomerName + " " + "&raquo;" + " " + activity.tblProject.projectName + " " + "&raquo;" + " " + activity.activityName });
+                    clist.Add(new ComboBoxList() { CPA = "A_" + activity.pkId, CPAName = Server.HtmlEncode(activity.tblProject.CustomerName) + " " + "&raquo;" + " " + Server.HtmlEncode(activity.tblProject.projectName) + " " + "&raquo;" + " " + Server.HtmlEncode(activity.activityName) });
                 }
 
                 foreach (tblProject project in projectList)
                 {
-                    clist.Add(new ComboBoxList() { CPA = "P_" + project.pkId, CPAName = project.CustomerName + " " + "&raquo;" + " " + project.projectName });
+                    clist.Add(new ComboBoxList() { CPA = "P_" + project.pkId, CPAName = Server.HtmlEncode(project.CustomerName) + " " + "&raquo;" + " " + Server.HtmlEncode(project.projectName) });
                 }
 
                 foreach (tblCustomer customer in customerList)
                 {
-                    clist.Add(new ComboBoxList() { CPA = "C_" + customer.pkId, CPAName = customer.customerName });
+                    clist.Add(new ComboBoxList() { CPA = "C_" + customer.pkId, CPAName = Server.HtmlEncode(customer.customerName) });
                 }
             }
             else
