@@ -55,9 +55,10 @@ public partial class Ajax_export_ExcelExport : System.Web.UI.Page
         ddlOrderByIndex = Request.QueryString["orderByIndex"];
         var ddlOrderByName = Request.QueryString["orderByName"];
         var selectedUnionDeal = Request.QueryString["uname"];
-        // When uid fails to parse, TryParse sets the id to 0 and the company's default deal is
-        // lost.
-        int.TryParse(Request.QueryString["uid"], out selectedUnionDealId);
+        // When uid fails to parse, the company's default deal is kept.
+        int parsedUnionDealId;
+        if (int.TryParse(Request.QueryString["uid"], out parsedUnionDealId))
+            selectedUnionDealId = parsedUnionDealId;
         var dateStartString = Request.QueryString["dateStart"];
         var dateEndString = Request.QueryString["dateEnd"];
         // A missing or unparseable date in either field resets both to the current calendar month,
@@ -96,9 +97,11 @@ public partial class Ajax_export_ExcelExport : System.Web.UI.Page
     public Dictionary<string, decimal> TotalOB { get; set; }
     private void LoadExcelData(int UnionDealId, string UnionDealName, string sortGroupName)
     {
-        // FirstOrDefault can return null when no event carries this union deal. SetCurrentList
-        // then dereferences it.
+        // FirstOrDefault can return null when no event carries this union deal. There is then
+        // nothing to add.
         var item = SalaryList.Where(e => e.UnionDealId == UnionDealId).FirstOrDefault();
+        if (item == null)
+            return;
 
         SetCurrentList(item);
         var list = GetEventListBySortOrder(item);
@@ -477,16 +480,17 @@ public partial class Ajax_export_ExcelExport : System.Web.UI.Page
     }
     /// <summary>
     /// The time bank is stored in minutes and shown in hours, for example 90 → 1.5. The first
-    /// extended record is used, and a missing user or record throws.
+    /// extended record is used; a user missing from UserList is read from the given user, and a
+    /// missing record throws.
     /// </summary>
     public decimal GetUserBankHours(tblUsers user)
     {
-        decimal hours = UserList.Where(e => e.pkId == user.pkId).FirstOrDefault().tblUsersExtended.FirstOrDefault().timeBank; ;
+        decimal hours = (UserList.Where(e => e.pkId == user.pkId).FirstOrDefault() ?? user).tblUsersExtended.FirstOrDefault().timeBank; ;
         return hours / 60;
     }
     public DateTime GetUserBankHoursDate(tblUsers user)
     {
-        return UserList.Where(e => e.pkId == user.pkId).FirstOrDefault().tblUsersExtended.FirstOrDefault().timeBankLastUpdate;
+        return (UserList.Where(e => e.pkId == user.pkId).FirstOrDefault() ?? user).tblUsersExtended.FirstOrDefault().timeBankLastUpdate;
     }
     private List<tblEvent> _EventList;
     public List<tblEvent> EventList
@@ -637,7 +641,7 @@ public partial class Ajax_export_ExcelExport : System.Web.UI.Page
             {
                 var umr = new UserManger();
                 // Users in internal employee groups are left out. Their events still appear in
-                // other groupings, but their time bank lookup throws.
+                // other groupings, and their time bank is read from the event's user.
                 _UserList = umr.GetUserListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "").Where(e => !e.tblEmployeeGroup.isInternal).ToList();
             }
             return _UserList;
