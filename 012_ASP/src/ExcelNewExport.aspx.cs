@@ -46,7 +46,11 @@ public class Ajax_export_ExcelNewExport : System.Web.UI.Page, System.Web.Session
         }
 
         var _strId = Request.QueryString["uid"];
-        int.TryParse(_strId, out CompanyId);
+        int _parsedId;
+        if (int.TryParse(_strId, out _parsedId))
+        {
+            CompanyId = _parsedId;
+        }
 
         var strDateStart = Request.QueryString["dateStart"];
         var strDateEnd = Request.QueryString["dateEnd"];
