@@ -154,7 +154,10 @@ public partial class Ajax_ManageTimeOffRequest : System.Web.UI.Page
                         if (manager.SendMail(mailObj))
                         {
                             foreach (Ixnerix.MessageSystem.Mail mail in manager.GetMailByMapIdNotHandled(rCode))
+                            {
                                 mail.Subject = mail.Subject = mail.Subject + " (behandlad)";
+                                manager.UpdateMailStatus(mail);
+                            }
                         }
                     }
                     return "<span style='color:green;'>" + DictionaryManager.GetDictionary("mail.reply.denySwapEventRequest.ok", "sv") + "</span>";
