@@ -98,6 +98,7 @@ public partial class MethodProxy_Financial : System.Web.UI.Page
         DateTime end = DateTime.Parse(endDate);
         if (string.IsNullOrEmpty(schemaId))
             schemaId = CurrentState.CurrentSchema.pkId;
+        eventList = eventList.Where(e => e.dateStart >= start && e.dateStart <= end).ToList<Ixnerix.DataAccessLayer.tblEvent>();
         var minTotalForUser = eventList.Where(e => ((e.FkSchemaRepeaterTemplateId == null && e.tblEventType.FkEventTypeClassificationId == 0) || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList<Ixnerix.DataAccessLayer.tblEvent>().Sum(s => s.tblEventType.TimeUnit);
         var absenceMinTotalForUser = eventList.Where(e => e.Absence != null ? e.Absence.isSet : false).Sum(e => e.Absence.minutes);
         var totalForUser = minTotalForUser - absenceMinTotalForUser;
@@ -112,6 +113,7 @@ public partial class MethodProxy_Financial : System.Web.UI.Page
         DateTime end = DateTime.Parse(endDate);
         if (string.IsNullOrEmpty(schemaId))
             schemaId = CurrentState.CurrentSchema.pkId;
+        eventList = eventList.Where(e => e.dateStart >= start && e.dateStart <= end).ToList<Ixnerix.DataAccessLayer.tblEvent>();
         var localList = eventList.Where(e => ((e.FkSchemaRepeaterTemplateId == null && e.tblEventType.FkEventTypeClassificationId == 0) || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList<Ixnerix.DataAccessLayer.tblEvent>();
 
         var minTotalForUser = localList.Sum(s => s.tblEventType.TimeUnit);
@@ -273,7 +275,7 @@ public partial class MethodProxy_Financial : System.Web.UI.Page
                     DateTime end = new DateTime(CurrentDate.Year, CurrentDate.Month, System.DateTime.DaysInMonth(CurrentDate.Year, CurrentDate.Month));
 
                     var minTotalForUser = workTimeEvenList.Where(e => e.dateStart >= CurrentDate && e.dateStart <= CurrentDate.AddDays(days)).ToList<Ixnerix.DataAccessLayer.tblEvent>().Sum(s => s.tblEventType.TimeUnit);
-                    var absenceMinTotalForUser = absenceEventList.Where(e => e.dateStart >= CurrentDate && e.dateStart < CurrentDate.AddDays(days)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+                    var absenceMinTotalForUser = absenceEventList.Where(e => e.dateStart >= CurrentDate && e.dateStart <= CurrentDate.AddDays(days)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
                     var totalForUser = minTotalForUser - absenceMinTotalForUser;
                     if (totalForUser > 0)
                         period = GlobalFunctions.GetDisplayHoursAndMinutes(totalForUser);
@@ -301,7 +303,7 @@ public partial class MethodProxy_Financial : System.Web.UI.Page
             }
             catch (Exception ex)
             {
-                return st;
+                throw;
             }
         }
         st.UsersTime = usersTimes;
