@@ -374,6 +374,10 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                         var firstOrDefault = ok.tblEventType.tblEventClass.FirstOrDefault();
                     }
                 }
+                else
+                {
+                    return "ERROR";
+                }
             }
             else
             {
@@ -381,6 +385,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
                 {
                     return movingOnTopMessage;
                 }
+                return "ERROR";
             }
         }
         else
