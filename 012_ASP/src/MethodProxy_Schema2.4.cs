@@ -241,7 +241,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         List<tblUsers> schemaSetters = new List<tblUsers>();
         foreach (var ownerMapping in schemaOwnerMappings)
         {
-            var schemaSetter = userList.SingleOrDefault(user => ownerMapping.CanReceiveAbsenceMsg || user.pkId == ownerMapping.FkUserId);
+            var schemaSetter = userList.SingleOrDefault(user => ownerMapping.CanReceiveAbsenceMsg && user.pkId == ownerMapping.FkUserId);
             if(schemaSetter != null)
                 schemaSetters.Add(schemaSetter);
         }
@@ -315,7 +315,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         {
             var owners = SchemaManager.Instance.GetOwnerStatusFromSchemaId(fkSchemaId);
             foreach (var owner in owners)
-                if (owner.FkUserId == fkUserId || owner.CanReceiveAbsenceMsg)
+                if (owner.FkUserId == fkUserId)
                     return true;
             return false;
         }
