@@ -50,9 +50,7 @@ public partial class MethodProxy_Schema2
             if (eventInfo.changeUpcomingEvents)
             {
                 sm.UpdateEventsWithSameEventTypeInRepeater(cEvent, cEventType.pkId, IxbeDex.CurrentUser.CompanyId, checkDoubleBooking, ref error);
-                if (string.IsNullOrEmpty(error))
-                    return "Okänt fel 97823";
-                else
+                if (!string.IsNullOrEmpty(error))
                     return error;
             }
             return "ok";
@@ -220,7 +218,6 @@ public partial class MethodProxy_Schema2
                     ret.status = "ok";
                 else
                     ret.status = "Inga pass kunde skapas av okänd anledning";
-                ret.status = "ok";
             }
             else
             {
@@ -524,7 +521,7 @@ public partial class MethodProxy_Schema2
 
             foreach (var tblEvent in eventList)
             {
-                var ifDoubleBookedOrOverstaffed = doubleBookedEvents.Exists(x => x.pkId == tblEvent.pkId) && overstaffedEvents.Exists(x => x.pkId == tblEvent.pkId);
+                var ifDoubleBookedOrOverstaffed = doubleBookedEvents.Exists(x => x.pkId == tblEvent.pkId) || overstaffedEvents.Exists(x => x.pkId == tblEvent.pkId);
 
                 var evCF = sm.RetrieveEventWithAllInfo(tblEvent.pkId).tblEventType.tblEventClass.FirstOrDefault();
 
