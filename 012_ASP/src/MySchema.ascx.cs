@@ -195,11 +195,11 @@ public partial class ctrl_schema_MySchema : System.Web.UI.UserControl, IPostBack
             hours = GlobalFunctions.GetDisplayHoursAndMinutes(minutesPlanned);
 
         DateTime start = new DateTime(currentDate.Year, currentDate.Month, 1);
-        DateTime stop = new DateTime(currentDate.Year, currentDate.Month, DateTime.DaysInMonth(currentDate.Year, currentDate.Month));
+        DateTime stop = new DateTime(currentDate.Year, currentDate.Month, DateTime.DaysInMonth(currentDate.Year, currentDate.Month)).AddDays(1).AddTicks(-1);
 
         var eventsThisMonth = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
         int totalMinutesThisMonth = eventsThisMonth.Sum(s => s.tblEventType.TimeUnit);
-        int minsThisAndPrevMonth = eventsThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+        int minsThisAndPrevMonth = eventsThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
         totalMinutesThisMonth -= minsThisAndPrevMonth;
 
         if (totalMinutesThisMonth > 0)
