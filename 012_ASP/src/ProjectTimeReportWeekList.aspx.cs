@@ -101,13 +101,13 @@ public partial class Ajax_tidrapport_ProjectTimeReportWeekList : System.Web.UI.P
         {
             if (_holidays == null)
             {                
-                _holidays = SwedishHolidays.GetHolidays(DateStart.Year);
+                _holidays = new Dictionary<string, DateTime>(SwedishHolidays.GetHolidays(DateStart.Year));
                 if (DateStart.Year != DateEnd.Year)
                 {
                     var nextYearHolidays = SwedishHolidays.GetHolidays(DateEnd.Year);
                     foreach (var year in nextYearHolidays)
                     {
-                        if (!_holidays.ContainsKey(year.Key) && !_holidays.ContainsKey(year.Key + " " +  DateEnd.Year))
+                        if (!_holidays.ContainsKey(year.Key + " " +  DateEnd.Year))
                             _holidays.Add(year.Key + " " + DateEnd.Year, year.Value);
                     }
                 }
