@@ -87,6 +87,8 @@ public partial class Ajax_reporttime_ReportUserTimes : System.Web.UI.Page
                     success.status = "Tiden kunde inte uppdateras";
             }
         }
+        else
+            success.status = "Datum eller tid kunde inte tolkas";
         return success;
     }
 
@@ -104,8 +106,8 @@ public partial class Ajax_reporttime_ReportUserTimes : System.Web.UI.Page
         if (!string.IsNullOrEmpty(timebreakinmin) && int.TryParse(timebreakinmin, out timebreakOut))
             tmpTime.breakInMinutes = timebreakOut;
 
-        tmpTime.ComentIn = commentIn;
-        tmpTime.ComentOut = commentOut;
+        tmpTime.ComentIn = HttpUtility.HtmlEncode(commentIn);
+        tmpTime.ComentOut = HttpUtility.HtmlEncode(commentOut);
         tmpTime.DateInDesired = dateIn;
         tmpTime.DateOutDesired = dateOut;
         tmpTime.tblSchema = new tblSchema { pkId = schemaId };
