@@ -614,6 +614,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
 
         #region Construction
 
+        eventDetails.eventCount = _event.Count == 0 ? "1" : _event.Count.ToString(CultureInfo.InvariantCulture);
+
         if (isNeed)
         {
             List<pNeedEventListQueues_Result> eventQue = EventDB.Instance.NeedEventListQueues(_event.FkEventTypeId, _event.dateStart, _event.FkSchemaId);
