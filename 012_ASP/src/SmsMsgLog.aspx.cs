@@ -74,7 +74,7 @@ public partial class Ajax_taxi_SmsMsgLog : System.Web.UI.Page, IRequiresSessionS
                 if (item.SmsType == "1") item.Tele = "0" + item.Tele;
                 // Substring match: a stored cellPhone containing the log number matches, and the
                 // first such user wins.
-                var findUser = userlist.Where(u => u.tblUsersExtended.FirstOrDefault().cellPhone.IndexOf(item.Tele, StringComparison.OrdinalIgnoreCase) > -1).ToList();
+                var findUser = userlist.Where(u => { string phone = u.tblUsersExtended.Select(x => x.cellPhone).FirstOrDefault(); return phone != null && phone.IndexOf(item.Tele, StringComparison.OrdinalIgnoreCase) > -1; }).ToList();
                 if (findUser != null) item.User = findUser.FirstOrDefault();
             }
 
