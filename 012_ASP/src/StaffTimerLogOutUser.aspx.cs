@@ -80,8 +80,9 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
         if (item == null)
             return false;
 
-        DateTime dateOut = item.DateIn.Value.Date;
-        TimeSpan timeIn = item.DateIn.Value.TimeOfDay;
+        DateTime dateIn = item.DateIn ?? DateTime.Now;
+        DateTime dateOut = dateIn.Date;
+        TimeSpan timeIn = dateIn.TimeOfDay;
         TimeSpan time = TimeSpan.Parse(timeOut);
 
         if (time > timeIn)
@@ -118,7 +119,7 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
         var itemType = new tblEventType();
         itemType.IsCustom = true;
 
-        DateTime timeStart = item.DateIn.Value;
+        DateTime timeStart = item.DateIn ?? DateTime.Now;
         DateTime timeEnd = item.DateOut.Value;
 
         if (item.DateInDesired.HasValue)
@@ -183,7 +184,7 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
         if (item.DateInDesired.HasValue)
             itemNew.dateStart = item.DateInDesired.Value;
         else
-            itemNew.dateStart = item.DateIn.Value;
+            itemNew.dateStart = item.DateIn ?? DateTime.Now;
 
 
 
