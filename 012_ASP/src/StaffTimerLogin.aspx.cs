@@ -58,6 +58,10 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
         if (timeItem == null)
             return false;
 
+        var ownerItem = (new UserManger()).RetriveUser(timeItem.FkUserId, true);
+        if (ownerItem == null || !IsCurrentCompany(ownerItem.FkCompanyId))
+            return false;
+
         timeItem.ComentIn = HttpUtility.HtmlAttributeEncode(comentIn);
         timeItem.ComentOut = HttpUtility.HtmlAttributeEncode(comentOut);
 
@@ -106,7 +110,7 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
 
         var timeItem = Manger.GetFromId(pkid);
 
-        if (timeItem == null)
+        if (timeItem == null || !IsCurrentCompany(timeItem.FkComapnyId))
             return false;
 
         timeItem.DateOut = DateTime.Parse(dateOut);
@@ -122,7 +126,7 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
         var userManger = new UserManger();
 
         var userItem = userManger.RetriveUser(userid, true);
-        if (userItem == null)
+        if (userItem == null || !IsCurrentCompany(userItem.FkCompanyId))
             return false;
 
         var timeItem = new tblStaffTime();
@@ -244,6 +248,11 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
     }
 
 
+    private static bool IsCurrentCompany(object companyId)
+    {
+        return Convert.ToString(companyId) == Convert.ToString(IxbeDex.CurrentUser.CompanyId);
+    }
+
     public static string GetStationName(tblStaffTime item) 
     {
         if (item.tblSchema != null)
@@ -293,9 +302,10 @@ public partial class Ajax_StaffTimerLogin : System.Web.UI.Page
         GlobalFunctions.AjaxUserLoggedOutMessage("../");
         var Manger = Ixnerix.BusinessLogic.StaffTimer.Manager.Instance;
         
-        var list = Manger.GetListFromCompanyIdByDate(IxbeDex.CurrentUser.CompanyId,DateTime.Now.AddDays(-100), DateTime.Today.AddDays(100)).Take(100);
+        var list = Manger.GetListFromCompanyIdByDate(IxbeDex.CurrentUser.CompanyId,DateTime.Now.AddDays(-100), DateTime.Today.AddDays(100));
         var returnList = list
             .OrderByDescending(m => m.DateIn)
+            .Take(100)
             .Select(m => new
             {
                 m.ComentOut,
