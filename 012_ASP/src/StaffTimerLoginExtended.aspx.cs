@@ -796,7 +796,7 @@ public partial class Ajax_StaffTimerLoginExtended : System.Web.UI.Page
                 if (lstAllNoneScheduledEvents.Any(y => y.pkId == currItem.tblEvent.pkId))
                 {
                     currItem.DateOut = DateTime.Now;
-                    currItem.DateOutDesired = lstAllNoneScheduledEvents[0].WorkEndDateTime;
+                    currItem.DateOutDesired = lstAllNoneScheduledEvents.First(y => y.pkId == currItem.tblEvent.pkId).WorkEndDateTime;
 
                     var response = staffTimerManager.Update(currItem, (int)StaffTimerUpdateEnum.LogOut, ((tblUsers)IxbeDex.CurrentUser.User).pkId);
 
@@ -879,8 +879,8 @@ public partial class Ajax_StaffTimerLoginExtended : System.Web.UI.Page
                 
                 newItem.DateInDesired = lstTmp[0].WorkStartDateTime;
                 newItem.tblUsers = new tblUsers { pkId = userid };
-                newItem.tblEvent = lstAllNoneScheduledEvents.FirstOrDefault();
-                newItem.tblSchema = lstAllNoneScheduledEvents.FirstOrDefault().tblSchema; 
+                newItem.tblEvent = lstTmp[0];
+                newItem.tblSchema = lstTmp[0].tblSchema; 
 
                 var response = staffTimerManager.Create(newItem, (int)StaffTimerCreateEnum.LogIn, ((tblUsers)IxbeDex.CurrentUser.User).pkId);
 
@@ -1006,10 +1006,10 @@ public partial class Ajax_StaffTimerLoginExtended : System.Web.UI.Page
                     oldStaffTimer.tblEvent = new tblEvent { pkId = item.pkId };
                     oldStaffTimer.tblEventReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblEvent", "pkId", oldStaffTimer.tblEvent.pkId);
                     oldStaffTimer.tblSchema = new tblSchema { pkId = item.FkSchemaId };
-                    oldStaffTimer.tblEventReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblSchema", "pkId", oldStaffTimer.tblEvent.FkSchemaId);
+                    oldStaffTimer.tblSchemaReference.EntityKey = new System.Data.EntityKey("IxnerixEntities.tblSchema", "pkId", item.FkSchemaId);
                     
                     if (staffTimerManager.Update(oldStaffTimer, (int)StaffTimerUpdateEnum.Lookup, null))
-                        return "ok";
+                        break;
                     return "Instämpling misslyckades";
                 }
             }
