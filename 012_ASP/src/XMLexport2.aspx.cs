@@ -895,11 +895,11 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
                         if (history.fkEventId == evt.pkId)
                             flexToHandle = flexToHandle.Add(TimeSpan.FromMinutes(history.flexSaldo));
 
-                    // Flex minutes for the event are taken off every row in the event, not just
-                    // the base row. Hours use two decimals with a dot, for example 450 minutes
+                    // Flex minutes for the event are taken off the base row only. Hours use two
+                    // decimals with a dot, for example 450 minutes
                     // becomes "7.50". N2 also adds group separators once the value passes 999.
                     timHours = string
-                        .Format("{0:N2}", new TimeSpan(0, item.minutes - (int) flexToHandle.TotalMinutes, 0).TotalHours)
+                        .Format("{0:N2}", new TimeSpan(0, item.minutes - (item.tidkod == "TID" || item.tidkod == "ARB" ? (int) flexToHandle.TotalMinutes : 0), 0).TotalHours)
                         .Replace(",", ".");
                 }
                 else
@@ -1315,14 +1315,13 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
 
             var xml = Encoding.UTF8.GetString(ms.ToArray());
             // The serializer's declaration carries no encoding attribute, so one is injected after
-            // the version. The bytes are still produced with UTF-8 below, so this only changes the
-            // declared encoding.
+            // the version. The bytes are produced with the same encoding below.
             xml = xml.Replace("version=\"1.0\"", "version=\"1.0\" encoding=\"ISO-8859-1\"");
             // Removes the xsd namespace declaration that XmlSerializer adds by default, leaving
             // only the namespaces the target schema expects.
             xml = xml.Replace("xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"", "");
 
-            var dataStream = new MemoryStream(Encoding.UTF8.GetBytes(xml ?? ""));
+            var dataStream = new MemoryStream(Encoding.GetEncoding("ISO-8859-1").GetBytes(xml ?? ""));
 
             if (validator.IsXmlValid(dataStream, true))
             {
