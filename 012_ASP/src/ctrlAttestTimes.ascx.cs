@@ -194,7 +194,8 @@ public partial class ctrl_reports_ctrlAttestTimes : System.Web.UI.UserControl, I
 
     List<string> GetSchemaListFromStationId(string stationId)
     {
-        return OwnerList.Where(s => s.FkStationId == stationId).Select(s => s.pkId).ToList();
+        var schemas = IxbeDex.CurrentUser.User.UserLevel >= 500 ? SchemaList : OwnerList;
+        return schemas.Where(s => s.FkStationId == stationId).Select(s => s.pkId).ToList();
     }
 
     public bool GetUserHasTimesForAttest(string userId)
@@ -349,7 +350,7 @@ public partial class ctrl_reports_ctrlAttestTimes : System.Web.UI.UserControl, I
         {
             // Hiding attested times keeps only events with no tblAttestedTimes rows.
             if (A) // Show
-                result = EventList.Where(e => e.tblUsers.FkEmployeeGroup == pkId && 
+                result = EventList.Where(e => e.tblUsers != null && e.tblUsers.FkEmployeeGroup == pkId && 
                     (e.tblEventType.tblEventTypeClassification.pkId == 0 || 
                      e.tblEventType.tblEventTypeClassification.pkId == 5 || 
                      e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
