@@ -113,10 +113,11 @@ public partial class ctrl_schema_ctrlEditEventType : System.Web.UI.UserControl
             // The filter state is restored from cookies only on first load. Every later load
             // writes the cookies again in LoadEventTypeList.
             var cbCookie = Request.Cookies.Get("cbShowAll");
-            if (cbCookie != null) this.cbShowAll.Checked = Convert.ToBoolean(cbCookie.Value);
+            bool showAll;
+            if (cbCookie != null && bool.TryParse(cbCookie.Value, out showAll)) this.cbShowAll.Checked = showAll;
 
             var diCookie = Request.Cookies.Get("ddlFilterEventTypesBySchema");
-            if (diCookie != null) this.ddlSchemas.SelectedValue = diCookie.Value;
+            if (diCookie != null && this.ddlSchemas.Items.FindByValue(diCookie.Value) != null) this.ddlSchemas.SelectedValue = diCookie.Value;
             else this.ddlSchemas.SelectedValue = "Alla";
         }
 
@@ -270,12 +271,11 @@ public partial class ctrl_schema_ctrlEditEventType : System.Web.UI.UserControl
                         double factor;
                         bool export;
                         // A row is dropped silently if any one field fails to parse. The factor is
-                        // parsed with the current culture, while Factor() writes it out
-                        // invariantly.
+                        // parsed invariantly, matching how Factor() writes it out.
                         if (int.TryParse(ddlVal, out fkEventClassType) &&
                             TimeSpan.TryParse(startTimeStr, out tsStart) &&
                             TimeSpan.TryParse(endTimeStr, out tsEnd) &&
-                            double.TryParse(factorStr, out factor) &&
+                            double.TryParse(factorStr, NumberStyles.Float, CultureInfo.InvariantCulture, out factor) &&
                             bool.TryParse(exportStr, out export))
                         {
                             var newClass = new EventClassRow
