@@ -138,7 +138,7 @@ public partial class ctrl_object_ctrlEditObjects : System.Web.UI.UserControl, IP
 
         if (cbShowAll.Checked == false)
             objects = objects.Where(u => u.active == true).ToList();
-        CtrlTemplateCrudList1.LoadCrudList(objects.ToDictionary(key => key.pkId, value => "<img src='static/gfx/ico/settings.png'> " + value.objectName));
+        CtrlTemplateCrudList1.LoadCrudList(objects.ToDictionary(key => key.pkId, value => "<img src='static/gfx/ico/settings.png'> " + HttpUtility.HtmlEncode(value.objectName)));
 
 
 
