@@ -279,7 +279,7 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
         {
             Dictionary<string, string> schemaNameAndValueDictionary = schemaList.ToDictionary(
                     k => k.pkId,
-                    v => "<img src='static/gfx/ico/calendar_view_month.png' /> " + (v.IsPublic ? "" : "*") + v.name
+                    v => "<img src='static/gfx/ico/calendar_view_month.png' /> " + (v.IsPublic ? "" : "*") + HttpUtility.HtmlEncode(v.name)
                 );
 
             // ************ Load Schema List ************
@@ -308,6 +308,9 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
         string selectedUnionDealId = "-1";
         if(currentSchema.tblUnionDeal != null)
             selectedUnionDealId = currentSchema.tblUnionDeal.pkId.ToString();
+
+        if (ddlSchemaUnionDeal.Items.FindByValue(selectedUnionDealId) == null)
+            selectedUnionDealId = "-1";
 
         ddlSchemaUnionDeal.SelectedValue = selectedUnionDealId;
     }
@@ -495,9 +498,10 @@ public partial class ctrl_schema_ctrlEditSchema2 : System.Web.UI.UserControl
         DateTime datePickerValueTo1 = DateTime.Now;
         DateTime datePickerValueTo2 = datePickerValueTo1.AddYears(10);
 
-        DateTime.TryParse(dpActiveRangeStart.Text, out datePickerValueFrom);
-        DateTime.TryParse(dpActiveRangeStop.Text, out datePickerValueTo);
-        DateTime.TryParse(dpVisibleUntil.Text, out datePickerValueTo2);
+        DateTime parsedDate;
+        if (DateTime.TryParse(dpActiveRangeStart.Text, out parsedDate)) datePickerValueFrom = parsedDate;
+        if (DateTime.TryParse(dpActiveRangeStop.Text, out parsedDate)) datePickerValueTo = parsedDate;
+        if (DateTime.TryParse(dpVisibleUntil.Text, out parsedDate)) datePickerValueTo2 = parsedDate;
 
         schema.PublishedStartDate = GlobalFunctions.GetMondayFromDate(datePickerValueFrom);
         schema.PublishedStopDate = GlobalFunctions.GetMondayFromDate(datePickerValueTo);
