@@ -102,7 +102,7 @@ public partial class ctrl_schema_ctrlEditSchemaRules : UserControl
         // _ruleList but are left out of the visible list.
         _ruleList = sm.GetAllRulesFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(r=>r.Priority < 2).ToList(); ;
         // ToDictionary throws if two rules share a pkId.
-        CtrlTemplateCrudList1.LoadCrudList(_ruleList.Where(e=>!e.Alias.StartsWith("OB")).ToDictionary(k => k.pkId, v => "<img src='static/gfx/ico/coins.png' /> " + v.Name));
+        CtrlTemplateCrudList1.LoadCrudList(_ruleList.Where(e=>!e.Alias.StartsWith("OB")).ToDictionary(k => k.pkId, v => "<img src='static/gfx/ico/coins.png' /> " + System.Web.HttpUtility.HtmlEncode(v.Name)));
     }
 
     private void LoadItem(tblRules item)
@@ -193,6 +193,7 @@ public partial class ctrl_schema_ctrlEditSchemaRules : UserControl
         if (!String.IsNullOrEmpty(ruleType))
             if (ruleType == "0") rule.IsFixed = false;
             else rule.IsFixed = true;
+        SetRuleType(rule.IsFixed);
 
         DateTime fixedDate;
         if (rule.IsFixed)
@@ -207,8 +208,11 @@ public partial class ctrl_schema_ctrlEditSchemaRules : UserControl
         }
         else
         {
-            DateTime.TryParse(dpValidFrom.Text, out RuleValidFrom);
-            DateTime.TryParse(dpValidTo.Text, out RuleValidTo);
+            if (!DateTime.TryParse(dpValidFrom.Text, out RuleValidFrom) || !DateTime.TryParse(dpValidTo.Text, out RuleValidTo))
+            {
+                GlobalFunctions.SetErrorMessage("Datum kunde inte sättas korrekt. Är datum ifyllt korrekt?");
+                return;
+            }
             rule.DateValidFrom = RuleValidFrom;
             rule.DateValidTo = RuleValidTo;
         }
