@@ -29,8 +29,12 @@ public partial class ctrl_schema_ctrlEditUnit : System.Web.UI.UserControl
         List<tblUnit> units = sm.ListAllUnitsByCompanyId(IxbeDex.CurrentUser.CompanyId).OrderBy(u => u.sortOrder).ToList();
         Dictionary<string, string> dicUnits = units.ToDictionary(k => k.pkId, v => "<img src='static/gfx/ico/coins.png' /> " + System.Web.HttpUtility.HtmlEncode(v.name));
         CtrlTemplateCrudList1.LoadCrudList(dicUnits, true);
+        int selectedSortIndex = ddlSortOrder.SelectedIndex;
+        ddlSortOrder.Items.Clear();
         for (int i = 1; i < units.Count+1; i++)
             ddlSortOrder.Items.Add(i.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        if (selectedSortIndex >= 0 && selectedSortIndex < ddlSortOrder.Items.Count)
+            ddlSortOrder.SelectedIndex = selectedSortIndex;
     }
 
     private void CreateUnit()
