@@ -221,7 +221,7 @@ public partial class ctrl_user_ctrlEditUsers : System.Web.UI.UserControl, IPostB
 
     private void SetUserListCrud()
     {
-        CtrlTemplateCrudList1.LoadCrudList(FilteredUserList.ToDictionary(key => key.pkId, value => "<i class='sprite sprite-" + value.Sprite + "'></i> " + value.FullName));
+        CtrlTemplateCrudList1.LoadCrudList(FilteredUserList.ToDictionary(key => key.pkId, value => "<i class='sprite sprite-" + value.Sprite + "'></i> " + HttpUtility.HtmlEncode(value.FullName)));
     }
 
 public List<tblUsers> GetFilteredUserList()
@@ -647,9 +647,10 @@ public List<tblUsers> GetFilteredUserList()
             var match = salaryData.FirstOrDefault(x => x.GuidId == item.pkId);
             if (match != null)
             {
-                //Gå inte in och uppdatera om inte datumet ändrats. Eller timlönen.
+                //Gå inte in och uppdatera om inte datumet ändrats. Eller timlönen, lönen eller lönetypen.
 
-                if (match.DateStart.ToString("yyyy-MM-dd") != item.DateStart || match.HourSalary.ToString(CultureInfo.InvariantCulture) != item.HourSalary)
+                if (match.DateStart.ToString("yyyy-MM-dd") != item.DateStart || match.HourSalary.ToString(CultureInfo.InvariantCulture) != item.HourSalary
+                    || Convert.ToString(match.Salary, CultureInfo.InvariantCulture) != (item.Salary ?? "") || match.IsMonthly != item.IsMonthly)
                 {
                     decimal? salary = null;
                     if(!string.IsNullOrWhiteSpace(item.Salary))
@@ -685,7 +686,7 @@ public List<tblUsers> GetFilteredUserList()
                         fkCompanyId = IxbeDex.CurrentUser.CompanyId,
                         fkUserId = UserId,
                         hourSalary = Convert.ToDecimal(item.HourSalary.Replace(".", ",")),
-                        salary = Math.Round(Convert.ToDecimal(item.Salary.Replace(".", ",")), 2),
+                        salary = string.IsNullOrWhiteSpace(item.Salary) ? (decimal?)null : Math.Round(Convert.ToDecimal(item.Salary.Replace(".", ",")), 2),
                         isMonthly = Monthly,
                         modifiedBy = IxbeDex.CurrentUser.User.pkId,
                         modifiedDate = Convert.ToDateTime(item.DateStart),
@@ -812,7 +813,7 @@ public List<tblUsers> GetFilteredUserList()
             LoadUsersCompetences(user.pkId);
 
             if (DisplaySalary)
-                this.SalaryString = GetUserSalaryData(UserId);
+                this.SalaryString = GetUserSalaryData(id);
             else
                 this.SalaryString = "[]";
 
