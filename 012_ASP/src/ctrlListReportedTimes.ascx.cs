@@ -302,10 +302,10 @@ public partial class ctrl_ctrlListReportedTimes : System.Web.UI.UserControl
     // gets user total by global monthlist
     public string GetUserMonthTotalByCustomerId(string customerid, string userId)
     {
-        // Each row needs a tblCustomer here, because its pkId is read without a null check.
+        // Rows without a customer are skipped before the id comparison.
         int minuteTotal = 0;
-        if (TimeReportEventList.Where(e => e.tblCustomer.pkId == customerid && e.tblUsers.pkId == userId).Sum(e => e.totalHours) != null)
-            minuteTotal = TimeReportEventList.Where(e => e.tblCustomer.pkId == customerid && e.tblUsers.pkId == userId).Sum(e => e.totalHours).Value;
+        if (TimeReportEventList.Where(e => e.tblCustomer != null && e.tblCustomer.pkId == customerid && e.tblUsers.pkId == userId).Sum(e => e.totalHours) != null)
+            minuteTotal = TimeReportEventList.Where(e => e.tblCustomer != null && e.tblCustomer.pkId == customerid && e.tblUsers.pkId == userId).Sum(e => e.totalHours).Value;
         return GlobalFunctions.MinutesToHoursNoRound(minuteTotal);
     }
 
@@ -335,8 +335,8 @@ public partial class ctrl_ctrlListReportedTimes : System.Web.UI.UserControl
     public string GetMonthTotalByCustomerId(string customerid)
     {
         int minuteTotal = 0;
-        if (TimeReportEventList.Where(e => e.tblCustomer.pkId == customerid).Sum(e => e.totalHours) != null)
-            minuteTotal = TimeReportEventList.Where(e => e.tblCustomer.pkId == customerid).Sum(e => e.totalHours).Value;
+        if (TimeReportEventList.Where(e => e.tblCustomer != null && e.tblCustomer.pkId == customerid).Sum(e => e.totalHours) != null)
+            minuteTotal = TimeReportEventList.Where(e => e.tblCustomer != null && e.tblCustomer.pkId == customerid).Sum(e => e.totalHours).Value;
         return GlobalFunctions.MinutesToHoursNoRound(minuteTotal);
     }
     // gets months total by projectid
@@ -607,7 +607,7 @@ public partial class ctrl_ctrlListReportedTimes : System.Web.UI.UserControl
     /// Starts from all reported rows and then adds the schema. If a schema day has no reported row,
     /// the schema becomes a row of its own with a new Guid as eventId. If it does, the schema times
     /// are attached to one reported row of that day. Every reported row must have a date, and every
-    /// schema row a schemaStartTime, because both are read with .Value.
+    /// schema row a schemaStartTime or a schemaDate, because both are read with .Value.
     /// </summary>
     public List<CPAEvent> MergeCPAForUser(List<CPAEvent> schemalist, List<CPAEvent> trlist)
     {
@@ -617,7 +617,7 @@ public partial class ctrl_ctrlListReportedTimes : System.Web.UI.UserControl
         foreach (CPAEvent item in schemalist)
         {
             // if the item date in the fake schema list doesnt exist in the real time rep list, add the item
-            if (!newlist.Exists(e => e.date.Value.Date == item.schemaStartTime.Value.Date))
+            if (!newlist.Exists(e => e.date.Value.Date == (item.schemaStartTime ?? item.schemaDate).Value.Date))
             {
                 // fix for absence that doesnt have a schemaStarttime
                 DateTime evDate;
@@ -657,7 +657,7 @@ public partial class ctrl_ctrlListReportedTimes : System.Web.UI.UserControl
                 // Only a row of that day that has no schema yet is taken. Each row receives at
                 // most one schema, and any further schema rows on the same day are added as rows
                 // of their own.
-                var index = newlist.FindIndex(e => e.date.Value.Date == item.schemaStartTime.Value.Date && e.schemaStartTime == null);
+                var index = newlist.FindIndex(e => e.date.Value.Date == (item.schemaStartTime ?? item.schemaDate).Value.Date && e.schemaStartTime == null);
                 if (index >= 0)
                     newlist[index] = new CPAEvent
                     {
