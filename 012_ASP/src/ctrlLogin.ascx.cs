@@ -144,7 +144,7 @@ public partial class ctrl_inner_ctrlLogin : System.Web.UI.UserControl, IPostBack
                     if (!manager.LoginWebUserWithSSN(user, ticketExparationTime, true))
                         return;
 
-                    string redirectUrl = Request.RawUrl + "?StaffTimerSignIn=1";
+                    string redirectUrl = Request.RawUrl + (Request.RawUrl.Contains("?") ? "&" : "?") + "StaffTimerSignIn=1";
                     Response.Redirect(redirectUrl);
                 }
                 else
