@@ -131,7 +131,7 @@ public partial class ctrl_Messages_CtrlInbox : System.Web.UI.UserControl, IPostB
                 };
                 mManager.SendMail(mail);
 
-                if (isSms) {
+                if (isSms || isEmail) {
 
                     tblUsers user = Users.Find(u => u.pkId == userId);
                     if (user != null) {
