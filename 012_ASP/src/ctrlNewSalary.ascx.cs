@@ -117,8 +117,10 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 	}
 
 	private void SetDate() {
-		dateStart = DateTime.Parse(tbDateStart.Text);
-		dateEnd = DateTime.Parse(tbDateEnd.Text);
+		if (!DateTime.TryParse(tbDateStart.Text, out dateStart) || !DateTime.TryParse(tbDateEnd.Text, out dateEnd)) {
+			dateStart = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+			dateEnd = dateStart.AddMonths(1).AddDays(-1);
+		}
 
 		if (dateStart < new DateTime(2011, 1, 1)) {
 			dateStart = new DateTime(2011, 1, 1);
@@ -848,15 +850,18 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 
 	private static List<tblPayrollSoftware> _softwareList;
 	private static string _softwareListCompanyId;
+	private static readonly object _softwareListLock = new object();
 	public static List<tblPayrollSoftware> SoftwareList {
 		get {
 			var companyId = IxbeDex.CurrentCompany.GetCompany().pkId;
-			if (_softwareList != null && _softwareListCompanyId == companyId) return _softwareList;
-			_softwareList = CompanyManager.Instance.ListActivePayrollSoftwares(companyId);
-			_softwareListCompanyId = companyId;
-			return _softwareList;
+			lock (_softwareListLock) {
+				if (_softwareList != null && _softwareListCompanyId == companyId) return _softwareList;
+				_softwareList = CompanyManager.Instance.ListActivePayrollSoftwares(companyId);
+				_softwareListCompanyId = companyId;
+				return _softwareList;
+			}
 		}
-		set { _softwareList = value; }
+		set { lock (_softwareListLock) { _softwareList = value; } }
 	}
 
 	private SalaryReportHelper.UnionDealList _currentList;
