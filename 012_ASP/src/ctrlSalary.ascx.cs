@@ -40,8 +40,8 @@ public partial class ctrl_reports_ctrlSalary : System.Web.UI.UserControl,IPostBa
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        phVismaBtn.Visible = IxbeDex.CurrentCompany.DisplayPaXmlExport;
-        phPaXmlBtn.Visible = IxbeDex.CurrentCompany.DisplayVismaExport;
+        phVismaBtn.Visible = IxbeDex.CurrentCompany.DisplayVismaExport;
+        phPaXmlBtn.Visible = IxbeDex.CurrentCompany.DisplayPaXmlExport;
 
         if (!Page.IsPostBack)
         {
@@ -60,14 +60,15 @@ public partial class ctrl_reports_ctrlSalary : System.Web.UI.UserControl,IPostBa
         ddlOrderByIndex = ddlOrderBy.SelectedValue;
         if (ddlOrderBy.SelectedValue == "0")
         {
-            // FirstOrDefault is dereferenced directly, so an empty group or station list throws
-            // here.
-            CurrentGroupId = UserEmployeeGroup.FirstOrDefault().pkId;
+            // An empty group or station list leaves CurrentGroupId empty.
+            var firstGroup = UserEmployeeGroup.FirstOrDefault();
+            CurrentGroupId = firstGroup != null ? firstGroup.pkId : "";
             repGroups.DataSource = UserEmployeeGroup;
         }
         else
         {
-            CurrentGroupId = StationList.FirstOrDefault().pkId;
+            var firstStation = StationList.FirstOrDefault();
+            CurrentGroupId = firstStation != null ? firstStation.pkId : "";
             repGroups.DataSource = StationList;
         }
 
