@@ -95,9 +95,8 @@ public class ctrl_taxi_ctrlSchemaTaxi : System.Web.UI.UserControl
     protected void Page_Load(object sender, EventArgs e)
     {
         //Calculate and set param
-        numDays = DateTime.DaysInMonth(StartDate.Year, StartDate.Month);
-        // Runs before StartDate is assigned below, so the day count comes from whatever StartDate
-        // already holds, not from the selected month. One column is added for the vehicle name, so
+        numDays = DateTime.DaysInMonth(CurrentState.SelectedDateByMonth.Year, CurrentState.SelectedDateByMonth.Month);
+        // The day count comes from the selected month. One column is added for the vehicle name, so
         // a 31-day month gives "32".
         numCols = (numDays + 1).ToString();
 
@@ -362,7 +361,8 @@ public class ctrl_taxi_ctrlSchemaTaxi : System.Web.UI.UserControl
 
                 // Loaded once per request for StartDate through EndDate. Reading it before
                 // Page_Load sets those dates would query the wrong range.
-                _eventList = sm.GetObjectEventsAndFullInfoFromDateAndSchemaId(StartDate, EndDate, CurrentSchema.pkId).OrderBy(e => e.tblEventType.TimeStart).ToList();
+                if (CurrentSchema != null)
+                    _eventList = sm.GetObjectEventsAndFullInfoFromDateAndSchemaId(StartDate, EndDate, CurrentSchema.pkId).OrderBy(e => e.tblEventType.TimeStart).ToList();
             }
             return _eventList;
         }
