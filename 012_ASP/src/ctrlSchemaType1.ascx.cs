@@ -426,10 +426,10 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
 
     protected override void OnInit(EventArgs e)
     {
+        rawUrl = Path.GetFileNameWithoutExtension(Request.RawUrl).ToLower();
         if (this.Request.UrlReferrer != null)
         {
             var lpf = Path.GetFileNameWithoutExtension(Request.UrlReferrer.LocalPath).ToLower();
-            rawUrl = Path.GetFileNameWithoutExtension(Request.RawUrl).ToLower();
             if (lpf != rawUrl)
                 Session.Remove("SelectedUsers");
         }
@@ -1371,9 +1371,9 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
                                 break;
                         }
                     }
-                    title = et.DisplayDateLableAndName + "<br>" + et.Alias;
+                    title = HttpUtility.HtmlEncode(et.DisplayDateLableAndName) + "<br>" + HttpUtility.HtmlEncode(et.Alias);
                 }
-                sb.AppendFormat(format, title, text, tooltip, color);
+                sb.AppendFormat(format, title, HttpUtility.HtmlEncode(text), tooltip, color);
             }
 
             string result = sb.ToString();
@@ -1732,7 +1732,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
             if (!string.IsNullOrEmpty(eventId))
             {
                 DAL.tblEvent delEvent = sm.RetriveEvent(eventId);
-                if (delEvent != null)
+                if (delEvent != null && (delEvent.FkUserId == IxbeDex.CurrentUser.User.pkId || IsOwnerSchema()))
                 {
                     boxValue = delEvent.tblEventType.FkEventTypeClassificationId;
                     sm.DeleteEvent(delEvent);
