@@ -277,14 +277,14 @@ public partial class ctrl_schema_ctrlSchemaType1Full : System.Web.UI.UserControl
 
             string messageToSender = "";
             if (message.Length > 0)
-                messageToSender = (string.Format("pga. \"{0}\"", message));
+                messageToSender = (string.Format("pga. \"{0}\"", Server.HtmlEncode(message)));
 
             tblUsers userToAsk = new UserManger().RetriveUser(event2.FkUserId, true);
 
             string stationNameToUser = "";
             string schemaNameToUser = "";
             tblSchema schemaFromAsker = CurrentState.CurrentSchema;
-            tblStation stationFromAsker = SchemaManager.Instance.GetStationById(schemaFromAsker.FkStationId);
+            tblStation stationFromAsker = schemaFromAsker != null ? SchemaManager.Instance.GetStationById(schemaFromAsker.FkStationId) : null;
             if (schemaFromAsker != null)
                 schemaNameToUser = schemaFromAsker.name;
             if (stationFromAsker != null)
@@ -517,7 +517,7 @@ public partial class ctrl_schema_ctrlSchemaType1Full : System.Web.UI.UserControl
 
             DateTime dt = DateTime.Parse(date);
 
-            DateTime startDate = new DateTime(dt.Year, dt.Month, dt.Day, newEvent.dateStart.Hour, newEvent.dateStart.Minute, 0);
+            DateTime startDate = new DateTime(dt.Year, dt.Month, dt.Day, oldEvnet.dateStart.Hour, oldEvnet.dateStart.Minute, 0);
             newEvent.dateStart = startDate;
             newEvent.dateEnd = startDate;
             newEvent.tblEventType = oldEvnet.tblEventType;
