@@ -140,9 +140,9 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
             // The ToString result has any "-" swapped for "/", so the client always gets
             // yyyy/MM/dd.
             if (CurrentState.SelectedDate != default(DateTime))
-                StartDate = CurrentState.SelectedDate.ToString("yyyy/MM/dd").Replace("-", "/");
+                StartDate = CurrentState.SelectedDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture).Replace("-", "/");
             else
-                StartDate = DateTime.Today.ToString("yyyy/MM/dd").Replace("-", "/");
+                StartDate = DateTime.Today.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture).Replace("-", "/");
         }
         else
         {
