@@ -63,9 +63,8 @@ public partial class ctrl_schema_ctrlSchemaTypeFullDayView : System.Web.UI.UserC
         TimeSpan timeStart = currObj.DateStart;
         TimeSpan timeEnd = currObj.DateEnd;
 
-        // Matches on weekday only, so events from the extra day fetched before the week share a
-        // day with those inside it.
-        innerCurEventList = eventList.Where(e => e.dateStart.DayOfWeek == currDay).OrderBy(es => es.tblEventType.TimeStart).ToList();
+        // Matches on weekday, limited to the seven displayed days starting at the selected date.
+        innerCurEventList = eventList.Where(e => e.dateStart.DayOfWeek == currDay && e.dateStart.Date >= CurrentDate.Date && e.dateStart.Date < CurrentDate.Date.AddDays(7)).OrderBy(es => es.tblEventType.TimeStart).ToList();
 
         // Overwrites the field on every call; ListEvents reads the field, not the returned list.
         innerEventsList = new List<tblEvent>();
@@ -80,10 +79,10 @@ public partial class ctrl_schema_ctrlSchemaTypeFullDayView : System.Web.UI.UserC
                 {
                     foreach (tblEvent e in innerCurEventList)
                     {
-                        // Start times exactly equal to the window start are not matched by the
+                        // Start times exactly equal to the window start are matched by the
                         // first test.
                         if (
-                            (e.tblEventType.TimeStart > timeStart && e.tblEventType.TimeStart < timeEnd) ||	// velzens starttid ligger innanför intervallet
+                            (e.tblEventType.TimeStart >= timeStart && e.tblEventType.TimeStart < timeEnd) ||	// velzens starttid ligger innanför intervallet
                             (e.tblEventType.TimeStart < timeEnd && e.tblEventType.TimeEnd > timeEnd)		// velzens starttid ligger före yttre gräns men velzens sluttid ligger efter intervallets sluttid
                             )
                         {
@@ -98,9 +97,8 @@ public partial class ctrl_schema_ctrlSchemaTypeFullDayView : System.Web.UI.UserC
                     string strTimeStart = timeStart.Hours.ToString("0#") + timeStart.Minutes.ToString("0#");
                     string strTimeEnd = timeEnd.Hours.ToString("0#") + timeEnd.Minutes.ToString("0#");
                     int intStartTime = int.Parse(strTimeStart);
-                    // The end is multiplied by 1000, so 06:00 becomes 600000 and every HHmm value
-                    // is below it; the upper bounds below therefore never exclude anything.
-                    int intEndTime = int.Parse(strTimeEnd) * 1000;
+                    // The window covers from the start to midnight and from midnight to the end.
+                    int intEndTime = int.Parse(strTimeEnd);
 
                     foreach (tblEvent e in innerCurEventList)
                     {
@@ -111,8 +109,8 @@ public partial class ctrl_schema_ctrlSchemaTypeFullDayView : System.Web.UI.UserC
                         int intCurrTimeStart = int.Parse(strStartTime);
                         int intCurrTimeEnd = int.Parse(strEndTime);
                         if (
-                            (intCurrTimeStart >= intStartTime && intCurrTimeStart < intEndTime) ||
-                            (intCurrTimeEnd > intStartTime && intCurrTimeEnd < intEndTime))
+                            (intCurrTimeStart >= intStartTime || intCurrTimeStart < intEndTime) ||
+                            (intCurrTimeEnd > intStartTime || intCurrTimeEnd < intEndTime))
                         {
                             innerEventsList.Add(e);
                         }
