@@ -371,9 +371,8 @@ public partial class ctrl_schema_ctrlSchemaTypeTaxi : System.Web.UI.UserControl
 
         if (currentEvent != null)
         {
-            // currentEventType is dereferenced here before the null check below, so that check
-            // cannot guard this line.
-            if (currentEventType.DisplayDate != Ixnerix.Common.Constants.EMPTY_EVENTTYPE_NAME)
+            // A missing currentEventType falls through to the default colour and image below.
+            if (currentEventType == null || currentEventType.DisplayDate != Ixnerix.Common.Constants.EMPTY_EVENTTYPE_NAME)
             {
                 string strC = "770e0e";
                 string strB = "bgE0.png";
