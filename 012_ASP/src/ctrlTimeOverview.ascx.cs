@@ -16,8 +16,8 @@ public partial class ctrl_tidrapport_ctrlTimeOverview : System.Web.UI.UserContro
 	public string strWeek = GlobalFunctions.getISOWeek(DateTime.Today);
 	public string strQueryDate = GlobalFunctions.GetMondayFromDate(DateTime.Today).ToString("yyyy-MM-dd");
 	public string strQueryWeek = GlobalFunctions.GetMondayFromDate(DateTime.Today).AddDays(6).ToString("yyyy-MM-dd");
-	public string strNextWeek = dMonday.AddDays(7).ToString("yyyy-MM-dd");
-	public string strPrevWeek = dMonday.AddDays(-7).ToString("yyyy-MM-dd");
+	public string strNextWeek = GlobalFunctions.GetMondayFromDate(DateTime.Today).AddDays(7).ToString("yyyy-MM-dd");
+	public string strPrevWeek = GlobalFunctions.GetMondayFromDate(DateTime.Today).AddDays(-7).ToString("yyyy-MM-dd");
 	public string usericon = IxbeDex.CurrentUser.User.IcoLevel;
 	public string username = IxbeDex.CurrentUser.User.FullName;
 	public string currentuserId = IxbeDex.CurrentUser.User.pkId;
@@ -98,5 +98,5 @@ public partial class ctrl_tidrapport_ctrlTimeOverview : System.Web.UI.UserContro
 	}
 
 	public static UserManger um = new UserManger();
-	public static DateTime dMonday = GlobalFunctions.GetMondayFromDate(DateTime.Today);
+	public DateTime dMonday = GlobalFunctions.GetMondayFromDate(DateTime.Today);
 }
