@@ -22,7 +22,8 @@ public partial class ctrl_salary_eSKD_ctrlValidateeSKD : System.Web.UI.UserContr
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        XmlTextReader r = new XmlTextReader(@"C:\TFS\Resursbokning\Source\Presentation Layer\IXNERIX.web\ctrl\salary\eSKD\tempXMLFiles\agexempel_v3.xml");
+        isValid = true;
+        XmlTextReader r = new XmlTextReader(Server.MapPath(TemplateSourceDirectory + "/tempXMLFiles/agexempel_v3.xml"));
         XmlValidatingReader v = new XmlValidatingReader(r);
         v.ValidationType = ValidationType.DTD;
 
