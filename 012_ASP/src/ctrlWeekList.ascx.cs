@@ -93,9 +93,9 @@ public int addIncrement()
 
 public List<ReportedHours> GetReportHours(List<tblTimeReportEvent> eventlist)
 {
-    // Keeps one event per AccountableId, so a week with several days on the same customer, project
+    // Keeps one event per AccountableId and absence, so a week with several days on the same customer, project
     // or activity still yields a single row.
-    List<tblTimeReportEvent> timereportdistinct = eventlist.Distinct(new AccountableIdComparer()).ToList();
+    List<tblTimeReportEvent> timereportdistinct = eventlist.GroupBy(e => new { e.AccountableId, Absence = e.FkAbsenceId ?? 0 }).Select(g => g.First()).ToList();
 
     List<tblEvent> schemaabsencedistinct = schemalist.Distinct(new SchemaAccountableIdComparer()).ToList();
 
@@ -221,7 +221,7 @@ public string GetEventsFromDay(int daynr, string AccountableId, int rowid)
         schemaday =
             (schemalist.Where(e =>
                 e.dateStart == monday.AddDays(daynr2) &&
-                (e.tblEventType.AccountableId == tempInternalCustomerId || e.tblEventType.AccountableId == ""))).ToList();
+                (e.tblEventType.AccountableId == tempInternalCustomerId || string.IsNullOrEmpty(e.tblEventType.AccountableId)))).ToList();
     }
     else if (AccountableId.Length >= 3 && AccountableId.Length <= 4) //Frånvaro
     {
@@ -655,10 +655,10 @@ public void BindSources()
 
     eventlist = TimeReportManager.Instance.GetTimeReportEvents(dMonday, currentuserId);
 
-    // Schedule events are fetched for the logged-in user, while the reported time uses
-    // currentuserId, which may be a different staff member.
+    // Schedule events and the reported time are both fetched for currentuserId, which may be a
+    // different staff member.
     schemalist = EventDB.Instance.GetEventFromDateIdAndUserForTimeReport(dMonday,
-        ((tblUsers)IxbeDex.CurrentUser.User).pkId);
+        currentuserId);
 
     //Bara fetchar alla repped hours av anledningen att veta totalen
     List<ReportedHours> reportedhours = GetReportHours(eventlist);
