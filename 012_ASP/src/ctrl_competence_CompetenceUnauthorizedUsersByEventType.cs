@@ -55,7 +55,7 @@ public partial class ctrl_competence_CompetenceUnauthorizedUsersByEventType : Sy
                     //List all users competences
                     var userCompetences = CompetenceManager.ListUsersCompetences(user.userId);
 
-                    if (userCompetences.Any())
+                    if (userCompetences != null)
                     {
                         //see if user has that competence
                         var _checkCompetence = userCompetences.Find(c => c.fkCompetenceId == int.Parse(CompetenceId) && c.hasCompetence);
@@ -102,7 +102,7 @@ public partial class ctrl_competence_CompetenceUnauthorizedUsersByEventType : Sy
                     //List all users competences
                     var userCompetences = CompetenceManager.ListUsersCompetences(userId);
 
-                    if (userCompetences.Any())
+                    if (userCompetences != null)
                     {
                         //user has competence
                         var _checkCompetenceUser = userCompetences.Find(c => c.fkCompetenceId == int.Parse(competenceId) && c.hasCompetence);
