@@ -36,7 +36,8 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
         if (!string.IsNullOrEmpty(dEnd) && DateTime.TryParse(dEnd, out _dateEnd))
         {
             _dateStart = _dateEnd.AddDays(-31);
-            tbDateEnd.Text = _dateEnd.ToShortDateString();
+            if (!Page.IsPostBack)
+                tbDateEnd.Text = _dateEnd.ToShortDateString();
             LoadData();
         }
         else
@@ -815,10 +816,10 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
             {
                 _eventList = GenerateEventListFromEventListAndStaffTimerList(EventListFromDb, StaffTimerList);
                 // Users at level 400 or below do not see events classified 4 or 14, the same
-                // classifications GetEventRowClass marks as absence. The filter reads tblEventType
-                // without a null check, so an event without a type throws here.
+                // classifications GetEventRowClass marks as absence. Events without a type are
+                // kept.
                 if (IxbeDex.CurrentUser.User.UserLevel <= 400)
-                    _eventList = _eventList.Where(e => e.tblEventType.FkEventTypeClassificationId != 14 && e.tblEventType.FkEventTypeClassificationId != 4).ToList();
+                    _eventList = _eventList.Where(e => e.tblEventType == null || (e.tblEventType.FkEventTypeClassificationId != 14 && e.tblEventType.FkEventTypeClassificationId != 4)).ToList();
             }
             return _eventList;
         }
