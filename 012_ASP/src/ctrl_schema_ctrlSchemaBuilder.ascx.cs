@@ -849,6 +849,7 @@ public class ctrl_schema_ctrlSchemaBuilder :
             case "schemaRepeaterClick":
                 selectedId = eventArgs[1];
                 hfSchemaRepId.Value = selectedId;
+                Session.Remove("SelectedUsers");
                 LoadSchemaAndEvents(selectedId);
                 break;
             case "reset":
@@ -1018,10 +1019,12 @@ public class ctrl_schema_ctrlSchemaBuilder :
                         List<tblEvent> eventList = EventList.ToList();
                         if (eventList != null && eventList.Count > 0)
                         {
-                            // max is the highest row index plus one, which is the number of rows
-                            // used as the wrap length. Rows that have no events are not counted.
+                            // max is the number of rows used as the wrap length: the number of
+                            // selected rows, or the highest row index plus one if that is larger.
                             int max = eventList.Max(s => s.row);
                             max++;
+                            if (CurrentState.SelectedUsers != null && CurrentState.SelectedUsers.Count > max)
+                                max = CurrentState.SelectedUsers.Count;
 
                             foreach (var item in eventList.OrderBy(x => x.row))
                             {
