@@ -82,7 +82,7 @@ public partial class ctrl_customer_CtrlProjectActivities : System.Web.UI.UserCon
             projectActivities = projectActivities.Where(c => c.tblProject.active && c.tblProject.tblCustomer.active).ToList();
 
         CtrlTemplateCrudList1.LoadCrudList(projectActivities.ToDictionary(key => key.pkId,
-                                            value => "<b>" +value.tblProject.tblCustomer.customerName + "</b> - " + value.tblProject.projectName + " - " + value.activityName));
+                                            value => "<b>" + HttpUtility.HtmlEncode(value.tblProject.tblCustomer.customerName) + "</b> - " + HttpUtility.HtmlEncode(value.tblProject.projectName) + " - " + HttpUtility.HtmlEncode(value.activityName)));
     }
 
     private void LoadProjects()
@@ -227,6 +227,8 @@ public partial class ctrl_customer_CtrlProjectActivities : System.Web.UI.UserCon
             switch (args[0])
             {
                 case "filterProject":
+                    if (args[1] != "" && !ProjectManager.Instance.ListAllProjectsByCompanyId(IxbeDex.CurrentUser.CompanyId).Any(p => p.pkId == args[1]))
+                        break;
                     CurrentState.ProjectActivityFilter = args[1];
                     LoadProjectsActivities(args[1]);
                     break;
