@@ -87,6 +87,8 @@ public partial class Ajax_V2_EventAdjustBreak : System.Web.UI.Page
             else
             {
                 eventType.BreakStartTime = null;
+                eventType.BreakInMinutes = null;
+                eventType.TimeUnit = (int) (events.WorkEndDateTime - events.WorkStartDateTime).TotalMinutes;
             }
             eventType.IsCustom = true;
 
