@@ -107,15 +107,15 @@ public partial class Ajax_V2_EventAdjustCustomer : System.Web.UI.Page
             {
                 foreach (var item in activitys)
                 {
-                    clist.Add(new ComboBoxList { CPA = "A_" + item.pkId, CPAName = item.tblProject.CustomerName + " &raquo; " + item.tblProject.projectName + " &raquo; " + item.activityName });
+                    clist.Add(new ComboBoxList { CPA = "A_" + item.pkId, CPAName = Server.HtmlEncode(item.tblProject.CustomerName) + " &raquo; " + Server.HtmlEncode(item.tblProject.projectName) + " &raquo; " + Server.HtmlEncode(item.activityName) });
                 }
                 foreach (var item in projects)
                 {
-                    clist.Add(new ComboBoxList { CPA = "P_" + item.pkId, CPAName = item.CustomerName + " &raquo; " + item.projectName });
+                    clist.Add(new ComboBoxList { CPA = "P_" + item.pkId, CPAName = Server.HtmlEncode(item.CustomerName) + " &raquo; " + Server.HtmlEncode(item.projectName) });
                 }
                 foreach (var item in customers)
                 {
-                    clist.Add(new ComboBoxList { CPA = "C_" + item.pkId, CPAName = item.customerName });
+                    clist.Add(new ComboBoxList { CPA = "C_" + item.pkId, CPAName = Server.HtmlEncode(item.customerName) });
                 }
             }
             else
