@@ -151,13 +151,14 @@ public class Ajax_tidrapport_invoiceTimeReport : System.Web.UI.Page, System.Web.
         decimal total = new decimal(0.00);
         string activityString = "";
         string projectString = "";
+        var seenPairs = new HashSet<Tuple<string, string>>();
 
         foreach (var e in EventList)
         {
             string currentActivityId = e.activityId;
             string currentProjectId = e.projectId;
 
-            if (!activityString.Contains(currentActivityId) || !projectString.Contains(currentProjectId))
+            if (currentActivityId != null && currentProjectId != null && seenPairs.Add(Tuple.Create(currentActivityId, currentProjectId)))
             {
                 string totalHours = GetMonthTotalByProjectActivityIdAndProjectId(e.activityId, e.projectId);
                 string rate = GetRateByProjectActivityId(e.activityId, e.projectId);
