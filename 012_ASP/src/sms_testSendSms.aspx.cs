@@ -14,7 +14,7 @@ public partial class sms_testSendSms : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!Request.Url.AbsoluteUri.StartsWith("http://localhost:"))
+        if (!Request.IsLocal)
             Response.Redirect("~/default.aspx");
     }
     protected void btnSend_Click(object sender, EventArgs e)
