@@ -85,7 +85,7 @@ public partial class Ajax_stafftimer_staffTimerLog : System.Web.UI.Page
     {
         List<StaffTimerEvent> _tempList = new List<StaffTimerEvent>();
         if (String.IsNullOrEmpty(stationId) || stationId == "alla")
-            _tempList = GenerateListFromStaffTimeList(StaffTimerList);
+            _tempList = GenerateListFromStaffTimeList(StaffTimerList.Where(e => StrippedSchemaStringList.Contains(e.tblSchema.pkId)).ToList());
         else
             _tempList = GenerateListFromStaffTimeList(StaffTimerListByStation);
 
