@@ -338,7 +338,7 @@ public partial class Ajax_stafftimer_staffTimerTabs : System.Web.UI.Page
         {
             if (_StaffTimerListByStation == null)
             {
-                _StaffTimerListByStation = StaffTimerList.Where(e => e.tblSchema.tblStation.pkId == stationId && StrippedSchemaStringList.Contains(e.tblSchema.pkId)).ToList();
+                _StaffTimerListByStation = StaffTimerList.Where(e => e.tblSchema != null && e.tblSchema.tblStation.pkId == stationId && StrippedSchemaStringList.Contains(e.tblSchema.pkId)).ToList();
                 if (_StaffTimerListByStation == null)
                     _StaffTimerListByStation = new List<tblStaffTime>();
             }
