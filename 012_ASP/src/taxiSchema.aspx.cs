@@ -82,13 +82,18 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
     {
 
       orginalEvent = manager.RetriveEventWithEventType(eventId);
-      eventType = orginalEvent.tblEventType;
+      eventType = orginalEvent != null ? orginalEvent.tblEventType : null;
 
       //check if this event type is custom created
       if ((orginalEvent != null) && (eventType != null))
         addAsEventType = !orginalEvent.tblEventType.IsCustom;
       else
+      {
         addAsEventType = true;
+        if (orginalEvent == null)
+          orginalEvent = new tblEvent();
+        eventType = new tblEventType();
+      }
 
     }
     else
@@ -208,6 +213,8 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
 
 
       }
+      else
+        return "ERROR";
 
 
     }
@@ -769,7 +776,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
 
         }
         else
-          GlobalFunctions.AppendDefaultSuccessMessage();
+          GlobalFunctions.AppendDefaultErrorMessage();
 
 
 
