@@ -86,6 +86,7 @@ namespace Excel
             decimal totalAbs = new decimal(0);
             foreach(ExcelObjectEventInfoNew tmp in liItem.Event){
                 letterNumber = 0;
+                totalAbs = new decimal(0);
 
                 // On rows after the first, column A is blanked. The step back below then puts the
                 // date into A.
