@@ -203,7 +203,7 @@ namespace Excel
                     excelEmployeeGroup.GroupType = "Personalgrupp";
                     excelEmployeeGroup.GroupId = eg.pkId;
 
-                    excelEmployeeGroup.Users = GenerateUserAndEventList(userList, EventList.Where(e => listIds.Contains(e.FkUserId)).ToList());
+                    excelEmployeeGroup.Users = GenerateUserAndEventList(userList, EventList.Where(e => listIds.Contains(e.FkUserId) && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList());
 
                     if (excelEmployeeGroup.Users != null)
                     {
@@ -352,9 +352,9 @@ namespace Excel
 
             Dictionary<string, string> GroupKeyValueList = GetGroupListBySortOrder();
 
-            // When a single station is chosen, the sort-order groups are replaced by that one
-            // station. Its id is used as the group key whatever the sort order is.
-            if (stationId != "-1")
+            // When a single station is chosen and sorting is by station, the groups are replaced
+            // by that one station. Other sort orders keep their groups and filter events by station.
+            if (stationId != "-1" && ddlOrderByIndex == "1")
             {
                GroupKeyValueList= new Dictionary<string, string> {{stationName, stationId }};
             }
@@ -383,7 +383,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblSchema.pkId == item.Value).ToList();
+                            var events = EventList.Where(e => e.tblSchema.pkId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Schema", events));
                         }
@@ -393,7 +393,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.CustomerId == item.Value).ToList();
+                            var events = EventList.Where(e => e.tblEventType.CustomerId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Kund", events));
                         }
@@ -403,7 +403,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.ProjectId == item.Value).ToList();
+                            var events = EventList.Where(e => e.tblEventType.ProjectId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Projekt", events));
                         }
@@ -413,7 +413,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.ProjectActivityId == item.Value).ToList();
+                            var events = EventList.Where(e => e.tblEventType.ProjectActivityId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Aktivitet", events));
                         }
