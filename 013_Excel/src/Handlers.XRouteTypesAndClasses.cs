@@ -31,8 +31,8 @@ public class EventImg2 : IHttpHandler
         string h = context.Request.QueryString["h"];
         string i = context.Request.QueryString["i"];
 
-        // The key is built from the raw c and p values, before the defaults below are applied.
-        string key = string.Format("{0}{1}", c, p);
+        // The key is built from the c and p values, with the same defaults that are applied below.
+        string key = string.Format("{0}{1}", string.IsNullOrEmpty(c) ? "990000" : c, string.IsNullOrEmpty(p) ? "bgE0.png" : p);
         string physicalFileLocation = context.Server.MapPath("~/static/gfx/event/img/" + key);
         int lineCount;
         int.TryParse(lc, out lineCount);
@@ -63,7 +63,7 @@ public class EventImg2 : IHttpHandler
                 throw new ArgumentException("Invalid image path.");
             if (p.StartsWith("bgE") && quoteCount > 0)
                 lock (EventImage.Drawing) new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, quoteCount, context, startVirtical, startHorizontal, i);
-            if (p.StartsWith("bgE"))
+            else if (p.StartsWith("bgE"))
                 lock (EventImage.Drawing) new EventImage2().GenaretBitMap("#" + c, backgroundFile, physicalFileLocation, l, s, t, lineCount, context, startVirtical, startHorizontal, i);
         }
         catch (Exception)
