@@ -1493,9 +1493,9 @@ public class RuleHelper
         if (currentHourCost > 0)
         {
 
-            // Validity bounds are strict. A rule whose DateValidFrom or DateValidTo falls on the
-            // event's date is not applied that day.
-            List<tblRules> ruleListOb = ruleList.Where(e => e.DateValidFrom < currentEvent.dateStart.Date && e.DateValidTo > currentEvent.dateStart.Date).OrderBy(f => f.CalculateOrder).ToList();
+            // Validity bounds are inclusive. A rule whose DateValidFrom or DateValidTo falls on the
+            // event's date is applied that day.
+            List<tblRules> ruleListOb = ruleList.Where(e => e.DateValidFrom <= currentEvent.dateStart.Date && e.DateValidTo >= currentEvent.dateStart.Date).OrderBy(f => f.CalculateOrder).ToList();
 
             decimal evtOBCost = 0;
 
