@@ -193,7 +193,7 @@ public class SalaryReportHelper
                     // day, provided it is enabled for the weekday.
                     if (RuleHelper.CheckIfRuleIsEnabled(_event.dateStart.DayOfWeek, rule) && !useHolidayComp)
                     {
-                        minutes += RuleHelper.GetEventTimeForThisRule(null, null, dateStart, dateEnd, timeUnit, rule, _event, priorityHoliday);
+                        minutes += RuleHelper.GetEventTimeForThisRule(null, null, dateStart, dateEnd, _event.tblEventType.TimeUnit, rule, _event, priorityHoliday);
                     }
                 }
             }
