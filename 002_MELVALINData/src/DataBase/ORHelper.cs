@@ -193,7 +193,7 @@ namespace MELVALIN.Data.DataBase
                 }
 
                 if (dropIfExists)
-                    db.ExecTSQL(string.Format("drop PROCEDURE   spOR{0}Update", tableName), DBEngine.ReturnType.ExecuteNonQuery);
+                    db.ExecTSQL(string.Format("if object_id('spOR{0}Update') is not null drop PROCEDURE   spOR{0}Update", tableName), DBEngine.ReturnType.ExecuteNonQuery);
 
                 // Unlike create, update takes every column as a parameter, including the id, which
                 // is used in the where clause.
@@ -254,7 +254,7 @@ namespace MELVALIN.Data.DataBase
                 idColumnName = SetFirstCharToUpper(idColumnName);
 
                 if (dropIfExists)
-                    db.ExecTSQL(string.Format("drop PROCEDURE   spOR{0}Delete", tableName), DBEngine.ReturnType.ExecuteNonQuery);
+                    db.ExecTSQL(string.Format("if object_id('spOR{0}Delete') is not null drop PROCEDURE   spOR{0}Delete", tableName), DBEngine.ReturnType.ExecuteNonQuery);
 
                 sb.AppendFormat("{1}{1}CREATE PROCEDURE  spOR{0}Delete  {1}", tableName, Environment.NewLine);
 
@@ -297,7 +297,7 @@ namespace MELVALIN.Data.DataBase
                 idColumnName = SetFirstCharToUpper(idColumnName);
 
                 if (dropIfExists)
-                    db.ExecTSQL(string.Format("drop PROCEDURE   spOR{0}Retrieve", tableName), DBEngine.ReturnType.ExecuteNonQuery);
+                    db.ExecTSQL(string.Format("if object_id('spOR{0}Retrieve') is not null drop PROCEDURE   spOR{0}Retrieve", tableName), DBEngine.ReturnType.ExecuteNonQuery);
 
                 sb.AppendFormat("{1}{1}CREATE PROCEDURE  spOR{0}Retrieve   {1}", tableName, Environment.NewLine);
 
