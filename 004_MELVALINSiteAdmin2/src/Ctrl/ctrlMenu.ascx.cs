@@ -201,8 +201,7 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
         if (menu == null) { return; };
         oldPos = menu.Order;
         newPos = oldPos + pos;
-        // getMaxPosition returns the largest sibling id, not a count of siblings, so this upper
-        // bound depends on how the ids were assigned.
+        // getMaxPosition returns one above the largest sibling order.
         maxPos = getMaxPosition(menu.ParentId);
         if (newPos >= maxPos) return;
         if (newPos <= minPos) return; ;
@@ -281,7 +280,7 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
     }
 
     /// <summary>
-    /// Returns the highest id among the children of parentId, or 0 when it has none.
+    /// Returns one above the highest order among the children of parentId, or 0 when it has none.
     /// </summary>
     private int getMaxPosition(int parentId)
     {
@@ -290,9 +289,9 @@ public partial class ctrlMenu : System.Web.UI.UserControl,IPostBackEventHandler
         if (siteManager.CurrentSite.Menus.Count > 0)
         {
            idList = siteManager.CurrentSite.Menus.Where(m=> m.ParentId==parentId)
-                                                        .Select(m =>m.Id);
+                                                        .Select(m =>m.Order);
            if (idList.Count() > 0)
-               max = idList.Max();
+               max = idList.Max() + 1;
         }
         return max;
     }
