@@ -115,6 +115,17 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner {
 			return this.siteManager.CurrentSite.Menus.FirstOrDefault(m => m.Id == menu.ParentId);
 		}
 
+		private bool isOwnDescendant(int menuId, int parentId) {
+			if (parentId == menuId) return true;
+			int guard = this.siteManager.CurrentSite.Menus.Count;
+			MELVALIN.Site.Structure.Menu p = GetMenuFromId(parentId);
+			while (p != null && guard-- >= 0) {
+				if (p.Id == menuId) return true;
+				p = getParentMenu(p);
+			}
+			return false;
+		}
+
 		private string setQstring(MELVALIN.Site.Structure.Menu menu) {
 			List<string> qItems = getQstring(menu);
 			string q = string.Concat(qItems.ToArray());
@@ -187,6 +198,8 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner {
 			int.TryParse(tbAccessLevel.Text, out accessLevel);
 			int iMenuId = -1;
 			if (!int.TryParse(tbMenuId.Text, out iMenuId)) return;
+			int parentId = Convert.ToInt32(tbMenuParentId.Text);
+			if (isOwnDescendant(iMenuId, parentId)) return;
 			MELVALIN.Site.Structure.Menu m = GetMenuFromId(iMenuId);
 			if (m == null) {
 				m = new MELVALIN.Site.Structure.Menu();
@@ -205,7 +218,7 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner {
 			m.ModuleId = this.tbModule.Text;
 			m.LinkName = alias;
 			m.Order = Convert.ToInt32(tbMenuOrder.Text);
-			m.ParentId = Convert.ToInt32(tbMenuParentId.Text);
+			m.ParentId = parentId;
 			m.Url = tbMenuUrl.Text;
 			m.PageId = Convert.ToInt32(pageId);
 			m.IsDefault = cbMenuIsDefault.Checked;
