@@ -54,14 +54,15 @@ namespace MELVALIN.Site.Admin2.Ctrl.inner
                 for (int i = 0; i <= dt.Columns.Count - 1; i++)
                 {
                     value = dr[i].ToString();
-                    str += value;
+                    if (i != 0)
+                        str += value;
                     if (i == 0)
                         key = value;
                     if (i == 1)
                     {
                         if (value.Trim().Length > 1)
                         {
-                            str = str.Trim() + "|" + value;
+                            str = str.Trim();
                         }
                         SP_Site.Containers_Add.Execute(key, str);
                         str = "";
