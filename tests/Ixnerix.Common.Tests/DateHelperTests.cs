@@ -28,6 +28,13 @@ public class DateHelperTests
     }
 
     [Fact]
+    public void Minutes_between_two_times_of_day_cross_midnight_only_when_the_end_is_not_after_the_start()
+    {
+        Assert.Equal(15, DateHelper.GetTimeInMinutesFromTimeSpan(new TimeSpan(10, 30, 0), new TimeSpan(10, 45, 0)));
+        Assert.Equal(360, DateHelper.GetTimeInMinutesFromTimeSpan(new TimeSpan(20, 0, 0), new TimeSpan(2, 0, 0)));
+    }
+
+    [Fact]
     public void Overlapping_date_times_are_the_intersection_or_null()
     {
         var cut = DateHelper.GetOverlappingDateTimes(Day.AddHours(18), Day.AddHours(23), Day.AddHours(20), Day.AddDays(1).AddHours(6));
