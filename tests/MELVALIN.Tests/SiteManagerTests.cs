@@ -27,6 +27,13 @@ public class SiteManagerTests
     }
 
     [Fact]
+    public void Unknown_site_has_no_current_page()
+    {
+        WebRequest.Start("Default.aspx", "__s=de");
+        Assert.Null(new SiteManager().GetCurrentPageOrChildDefaultPage());
+    }
+
+    [Fact]
     public void Child_menus_are_limited_by_access_level()
     {
         WebRequest.Start("Default.aspx", "");
