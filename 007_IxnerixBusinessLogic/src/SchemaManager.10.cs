@@ -154,6 +154,12 @@ namespace Ixnerix.BusinessLogic
                     // been attempted. Pieces that failed to create are left out silently.
                     if (startTime != needEvent.OriginalWorkStartDateTime.ToShortTimeString() && endTime != needEvent.OriginalWorkEndDateTime.ToShortTimeString())
                     {
+                        if (returnObjectWorker.ReturnValue < 0)
+                        {
+                            errorReturn.ReturnValue = -1;
+                            errorReturn.Message = "Ett fel inträffade: " + returnObjectWorker.Message;
+                            return errorReturn;
+                        }
                         var staffNeedsInfoSplitStart = CreateEventInfoFromWeb(needEvent, needEvent.FkUserId, needEvent.OriginalWorkStartDateTime.ToShortTimeString(), startTime, needEvent.pkId);
                         var staffNeedsInfoSplitEnd = CreateEventInfoFromWeb(needEvent, needEvent.FkUserId, staffEndtime, needEvent.OriginalWorkEndDateTime.ToShortTimeString(), needEvent.pkId);
 
