@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ixnerix.DataAccessLayer;
 using Xunit;
 
 namespace Ixnerix.BusinessLogic.Tests
@@ -27,6 +30,18 @@ namespace Ixnerix.BusinessLogic.Tests
             var monday = new DateTime(2024, 3, 4);
             Assert.Equal(new DateTime(2024, 3, 8), SchemaManager.GetCurrentDayDate(monday, new DateTime(2024, 1, 5)));   // a Friday
             Assert.Equal(new DateTime(2024, 3, 10), SchemaManager.GetCurrentDayDate(monday, new DateTime(2023, 12, 31))); // a Sunday
+        }
+
+        [Fact]
+        public void RolledOutWeekKeepsTheBreakAndStartsNoShiftBeforeItsFirstDay()
+        {
+            // A Sunday night shift just before the copied week (4-10 March), rolled out over 11-24 March.
+            var sunday = new tblEvent { pkId = "e", dateStart = new DateTime(2024, 3, 3), tblSchema = new tblSchema { pkId = "s" }, tblUsers = new tblUsers { pkId = "u" },
+                tblEventType = new tblEventType { pkId = "t", TimeStart = new TimeSpan(22, 0, 0), TimeEnd = new TimeSpan(6, 0, 0), BreakInMinutes = 30 } };
+            var events = SchemaManager.Instance.GenerateEventsForUserFromEventListForRepeater(new List<tblEvent> { sunday },
+                new DateTime(2024, 3, 4), new DateTime(2024, 3, 10), new DateTime(2024, 3, 11), new DateTime(2024, 3, 24), "r", "u", "c");
+            Assert.Equal(new[] { new DateTime(2024, 3, 17) }, events.Select(e => e.dateStart));
+            Assert.Equal(30, events[0].tblEventType.BreakInMinutes);
         }
     }
 }
