@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Ixnerix.DataAccessLayer;
 using Xunit;
 
@@ -42,6 +43,17 @@ namespace Ixnerix.BusinessLogic.Tests
                 new DateTime(2024, 3, 4), new DateTime(2024, 3, 10), new DateTime(2024, 3, 11), new DateTime(2024, 3, 24), "r", "u", "c");
             Assert.Equal(new[] { new DateTime(2024, 3, 17) }, events.Select(e => e.dateStart));
             Assert.Equal(30, events[0].tblEventType.BreakInMinutes);
+        }
+
+        [Theory]
+        [InlineData("22:00", "06:00")]
+        [InlineData("00:00", "06:00")]
+        public void NightShiftKeepsItsBreakAfterMidnight(string start, string end)
+        {
+            // The break of a 22:00-06:00 shift type starts at 02:00; the shift is rebuilt from the given times.
+            var breakOf = typeof(SchemaManager).GetMethod("Break", BindingFlags.NonPublic | BindingFlags.Static);
+            var result = (Tuple<string, int>)breakOf.Invoke(null, new object[] { new TimeSpan(2, 0, 0), 30, TimeSpan.Parse(start), TimeSpan.Parse(end), new TimeSpan(22, 0, 0), new TimeSpan(6, 0, 0) });
+            Assert.Equal(30, result.Item2);
         }
     }
 }
