@@ -97,6 +97,30 @@ namespace App_Code.Tests
         }
 
         [Fact]
+        public void EachEventRowTotalsOnlyItsOwnAbsence()
+        {
+            var agreement = new ExcelObjectSaleryListNew
+            {
+                Title = "Avtal: Handels",
+                UnionDealName = "Handels",
+                ObTypes = new List<string> { "OB1", "OB2" },
+                AllAbsenceTypes = new List<tblAbsence> { new tblAbsence { absenceName = "Sjuk" }, new tblAbsence { absenceName = "VAB" } },
+            };
+            var person = Person("Bo Berg");
+            person.Event[0].AbsenceHours = new Dictionary<string, decimal> { { "Sjuk", 2m } };     // the day shift (Event lists by date)
+            agreement.list.Add(person);
+
+            string path = new ExcelReportsNewSalery().CreateReport(new List<ExcelObjectSaleryListNew> { agreement });
+
+            using (var book = new XLWorkbook(new FileStream(path, FileMode.Open, FileAccess.Read)))
+            {
+                var sheet = book.Worksheet("Bo Berg");
+                Assert.Equal(2.0, sheet.Cell(3, 10).GetDouble());     // "Total Frånvaro" of the day shift
+                Assert.Equal(1.5, sheet.Cell(4, 10).GetDouble());     // of the evening shift: its own hours, not the day's added
+            }
+        }
+
+        [Fact]
         public void NegativeTimeBankKeepsItsMinutes()
         {
             Assert.Equal(new[] { "-148:08", "-0:30", "8:15", "-2:00" },
