@@ -113,12 +113,15 @@ public partial class Ajax_V2_EventAbsence : System.Web.UI.Page
 
             EventTypeTimeStart = et.TimeStart.ToString();
             EventTypeTimeEnd = et.TimeEnd.ToString();
-            string[] hoursList = DisplayHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
-            string[] endHoursList = DisplayEndHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
+            if (et.TimeStart != null && et.TimeEnd != null)
+            {
+                string[] hoursList = DisplayHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
+                string[] endHoursList = DisplayEndHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
 
-            tpAbsenceStartTime.DisplayHours = hoursList;
+                tpAbsenceStartTime.DisplayHours = hoursList;
+                tpAbsenceEndTime.DisplayHours = endHoursList;
+            }
             tpAbsenceStartTime.Value = EventTypeTimeStart;
-            tpAbsenceEndTime.DisplayHours = endHoursList;
             tpAbsenceEndTime.Value = EventTypeTimeEnd;
 
             this.cbNeedFromAbsence.Checked = schema.CreateNeedFromAbsence;
