@@ -94,14 +94,17 @@ public partial class Ajax_V2_eventAbsenceOvertime : System.Web.UI.Page, IRequire
             EventTypeTimeStart = et.TimeStart.ToString();
             EventTypeTimeEnd = et.TimeEnd.ToString();
 
-            string[] timeHours = DisplayHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
-            string[] endTimeHours = DisplayEndHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
+            if (et.TimeStart != null && et.TimeEnd != null)
+            {
+                string[] timeHours = DisplayHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
+                string[] endTimeHours = DisplayEndHoursArray(et.TimeStart.ToString().Substring(0, 2), et.TimeEnd.ToString().Substring(0, 2));
 
+                tpOvertimeAbsenceStartTime.DisplayHours = timeHours;
+                tpOvertimeAbsenceEndTime.DisplayHours = endTimeHours;
+            }
             //Sätter de fördefinierade värderna på timepickern.
-            tpOvertimeAbsenceStartTime.DisplayHours = timeHours;
             tpOvertimeAbsenceStartTime.Value = EventTypeTimeStart;
 
-            tpOvertimeAbsenceEndTime.DisplayHours = endTimeHours;
             tpOvertimeAbsenceEndTime.Value = EventTypeTimeEnd;
 
             if (evt.tblEventAbsence == null || evt.tblEventAbsence.Count == 0)
