@@ -485,8 +485,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                         pushQueueToEvent = (needQueue.Count > 0 && (isStaffNeeds == true));
 
                         //if times are different, dont push queue
-                        var timeStart = eventType.TimeStart.ToString().Substring(0, 5);
-                        var timeEnd = eventType.TimeEnd.ToString().Substring(0, 5);
+                        var timeStart = eventType.TimeStart.HasValue ? eventType.TimeStart.ToString().Substring(0, 5) : "";
+                        var timeEnd = eventType.TimeEnd.HasValue ? eventType.TimeEnd.ToString().Substring(0, 5) : "";
 
                         if (timeStart != eventInfo.timeStart || timeEnd != eventInfo.timeEnd)
                         {
