@@ -282,13 +282,13 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
 
                 string title = "Ge bort pass";
                 string message = string.Format("Hej {0},<br/>{1} har accepterat din förfågan och tagit emot pass {2}{3}{4} på {5}/{6}.",
-                        sender.FirstName,
-                        receiver.FullName,
-                        eventTypeName,
-                        eventTypeAlias,
-                        dateText,
-                        stationText,
-                        schemeText);
+                        HttpUtility.HtmlEncode(sender.FirstName),
+                        HttpUtility.HtmlEncode(receiver.FullName),
+                        HttpUtility.HtmlEncode(eventTypeName),
+                        HttpUtility.HtmlEncode(eventTypeAlias),
+                        HttpUtility.HtmlEncode(dateText),
+                        HttpUtility.HtmlEncode(stationText),
+                        HttpUtility.HtmlEncode(schemeText));
 
                 // skicka notis till den som ska ge bort sitt pass
                 if (giveEventPush)
