@@ -352,6 +352,10 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
         MessageManager mm = MessageManager.Instance;
 
         tblEvent evt = sm.RetriveEventWithEventType(eventId);
+        if (evt != null && userIds != null &&
+            (!string.Equals(Convert.ToString(evt.FKCompanyId), Convert.ToString(IxbeDex.CurrentUser.CompanyId), StringComparison.OrdinalIgnoreCase) ||
+             userIds.Any(id => !um.GetUserAllListFromCompanyId(IxbeDex.CurrentUser.CompanyId, "").Any(u => u.pkId == id))))
+            return "Pass kunde inte hittas - Kanske passet togs bort innan meddelande kunde skickas";
         if (evt != null && userIds != null && userIds.Length > 0)
         {
             tblSchema schema = CurrentState.CurrentSchema;
