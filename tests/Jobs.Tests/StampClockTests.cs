@@ -61,5 +61,16 @@ namespace Jobs.Tests
 
             Assert.Equal(new object[] { 1, "Bageriet Centrum AB" }, Db.Row("SELECT count(*), max(name) FROM tblCompanyStaffTimerInfo WHERE fkCompanyId = @c", ("@c", companyId)));
         }
+
+        [Fact]
+        public void AdminShowsTheStampsUpToAnEndDateWithTheStartDateLeftEmpty()
+        {
+            var (admin, _, _) = ScheduleTests.Admin();
+            admin.Get("personalliggare.aspx");
+            string link = Regex.Match(admin.Html, "__doPostBack\\('([^']+)','setDate:1'\\)").Groups[1].Value;
+            admin.Post(("__EVENTTARGET", link), ("__EVENTARGUMENT", "setDate:1"), ("tbDateStart", ""), ("tbDateEnd", "2020-01-31"));
+
+            Assert.Contains("value=\"2020-01-31\"", Regex.Match(admin.Html, "<input[^>]*\\$tbDateEnd\"[^>]*>").Value);    // the list, not an error page
+        }
     }
 }
