@@ -138,9 +138,9 @@ public partial class Ajax_tidrapport_ProjectTimeReportWeekList : System.Web.UI.P
 
         if (customer != null)
         {
-            tmpList.AddRange(projActivity.Select(item => new ComboBoxList { CPA = "A_" + item.pkId, CPAName = item.tblProject.CustomerName + " &raquo; " + item.tblProject.projectName + " &raquo; " + item.activityName }));
-            tmpList.AddRange(projects.Select(item => new ComboBoxList { CPA = "P_" + item.pkId, CPAName = item.CustomerName + " &raquo; " + item.projectName }));
-            tmpList.AddRange(customer.Select(item => new ComboBoxList { CPA = "C_" + item.pkId, CPAName = item.customerName }));
+            tmpList.AddRange(projActivity.Select(item => new ComboBoxList { CPA = "A_" + item.pkId, CPAName = HttpUtility.HtmlEncode(item.tblProject.CustomerName) + " &raquo; " + HttpUtility.HtmlEncode(item.tblProject.projectName) + " &raquo; " + HttpUtility.HtmlEncode(item.activityName) }));
+            tmpList.AddRange(projects.Select(item => new ComboBoxList { CPA = "P_" + item.pkId, CPAName = HttpUtility.HtmlEncode(item.CustomerName) + " &raquo; " + HttpUtility.HtmlEncode(item.projectName) }));
+            tmpList.AddRange(customer.Select(item => new ComboBoxList { CPA = "C_" + item.pkId, CPAName = HttpUtility.HtmlEncode(item.customerName) }));
         }
         else _customerDropDown = "<option disabled=\"disabled\">Inga projekt</option>";
 
