@@ -173,6 +173,25 @@ namespace Jobs.Tests
             Assert.Equal(eva, Id("SELECT fkUserId FROM tblEvent WHERE pkId = @e", ("@e", ollesShift)));
         }
 
+        [Fact]
+        public void AdminDeniesASwapAndTheRequestIsMarkedHandled()
+        {
+            var b0 = Company.LogIn();
+            var (evaUser, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            var (_, olle) = StaffNeedTests.Employee(b0, "Olle", "0708765432");
+            var (b, schemaId) = Schema("Nekat byte", "", eva, olle);
+            string evasShift = NewShift(b, eva, Tuesday, "08:00", "12:00"), ollesShift = NewShift(b, olle, Thursday, "13:00", "17:00");
+
+            var e = LogInTo(schemaId, evaUser);
+            e.PageMethod("Ajax/userChangeRequestDialog_v2.aspx/StoreEventIdByUserRequest", new { eId = evasShift });
+            Assert.Equal("ok", e.PageMethod(Proxy + "SendUserSwapEvent", new { eventId = evasShift, swapEventId = ollesShift, msgBody = "Tandläkare" }));
+            string mail = (string)Db.Row("SELECT Body FROM tblMsg WHERE fkUserIdTo = @a AND fkUserIdFrom = @e AND Subject = 'Förfrågan om passbyte'", ("@a", Company.AdminId), ("@e", eva))[0];
+            string code = Regex.Match(mail, "allowSwapEventByUser\\('(\\w+)'\\)").Groups[1].Value;
+
+            Assert.Contains("color:green", (string)b.PageMethod("Ajax/ManageTimeOffRequest.aspx/AllowSwapRequest", new { rCode = code, deny = "1" }));
+            Assert.Equal("Förfrågan om passbyte (behandlad)", Db.Row("SELECT Subject FROM tblMsg WHERE requestMapId = @c", ("@c", code))[0]);
+        }
+
         static Dictionary<string, string> Absence(string eventId, string userId, string date, string absenceId, string name) => new Dictionary<string, string>
         {
             ["eventId"] = eventId, ["hfHadOriginEvent"] = eventId == "" ? "0" : "1", ["selAbsence"] = absenceId, ["selAbsenceType"] = eventId == "" ? "1" : "2", ["hfAbsenceName"] = name,
