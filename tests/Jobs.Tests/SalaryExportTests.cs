@@ -72,5 +72,13 @@ namespace Jobs.Tests
             Assert.Contains("Bertil " + lastName, cells);
             Assert.Contains("08:00 - 17:00", cells);
         }
+
+        [Fact]
+        public void TheUnionDealWorkbookOfAPeriodWithoutShiftsComesBack()
+        {
+            var admin = Company.LogIn();
+            byte[] file = admin.Download("Ajax/export/ExcelExport.aspx?dateStart=2001-01-01&dateEnd=2001-01-31&uid=0&uname=Standard&orderByIndex=0&orderByName=Anst%C3%A4lld");
+            Assert.Equal((byte)'P', file[0]);
+        }
     }
 }
