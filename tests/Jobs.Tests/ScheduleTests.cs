@@ -86,6 +86,7 @@ namespace Jobs.Tests
             b.Get("passmallar.aspx");
             string crud = Regex.Match(b.Html, "__doPostBack\\('([^']*CrudList1)'").Groups[1].Value;
             b.Post(("__EVENTTARGET", crud), ("__EVENTARGUMENT", "crudItemClick:" + answer.Substring(3)));    // the template picked in the list
+            Assert.DoesNotMatch("<input(?=[^>]*btnDeleteDialog)[^>]*disabled", b.Html);    // and it can be deleted
             string savedRow = Regex.Match(b.Html, "name=\"([^\"]*repEventClass\\$ctl0(\\d)\\$ddlEventClassTypeSavedRows)\"").Groups[1].Value;
             string row = savedRow.Substring(savedRow.Length - 28, 1);
             Assert.Contains("name=\"tbTimeStart_hf" + row + "\"", b.Html);     // the row's times are posted under its row number
