@@ -62,6 +62,28 @@ namespace Jobs.Tests
             Assert.Contains("Summa exkl. moms 5 187,50 Moms 25 % 1 296,88 Att fakturera inkl. moms 6 484,38", basis);
         }
 
+        /// <summary>A row reported on the project alone, after a row on one of its activities, counts in the total at the project's rate.</summary>
+        [Fact]
+        public void InvoiceBasisTotalCountsAProjectRowAfterAnActivityRow()
+        {
+            Company.EnableModule("7");
+            var b = Company.LogIn();
+            var (_, customerId, projectId) = CustomerWithProject(b, "73", "Fönsterbyte", "400");
+            b.Get("aktiviteter.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbActivityName", "Kittning"), ("tbActivityCode", "A3"), ("tbRate", "500"), ("hfProject", projectId), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            string kittning = "A_" + Db.Row("SELECT pkId FROM tblProjectActivity WHERE fkProjectId = @p", ("@p", projectId))[0];
+
+            foreach (var (date, cpa) in new[] { ("2030-04-01", kittning), ("2030-04-02", "P_" + projectId) })
+            {
+                var saved = (Dictionary<string, object>)b.PageMethod("ajax/UpdateDB.aspx/AddWeekReportEvent", new { eventId = "", date, startTime = "", endTime = "", totalTime = "2.00", CPA = cpa });
+                Assert.Equal("ok", saved["status"]);
+                b.PageMethod("ajax/UpdateDB.aspx/AttestTimes", new { CPA = cpa, eventId = saved["itemId"], userId = Company.AdminId, startTime = "", endTime = "", eventDate = date, totalHours = "120" });
+            }
+
+            string basis = b.Get("Ajax/tidrapport/invoiceTimeReport.aspx?c=" + customerId + "&sd=2030-04-01&ed=2030-04-30").Text.Replace('\u00a0', ' ');
+            Assert.Contains("Summa exkl. moms 1 800,00", basis);
+        }
+
         /// <summary>
         /// With the module on, "Fakturering schema" (customerInfo with b=schema loads ~/Ajax/invoiceInfo/projectSummary.aspx):
         /// the period's shifts on the customer's project, a shift without activity at the project's rate, the sum, VAT and total.
