@@ -133,6 +133,16 @@ namespace Jobs.Tests
             Assert.Contains("David Al 16.30 (attesterat 8.00, frånvaro 0.00)", admin.Get(list).Text);
         }
 
+        /// <summary>"Tidsöversikt" (~/tidsoversikt.aspx) of another week leaves the next visit without a date on this week.</summary>
+        [Fact]
+        public void TimeOverviewOfAnotherWeekLeavesTheNextVisitOnThisWeek()
+        {
+            var admin = Company.LogIn();
+            Assert.Contains("href=\"?d=2030-03-11\"", admin.Get("tidsoversikt.aspx?d=2030-03-06").Html);
+            var monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            Assert.Contains("href=\"?d=" + monday.AddDays(7).ToString("yyyy-MM-dd") + "\"", admin.Get("tidsoversikt.aspx").Html);
+        }
+
         [Fact]
         public void MonthsReportsListWeekReportRowsWithTheirHoursAndAnAbsenceWithItsName()
         {
