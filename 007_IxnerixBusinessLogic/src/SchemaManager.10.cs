@@ -447,17 +447,15 @@ namespace Ixnerix.BusinessLogic
                 CreateCompetencesFromEventInfo(cEventType.pkId, eventInfo);
                 
                 // When upcoming events in the repeater are changed, this returns the repeater's
-                // message in place of "ok".
+                // message, if any, in place of "ok".
                 if (eventInfo.changeUpcomingEvents)
                 {
                     schemaManager.UpdateEventsWithSameEventTypeInRepeater(cEvent, cEventType.pkId, Util.RetriveCurrentWebUser().CompanyId, checkDoubleBooking, ref message);
-                    if (string.IsNullOrEmpty(message))
+                    if (!string.IsNullOrEmpty(message))
                     {
-                        returnObject.Message = "Okänt fel 97823";
+                        returnObject.Message = message;
                         return returnObject;
                     }
-                    returnObject.Message = message;
-                    return returnObject;
                 } 
                 
                 returnObject.ReturnValue = 0;
