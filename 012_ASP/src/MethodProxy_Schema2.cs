@@ -241,22 +241,28 @@ public partial class MethodProxy_Schema2
 
             if (originalStartTime > originalEndTime)
             {
-                endEventTime += day;
-
                 if(startTime == TimeSpan.Zero)
                 {
                     startTime += day;
                     startTimeBreak += day;
+                    endTimeBreak += day;
                 }
+                else if (startEventTime > endEventTime && startBreakTime < endEventTime) // break after midnight
+                {
+                    startTimeBreak += day;
+                    endTimeBreak += day;
+                }
+
+                endEventTime += day;
             }
 
             if(startTime < endEventTime)
             {
                  
-                if (endTimeBreak <= startTime || startBreakTime >= endEventTime)
+                if (endTimeBreak <= startTime || startTimeBreak >= endEventTime)
                     return breakTime;
 
-                else if (startBreakTime <= startTime && endTimeBreak > startTime)
+                else if (startTimeBreak <= startTime && endTimeBreak > startTime)
                     return new Tuple<string, int>(startEventTime.ToString(), (int)Math.Round((endTimeBreak - startTime).TotalMinutes));
 
                 else if(endTimeBreak > endEventTime)
@@ -293,7 +299,7 @@ public partial class MethodProxy_Schema2
             if (eventBreakStart != null && eventBreakInt != null)
                 breakTime = Break((TimeSpan)eventBreakStart, (int)eventBreakInt, newStart, newEnd, (TimeSpan)eventStart, (TimeSpan)eventEnd);
 
-            if(newStart < eventStart)
+            if(newStart < eventStart && eventStart > eventEnd)
                 newDate = newDate.AddDays(1);
 
             string dateString = newDate.ToString(System.Globalization.CultureInfo.InvariantCulture);
