@@ -313,16 +313,15 @@ public partial class Ajax_V2_UserDetailedEventList : System.Web.UI.Page, IRequir
         { 
             if (_Holidays == null)
             {
-                _Holidays = SwedishHolidays.GetHolidays(dateStart.Year);
+                _Holidays = new Dictionary<string, DateTime>(SwedishHolidays.GetHolidays(dateStart.Year));
 
                 if (dateStart.Year != dateEnd.Year)
                 {
                     Dictionary<string, DateTime> nextYearHolidays = SwedishHolidays.GetHolidays(dateEnd.Year);
                     foreach (var kvp in nextYearHolidays)
                     {
-                        if (!_Holidays.ContainsKey(kvp.Key))
-                            if (!_Holidays.ContainsKey(kvp.Key + " " + dateEnd.Year.ToString()))
-                                _Holidays.Add(kvp.Key+" "+dateEnd.Year.ToString(), kvp.Value);
+                        if (!_Holidays.ContainsKey(kvp.Key + " " + dateEnd.Year.ToString()))
+                            _Holidays.Add(kvp.Key+" "+dateEnd.Year.ToString(), kvp.Value);
                     }
                 }
             }
