@@ -683,13 +683,13 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
                 // Holidays for the end year are added only when the range crosses a year boundary.
                 // Their names get the year appended, so a name shared by both years, such as one
                 // from the start year, does not cause a duplicate key.
-                _holidays = SwedishHolidays.GetHolidays(_dateStart.Year);
+                _holidays = new Dictionary<string, DateTime>(SwedishHolidays.GetHolidays(_dateStart.Year));
                 if (_dateStart.Year != _dateEnd.Year)
                 {
                     var newYearsList = SwedishHolidays.GetHolidays(_dateEnd.Year);
                     foreach (KeyValuePair<string, DateTime> n in newYearsList)
                     {
-                        if (!_holidays.ContainsKey(n.Key) && !_holidays.ContainsKey(n.Key + " " + _dateEnd.Year))
+                        if (!_holidays.ContainsKey(n.Key + " " + _dateEnd.Year))
                             _holidays.Add(n.Key + " " + _dateEnd.Year, n.Value);
                     }
                 }
