@@ -50,7 +50,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
         string schema = "";
 
         tblSchema SwapSchema = CurrentState.CurrentSchema;
-        tblStation SwapStation = SchemaManager.Instance.GetStationById(SwapSchema.FkStationId);
+        tblStation SwapStation = SwapSchema != null ? SchemaManager.Instance.GetStationById(SwapSchema.FkStationId) : null;
 
         if (SwapSchema != null) schema = SwapSchema.name;
         if (SwapStation != null) station = SwapStation.name;
