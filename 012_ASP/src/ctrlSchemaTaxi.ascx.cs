@@ -672,7 +672,7 @@ public class ctrl_taxi_ctrlSchemaTaxi : System.Web.UI.UserControl
         string test = "";
 
         if (currentEvent != null)
-            if (currentEventType.DisplayDate != Constants.EMPTY_EVENTTYPE_NAME)
+            if (currentEventType == null || currentEventType.DisplayDate != Constants.EMPTY_EVENTTYPE_NAME)
             {
                 string color = "770e0e";
                 string picture = "bgE0.png";
