@@ -553,7 +553,7 @@ public partial class ctrl_schema_ctrlSchemaType3 : System.Web.UI.UserControl
             eventDetails.Time = HttpUtility.UrlEncode(eventType.DisplayDateLable);
 
         // A 00:00-00:00 time and day or week info types get no time text.
-        if (eventDetails.Time == "00:00-00:00" ||
+        if (HttpUtility.UrlDecode(eventDetails.Time) == "00:00-00:00" ||
             eventType.FkEventTypeClassificationId == (int)(Event.Classifications.dayInfo) ||
             eventType.FkEventTypeClassificationId == (int)(Event.Classifications.weekInfo))
             eventDetails.Time = "";
