@@ -507,7 +507,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
 
         #region Event is NOT Timelabel and no timeLabel is set OR Timelabel has 00:00-00:00
 
-        if (eventDetails.timeLabel == "00:00-00:00"
+        if (HttpUtility.UrlDecode(eventDetails.timeLabel) == "00:00-00:00"
             || _event.tblEventType.FkEventTypeClassificationId == 4
             || _event.tblEventType.FkEventTypeClassificationId == 5)
         {
