@@ -483,16 +483,12 @@ public partial class ctrl_schema_ctrlEditEventType : System.Web.UI.UserControl
 
     private void CtrlTemplateCrudList1_OnCrudDelete(string key)
     {
-        // Deletion sends a partial entity with only the key, company, IsCustom and date.
-        // UpdateEventType's result decides whether it succeeded, and a failure is reported as the
+        // Deletion marks the template custom, as a save does with the template it replaces.
+        // The result decides whether it succeeded, and a failure is reported as the
         // template being in use on schedules.
-        var eventTypeChanges = new tblEventType { pkId = key };
         var compId = IxbeDex.CurrentUser.CompanyId;
-        eventTypeChanges.tblCompany = new tblCompany { pkId = compId };
-        eventTypeChanges.IsCustom = true;
-        eventTypeChanges.ModifyDate = DateTime.Now;
 
-        if (sm.UpdateEventType(eventTypeChanges, compId))
+        if (sm.SetEventTypeIsCustom(key, true, compId))
         {
             CtrlTemplateCrudList1.LogDeleteSubject = "{0} har tagit bort schemapassmall (" + key + ")";
             CtrlTemplateCrudList1.LogDeleteMsg = "";
