@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Jobs.Tests
@@ -54,6 +56,17 @@ namespace Jobs.Tests
             string taxiLog = b.Get("Ajax/taxi/SmsMsgLog.aspx").Text;
             Assert.Contains("Till: Greta Berg " + phone + " " + DateTime.Now.ToString("yyyy-MM-dd"), taxiLog);
             Assert.Contains("openSendMsg('" + userId + "')", b.Html);                            // the link to the send dialog
+        }
+
+        [Fact]
+        public void AReplyWithOnlyTheEmailBoxTickedIsMailed()
+        {
+            var b = Company.LogIn();
+            var (userName, userId) = UsersTests.NewEmployee(b, "Greta", "0707000112");
+            string subject = "Svar " + Unique();
+            UsersTests.Click(b.Get("meddelanden.aspx"), "mailSend:1", ("hfRecipents", userId), ("tbSubject", subject), ("tbBody", "Kom kl 10."), ("cbSendEmailMsg", "on"));
+            string outside = Path.Combine(Environment.GetEnvironmentVariable("IXNERIX_RUN") ?? "/tmp/ixnerix", "outside", "mail");
+            Assert.Contains(Directory.GetFiles(outside, "*.eml").Select(File.ReadAllText), m => m.Contains("X-Envelope-To: " + userName + "@example.se") && m.Contains(subject));
         }
 
         [Fact]
