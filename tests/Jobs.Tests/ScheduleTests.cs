@@ -99,6 +99,26 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ATemplateKeepsAFractionalFactorOfItsTimeClassWhenSavedOnTheTemplateScreen()
+        {
+            var b = Company.LogIn();
+            NewSchema(b, Company.Id, "Mallar " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
+            string name = "Helg " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var template = Shift("", Monday, "16:00", "22:00", name);
+            template["saveAsTemplate"] = "on";
+            template["eventClass"] = new { rows = new[] { new { fkEventClassType = "3", startTime = "20:00", endTime = "22:00", factor = "1.5", exportClassDespiteAbsence = "false" } } };
+            string answer = (string)b.PageMethod(Proxy + "CreateEventTypeFromWeb", new { eventInfo = template });
+            b.Get("passmallar.aspx");
+            b.Post(("__EVENTTARGET", Regex.Match(b.Html, "__doPostBack\\('([^']*CrudList1)'").Groups[1].Value), ("__EVENTARGUMENT", "crudItemClick:" + answer.Substring(3)));
+            string savedRow = Regex.Match(b.Html, "name=\"([^\"]*repEventClass\\$ctl0(\\d)\\$ddlEventClassTypeSavedRows)\"").Groups[1].Value, row = savedRow.Substring(savedRow.Length - 28, 1);
+            b.Post((b.Field("tbName"), name), (b.Field("tbBrake"), "0"), ("timePickerStart_hf", "16:00"), ("timePickerEnd_hf", "22:00"), ("tpBrakeStartTime_hf", "19:00"),
+                ("ctrlColorPicker1_hf", "#3366cc"), (b.Field("chkBxActive"), "on"), (savedRow, "3"), ("tbTimeStart_hf" + row, "20:00:00"), ("tbTimeEnd_hf" + row, "22:00:00"),
+                ("tbFactor_hf" + row, "1.5"), ("cbExport_hf" + row, "false"), (b.Field("btnUpdate"), "btnUpdate"));   // a number box posts "1.5" whatever the culture
+            Assert.Equal(new object[] { 1.5 }, Db.Row("SELECT c.factor FROM tblEventType t JOIN tblEventClass c ON c.fkEventTypeId = t.pkId " +
+                "WHERE t.Name = @n AND t.IsCustom = false AND t.pkId <> @old", ("@n", name), ("@old", answer.Substring(3))));
+        }
+
+        [Fact]
         public void AdminPutsShiftsOnTheSchemaSeesThemMovesAndDeletesOne()
         {
             var (b, companyId, adminId) = Admin();
