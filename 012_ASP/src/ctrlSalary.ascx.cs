@@ -511,8 +511,12 @@ public partial class ctrl_reports_ctrlSalary : System.Web.UI.UserControl,IPostBa
 
     private void SetDate()
     {
-        dateStart = DateTime.Parse(tbDateStart.Text);
-        dateEnd = DateTime.Parse(tbDateEnd.Text);
+        if (!DateTime.TryParse(tbDateStart.Text, out dateStart) ||
+           !DateTime.TryParse(tbDateEnd.Text, out dateEnd))
+        {
+            dateStart = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            dateEnd = dateStart.AddMonths(1).AddDays(-1);
+        }
         // Both dates are capped at the last day of 2010, and a warning is shown when either is
         // capped.
         if (dateStart > new DateTime(2010, 12, 31))
