@@ -168,7 +168,7 @@ public partial class ctrl_inner_ctrlLogin : System.Web.UI.UserControl, IPostBack
             UserManger manager = new UserManger();
             if (manager.LoginWebUser(tbUsername.Text, tbPassword.Text, ticketExparationTime, true, out errMsg))
             {
-                string redirectUrl = Request.RawUrl + "?StaffTimerSignIn=1";
+                string redirectUrl = Request.RawUrl + (Request.RawUrl.Contains("?") ? "&" : "?") + "StaffTimerSignIn=1";
                 Response.Redirect(redirectUrl);
             }
             else
