@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Default.2.aspx.cs" Inherits="Admin_Default" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Admin_Default.aspx.cs" Inherits="Admin_Default" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>Webbadmin</title></head>
