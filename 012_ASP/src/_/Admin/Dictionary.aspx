@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Dictionary.2.aspx.cs" Inherits="Admin_Dictionary" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Admin_Dictionary.aspx.cs" Inherits="Admin_Dictionary" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title></title></head>
