@@ -435,7 +435,7 @@ namespace Ixnerix.BusinessLogic
             {
                 // Flex balance is recalculated only when company setting 5 is true and the shift's
                 // user has flex.
-                var csm = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(Util.CompanyId(), 5);
+                var csm = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(Util.CompanyId(), (int)Constants.CompanySettings.AttestAdjustFlexSaldo);
 
                 if (csm != null)
                 {
@@ -458,11 +458,11 @@ namespace Ixnerix.BusinessLogic
                 // When company setting 25 is on, overtime follows that first class. Class type 5
                 // creates or updates overtime, and any other class removes it. With no class,
                 // nothing changes.
-                if (compManager.GetCompanySettings<bool>(Util.CompanyId(), 25))
+                if (compManager.GetCompanySettings<bool>(Util.CompanyId(), (int)Constants.CompanySettings.UseOvertime))
                 {
                     if (eventClass != null)
                     {
-                        if (eventClass.fkEventClassTypeId == 5)
+                        if (eventClass.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                             uManager.CreateOrUpdateOvertime(eventInfo.uId, eventId, eventClass, 1);
                         else
                             uManager.RemoveOvertimeByEvent(eventInfo.uId, eventId, 5);
@@ -548,7 +548,7 @@ namespace Ixnerix.BusinessLogic
                     if (TimeSpan.TryParse(row.startTime, out startTime) && TimeSpan.TryParse(row.endTime, out endTime) && int.TryParse(row.fkEventClassType, out fkEventClassType) && Double.TryParse(row.factor, out factorD))
                     {
                        var cls = CreateEventClass(fkEventTypeId, fkEventClassType, startTime, endTime, creatorUserId, factorD, true);
-                        if (cls != null && cls.fkEventClassTypeId == 5)
+                        if (cls != null && cls.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                             overtimeHours += (int)(cls.factor * SchemaManager.Instance.ClassTimeUnit(cls.StartTime, cls.EndTime));
                     }
                 }

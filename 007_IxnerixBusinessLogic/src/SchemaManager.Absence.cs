@@ -49,7 +49,7 @@ namespace Ixnerix.BusinessLogic
                         {
                             fail++;
                         }
-                        else if (currentEvent.tblEventType.FkEventTypeClassificationId == 14)
+                        else if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.GHOST_EVENT)
                         {
                             eventsWithAbsence.Add(currentEvent);
                         }

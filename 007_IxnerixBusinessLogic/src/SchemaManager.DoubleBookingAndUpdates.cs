@@ -324,7 +324,7 @@ namespace Ixnerix.BusinessLogic
                         {
                             var newEvent = RetrieveEventWithAllInfo(newEventId);
                             var eventClass = newEvent.tblEventType.tblEventClass.FirstOrDefault();
-                            var setting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(Util.CompanyId(), 25);
+                            var setting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(Util.CompanyId(), (int)Constants.CompanySettings.UseOvertime);
                             // Overtime is moved only when this company setting is on. It is
                             // created for the new user only for event class type 1, but it is
                             // removed from the old shift whenever the setting is on.

@@ -102,7 +102,7 @@ namespace Ixnerix.BusinessLogic
                 // Overtime is only recorded when this company setting is true. Otherwise the
                 // method returns false before looking at the event class. The setting is read for
                 // the event's own company.
-                if (!CompanyManager.Instance.GetCompanySettings<bool>(currEvent.FKCompanyId, 25))
+                if (!CompanyManager.Instance.GetCompanySettings<bool>(currEvent.FKCompanyId, (int)Constants.CompanySettings.UseOvertime))
                 {//ONLY calculate_ratio if companysetting is TRUE
                     return false;
                 }
@@ -111,7 +111,7 @@ namespace Ixnerix.BusinessLogic
                 {
                     // Only this event class type writes overtime. Any other type leaves r false,
                     // so nothing is stored and the cache is kept.
-                    if (eventClass.fkEventClassTypeId == 5)
+                    if (eventClass.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                     {
                         r = um.CreateOrUpdateOvertime(pkUserId, eventId, eventClass, 1);
                     }

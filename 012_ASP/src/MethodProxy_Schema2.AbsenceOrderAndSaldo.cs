@@ -221,8 +221,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
 
                 var schemaSetters = SchemaSetters(schemaSettersWithoutAdmin, schemaOwnerMappings);
 
-                var sickLeaveSMSSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, 19);
-                var sickLeaveMailSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, 20);
+                var sickLeaveSMSSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.SickLeaveSms);
+                var sickLeaveMailSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(companyId, (int)Constants.CompanySettings.SickLeaveMail);
                 bool sendAsSMS = SettingsMapping(sickLeaveSMSSetting);
                 bool sendAsMail = SettingsMapping(sickLeaveMailSetting);
 
