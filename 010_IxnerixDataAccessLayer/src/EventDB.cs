@@ -2834,7 +2834,7 @@ namespace Ixnerix.DataAccessLayer
                                  // Classification 4 gets the message naming the person who should
                                  // be off. All other overlaps get the generic double-booking
                                  // message with the label, station and schema.
-                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                                  {
                                     alertText = string.Format("Kan ej boka passet, {1} ska vara ledig {0}.", displayDateLable, thatEvent.tblUsers.FullName);
                                  }
@@ -2952,7 +2952,7 @@ namespace Ixnerix.DataAccessLayer
                                 string stationName = thatEvent.tblSchema.tblStation.name;
                                 string schemaName = thatEvent.tblSchema.name;
 
-                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                                  {
                                     alertText = string.Format("Kan ej boka passet, {1} ska vara ledig {0}.", displayDateLable, thatEvent.tblUsers.FullName);
                                  }
@@ -3054,7 +3054,7 @@ namespace Ixnerix.DataAccessLayer
                                 string stationName = thatEvent.tblSchema.tblStation.name;
                                 string schemaName = thatEvent.tblSchema.name;
 
-                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                                 if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                                  {
                                     alertText = string.Format("Kan ej boka passet, {1} ska vara ledig {0}.", displayDateLable, thatEvent.tblUsers.FullName);
                                  }
@@ -3118,10 +3118,10 @@ namespace Ixnerix.DataAccessLayer
                         if (events != null)
                         {
                             events = events.Where(e => e.tblSchema.active == true
-                                && e.tblEventType.FkEventTypeClassificationId != 8
-                                && e.tblEventType.FkEventTypeClassificationId != 6
-                                && e.tblEventType.FkEventTypeClassificationId != 7
-                                && e.tblEventType.FkEventTypeClassificationId != 14
+                                && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_AVALIABLE
+                                && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_HOLIDAY
+                                && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_NOT_AVALIABLE
+                                && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT
                             ).ToList();
                         }
 
@@ -3197,7 +3197,7 @@ namespace Ixnerix.DataAccessLayer
 
                     // This message does not name the person, unlike the bulk and object variants,
                     // because tblUsers is not included in this query.
-                    if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                    if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                     {
                         doubleBookingText = string.Format("Kan ej boka passet, personen ska vara ledig {0}.", displayDateLable);
                     }
@@ -3327,7 +3327,7 @@ namespace Ixnerix.DataAccessLayer
                         DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, exc, new object[] { newEvent });
                     }
 
-                    if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                    if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                     {
                         doubleBookingText = string.Format("Kan ej boka passet, {1} ska vara ledig {0}.", displayDateLable, thatEvent.tblUsers.FullName);
                     }
@@ -3440,7 +3440,7 @@ namespace Ixnerix.DataAccessLayer
                         DBErrorLog.Log(Util.RetriveCurrentWebUser(), this.GetType().FullName, exc, new object[] { newEvent });
                     }
 
-                    if (thatEvent.tblEventType.FkEventTypeClassificationId == 4)
+                    if (thatEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF)
                     {
                         doubleBookingText = string.Format("Kan ej boka passet, {1} ska vara ledig {0}.", displayDateLable, thatEvent.tblUsers.FullName);
                     }
