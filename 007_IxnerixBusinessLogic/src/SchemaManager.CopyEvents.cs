@@ -199,7 +199,7 @@ namespace Ixnerix.BusinessLogic
                 {
                     // Existing events of the target user with classification 6, 7 or 8 are left
                     // out, so they never count as double bookings.
-                    var eventsListFromDb = GetEventFromDateIdAndUserId(copyEventStart.AddDays(-1), copyEventEnd.AddDays(1), copyToUserId).Where(e => e.tblEventType.FkEventTypeClassificationId != 8 && e.tblEventType.FkEventTypeClassificationId !=6 && e.tblEventType.FkEventTypeClassificationId!=7 ).ToList();
+                    var eventsListFromDb = GetEventFromDateIdAndUserId(copyEventStart.AddDays(-1), copyEventEnd.AddDays(1), copyToUserId).Where(e => e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_AVALIABLE && e.tblEventType.FkEventTypeClassificationId !=(int)Constants.EventTypeClassification.USER_REQUEST_HOLIDAY && e.tblEventType.FkEventTypeClassificationId!=(int)Constants.EventTypeClassification.USER_REQUEST_NOT_AVALIABLE ).ToList();
 
                     // The returned list already excludes double-booked events. The later removals
                     // act on this list and never on generatedEvents.
@@ -366,7 +366,7 @@ namespace Ixnerix.BusinessLogic
 
                 if (doubleBookCheck)
                 {
-                    var eventsListFromDb = GetEventFromDateIdAndUserId(dateStart.AddDays(-1), dateEnd.AddDays(1), userId).Where(e => e.tblEventType.FkEventTypeClassificationId != 8 && e.tblEventType.FkEventTypeClassificationId !=6 && e.tblEventType.FkEventTypeClassificationId !=7 ).ToList();
+                    var eventsListFromDb = GetEventFromDateIdAndUserId(dateStart.AddDays(-1), dateEnd.AddDays(1), userId).Where(e => e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_AVALIABLE && e.tblEventType.FkEventTypeClassificationId !=(int)Constants.EventTypeClassification.USER_REQUEST_HOLIDAY && e.tblEventType.FkEventTypeClassificationId !=(int)Constants.EventTypeClassification.USER_REQUEST_NOT_AVALIABLE ).ToList();
                     checkListFromDB = DoubleBookCheckListOfEventsAgainstEventList(generatedEvents, eventsListFromDb, ref doubleBookedEvents);
                 }
                 else
@@ -588,7 +588,7 @@ namespace Ixnerix.BusinessLogic
                             List<DataAccessLayer.tblEvent> checkListFromDB = null;
                             if (doubleBookCheck)
                             {
-                                var eventsListFromDb = GetEventFromDateIdAndUserId(dateMonday.AddDays(-1), dateend.AddDays(1), eventToCopy.FkUserId).Where(e => e.tblEventType.FkEventTypeClassificationId != 8 && e.tblEventType.FkEventTypeClassificationId != 6 && e.tblEventType.FkEventTypeClassificationId !=7).ToList();
+                                var eventsListFromDb = GetEventFromDateIdAndUserId(dateMonday.AddDays(-1), dateend.AddDays(1), eventToCopy.FkUserId).Where(e => e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_AVALIABLE && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.USER_REQUEST_HOLIDAY && e.tblEventType.FkEventTypeClassificationId !=(int)Constants.EventTypeClassification.USER_REQUEST_NOT_AVALIABLE).ToList();
                                 checkListFromDB = DoubleBookCheckListOfEventsAgainstEventList(generatedEventList, eventsListFromDb, ref DoubleBookedEvents);
                             }
                             else
