@@ -293,7 +293,7 @@ public partial class Ajax_V2_UserDetailedEventList : System.Web.UI.Page, IRequir
             {
                 if (evt.Absence.minutes == evt.tblEventType.TimeUnit)
                     forbiden.Add(evt);
-                else if(evt.tblEventType.FkEventTypeClassificationId == 14)
+                else if(evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.GHOST_EVENT)
                     forbiden.Add(evt);
             }
 
