@@ -129,7 +129,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page
             // 14.
             if (((tblUsers)CurrentUser.User).UserLevel < (int)Ixnerix.Common.Constants.UserLevel.Scheduler && !userIsAdmin)
             {
-                ownEvents = ownEvents.Where(e => e.tblEventType.FkEventTypeClassificationId != 14).ToList();
+                ownEvents = ownEvents.Where(e => e.tblEventType.FkEventTypeClassificationId != (int)Ixnerix.Common.Constants.EventTypeClassification.GHOST_EVENT).ToList();
             }
 
             var jobRequests = ownEvents.Where(x => x.FkUserId == CurrentCompany.CurrentRequestJobbUser()).ToList();
