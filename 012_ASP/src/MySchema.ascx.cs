@@ -72,7 +72,7 @@ public partial class ctrl_schema_MySchema : System.Web.UI.UserControl, IPostBack
             //Exclude admins info events
             if (((tblUsers)IxbeDex.CurrentUser.User).UserLevel <= 400 && ((tblUsers)IxbeDex.CurrentUser.User).UserLevel != null)
             {
-                events = events.Where(c => c.tblEventType.FkEventTypeClassificationId != 14).ToList();
+                events = events.Where(c => c.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT).ToList();
             }
             repEvents.DataSource = events;
             repEvents.DataBind();
@@ -187,9 +187,9 @@ public partial class ctrl_schema_MySchema : System.Web.UI.UserControl, IPostBack
         string totalCalendarHours = "0:00";
         string hoursThisYear = "0:00";
 
-        var evernts = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= currentDate && e.dateStart < currentDate.AddDays(7) && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
+        var evernts = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= currentDate && e.dateStart < currentDate.AddDays(7) && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).ToList();
         int minutesPlanned = evernts.Sum(s => s.tblEventType.TimeUnit);
-        int minsPlanned = evernts.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= currentDate && e.dateStart < currentDate.AddDays(7) && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+        int minsPlanned = evernts.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= currentDate && e.dateStart < currentDate.AddDays(7) && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
         minutesPlanned -= minsPlanned;
         if (minutesPlanned > 0)
             hours = GlobalFunctions.GetDisplayHoursAndMinutes(minutesPlanned);
@@ -197,24 +197,24 @@ public partial class ctrl_schema_MySchema : System.Web.UI.UserControl, IPostBack
         DateTime start = new DateTime(currentDate.Year, currentDate.Month, 1);
         DateTime stop = new DateTime(currentDate.Year, currentDate.Month, DateTime.DaysInMonth(currentDate.Year, currentDate.Month)).AddDays(1).AddTicks(-1);
 
-        var eventsThisMonth = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
+        var eventsThisMonth = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).ToList();
         int totalMinutesThisMonth = eventsThisMonth.Sum(s => s.tblEventType.TimeUnit);
-        int minsThisAndPrevMonth = eventsThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+        int minsThisAndPrevMonth = eventsThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= stop && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
         totalMinutesThisMonth -= minsThisAndPrevMonth;
 
         if (totalMinutesThisMonth > 0)
             hoursThisAndPrevMonth = GlobalFunctions.GetDisplayHoursAndMinutes(totalMinutesThisMonth);
 
-        var eventsUntilThisMonth = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= start && e.dateStart <= currentDate && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
+        var eventsUntilThisMonth = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && e.dateStart >= start && e.dateStart <= currentDate && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).ToList();
         int minuteUntilThisMonth = eventsUntilThisMonth.Sum(s => s.tblEventType.TimeUnit);
-        int minsUntilThisMonth = eventsUntilThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= currentDate && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+        int minsUntilThisMonth = eventsUntilThisMonth.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && e.dateStart >= start && e.dateStart <= currentDate && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
 
         minuteUntilThisMonth -= minsUntilThisMonth;
         if (minuteUntilThisMonth > 0)
             workingHours = GlobalFunctions.GetDisplayHoursAndMinutes(minuteUntilThisMonth);
-        var totalEventsForTheYear = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).ToList();
+        var totalEventsForTheYear = AllEventsThisYear.Where(e => e.FkUserId == renderUserId && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).ToList();
         int totalCalendarMinutes = totalEventsForTheYear.Sum(s => s.tblEventType.TimeUnit);
-        int minsThisYear = totalEventsForTheYear.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+        int minsThisYear = totalEventsForTheYear.Where(e => e.FkUserId == renderUserId && e.tblEventAbsence != null && e.tblEventAbsence.Count > 0 && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
 
         totalCalendarMinutes -= minsThisYear;
         if (totalCalendarMinutes > 0)
