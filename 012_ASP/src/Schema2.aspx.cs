@@ -225,7 +225,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         {
             var s = sortOrderList.FirstOrDefault(c => c.userId == user.pkId);
 
-            tblCompanySettingsMapping settings = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 6);  // Coworker next to schema owner in schemas
+            tblCompanySettingsMapping settings = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.CurrentUserOnTop);  // Coworker next to schema owner in schemas
             string currentLoggedOnUserId = IxbeDex.CurrentUser.User.pkId;
 
             if(settings != null && settings.val_bool != null && settings.val_bool.Value == true && user.UserLevel == (int)Constants.UserLevel.Administrator && user.pkId == currentLoggedOnUserId)
@@ -415,8 +415,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         #region Event is NOT Timelabel, DO NOT show Timelabel
 
         if (eventDetails.timeLabel == "00:00-00:00"  // No timestamps set
-            || _event.tblEventType.FkEventTypeClassificationId == 4
-            || _event.tblEventType.FkEventTypeClassificationId == 5)
+            || _event.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF
+            || _event.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
         {
             eventDetails.timeLabel = "";
         }
@@ -508,8 +508,8 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, IRequiresSessionS
         #region Event is NOT Timelabel and no timeLabel is set OR Timelabel has 00:00-00:00
 
         if (HttpUtility.UrlDecode(eventDetails.timeLabel) == "00:00-00:00"
-            || _event.tblEventType.FkEventTypeClassificationId == 4
-            || _event.tblEventType.FkEventTypeClassificationId == 5)
+            || _event.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF
+            || _event.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
         {
             eventDetails.timeLabel = "";
         }
