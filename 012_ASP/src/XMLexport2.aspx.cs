@@ -120,7 +120,7 @@ public partial class Export_XMLexport2 : System.Web.UI.Page, System.Web.SessionS
                 var foundInList = eventList.Where(e =>
                     !e.isDeletedMappedToRepeater && e.tblUsers.UserLevel >= 100 && e.tblUsers.UserLevel != null &&
                     e.FkUnionDealId == CurrentUnionDealId && !string.IsNullOrEmpty(e.tblUsers.ExternalEmployeeNumber) &&
-                    e.tblEventType.FkEventTypeClassificationId != 4 && e.tblEventType.FkEventTypeClassificationId != 14 &&
+                    e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.TIME_OFF && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT &&
                     SchemaOwnerList.Contains(e.FkSchemaId))
                     .OrderBy(e => e.WorkStartDateTime).ToList();
 
