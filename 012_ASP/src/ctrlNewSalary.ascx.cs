@@ -26,7 +26,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 
 	public string ddlOrderByIndex = "0";
 
-	public bool CompanyUseFlex = CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, 1);
+	public bool CompanyUseFlex = CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.UseFlexSaldo);
 	public string SelectedUnionDeal = IxbeDex.CurrentCompany.GetCompany().fkUnionDealId.ToString(CultureInfo.InvariantCulture);
 	private SchemaManager sm = SchemaManager.Instance;
 
@@ -254,7 +254,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 		var totalWorkHour = eventListRegulations.Sum(s => s.tblEventType.TimeUnit);
 		var absenceHours = AllEventsThisYear.Where(s => s.FkUserId == userId && s.tblEventAbsence != null && s.dateStart < DateTime.Now && s.tblEventType.FkEventTypeClassificationId == 2 && s.tblEventAbsence.Count > 0 && s.tblEventAbsence.First().tblAbsence.isYearWorkHourAccountable == true && s.tblEventAbsence.First().isWholeEvent == true && s.tblEventAbsence.First().hadOriginEvent == false).Sum(s => s.tblEventAbsence.Count * s.tblUsers.workMinutesPerDay);
 		totalWorkHour += (int)absenceHours;
-		var absenceHoursFromPartial = AllEventsThisYear.Where(e => e.FkUserId == userId && e.tblEventAbsence != null && e.dateStart < DateTime.Now && (e.tblEventType.FkEventTypeClassificationId == 0 || e.tblEventType.FkEventTypeClassificationId == 5 || e.tblEventType.FkEventTypeClassificationId == 10) && (e.tblEventAbsence.Count > 0 && e.tblEventAbsence.First().tblAbsence.isYearWorkHourAccountable == false && e.tblEventAbsence.First().hadOriginEvent == true)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
+		var absenceHoursFromPartial = AllEventsThisYear.Where(e => e.FkUserId == userId && e.tblEventAbsence != null && e.dateStart < DateTime.Now && (e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || e.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT) && (e.tblEventAbsence.Count > 0 && e.tblEventAbsence.First().tblAbsence.isYearWorkHourAccountable == false && e.tblEventAbsence.First().hadOriginEvent == true)).Sum(s => s.tblEventAbsence.First().timeInMinutes);
 		totalWorkHour -= absenceHoursFromPartial;
 
 		if (totalWorkHour < 0) return 0;
@@ -401,7 +401,7 @@ public partial class ctrl_reports_ctrlNewSalary : System.Web.UI.UserControl, IPo
 
 	public string GetEventTitle(tblEvent evt) {
 		if ((evt.tblEventType != null && !String.IsNullOrEmpty(evt.tblEventType.Name))) {
-			if (evt.tblEventType.FkEventTypeClassificationId == 14) return "<i class='L sprite sprite-ghost' style='margin-right:0px'></i>&nbsp" + evt.tblEventType.Name;
+			if (evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.GHOST_EVENT) return "<i class='L sprite sprite-ghost' style='margin-right:0px'></i>&nbsp" + evt.tblEventType.Name;
 			return evt.tblEventType.Name;
 		}
 		return "";
