@@ -626,7 +626,7 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
             }
             
         // Check for absence
-        if ((evt.Absence != null && evt.Absence.isSet) || (evt.tblEventType != null && (evt.tblEventType.FkEventTypeClassificationId == 4 || evt.tblEventType.FkEventTypeClassificationId == 14)))
+        if ((evt.Absence != null && evt.Absence.isSet) || (evt.tblEventType != null && (evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF || evt.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.GHOST_EVENT)))
             cssClass += " absence";
 
         if (evt.IsAttested)
@@ -819,7 +819,7 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
                 // classifications GetEventRowClass marks as absence. Events without a type are
                 // kept.
                 if (IxbeDex.CurrentUser.User.UserLevel <= 400)
-                    _eventList = _eventList.Where(e => e.tblEventType == null || (e.tblEventType.FkEventTypeClassificationId != 14 && e.tblEventType.FkEventTypeClassificationId != 4)).ToList();
+                    _eventList = _eventList.Where(e => e.tblEventType == null || (e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT && e.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.TIME_OFF)).ToList();
             }
             return _eventList;
         }
@@ -846,7 +846,7 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
     {
         // Company setting 15 switches sick leave on. Its value becomes a script call, show() or
         // hide().
-        var setting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 15);
+        var setting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.SickLeave);
         if (null != setting)
             if (null != setting.val_bool)
                 if (setting.val_bool.Value)
@@ -867,7 +867,7 @@ public partial class ctrl_reporttimes_ctrlReportTimesMain : System.Web.UI.UserCo
 
     public string UseFlex()
     {
-        return CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, 1).ToString().ToLower();
+        return CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.UseFlexSaldo).ToString().ToLower();
     }
 
 } 
