@@ -273,7 +273,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                         if (eventClass == null)
                             return "Timklass kunde ej skapas.";
 
-                        if (eventClass.fkEventClassTypeId == 5)
+                        if (eventClass.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                             oldTotalHours = oldTotalHours + (int)(eventClass.factor * Ixnerix.BusinessLogic.SchemaManager.Instance.ClassTimeUnit(eventClass.StartTime, eventClass.EndTime));
                     }
 
