@@ -217,7 +217,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             tblEventClass eventClass = eventItem.tblEventType.tblEventClass.FirstOrDefault();
             if (eventClass != null)
             {
-                if (eventClass.fkEventClassTypeId == 5)
+                if (eventClass.fkEventClassTypeId == (int)Constants.EventClassType.ÖvertidKomptid)
                     return true;
             }
         }
