@@ -17,7 +17,7 @@ public class Overtime
             // Company setting 25 is read as a bool. When it is off, nothing is recorded and no
             // message is shown to the user.
             var overTimeActive = CompanyManager.Instance.GetCompanySettings<bool>(IxbeDex.CurrentCompany.GetCompany().pkId,
-                25);
+                (int)Ixnerix.Common.Constants.CompanySettings.UseOvertime);
 
             if (!overTimeActive)
             {
@@ -30,7 +30,7 @@ public class Overtime
             {
                 // Only event class type 5 changes the balance. Any other type leaves result false,
                 // so no message is shown and the cache is not cleared.
-                if (eventClass.fkEventClassTypeId == 5) //comptime
+                if (eventClass.fkEventClassTypeId == (int)Ixnerix.Common.Constants.EventClassType.ÖvertidKomptid) //comptime
                 {
                     result = Um.CreateOrUpdateOvertime(pkUserId, eventId, eventClass, 1);
                 }
