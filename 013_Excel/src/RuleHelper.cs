@@ -1417,7 +1417,7 @@ public class RuleHelper
     {
         // Only event type classifications 0, 5 and 10 are costed. Others leave eventCoreCost and
         // ruleCost as they were.
-        if (currentEvent.tblEventType.FkEventTypeClassificationId == 0 || currentEvent.tblEventType.FkEventTypeClassificationId == 5 || currentEvent.tblEventType.FkEventTypeClassificationId == 10)
+        if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)
         {
             if (currentHourCost > 0)
             {
@@ -1499,7 +1499,7 @@ public class RuleHelper
 
             decimal evtOBCost = 0;
 
-            if (currentEvent.tblEventType.FkEventTypeClassificationId == 0 || currentEvent.tblEventType.FkEventTypeClassificationId == 5 || currentEvent.tblEventType.FkEventTypeClassificationId == 10)
+            if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.EVENT_CREATED_FROM_USER_REPORT)
             {
                 if (currentHourCost > 0)
                 {
