@@ -43,7 +43,7 @@ public partial class ctrl_user_ctrlEditUsers : System.Web.UI.UserControl, IPostB
     /// </summary>
     public int GetMonthlyHours()
     {
-        tblCompanySettingsMapping mh = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 14);
+        tblCompanySettingsMapping mh = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.StandardWorkHours);
         if (mh != null)
             if (mh.val_int != null)
             {
@@ -1005,7 +1005,7 @@ public List<tblUsers> GetFilteredUserList()
         LoadSchemaList();
 
         //Standard för nyskapad användare betr. arbetstid.
-        var workHourSetting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 8);
+        var workHourSetting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.StandardWorkMinutes);
         if (workHourSetting != null && workHourSetting.val_int != null)
             this.tbWorkMinutesPerDay.Text = workHourSetting.val_int.Value.ToString();
         else
@@ -1013,7 +1013,7 @@ public List<tblUsers> GetFilteredUserList()
 
         //Standard för nyskapad användare, huruvida den försts ska se alla scheman eller bara ett specifikt
 
-        var viewCurrentUsers = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 9);
+        var viewCurrentUsers = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.SeeAllSchedules);
 
         if (viewCurrentUsers != null && viewCurrentUsers.val_bool != null)
             this.cbUserCanViewAllSchema.Checked = viewCurrentUsers.val_bool.Value;
