@@ -664,8 +664,8 @@
       public string FlexSaldoOutsideEdgeValue(string userId) {
         try {
 
-          DataAccessLayer.tblCompanySettingsMapping limitMappingTop = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 3);
-          DataAccessLayer.tblCompanySettingsMapping limitMappingBottom = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 4);
+          DataAccessLayer.tblCompanySettingsMapping limitMappingTop = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.MaxSaldo);
+          DataAccessLayer.tblCompanySettingsMapping limitMappingBottom = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.MinSaldo);
           DataAccessLayer.tblFlexTime flexSaldo = this.um.GetFlexTimeByUserId(userId);
 
           if (limitMappingTop != null && limitMappingBottom != null && flexSaldo != null) {
