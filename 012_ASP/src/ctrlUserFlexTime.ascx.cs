@@ -20,7 +20,7 @@ public class ctrl_user_ctrlFlexTime : System.Web.UI.UserControl
 
         CompanyManager cm = CompanyManager.Instance;
         var currentCompany = IxbeDex.CurrentCompany.GetCompany();
-        var flexSetting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompany.pkId, 1);
+        var flexSetting = cm.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompany.pkId, (int)Ixnerix.Common.Constants.CompanySettings.UseFlexSaldo);
         bool overriden = false;
 
         if (user != null)
