@@ -23,7 +23,7 @@ public partial class ctrl_user_ctrlOvertime : System.Web.UI.UserControl
 
         // Company setting 25 must be present and true for the comp-time balance to be shown; if it
         // is missing or null, or there is no overtime row, the panel is hidden.
-        tblCompanySettingsMapping settingsMapping = companyManager.GetCompanySettingsMappingByCompanyIdAndSettingId(company.pkId, 25);
+        tblCompanySettingsMapping settingsMapping = companyManager.GetCompanySettingsMappingByCompanyIdAndSettingId(company.pkId, (int)Ixnerix.Common.Constants.CompanySettings.UseOvertime);
 
         if (settingsMapping != null)
         {
