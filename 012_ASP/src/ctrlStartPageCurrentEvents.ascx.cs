@@ -80,7 +80,7 @@ public partial class ctrl_schema_ctrlStartPageCurrentEvents : System.Web.UI.User
     {
         // Reads company setting 15. The section is shown only when that setting exists and is
         // true.
-        tblCompanySettingsMapping csm = Ixnerix.BusinessLogic.CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 15);
+        tblCompanySettingsMapping csm = Ixnerix.BusinessLogic.CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Ixnerix.Common.Constants.CompanySettings.SickLeave);
 
         if (csm != null)
         {
