@@ -314,7 +314,7 @@ namespace Ixnerix.BusinessLogic
         /// </summary>
         private static int CurrentUserOnTop(string userId, string currentUserId, string currentCompanyId, int sortOrder)
         {
-            tblCompanySettingsMapping compSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompanyId, 6);
+            tblCompanySettingsMapping compSetting = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(currentCompanyId, (int)Constants.CompanySettings.CurrentUserOnTop);
             tblUsers u = new UserManger().RetriveUser(userId, true);
             if (compSetting != null)
             {
