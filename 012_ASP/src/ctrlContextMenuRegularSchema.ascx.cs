@@ -50,7 +50,7 @@ public partial class ctrl_ContextMenu_ctrlContextMenuRegularSchema : System.Web.
     public string IsSickLeaveActive()
     {
         // Company setting 15 must be present and true; a missing or null value hides the element.
-        tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 15);
+        tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.SickLeave);
         if (CompanySettingsMapping != null && CompanySettingsMapping.val_bool.HasValue && CompanySettingsMapping.val_bool.Value)
             return "block";
         else
@@ -77,7 +77,7 @@ public partial class ctrl_ContextMenu_ctrlContextMenuRegularSchema : System.Web.
         try
         {
 
-            tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 38);
+            tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.CanChangeJobRequest);
             if (CompanySettingsMapping != null && CompanySettingsMapping.val_bool.HasValue && CompanySettingsMapping.val_bool.Value)
                 return "block";
             else
@@ -125,7 +125,7 @@ public partial class ctrl_ContextMenu_ctrlContextMenuRegularSchema : System.Web.
     public string CanSeeInfo()
     {
         // Company setting 43 must be present and true.
-        tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, 43);
+        tblCompanySettingsMapping CompanySettingsMapping = CompanyManager.Instance.GetCompanySettingsMappingByCompanyIdAndSettingId(IxbeDex.CurrentCompany.GetCompany().pkId, (int)Constants.CompanySettings.SeeContactInfo);
         if (CompanySettingsMapping != null && CompanySettingsMapping.val_bool.HasValue && CompanySettingsMapping.val_bool.Value)
             return "block";
 
