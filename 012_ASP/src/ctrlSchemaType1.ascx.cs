@@ -127,9 +127,9 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
                 avalibleEventList = new List<DAL.tblEvent>();
                 if (this.DisplayAvaliableSchema)
                     if (IsOwnerSchema())
-                        avalibleEventList.AddRange(sm.GetEventFromDateIdOnlyAvaliableEvents(StartDate.AddDays(-1), StartDate.AddDays(7), IxbeDex.CurrentCompany.GetCompanyItem()).Where(ec => ec.tblEventType.FkEventTypeClassificationId == 4 ? false : ec.tblEventType.FkEventTypeClassificationId != 14));
+                        avalibleEventList.AddRange(sm.GetEventFromDateIdOnlyAvaliableEvents(StartDate.AddDays(-1), StartDate.AddDays(7), IxbeDex.CurrentCompany.GetCompanyItem()).Where(ec => ec.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF ? false : ec.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT));
                     else
-                        avalibleEventList.AddRange(sm.GetEventFromDateIdAndUserIdOnlyAvaliableEvents(StartDate.AddDays(-1), StartDate.AddDays(7), IxbeDex.CurrentUser.User.pkId).Where(ec => ec.tblEventType.FkEventTypeClassificationId == 4 ? false : ec.tblEventType.FkEventTypeClassificationId != 14));
+                        avalibleEventList.AddRange(sm.GetEventFromDateIdAndUserIdOnlyAvaliableEvents(StartDate.AddDays(-1), StartDate.AddDays(7), IxbeDex.CurrentUser.User.pkId).Where(ec => ec.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF ? false : ec.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.GHOST_EVENT));
             }
             return avalibleEventList;
         }
@@ -706,7 +706,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
         string CompanyId = IxbeDex.CurrentUser.CompanyId;
 
         eventTypeList = sm.GetEventTypeTemplateFromCompanyId(CompanyId)
-            .Where(e => (e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive && e.FkEventTypeClassificationId != 9)
+            .Where(e => (e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive && e.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT)
             && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema)
             ).ToList();
         repEventType.DataSource = eventTypeList.OrderBy(x => x.DisplayDate);
@@ -1197,7 +1197,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
         {
             if (RowCount > 0)
                 return "";
-            if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId != 0)
+            if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.NORMAL_EVENT)
                 contextMenu = "divContextMenyUserAvaliableFull";
             else
                 contextMenu = "divContextMenyUserAvaliable";
@@ -1222,13 +1222,13 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
             case 400:
                 if (IsOwnerSchema())
                 {
-                    if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId == 6)
+                    if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.USER_REQUEST_HOLIDAY)
                     {
                         eventId = GetCurrentEventId();
                         jsFunction = "openContextMenuCalendar";
                         return string.Format("{0}(this,'{1}','{2}','{3}','{4}','{5}')", jsFunction, renderUserId, currentDate, eventId, contextMenu, true);
                     }
-                    if (currentEvent == null || currentEvent.tblEventType.FkEventTypeClassificationId == 0 || currentEvent.tblEventType.FkEventTypeClassificationId == 5)
+                    if (currentEvent == null || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
                         eventId = GetCurrentEventId();
                     return string.Format("{0}(this,'{1}','{2}','{3}','{4}')", jsFunction, renderUserId, currentDate, eventId, contextMenu);
                 }
@@ -1248,13 +1248,13 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
                     contextMenu = "divContextMenyRemove";
                     return string.Format("{0}(this,'{1}','{2}','{3}','{4}','{5}')", jsFunction, renderUserId, currentDate, eventId, contextMenu, currentEvent.tblEventType.FkEventTypeClassificationId.ToString());
                 }
-                if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId != 0)
+                if (currentEvent != null && currentEvent.tblEventType.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.NORMAL_EVENT)
                 {
                     eventId = GetCurrentEventId();
                     jsFunction = "openContextMenuCalendar";
                     return string.Format("{0}(this,'{1}','{2}','{3}','{4}','{5}')", jsFunction, renderUserId, currentDate, eventId, contextMenu, currentEvent.tblEventType.FkEventTypeClassificationId.ToString());
                 }
-                if (currentEvent == null || currentEvent.tblEventType.FkEventTypeClassificationId == 0)
+                if (currentEvent == null || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT)
                     eventId = GetCurrentEventId();
                 return string.Format("{0}(this,'{1}','{2}','{3}','{4}')", jsFunction, renderUserId, currentDate, eventId, contextMenu);
         }
@@ -1266,7 +1266,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
             return string.Format("{0}(this,'{1}','{2}','{3}','{4}','{5}','{6}','{7}')", jsFunction, renderUserId, currentDate, GetCurrentEventId(), contextMenu, 0, IxbeDex.CurrentUser.User.pkId, "");
         }
 
-        if (currentEvent != null && (currentEvent.tblEventType.FkEventTypeClassificationId == 0 || currentEvent.tblEventType.FkEventTypeClassificationId == 5))
+        if (currentEvent != null && (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED))
         {
             string hasSwapRequest = "";
             if (!string.IsNullOrEmpty(IxbeDex.CurrentUser.RequestSwapEventId))
@@ -1281,7 +1281,7 @@ public partial class ctrl_schema_ctrlSchemaType1 : System.Web.UI.UserControl, IP
     private bool IsCancelApplicable()
     {
         if (currentEvent != null && currentUserId == renderUserId)
-            if (currentEvent.tblEventType.FkEventTypeClassificationId == 0 || currentEvent.tblEventType.FkEventTypeClassificationId == 5)
+            if (currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.NORMAL_EVENT || currentEvent.tblEventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
                 return true;
         return false;
     }
