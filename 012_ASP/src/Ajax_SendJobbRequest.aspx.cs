@@ -54,7 +54,7 @@ public partial class Ajax_SendJobbRequest : System.Web.UI.Page, IRequiresSession
             repWeekDays.DataBind();
 
             repEventTypes.DataSource = sm.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId)
-                .Where(f => f.Name != Constants.EMPTY_EVENTTYPE_NAME && f.isActive && f.FkEventTypeClassificationId != 9)
+                .Where(f => f.Name != Constants.EMPTY_EVENTTYPE_NAME && f.isActive && f.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT)
                 .OrderBy(f => f.Name)
                 .ThenBy(f => f.TimeStart)
                 .ToList();
