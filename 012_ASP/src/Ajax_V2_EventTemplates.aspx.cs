@@ -43,7 +43,7 @@ public class Ajax_V2_EventTemplates : Page, System.Web.SessionState.IRequiresSes
 		// Templates bound to another schema are dropped, while those with no schema are shared and
 		// always kept.
 		List<tblEventType> tblEvents = SchemaManager.Instance.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId)
-			.Where(e => e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive && e.FkEventTypeClassificationId != 9 && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema))
+			.Where(e => e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive && e.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema))
 			.OrderBy(x => x.Name)
 			.ThenBy(y => y.TimeStart).ToList();
 
