@@ -83,7 +83,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
         {
             eventTypes = sm.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(f =>
                     (f.Name != Constants.EMPTY_EVENTTYPE_NAME && f.isActive) &&
-                    f.FkEventTypeClassificationId != 9
+                    f.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT
                 ).OrderBy(f => f.Name).ThenBy(f => f.TimeStart).ToList();
             if (eventTypes != null && eventTypes.FindIndex(et => et.pkId == eventTypeId) == -1)
             {
@@ -99,7 +99,7 @@ public partial class Ajax_V2_JobbRequest : System.Web.UI.Page
             repEventTypes.DataSource =
                 sm.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(f =>
                     (f.Name != Constants.EMPTY_EVENTTYPE_NAME && f.isActive) &&
-                    f.FkEventTypeClassificationId != 9
+                    f.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT
                 ).
                 OrderBy(f => f.Name).ThenBy(f => f.TimeStart).ToList();
             repEventTypes.DataBind();
