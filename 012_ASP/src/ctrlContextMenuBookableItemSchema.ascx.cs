@@ -163,7 +163,7 @@ public partial class ctrl_ContextMenu_ctrlContextMenuBookableItemSchema : System
     {
         // Keeps only active types in classification 9, excluding the empty placeholder type.
         eventTypeList = (from e in sm.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId)
-                         where ((e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive) && e.FkEventTypeClassificationId == 9)
+                         where ((e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive) && e.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT)
                          select e).ToList();
 
         // Hides the selector when nothing qualifies, so owners do not get an empty "add event"
