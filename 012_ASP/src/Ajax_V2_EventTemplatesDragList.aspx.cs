@@ -18,7 +18,7 @@ public partial class Ajax_V2_EventTemplatesDragList : System.Web.UI.Page
     private void LoadEventTypes()
     {
         // Populate template dragable list
-        List<tblEventType> eventTypeList = SchemaManager.Instance.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(e => e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive == true && e.FkEventTypeClassificationId != 9 && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema)).OrderBy(x => x.DisplayDate).ToList();
+        List<tblEventType> eventTypeList = SchemaManager.Instance.GetEventTypeTemplateFromCompanyId(IxbeDex.CurrentUser.CompanyId).Where(e => e.Name != Constants.EMPTY_EVENTTYPE_NAME && e.isActive == true && e.FkEventTypeClassificationId != (int)Constants.EventTypeClassification.BOOKABLE_ITEM_EVENT && (e.FkSchemaId == null || e.FkSchemaId == CurrentState.SelectedSchema)).OrderBy(x => x.DisplayDate).ToList();
         repEventType.DataSource = eventTypeList;
         repEventType.DataBind();
     }
@@ -141,7 +141,7 @@ public partial class Ajax_V2_EventTemplatesDragList : System.Web.UI.Page
             eventDetails.Time = HttpUtility.UrlEncode(eventType.DisplayDateLable);
 
         // Time is dropped for an all-day range and for classifications 4 and 5.
-        if (HttpUtility.UrlDecode(eventDetails.Time) == "00:00-00:00" || eventType.FkEventTypeClassificationId == 4 || eventType.FkEventTypeClassificationId == 5)
+        if (HttpUtility.UrlDecode(eventDetails.Time) == "00:00-00:00" || eventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.TIME_OFF || eventType.FkEventTypeClassificationId == (int)Constants.EventTypeClassification.STAFF_TIMER_CREATED)
             eventDetails.Time = "";
 
         if (eventType.Color != null)
