@@ -79,7 +79,7 @@ namespace Jobs.Tests
             string name = "Kväll " + Guid.NewGuid().ToString("N").Substring(0, 6);
             var template = Shift("", Monday, "16:00", "22:00", name);
             template["saveAsTemplate"] = "on";
-            template["eventClass"] = new { rows = new[] { new { fkEventClassType = "2", startTime = "20:00", endTime = "22:00", factor = "1", exportClassDespiteAbsence = "false" } } };
+            template["eventClass"] = new { rows = new[] { new { fkEventClassType = "2", startTime = "20:00", endTime = "22:00", factor = "1.5", exportClassDespiteAbsence = "false" } } };
             string answer = (string)b.PageMethod(Proxy + "CreateEventTypeFromWeb", new { eventInfo = template });   // the new-template dialog (CreateEventType)
             Assert.StartsWith("ok ", answer);
 
@@ -93,29 +93,15 @@ namespace Jobs.Tests
 
             b.Post((b.Field("tbName"), name), (b.Field("tbBrake"), "0"), ("timePickerStart_hf", "16:00"), ("timePickerEnd_hf", "22:00"), ("tpBrakeStartTime_hf", "19:00"),
                 ("ctrlColorPicker1_hf", "#3366cc"), (b.Field("chkBxActive"), "on"), (savedRow, "2"), ("tbTimeStart_hf" + row, "20:00:00"), ("tbTimeEnd_hf" + row, "22:00:00"),
-                ("tbFactor_hf" + row, "1"), ("cbExport_hf" + row, "false"), (b.Field("btnUpdate"), "btnUpdate"));
-            Assert.Equal(new object[] { 2, new TimeSpan(20, 0, 0) }, Db.Row("SELECT c.fkEventClassTypeId, c.StartTime FROM tblEventType t JOIN tblEventClass c ON c.fkEventTypeId = t.pkId " +
-                "WHERE t.Name = @n AND t.IsCustom = false AND t.pkId <> @old", ("@n", name), ("@old", answer.Substring(3))));   // the saved template (a new row) has it
-        }
-
-        [Fact]
-        public void ATemplateKeepsAFractionalFactorOfItsTimeClassWhenSavedOnTheTemplateScreen()
-        {
-            var b = Company.LogIn();
-            NewSchema(b, Company.Id, "Mallar " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
-            string name = "Helg " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            var template = Shift("", Monday, "16:00", "22:00", name);
-            template["saveAsTemplate"] = "on";
-            template["eventClass"] = new { rows = new[] { new { fkEventClassType = "3", startTime = "20:00", endTime = "22:00", factor = "1.5", exportClassDespiteAbsence = "false" } } };
-            string answer = (string)b.PageMethod(Proxy + "CreateEventTypeFromWeb", new { eventInfo = template });
-            b.Get("passmallar.aspx");
-            b.Post(("__EVENTTARGET", Regex.Match(b.Html, "__doPostBack\\('([^']*CrudList1)'").Groups[1].Value), ("__EVENTARGUMENT", "crudItemClick:" + answer.Substring(3)));
-            string savedRow = Regex.Match(b.Html, "name=\"([^\"]*repEventClass\\$ctl0(\\d)\\$ddlEventClassTypeSavedRows)\"").Groups[1].Value, row = savedRow.Substring(savedRow.Length - 28, 1);
-            b.Post((b.Field("tbName"), name), (b.Field("tbBrake"), "0"), ("timePickerStart_hf", "16:00"), ("timePickerEnd_hf", "22:00"), ("tpBrakeStartTime_hf", "19:00"),
-                ("ctrlColorPicker1_hf", "#3366cc"), (b.Field("chkBxActive"), "on"), (savedRow, "3"), ("tbTimeStart_hf" + row, "20:00:00"), ("tbTimeEnd_hf" + row, "22:00:00"),
                 ("tbFactor_hf" + row, "1.5"), ("cbExport_hf" + row, "false"), (b.Field("btnUpdate"), "btnUpdate"));   // a number box posts "1.5" whatever the culture
-            Assert.Equal(new object[] { 1.5 }, Db.Row("SELECT c.factor FROM tblEventType t JOIN tblEventClass c ON c.fkEventTypeId = t.pkId " +
-                "WHERE t.Name = @n AND t.IsCustom = false AND t.pkId <> @old", ("@n", name), ("@old", answer.Substring(3))));
+            Assert.Equal(new object[] { 2, new TimeSpan(20, 0, 0), 1.5 }, Db.Row("SELECT c.fkEventClassTypeId, c.StartTime, c.factor FROM tblEventType t JOIN tblEventClass c ON c.fkEventTypeId = t.pkId " +
+                "WHERE t.Name = @n AND t.IsCustom = false AND t.pkId <> @old", ("@n", name), ("@old", answer.Substring(3))));   // the saved template (a new row) has it
+
+            string saved = Id("SELECT pkId FROM tblEventType WHERE Name = @n AND IsCustom = false", ("@n", name));
+            b.Get("passmallar.aspx");
+            b.Post(("__EVENTTARGET", crud), ("__EVENTARGUMENT", "crudItemClick:" + saved));
+            b.Post((b.Field("btnDelete"), "Ta bort"));
+            Assert.Equal(new object[] { name, true }, Db.Row("SELECT Name, IsCustom FROM tblEventType WHERE pkId = @id", ("@id", saved)));   // deleted: hidden, its values kept
         }
 
         [Fact]
