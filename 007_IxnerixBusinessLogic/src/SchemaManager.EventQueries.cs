@@ -474,7 +474,7 @@ namespace Ixnerix.BusinessLogic
 
                     // Start is placed on the event's date, and a shift crossing midnight ends on
                     // the next day. TimeStart and TimeEnd must have values, or .Value throws.
-                    DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                    DateTime evTimeStart = ev.WorkStartDateTime;
                     DateTime evTimeEnd = ev.WorkEndDateTime;
                     // The bounds are strict, so a time exactly at the lower limit or exactly at
                     // now is not matched. The else-if adds each event at most once, even when both
@@ -527,7 +527,7 @@ namespace Ixnerix.BusinessLogic
                 foreach (tblEvent ev in eve)
                 {
 
-                    DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                    DateTime evTimeStart = ev.WorkStartDateTime;
                     DateTime evTimeEnd = ev.WorkEndDateTime;
                     // Only times strictly after now and strictly before the upper limit count.
                     if (evTimeStart > now && evTimeStart < upperLimit)
@@ -562,7 +562,7 @@ namespace Ixnerix.BusinessLogic
             foreach (tblEvent ev in eve)
             {
 
-                DateTime evTimeStart = new DateTime(ev.dateStart.Year, ev.dateStart.Month, ev.dateStart.Day, ev.tblEventType.TimeStart.Value.Hours, ev.tblEventType.TimeStart.Value.Minutes, 0);
+                DateTime evTimeStart = ev.WorkStartDateTime;
                 DateTime evTimeEnd = ev.WorkEndDateTime;
                 if (evTimeStart < now && evTimeEnd > now)
                 {
