@@ -159,15 +159,7 @@ namespace Ixnerix.DataAccessLayer
                     // ApplyPropertyChanges copies dic's scalar values onto the attached stub, and
                     // every non-key column is then marked modified so that all are updated.
                     entities.ApplyPropertyChanges(dic.EntityKey.EntitySetName, dic);
-                    var entry = entities.ObjectStateManager.GetObjectStateEntry(dic.EntityKey);
-                    for (int i = 0; i < entry.CurrentValues.FieldCount; i++)
-                    {
-                        string name = entry.CurrentValues.GetName(i);
-                        if (name != "pkId")
-                        {
-                            entry.SetModifiedProperty(name);
-                        }
-                    }
+                    entities.ObjectStateManager.GetObjectStateEntry(dic.EntityKey).ChangeState(EntityState.Modified);
                     entities.SaveChanges();
                 }
             }

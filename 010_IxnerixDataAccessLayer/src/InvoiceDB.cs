@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using System.Data.Objects;
 
 //custom dependencies
 using Ixnerix.Common;
@@ -561,15 +560,8 @@ namespace Ixnerix.DataAccessLayer
                     // scalar value of the passed invoice onto it, and every scalar value except
                     // the key is written. Relationships are not copied.
                     dbCtx.Attach(new tblInvoice() { pkId = invoice.pkId, EntityKey = invoice.EntityKey });
-                    dbCtx.ApplyCurrentValues(invoice.EntityKey.EntitySetName, invoice);
-                    ObjectStateEntry entry = dbCtx.ObjectStateManager.GetObjectStateEntry(invoice.EntityKey);
-                    foreach (var field in entry.CurrentValues.DataRecordInfo.FieldMetadata)
-                    {
-                        if (field.FieldType.Name != "pkId")
-                        {
-                            entry.SetModifiedProperty(field.FieldType.Name);
-                        }
-                    }
+                    var attached = dbCtx.ApplyCurrentValues(invoice.EntityKey.EntitySetName, invoice);
+                    dbCtx.ObjectStateManager.ChangeObjectState(attached, EntityState.Modified);
                     dbCtx.SaveChanges();
                 }
             }
