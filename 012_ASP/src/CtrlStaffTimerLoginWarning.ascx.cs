@@ -46,15 +46,14 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerLoginWarning : System.Web.UI.
                             var myEventType = item.tblEventType;
 
                             var timeNow = DateTime.Now;
-                            var eventDay = (DateTime?)item.dateStart;
-                            var shiftStart = eventDay.GetValueOrDefault().Date + myEventType.TimeStart;
-                            var shiftEnd = eventDay.GetValueOrDefault().Date + myEventType.TimeEnd;
+                            var shiftStart = item.dateStart.Date + myEventType.TimeStart;
+                            var shiftEnd = item.dateStart.Date + myEventType.TimeEnd;
                             if (shiftEnd < shiftStart)
                                 shiftEnd += TimeSpan.FromDays(1);
                             // Compares the shift on its own date; an end before the start runs into
                             // the next day. With offset 5 at 08:00, a shift of 07:30-09:00 that day
                             // warns because 07:30 is at most 07:55 and 09:00 is after 08:05.
-                            if (eventDay != null && myEventType.TimeStart != null && shiftStart <= timeNow.Subtract(offsetTimespan) && myEventType.TimeEnd != null && shiftEnd > timeNow.Add(offsetTimespan))
+                            if (myEventType.TimeStart != null && shiftStart <= timeNow.Subtract(offsetTimespan) && myEventType.TimeEnd != null && shiftEnd > timeNow.Add(offsetTimespan))
                             {
                                 lblWarning.Text = "Du är schemalagd men inte instämplad i personalliggaren<br />";
 
