@@ -149,8 +149,6 @@ public class Ajax_tidrapport_invoiceTimeReport : System.Web.UI.Page, System.Web.
     public string GetTotal()
     {
         decimal total = new decimal(0.00);
-        string activityString = "";
-        string projectString = "";
         var seenPairs = new HashSet<Tuple<string, string>>();
 
         foreach (var e in EventList)
@@ -165,8 +163,6 @@ public class Ajax_tidrapport_invoiceTimeReport : System.Web.UI.Page, System.Web.
                 string sumFromRate = GetSumFromHourAndRate(totalHours, rate);
                 decimal convertSumFromRate = Convert.ToDecimal(sumFromRate);
                 total = total + convertSumFromRate;
-                activityString += e.activityId + ", ";
-                projectString += e.projectId + ", ";
             }
         }
 
