@@ -366,6 +366,7 @@ namespace Excel
                 return excelSalaryList;
             }
 
+            var stationEvents = EventList.Where(e => stationId == "-1" || e.tblSchema.FkStationId == stationId).ToList();
             switch (ddlOrderByIndex)
             {
                 case "1":
@@ -383,7 +384,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblSchema.pkId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
+                            var events = stationEvents.Where(e => e.tblSchema.pkId == item.Value).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Schema", events));
                         }
@@ -393,7 +394,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.CustomerId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
+                            var events = stationEvents.Where(e => e.tblEventType.CustomerId == item.Value).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Kund", events));
                         }
@@ -403,7 +404,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.ProjectId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
+                            var events = stationEvents.Where(e => e.tblEventType.ProjectId == item.Value).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Projekt", events));
                         }
@@ -413,7 +414,7 @@ namespace Excel
                     {
                         foreach (var item in GroupKeyValueList)
                         {
-                            var events = EventList.Where(e => e.tblEventType.ProjectActivityId == item.Value && (stationId == "-1" || e.tblSchema.FkStationId == stationId)).ToList();
+                            var events = stationEvents.Where(e => e.tblEventType.ProjectActivityId == item.Value).ToList();
 
                             excelSalaryList.Add(GetExcelSalaryListGroupFromUserAndEventList(item.Key, item.Value, "Aktivitet", events));
                         }
