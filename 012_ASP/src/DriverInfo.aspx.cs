@@ -26,6 +26,8 @@ public partial class Ajax_taxi_DriverInfo : System.Web.UI.Page
         if (!String.IsNullOrEmpty(userId))
         {
             UserInfo = um.RetriveUser(userId,true);
+            if (UserInfo != null && UserInfo.FkCompanyId != IxbeDex.CurrentUser.CompanyId)
+                UserInfo = null;
             if (UserInfo != null)
             {
                 UserInfoExtended = UserInfo.tblUsersExtended.FirstOrDefault();

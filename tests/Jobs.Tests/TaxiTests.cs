@@ -101,6 +101,18 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void DriverInfoShowsTheCompanysDriverAndNoUserOfAnotherCompany()
+        {
+            var b = Company.LogIn();
+            Assert.Contains("<h3>Person 1", b.Get("Ajax/taxi/DriverInfo.aspx?userId=" + Driver("1")).Html);     // Dialog.js's "Förarinfo"
+
+            string other = (string)Db.Row("SELECT pkId FROM tblUsers WHERE UserName = '__Global Admin'")[0];      // the system company's user
+            string info = b.Get("Ajax/taxi/DriverInfo.aspx?userId=" + other).Html;
+            Assert.DoesNotContain("<h3>", info);
+            Assert.Contains("Ingen förare är bokad.", info);
+        }
+
+        [Fact]
         public void StaticScheduleWizardPutsTheShiftOnEveryDayOfTheTickedVehicles()
         {
             var (b, schemaId, _, objectId) = TaxiSchemaWithAVehicle();
