@@ -38,10 +38,10 @@ public partial class static_gfx_event_img_EventImg : System.Web.UI.Page
             int height = 0;
             int.TryParse(W,out width);
             int.TryParse(H, out height);
-            // Zero, negative or unparsable sizes fall back to 35 by 80.
-            if (width<1 )
+            // Zero, negative, unparsable or above 2000 sizes fall back to 35 by 80.
+            if (width<1 || width > 2000)
                 width = 35;
-            if(height <1)
+            if(height <1 || height > 2000)
                 height = 80;
 
             if (string.IsNullOrEmpty(T))

@@ -31,11 +31,11 @@ public class EventImg : IHttpHandler
             int iW = 0, iH = 0;
             int.TryParse(w, out iW);
             int.TryParse(h, out iH);
-            if (iW<1)
+            if (iW<1 || iW > 2000)
             {
                 iW = 35;
             }
-            if (iH < 1)
+            if (iH < 1 || iH > 2000)
             {
                 iH = 80;
             }

@@ -47,10 +47,10 @@ public class EventImg2 : IHttpHandler
             int startHorizontal;
             int.TryParse(h, out startHorizontal);
 
-            // A value that is missing, not a number, zero or negative falls back to the default:
-            // 35 and 80.
-            if (startVirtical < 1) startVirtical = 35;
-            if (startHorizontal < 1) startHorizontal = 80;
+            // A value that is missing, not a number, zero, negative or above 2000 falls back to the
+            // default: 35 and 80.
+            if (startVirtical < 1 || startVirtical > 2000) startVirtical = 35;
+            if (startHorizontal < 1 || startHorizontal > 2000) startHorizontal = 80;
             if (string.IsNullOrEmpty(l)) l = "";
             if (string.IsNullOrEmpty(i)) i = "";
             if (string.IsNullOrEmpty(c)) c = "990000";

@@ -113,6 +113,17 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ShiftImageWiderThanTheBoundIsDrawnAtTheDefaultWidth()
+        {
+            var b = Company.LogIn();
+            foreach (string page in new[] { "EventImg.aspx", "EventImg.ashx" })
+            {
+                byte[] png = b.Download("static/gfx/event/img/" + page + "?c=990000&p=bgE0.png&w=3000&h=30");
+                Assert.Equal(new[] { 35, 30 }, new[] { png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19], png[20] << 24 | png[21] << 16 | png[22] << 8 | png[23] });    // IHDR
+            }
+        }
+
+        [Fact]
         public void StaticScheduleWizardPutsTheShiftOnEveryDayOfTheTickedVehicles()
         {
             var (b, schemaId, _, objectId) = TaxiSchemaWithAVehicle();
