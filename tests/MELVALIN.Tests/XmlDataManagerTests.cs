@@ -29,6 +29,16 @@ public class XmlDataManagerTests : IDisposable
     }
 
     [Fact]
+    public void One_argument_create_or_get_returns_the_item_it_added_for_the_key()
+    {
+        var m = new XmlDataManager<Note>(path);
+        var note = m.CreateNewItemOrGetExisting("da");
+
+        Assert.Same(note, m.CreateNewItemOrGetExisting("da"));
+        Assert.Single(m.Items);
+    }
+
+    [Fact]
     public void Removed_item_is_gone_for_the_next_reader_once_the_file_changes()
     {
         var m = new XmlDataManager<Note>(path);

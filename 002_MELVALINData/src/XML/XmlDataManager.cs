@@ -515,7 +515,7 @@ namespace MELVALIN.Data.XML
         /// <param name="key"></param>
         public CustomType CreateNewItemOrGetExisting(string key)
         {
-            return CreateNewItemOrGetExisting(key, true);
+            return CreateNewItemOrGetExisting(key, false);
         }
         /// <summary>
         /// This function allows custom classes which
