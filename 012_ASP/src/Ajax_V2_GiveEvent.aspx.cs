@@ -234,6 +234,9 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
             
             if (!sendSms && !sendEmail)
                 return "ok";
+
+            var emailAndSms = messageManager.GenerateMessageObjectForSending(receiver.tblUsersExtended.FirstOrDefault().cellPhone, title, message, MessageManager.MessageTypesId.JOB_REQUEST, receiver.FkCompanyId, DateTime.Now.AddHours(timeToSendSms), receiver.Email);
+            return messageManager.GenerateResponseMessageFromSend(messageManager.SendMessage(emailAndSms, sendEmail, sendSms, false));
         }
         
         return "Pass kunde inte hittas - Kanske passet togs bort innan meddelande kunde skickas";

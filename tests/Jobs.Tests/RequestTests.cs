@@ -149,6 +149,21 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AShiftGivenWithSmsIsTextedToTheColleague()
+        {
+            var b0 = Company.LogIn();
+            var (evaUser, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            string phone = "0708" + new Random().Next(100000, 999999);
+            var (_, olle) = StaffNeedTests.Employee(b0, "Olle", phone);
+            var (b, schemaId) = Schema("Ge bort sms", "", eva, olle);
+            string shift = NewShift(b, eva, Thursday, "08:00", "16:00");
+
+            var e = LogInTo(schemaId, evaUser).Get("Ajax/V2/GiveEvent.aspx?eid=" + shift);
+            Assert.Equal("ok", e.PageMethod("Ajax/V2/GiveEvent.aspx/SendGiveEventRequest", new { userId = olle, eventId = shift, timeToSendSms = 0, sendSms = true, sendEmail = false }));
+            Assert.NotNull(SmsTests.SentSms(phone, "vill ge dig ett pass"));
+        }
+
+        [Fact]
         public void EmployeeAsksToSwapShiftsAndTheAdminGrantsIt()
         {
             var b0 = Company.LogIn();
