@@ -245,6 +245,10 @@ public partial class Ajax_V2_GiveEvent : System.Web.UI.Page
     [WebMethod]
     public static string MailAndLogGiveEventAccepted(string eventGiverId, string eventId)
     {
+        if (System.Web.HttpContext.Current == null ||
+            !System.Web.HttpContext.Current.Request.IsAuthenticated)
+            return "Inte inloggad, meddelande skickades ej";
+
         try
         {
             var uam = new UrbanAirshipManager();
