@@ -953,7 +953,9 @@ namespace Ixnerix.BusinessLogic
                 tblUsers user = UserManager.Instance.GetUserByUserLogin(userLogin);
                 if (user != null)
                 {
-                    string emailText = string.Format(@"Hej {0}. Användarnamn: '{1}' och lösenord: '{2}'. " + Environment.NewLine + "Adress: www.portal.example", user.FirstName, user.UserName, user.Password);
+                    string password = Ixnerix.Common.Util.GetRandomPassword();
+                    new UserManger().ChangeUserPswrd(user.pkId, password);
+                    string emailText = string.Format(@"Hej {0}. Användarnamn: '{1}' och lösenord: '{2}'. " + Environment.NewLine + "Adress: www.portal.example", user.FirstName, user.UserName, password);
                     string cellPhone = user.tblUsersExtended.FirstOrDefault().cellPhone;
 
                     MessageManager.EmailAndSms msg = new MessageManager.EmailAndSms();
@@ -986,6 +988,8 @@ namespace Ixnerix.BusinessLogic
                 tblUsers user = UserManager.Instance.GetUserByUserLogin(userLogin);
                 if (user != null)
                 {
+                    string password = Ixnerix.Common.Util.GetRandomPassword();
+                    new UserManger().ChangeUserPswrd(user.pkId, password);
                     string emailText =
                         "Hej," + Environment.NewLine + Environment.NewLine +
                         "Ditt användarnamn är: {0}" + Environment.NewLine + 
@@ -1006,7 +1010,7 @@ namespace Ixnerix.BusinessLogic
                         "Ditt användarnamn är: {0}" + Environment.NewLine + 
                         "Ditt lösenord är: {1}" + 
                         Environment.NewLine + Environment.NewLine + 
-                        "Ring 08-000 00 00 om du har några frågor.", user.UserName, user.Password);
+                        "Ring 08-000 00 00 om du har några frågor.", user.UserName, password);
                         
                     emailText = string.Format(emailText, user.UserName);
 
@@ -1117,7 +1121,9 @@ namespace Ixnerix.BusinessLogic
                 tblUsers user = UserManager.Instance.GetUserByUserLogin(userLogin);
                 if (user != null)
                 {
-                    string emailText = string.Format(@"Hej {0}. Användarnamn: '{1}' och lösenord: '{2}'. " + Environment.NewLine + "Adress: www.portal.example", user.FirstName, user.UserName, user.Password);
+                    string password = Ixnerix.Common.Util.GetRandomPassword();
+                    new UserManger().ChangeUserPswrd(user.pkId, password);
+                    string emailText = string.Format(@"Hej {0}. Användarnamn: '{1}' och lösenord: '{2}'. " + Environment.NewLine + "Adress: www.portal.example", user.FirstName, user.UserName, password);
                     string cellPhone = user.tblUsersExtended.FirstOrDefault().cellPhone;
 
                     MessageManager.EmailAndSms msg = new MessageManager.EmailAndSms();
