@@ -1,5 +1,6 @@
 using MELVALIN.Data.DataBase;
 using MELVALIN.Data.DataBase.OR;
+using Ixnerix.BusinessLogic;
 
 
 namespace MELVALIN.Users
@@ -108,9 +109,9 @@ namespace MELVALIN.Users
             if (string.IsNullOrEmpty(this.Pkid))
                 return false;
             this.Retrieve();
-            if (this.Password == oldPass)
+            if (PasswordHash.ValidatePassword(oldPass, this.Password))
             {
-                this.Password = newPass;
+                this.Password = PasswordHash.CreateHash(newPass);
                 this.Update();
             }
             else
@@ -136,7 +137,7 @@ namespace MELVALIN.Users
                 this.Username = username;
                 this.Retrieve("spORTblusersLogin");
 
-                if(this.Pkid != null)
+                if(this.Pkid != null && PasswordHash.ValidatePassword(password, this.Password))
                     return true;
             }
 

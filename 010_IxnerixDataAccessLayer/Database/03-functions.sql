@@ -1301,7 +1301,7 @@ CREATE FUNCTION dbo."spORTblusersLogin"("username" varchar DEFAULT NULL, "passwo
 RETURNS TABLE("pkId" varchar, "UserLevel" integer, "UserName" varchar, "Password" varchar, "FirstName" varchar, "LastName" varchar, "Email" varchar, "ActiveToDate" timestamp)
 LANGUAGE sql AS $$
     SELECT u."pkId", u."UserLevel", u."UserName", u."Password", u."FirstName", u."LastName", u."Email", u."ActiveToDate" FROM dbo."tblUsers" u
-    WHERE lower(u."UserName") = lower($1) AND u."Password" = $2
+    WHERE lower(u."UserName") = lower($1)
 $$;
 
 -- 1 when another user (not pkid) already has the user name, else 0.

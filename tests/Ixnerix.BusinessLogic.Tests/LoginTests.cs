@@ -49,6 +49,9 @@ namespace Ixnerix.BusinessLogic.Tests
             Assert.True(um.LoginWebUser(createdAdmin.UserName, "hemligt1", 30, false, out reason), reason);
             Assert.NotNull(HttpContext.Current.Response.Cookies[FormsAuthentication.FormsCookieName]);
             Assert.False(um.LoginWebUser(createdAdmin.UserName, "hemligt2", 30, false, out reason));
+            // MELVALIN.Users' login reads the same hashed row
+            MELVALIN.Data.DataBase.DBEngine.Instance.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["IxnerixEntities_SqlClient"].ConnectionString;
+            Assert.True(new MELVALIN.Users.User().Login(createdAdmin.UserName, "hemligt1"));
 
             Assert.True(CompanyManager.Instance.DeactivateCompany(createdAdmin.FkCompanyId));
             Assert.False(um.LoginWebUser(createdAdmin.UserName, "hemligt1", 30, false, out reason));
