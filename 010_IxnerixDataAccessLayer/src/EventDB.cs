@@ -1687,10 +1687,8 @@ namespace Ixnerix.DataAccessLayer
             {
                 using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
-                    // The procedure result is turned into a string and parsed as a boolean. A
-                    // result that does not read as true or false throws and is logged, and the
-                    // method returns false.
-                    move = Boolean.Parse(context.pMoveEventQueueToEvent(fromEventId, toEventId).ToString());
+                    // The procedure returns one boolean row; no row or a null reads as false.
+                    move = context.pMoveEventQueueToEvent(fromEventId, toEventId).FirstOrDefault() == true;
                 }
             }
             catch (Exception exc)

@@ -36,6 +36,20 @@ namespace Ixnerix.Database.Tests
         }
 
         [Fact]
+        public void StaffNeedQueueMovesToAnotherNeed()
+        {
+            var s = new Seed();
+            var day = DateTime.Today.AddDays(11);
+            var need = s.AddEvent(s.NeedsUser, day.AddHours(8), day.AddHours(16));
+            var next = s.AddEvent(s.NeedsUser, day.AddDays(1).AddHours(8), day.AddDays(1).AddHours(16));
+            var events = EventDB.Instance;
+            Assert.True(events.NeedEventQueueUserRequest(s.EventTypeId, s.Anna, day.AddHours(8), s.NeedsUser, s.SchemaId));
+
+            Assert.True(events.MoveQueueToEvent(need, next));
+            Assert.Equal(new[] { s.Anna }, events.NeedEventListQueues(s.EventTypeId, day.AddDays(1), s.SchemaId).Select(q => q.fkUserId));
+        }
+
+        [Fact]
         public void FlexAndOvertimeSaldoAddUpChanges()
         {
             var s = new Seed();
