@@ -47,9 +47,13 @@ public partial class Ajax_V2_EventAdjustBreak : System.Web.UI.Page
     [WebMethod]
     public static string UpdateEventBreak(string eventId, string breakInMinutes, string breakStartTime)
     {
+        if (System.Web.HttpContext.Current == null || !System.Web.HttpContext.Current.Request.IsAuthenticated)
+            return "Inte inloggad, passet uppdaterades ej";
 
         SchemaManager sm = SchemaManager.Instance;
         var events = sm.RetrieveEventWithAllInfo(eventId);
+        if (events != null && !string.Equals(Convert.ToString(events.tblUsers.FkCompanyId), Convert.ToString(IxbeDex.CurrentUser.CompanyId), StringComparison.OrdinalIgnoreCase))
+            return "Passet kunde inte hittas.";
         int BreakInMinutes = 0;
         if (events != null)
         {

@@ -56,8 +56,12 @@ public partial class Ajax_V2_EventAdjustCustomer : System.Web.UI.Page
     [WebMethod]
     public static string UpdateCustomerFK(string eventId, string AccountableId)
     {
+        if (System.Web.HttpContext.Current == null || !System.Web.HttpContext.Current.Request.IsAuthenticated)
+            return "Inte inloggad, passet uppdaterades ej";
         SchemaManager sm = SchemaManager.Instance;
         var events = sm.RetrieveEventWithAllInfo(eventId);
+        if (events != null && !string.Equals(Convert.ToString(events.tblUsers.FkCompanyId), Convert.ToString(IxbeDex.CurrentUser.CompanyId), StringComparison.OrdinalIgnoreCase))
+            return "Inget pass kunde hittas."; // "The event could not be found";
         if (events != null)
         {
             var eventType = events.tblEventType;

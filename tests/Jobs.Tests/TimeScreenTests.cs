@@ -92,6 +92,23 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void TheBreakAndCustomerAreNotAdjustedWithoutALoginNorByAnotherCompany()
+        {
+            var admin = Company.LogIn();
+            var (_, employeeId) = Employee(admin, "Erik", "Ek");
+            string eventId = AttestTests.Shift(admin, SchemaId(), employeeId, DateTime.Today.AddDays(-1), "08:00", "16:00");
+            string sql = "SELECT e.fkEventTypeId, t.BreakInMinutes, t.BreakStartTime FROM tblEvent e JOIN tblEventType t ON t.pkId = e.fkEventTypeId WHERE e.pkId = @id";
+            var before = Db.Row(sql, ("@id", eventId));
+
+            foreach (var b in new[] { new Browser(), ScheduleTests.Admin().b })     // a visitor, and the admin of a company of his own
+            {
+                Assert.NotEqual("ok", b.PageMethod("Ajax/V2/EventAdjustBreak.aspx/UpdateEventBreak", new { eventId, breakInMinutes = "30", breakStartTime = "12:00" }));
+                Assert.NotEqual("ok", b.PageMethod("Ajax/V2/EventAdjustCustomer.aspx/UpdateCustomerFK", new { eventId, AccountableId = "" }));
+            }
+            Assert.Equal(before, Db.Row(sql, ("@id", eventId)));
+        }
+
+        [Fact]
         public void EmployeeReportsAWeekOnAnActivityAndTheReportedTimeListTotalsIt()
         {
             Company.EnableModule("6");
