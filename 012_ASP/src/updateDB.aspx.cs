@@ -274,12 +274,17 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
         if (!string.IsNullOrEmpty(eventId) && eventId != "-1")
         {
             newEvent = sm.RetriveEventWithEventUsersAndEventType(eventId); // Retrieve the current event, with users
-            newEventType = newEvent.tblEventType;   // Retrieve the current eventtype
+            newEventType = newEvent != null ? newEvent.tblEventType : null;   // Retrieve the current eventtype
 
             if (newEvent != null && newEventType != null)            
                 flagNewEvent = !newEvent.tblEventType.IsCustom; // om det finns a gamla standardmallar skapar vi en ny eventtype under raden
             else
+            {
                 flagNewEvent = true;
+                if (newEvent == null)
+                    newEvent = new tblEvent();
+                newEventType = new tblEventType();
+            }
         }
         else
         {

@@ -101,6 +101,21 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AShiftDeletedMeanwhileIsMadeAnewWhenItsEditIsSaved()
+        {
+            var (b, schemaId, typeId, objectId) = TaxiSchemaWithAVehicle();
+            Assert.Equal(true, b.PageMethod("Ajax/taxi/BookableItemSchema.aspx/SetObjectsOnSchema", new { newObjects = new[] { objectId } }));
+            Assert.Equal("ok", b.PageMethod(Menu + "addEventFromEventType", new { dataObj = new { eventTypeId = typeId, currentDate = "2031-05-16", objectId } }));
+            string sql = "SELECT pkId FROM tblEvent WHERE fkObjectId = @o AND fkSchemaId = @s AND dateStart = '2031-05-16'";
+            string eventId = (string)Db.Row(sql, ("@o", objectId), ("@s", schemaId))[0];
+            Assert.Equal("ok", b.PageMethod(Menu + "delEvent", new { dataObj = new { eventId } }));     // "Ta bort pass", in another window
+
+            Assert.Equal("ok", b.PageMethod(Menu + "CreateOrUpdateEvent", new { userId = "", date = "2031-05-16", row = 0, eventId, objectId, timeStart = "08:00", timeEnd = "16:00",
+                text = "Dag", comment = "", color = "#3366cc", breakInMin = 0, breakStart = "", bgImage = "", saveAsTemplate = "", saveTemplateOnAllSchema = "" }));
+            Assert.NotNull(Db.Row(sql, ("@o", objectId), ("@s", schemaId)));
+        }
+
+        [Fact]
         public void StaticScheduleWizardPutsTheShiftOnEveryDayOfTheTickedVehicles()
         {
             var (b, schemaId, _, objectId) = TaxiSchemaWithAVehicle();
