@@ -71,8 +71,9 @@ public partial class Ajax_V2_DeleteAllEvents : System.Web.UI.Page
         try
         {
             // Creates a separate page instance that is never run through the request pipeline, so
-            // its controls are not initialized as on a served page.
-            var deleteAllEvents = new Ajax_V2_DeleteAllEvents();
+            // its controls are not initialized as on a served page; the event list control is
+            // given to it here.
+            var deleteAllEvents = new Ajax_V2_DeleteAllEvents { ucctrlEventSelectList = new ctrl_schema_ctrlEventSelectList() };
             var schemaManager = SchemaManager.Instance;
             var currentSchemaId = CurrentState.CurrentSchema.pkId;
             DateTime dateStart, dateEnd;

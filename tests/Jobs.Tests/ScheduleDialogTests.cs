@@ -147,6 +147,14 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void TheDeleteDialogLoadsTheWeeksShifts()
+        {
+            var (b, _, userId, monday) = Schema();
+            NewShift(b, userId, monday, "08:00", "16:00");
+            Assert.True((bool)b.PageMethod("Ajax/V2/DeleteAllEvents.aspx/LoadEvents", new { startDate = Day(monday), endDate = Day(monday.AddDays(6)) }));
+        }
+
+        [Fact]
         public void MoveAShiftToAnotherSchema()
         {
             var (b, fromSchema, userId, monday) = Schema(overstaff: true);     // the source schema's overstaffing lets the shift go without a need
