@@ -375,7 +375,6 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                     returnObject.status = "ok";
                 else
                     returnObject.status = "Inga pass kunde kopieras av okänd anledning";
-                returnObject.status = "ok";
             }
             else
                 returnObject.status = "Datum kunde inte läsas av.";
