@@ -55,5 +55,17 @@ namespace Ixnerix.BusinessLogic.Tests
             var result = (Tuple<string, int>)breakOf.Invoke(null, new object[] { new TimeSpan(2, 0, 0), 30, TimeSpan.Parse(start), TimeSpan.Parse(end), new TimeSpan(22, 0, 0), new TimeSpan(6, 0, 0) });
             Assert.Equal(30, result.Item2);
         }
+
+        [Fact]
+        public void NightShiftAbsenceAfterMidnightCountsOnlyItsOwnMinutes()
+        {
+            // A 22:00-06:00 shift with a break 00:00-00:30, sick from 02:00 to its end.
+            var night = new tblEvent { dateStart = new DateTime(2024, 3, 4), tblEventType = new tblEventType { TimeStart = new TimeSpan(22, 0, 0), TimeEnd = new TimeSpan(6, 0, 0),
+                BreakInMinutes = 30, BreakStartTime = new TimeSpan(0, 0, 0), TimeUnit = 450 } };
+            night.tblEventAbsence.Add(new tblEventAbsence { startTime = new TimeSpan(2, 0, 0), stopTime = new TimeSpan(6, 0, 0), timeInMinutes = 240,
+                tblAbsence = new tblAbsence { pkId = 1, absenceName = "Sjuk" } });
+            Assert.Equal(240, night.Absence.minutes);
+            Assert.Equal(new TimeSpan(2, 0, 0), night.Absence.TimeStart);
+        }
     }
 }

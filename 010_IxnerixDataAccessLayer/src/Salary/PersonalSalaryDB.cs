@@ -38,8 +38,9 @@ namespace Ixnerix.DataAccessLayer.Salary
                 int absTimeInMinutes = eventAbsence.timeInMinutes;
 
                 // An absence start earlier than the shift type's start is moved up to the shift
-                // start; a null start is left as is.
-                if (eventAbsenceStartTime.HasValue && eventAbsenceStartTime < evt.tblEventType.TimeStart)
+                // start; a null start is left as is. On a shift that crosses midnight such a start
+                // falls after midnight and is kept.
+                if (eventAbsenceStartTime.HasValue && eventAbsenceStartTime < evt.tblEventType.TimeStart && evt.tblEventType.TimeStart < evt.tblEventType.TimeEnd)
                 {
                     eventAbsenceStartTime = evt.tblEventType.TimeStart;
                 }
@@ -59,8 +60,8 @@ namespace Ixnerix.DataAccessLayer.Salary
                         // overlapping the break are taken off.
                         if (evt.tblEventType.BreakInMinutes.Value > 0 &&eventAbsence !=null && evt.tblEventAbsence!=null&& evt.tblEventAbsence.Count>0&&!evt.tblEventAbsence.FirstOrDefault().isWholeEvent)
                         {
-                            DateTime scheduledAbsenceStart = evt.dateStart.Date + eventAbsenceStartTime.Value;
-                            DateTime scheduledAbsenceStop = evt.WorkEndDateTime.Date + eventAbsenceStopTime.Value;
+                            DateTime scheduledAbsenceStart = GetStartDateTime(evt.WorkStartDateTime, eventAbsenceStartTime.Value);
+                            DateTime scheduledAbsenceStop = GetStartDateTime(scheduledAbsenceStart, eventAbsenceStopTime.Value);
 
                             DateTime[] workTimeIntervall = { scheduledAbsenceStart, scheduledAbsenceStop };
                             DateTime[] breakTimeIntervall = { evt.BreakStartDateTime.Value, evt.BreakEndDateTime.Value };
