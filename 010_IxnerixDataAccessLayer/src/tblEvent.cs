@@ -1812,10 +1812,10 @@ namespace Ixnerix.DataAccessLayer
                     if (FkUnionDealId > 0 && Absence != null && Absence.TimeStart != null && (Absence.fkAbsenceType == (int)AbsenceType.SEM || Absence.fkAbsenceType == (int)AbsenceType.SEMS))
                     {
                         // The start takes the attested start's date with the absence's time of
-                        // day, and seconds are set to zero; a time of day earlier than the shift
-                        // start falls on the next day. The end is the attested end.
+                        // day, and seconds are set to zero; on a shift that crosses midnight a time of
+                        // day earlier than the shift start falls on the next day. The end is the attested end.
                         DateTime dtTest = new DateTime(AttestedWorkStartDateTime.Year, AttestedWorkStartDateTime.Month, AttestedWorkStartDateTime.Day, Absence.TimeStart.Value.Hours, Absence.TimeStart.Value.Minutes, 0);
-                        if (Absence.TimeStart.Value < this.tblEventType.TimeStart.Value)
+                        if (Absence.TimeStart.Value < this.tblEventType.TimeStart.Value && this.tblEventType.TimeStart > this.tblEventType.TimeEnd)
                             dtTest = dtTest.AddDays(1);
                         _AbsenceOB = OBHelper.Instance.GetObListFromDateTimeAndUnionIdWithBreakCheckAndCacheCheck(this, dtTest, AttestedWorkEndDateTime, this.BreakStartDateTime, BreakEndDateTime, FkUnionDealId, FKCompanyId, true);
                     }
