@@ -11,10 +11,11 @@ public partial class Ajax_StaffTimerEditItem : System.Web.UI.Page {
     public string coment = "";
 
     protected void Page_Load(object sender, EventArgs e) {
+        GlobalFunctions.AjaxUserLoggedOutMessage("../");
         pkId = Request.QueryString["i"];
         if (!String.IsNullOrEmpty(pkId)) {
             tblStaffTime q = Manager.Instance.GetFromId(pkId);
-            if (q != null) {
+            if (q != null && q.FkComapnyId == IxbeDex.CurrentUser.CompanyId) {
                 if (q.DateIn.HasValue)
                     DateIn = q.DateIn.Value.ToString("yyyy-MM-dd HH:mm");
                 else
@@ -30,8 +31,10 @@ public partial class Ajax_StaffTimerEditItem : System.Web.UI.Page {
 
     [WebMethod]
     public static bool ChangeDateStaffTimerEventFromId(string pkid, string dateIn, string dateOut, bool isNotValid, string coment) {
+        if (!HttpContext.Current.Request.IsAuthenticated)
+            return false;
         tblStaffTime q = Manager.Instance.GetFromId(pkid);
-        if (q == null)
+        if (q == null || q.FkComapnyId != IxbeDex.CurrentUser.CompanyId)
             return false;
         tblStaffTime newone = new tblStaffTime();
         newone.Name = q.Name;

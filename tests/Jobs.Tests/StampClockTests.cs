@@ -72,5 +72,31 @@ namespace Jobs.Tests
 
             Assert.Contains("value=\"2020-01-31\"", Regex.Match(admin.Html, "<input[^>]*\\$tbDateEnd\"[^>]*>").Value);    // the list, not an error page
         }
+
+        /// <summary>The employee clocks in (on the given shift, if any); returns his browser and the stamp's id.</summary>
+        static (Browser e, string staffTimeId) ClockIn(string employee, string employeeId, string schemaId, string eventId = "-1")
+        {
+            var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
+            Assert.Equal("ok", e.PageMethod(Clock + "LoginStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId, schemaId,
+                dateLogout = "", forgotToLogInDesired = "", forgotToLogOutDesired = ""
+            }));
+            return (e, ScheduleTests.Id("SELECT pkId FROM tblStaffTime WHERE fkUserId = @u", ("@u", employeeId)));
+        }
+
+        [Fact]
+        public void AStampIsNeitherShownNorChangedOutsideItsCompany()
+        {
+            var (_, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (_, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+            var (other, _, _) = ScheduleTests.Admin();
+
+            Assert.Contains("id=\"tbDateIn\" value=\"\"", other.Get("Ajax/StaffTimerEditItem.aspx?i=" + staffTimeId).Html);
+            var change = new { pkid = staffTimeId, dateIn = "2020-01-01 08:00", dateOut = "2020-01-01 16:00", isNotValid = true, coment = "" };
+            Assert.Equal(false, other.PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
+            Assert.Equal(false, new Browser().PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
+            Assert.Equal(false, Db.Row("SELECT isChangeHistoryItem FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0]);
+        }
     }
 }
