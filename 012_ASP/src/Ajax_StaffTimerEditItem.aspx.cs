@@ -45,6 +45,10 @@ public partial class Ajax_StaffTimerEditItem : System.Web.UI.Page {
         newone.tblUsers = new tblUsers {
             pkId = q.FkUserId
         };
+        if (q.tblSchema != null)
+            newone.tblSchema = new tblSchema {
+                pkId = q.tblSchema.pkId
+            };
         newone.DateIn = DateTime.Parse(dateIn);
         newone.Coment = HttpUtility.UrlDecode(coment);
         newone.DateOut = DateTime.Parse(dateOut);

@@ -98,5 +98,17 @@ namespace Jobs.Tests
             Assert.Equal(false, new Browser().PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
             Assert.Equal(false, Db.Row("SELECT isChangeHistoryItem FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0]);
         }
+
+        [Fact]
+        public void TheAdminChangesTheTimesOfAStamp()
+        {
+            var (admin, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (_, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+
+            Assert.Equal(true, admin.PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId",
+                new { pkid = staffTimeId, dateIn = "2020-01-01 08:00", dateOut = "2020-01-01 16:00", isNotValid = false, coment = "Fel%20tid" }));
+            Assert.Equal(new object[] { new DateTime(2020, 1, 1, 8, 0, 0), new DateTime(2020, 1, 1, 16, 0, 0), schemaId },
+                Db.Row("SELECT DateIn, DateOut, fkSchemaId FROM tblStaffTime WHERE fkUserId = @u AND Coment = 'Fel tid'", ("@u", employeeId)));
+        }
     }
 }
