@@ -355,11 +355,10 @@ public partial class Ajax_stafftimer_staffTimerTabs : System.Web.UI.Page
            elList = elList.Where(e => {
                             if (!e.DateOut.HasValue && e.DateIn.HasValue)
                             {
-                                // A row with an event type passes even when its schema is missing
-                                // or not visible.
+                                // A row with an event type passes when its schema is missing.
                                 if ( e.tblSchema != null && StrippedSchemaStringList.Contains(e.tblSchema.pkId))
                                     return true;
-                                if (!string.IsNullOrEmpty(e.FkEventType))
+                                if (e.tblSchema == null && !string.IsNullOrEmpty(e.FkEventType))
                                     return true;
                             }
                         

@@ -110,5 +110,16 @@ namespace Jobs.Tests
             Assert.Equal(new object[] { new DateTime(2020, 1, 1, 8, 0, 0), new DateTime(2020, 1, 1, 16, 0, 0), schemaId },
                 Db.Row("SELECT DateIn, DateOut, fkSchemaId FROM tblStaffTime WHERE fkUserId = @u AND Coment = 'Fel tid'", ("@u", employeeId)));
         }
+
+        [Fact]
+        public void TheClockedInTabListsNoStampOfASchemaTheUserMayNotView()
+        {
+            var (admin, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            string eventId = AttestTests.Shift(admin, schemaId, employeeId, DateTime.Today, "00:00", "23:55");
+            var (e, staffTimeId) = ClockIn(employee, employeeId, schemaId, eventId);
+
+            Assert.Contains(staffTimeId, admin.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
+            Assert.DoesNotContain(staffTimeId, e.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
+        }
     }
 }
