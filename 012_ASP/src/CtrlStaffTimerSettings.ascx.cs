@@ -73,9 +73,10 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerSettings : System.Web.UI.User
 
             if (!string.IsNullOrWhiteSpace(stationId))
             {
-                // FindByValue returns null if the cookie's station is no longer in the list, which
-                // makes this line throw.
-                ddlStation.Items.FindByValue(stationId).Selected = true;
+                // FindByValue returns null if the cookie's station is no longer in the list; then
+                // nothing is selected.
+                if (ddlStation.Items.FindByValue(stationId) != null)
+                    ddlStation.Items.FindByValue(stationId).Selected = true;
 
                 // Get the station's schemas
                 var schemas = schemaManager.ListSchemasByStationId(stationId).Where(s => s.active).ToList();
@@ -95,8 +96,8 @@ public partial class ctrl_StaffTimer_CtrlStaffTimerSettings : System.Web.UI.User
             PopulateDdlSchema(defaultSchema);
 
             // Same lookup rule as the station: a schema id absent from the bound list makes
-            // FindByValue return null.
-            if (!string.IsNullOrWhiteSpace(schemaId)) ddlSchema.Items.FindByValue(schemaId).Selected = true;
+            // FindByValue return null, and nothing is selected.
+            if (!string.IsNullOrWhiteSpace(schemaId) && ddlSchema.Items.FindByValue(schemaId) != null) ddlSchema.Items.FindByValue(schemaId).Selected = true;
 
             // Called last so the multi-unit choice can hide the per-computer panels shown above.
             ToggleMultiUnitStaffTimer();

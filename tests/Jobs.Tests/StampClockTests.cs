@@ -121,5 +121,14 @@ namespace Jobs.Tests
             Assert.Contains(staffTimeId, admin.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
             Assert.DoesNotContain(staffTimeId, e.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
         }
+
+        [Fact]
+        public void TheSettingsOpenWithAStationInTheCookieThatIsGone()
+        {
+            var (admin, companyId, _) = ScheduleTests.Admin();
+            admin.SetCookie("StaffTimerIxnerix", "companyId=" + companyId + "&createNewUser=False&newEmployeeGroup=&stationId=" + Guid.NewGuid() + "&schemaId=" + Guid.NewGuid() + "&breaks=False");
+
+            Assert.Contains("- Alla kostnadsställen -", admin.Get("stampelklocka.aspx").Text);
+        }
     }
 }
