@@ -110,10 +110,10 @@ namespace Ixnerix.BusinessLogic
 						subject = String.Format("{0} har stämplat in sent ({1}) och minskat sitt flexsaldo. ({2}{3}, {4}-{5})", Util.RetriveCurrentWebUser().FullName, staffItem.StampedStartTime, extraText, eventItem.WorkStartDateTime.ToShortDateString(), eventItem.WorkStartDateTime.ToShortTimeString(), eventItem.WorkEndDateTime.ToShortTimeString());
 						break;
 					case (int)StaffTimerReasons.COMP_EarlyStampedOut:
-						subject = String.Format("{0} har stämplat ut tidigt ({1}) och minskat sitt flexsaldo. ({2}{3}, {4}-{5})", Util.RetriveCurrentWebUser().FullName, staffItem.StampedStartTime, extraText, eventItem.WorkStartDateTime.ToShortDateString(), eventItem.WorkStartDateTime.ToShortTimeString(), eventItem.WorkEndDateTime.ToShortTimeString());
+						subject = String.Format("{0} har stämplat ut tidigt ({1}) och minskat sitt flexsaldo. ({2}{3}, {4}-{5})", Util.RetriveCurrentWebUser().FullName, staffItem.StampedEndTime, extraText, eventItem.WorkStartDateTime.ToShortDateString(), eventItem.WorkStartDateTime.ToShortTimeString(), eventItem.WorkEndDateTime.ToShortTimeString());
 						break;
 					case (int)StaffTimerReasons.COMP_LateStampedOut:
-						subject = String.Format("{0} har stämplat ut sent ({1}) och ökat på sitt flexsaldo. ({2}{3}, {4}-{5})", Util.RetriveCurrentWebUser().FullName, staffItem.StampedStartTime, extraText, eventItem.WorkStartDateTime.ToShortDateString(), eventItem.WorkStartDateTime.ToShortTimeString(), eventItem.WorkEndDateTime.ToShortTimeString());
+						subject = String.Format("{0} har stämplat ut sent ({1}) och ökat på sitt flexsaldo. ({2}{3}, {4}-{5})", Util.RetriveCurrentWebUser().FullName, staffItem.StampedEndTime, extraText, eventItem.WorkStartDateTime.ToShortDateString(), eventItem.WorkStartDateTime.ToShortTimeString(), eventItem.WorkEndDateTime.ToShortTimeString());
 						break;
 				}
 

@@ -130,5 +130,21 @@ namespace Jobs.Tests
 
             Assert.Contains("- Alla kostnadsställen -", admin.Get("stampelklocka.aspx").Text);
         }
+
+        [Fact]
+        public void AnEarlyStampOutIsLoggedWithTheStampOutTime()
+        {
+            var (_, companyId, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (e, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+            Db.Execute("UPDATE tblStaffTime SET DateIn = DATEADD(hour, -2, DateIn) WHERE pkId = @id", ("@id", staffTimeId));
+
+            Assert.Equal("ok", e.PageMethod(Clock + "LogoutStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 16, logout = false, eventId = "", schemaId, dateLogout = ""
+            }));
+            var stampOut = (DateTime)Db.Row("SELECT DateOut FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0];
+            Assert.Contains("har stämplat ut tidigt (" + stampOut.ToString("HH:mm") + ")",
+                (string)Db.Row("SELECT Subject FROM tblLog WHERE fkCompanyId = @c AND Subject LIKE '%ut tidigt%'", ("@c", companyId))[0]);
+        }
     }
 }
