@@ -72,5 +72,79 @@ namespace Jobs.Tests
 
             Assert.Contains("value=\"2020-01-31\"", Regex.Match(admin.Html, "<input[^>]*\\$tbDateEnd\"[^>]*>").Value);    // the list, not an error page
         }
+
+        /// <summary>The employee clocks in (on the given shift, if any); returns his browser and the stamp's id.</summary>
+        static (Browser e, string staffTimeId) ClockIn(string employee, string employeeId, string schemaId, string eventId = "-1")
+        {
+            var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
+            Assert.Equal("ok", e.PageMethod(Clock + "LoginStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId, schemaId,
+                dateLogout = "", forgotToLogInDesired = "", forgotToLogOutDesired = ""
+            }));
+            return (e, ScheduleTests.Id("SELECT pkId FROM tblStaffTime WHERE fkUserId = @u", ("@u", employeeId)));
+        }
+
+        [Fact]
+        public void AStampIsNeitherShownNorChangedOutsideItsCompany()
+        {
+            var (_, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (_, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+            var (other, _, _) = ScheduleTests.Admin();
+
+            Assert.Contains("id=\"tbDateIn\" value=\"\"", other.Get("Ajax/StaffTimerEditItem.aspx?i=" + staffTimeId).Html);
+            var change = new { pkid = staffTimeId, dateIn = "2020-01-01 08:00", dateOut = "2020-01-01 16:00", isNotValid = true, coment = "" };
+            Assert.Equal(false, other.PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
+            Assert.Equal(false, new Browser().PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
+            Assert.Equal(false, Db.Row("SELECT isChangeHistoryItem FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0]);
+        }
+
+        [Fact]
+        public void TheAdminChangesTheTimesOfAStamp()
+        {
+            var (admin, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (_, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+
+            Assert.Equal(true, admin.PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId",
+                new { pkid = staffTimeId, dateIn = "2020-01-01 08:00", dateOut = "2020-01-01 16:00", isNotValid = false, coment = "Fel%20tid" }));
+            Assert.Equal(new object[] { new DateTime(2020, 1, 1, 8, 0, 0), new DateTime(2020, 1, 1, 16, 0, 0), schemaId },
+                Db.Row("SELECT DateIn, DateOut, fkSchemaId FROM tblStaffTime WHERE fkUserId = @u AND Coment = 'Fel tid'", ("@u", employeeId)));
+        }
+
+        [Fact]
+        public void TheClockedInTabListsNoStampOfASchemaTheUserMayNotView()
+        {
+            var (admin, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            string eventId = AttestTests.Shift(admin, schemaId, employeeId, DateTime.Today, "00:00", "23:55");
+            var (e, staffTimeId) = ClockIn(employee, employeeId, schemaId, eventId);
+
+            Assert.Contains(staffTimeId, admin.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
+            Assert.DoesNotContain(staffTimeId, e.Get("Ajax/stafftimer/staffTimerTabs.aspx?tabtype=adminList").Html);
+        }
+
+        [Fact]
+        public void TheSettingsOpenWithAStationInTheCookieThatIsGone()
+        {
+            var (admin, companyId, _) = ScheduleTests.Admin();
+            admin.SetCookie("StaffTimerIxnerix", "companyId=" + companyId + "&createNewUser=False&newEmployeeGroup=&stationId=" + Guid.NewGuid() + "&schemaId=" + Guid.NewGuid() + "&breaks=False");
+
+            Assert.Contains("- Alla kostnadsställen -", admin.Get("stampelklocka.aspx").Text);
+        }
+
+        [Fact]
+        public void AnEarlyStampOutIsLoggedWithTheStampOutTime()
+        {
+            var (_, companyId, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            var (e, staffTimeId) = ClockIn(employee, employeeId, schemaId);
+            Db.Execute("UPDATE tblStaffTime SET DateIn = DATEADD(hour, -2, DateIn) WHERE pkId = @id", ("@id", staffTimeId));
+
+            Assert.Equal("ok", e.PageMethod(Clock + "LogoutStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 16, logout = false, eventId = "", schemaId, dateLogout = ""
+            }));
+            var stampOut = (DateTime)Db.Row("SELECT DateOut FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0];
+            Assert.Contains("har stämplat ut tidigt (" + stampOut.ToString("HH:mm") + ")",
+                (string)Db.Row("SELECT Subject FROM tblLog WHERE fkCompanyId = @c AND Subject LIKE '%ut tidigt%'", ("@c", companyId))[0]);
+        }
     }
 }
