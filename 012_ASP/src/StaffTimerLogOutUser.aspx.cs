@@ -24,11 +24,14 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
     public string DefaultCommentOut = "";
     protected void Page_Load(object sender, EventArgs e)
     {
+        GlobalFunctions.AjaxUserLoggedOutMessage("../");
         pkId = Request.QueryString["i"];
 
         if (!String.IsNullOrEmpty(pkId))
         {
             item = Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.GetFromId(pkId);
+            if (item != null && item.FkComapnyId != IxbeDex.CurrentUser.CompanyId)
+                item = null;
             if (item != null)
             {
                 SetDefaultComment();
@@ -75,9 +78,11 @@ public partial class Ajax_StaffTimerLogOutUser : System.Web.UI.Page
     [WebMethod]
     public static bool LogOutUser(string pkId, string timeOut, string comment)
     {
+        if (!HttpContext.Current.Request.IsAuthenticated)
+            return false;
         var item = Ixnerix.BusinessLogic.StaffTimer.Manager.Instance.GetFromId(pkId);
 
-        if (item == null)
+        if (item == null || item.FkComapnyId != IxbeDex.CurrentUser.CompanyId)
             return false;
 
         DateTime dateIn = item.DateIn ?? DateTime.Now;

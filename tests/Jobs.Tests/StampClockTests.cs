@@ -97,6 +97,10 @@ namespace Jobs.Tests
             Assert.Equal(false, other.PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
             Assert.Equal(false, new Browser().PageMethod("Ajax/StaffTimerEditItem.aspx/ChangeDateStaffTimerEventFromId", change));
             Assert.Equal(false, Db.Row("SELECT isChangeHistoryItem FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0]);
+
+            Assert.Contains("Instämplad: <br />", other.Get("Ajax/StaffTimerLogOutUser.aspx?i=" + staffTimeId).Html);     // the stamp-out dialog of the same row
+            Assert.Equal(false, other.PageMethod("Ajax/StaffTimerLogOutUser.aspx/LogOutUser", new { pkId = staffTimeId, timeOut = "23:59", comment = "" }));
+            Assert.Equal(DBNull.Value, Db.Row("SELECT DateOut FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0]);
         }
 
         [Fact]
