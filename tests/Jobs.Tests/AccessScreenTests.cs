@@ -47,22 +47,10 @@ namespace Jobs.Tests
             b.Post(("__EVENTTARGET", target), ("__EVENTARGUMENT", "getLostPass:1"), ("tbUsernameOrTele", userName));
 
             Assert.Contains("lp=1", b.Url.Query);
-            Assert.Contains(Directory.GetFiles(Path.Combine(outside, "mail"), "*.eml").Select(File.ReadAllText),
-                m => m.Contains("X-Envelope-To: " + userName + "@example.se"));
-        }
-
-        [Fact]
-        public void LostPasswordPageSendsAPasswordThatLogsIn()
-        {
-            var (userName, _) = UsersTests.NewEmployee(Company.LogIn(), "Tyra", Phone());
-            var b = new Browser().Get("Default.aspx?LostPass=1");
-            string target = Regex.Match(b.Html, "__doPostBack\\('([^']+)','getLostPass:1'\\)").Groups[1].Value;
-            b.Post(("__EVENTTARGET", target), ("__EVENTARGUMENT", "getLostPass:1"), ("tbUsernameOrTele", userName));
-
             string mail = Directory.GetFiles(Path.Combine(outside, "mail"), "*.eml").Select(File.ReadAllText).Single(m => m.Contains("X-Envelope-To: " + userName + "@example.se"));
             string body = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n")[1].Trim()));
             string password = Regex.Match(body, "lösenord: '([^']*)'").Groups[1].Value;
-            Assert.EndsWith("/adminStart.aspx", JobTests.LogIn(userName, password).Url.AbsolutePath);
+            Assert.EndsWith("/adminStart.aspx", JobTests.LogIn(userName, password).Url.AbsolutePath);     // the mailed password signs in
         }
 
         [Fact]
