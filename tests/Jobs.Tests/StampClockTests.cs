@@ -18,13 +18,7 @@ namespace Jobs.Tests
         public void EmployeeClocksInTakesABreakAndClocksOut()
         {
             var (_, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
-            var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
-
-            Assert.Equal("ok", e.PageMethod(Clock + "LoginStaffTimerEventExtended", new
-            {
-                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId = "-1", schemaId,
-                dateLogout = "", forgotToLogInDesired = "", forgotToLogOutDesired = ""
-            }));
+            var (e, _) = ClockIn(employee, employeeId, schemaId);
             e.Get("Ajax/StaffTimerLogin.aspx?i=" + employeeId);
             string staffTimeId = Regex.Match(e.Html, "class=\"staffTimer loggedIn\" data-stafftimeid=\"([^\"]+)\"").Groups[1].Value;
             Assert.True(staffTimeId != "", "not shown as clocked in: " + e.Text);
