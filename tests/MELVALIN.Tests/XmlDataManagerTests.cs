@@ -58,4 +58,16 @@ public class XmlDataManagerTests : IDisposable
         Assert.Equal("2", next["b"].Text);
         Assert.Equal(-1, next.GetIndex("a"));
     }
+
+    [Fact]
+    public void Failed_save_keeps_the_stored_items_and_tells_the_caller()
+    {
+        new XmlDataManager<Note>(path).Add(new Note { Key = "sv", Text = "Hej" }, true);
+        string stored = File.ReadAllText(path);
+
+        // A text shortened in the middle of an emoji cannot be written as XML.
+        var m = new XmlDataManager<Note>(path);
+        Assert.ThrowsAny<Exception>(() => m.Add(new Note { Key = "en", Text = "Hej 😀".Substring(0, 5) }, true));
+        Assert.Equal(stored, File.ReadAllText(path));
+    }
 }

@@ -261,15 +261,18 @@ namespace MELVALIN.Data.XML
         public void SaveItems()
         {
             XmlSerializer mySerializer = new XmlSerializer(typeof(CustomType[]));
-            // The file is created or truncated before the try, so a failure to open it propagates.
-            // Serialization errors are only logged.
-            TextWriter textWriter = new StreamWriter(Path);
+            // The items are serialized into memory first, so the file is only rewritten once that
+            // succeeded. Errors are logged and passed on to the caller.
+            MemoryStream buffer = new MemoryStream();
+            TextWriter textWriter = new StreamWriter(buffer);
             try
             {
                 System.Threading.Monitor.Enter(this);
                 try
                 {
                     mySerializer.Serialize(textWriter, this.Items);
+                    textWriter.Flush();
+                    File.WriteAllBytes(Path, buffer.ToArray());
                 }
                 finally
                 {
@@ -280,6 +283,7 @@ namespace MELVALIN.Data.XML
             catch (Exception e)
             {
                 Debug.WriteLine("#ERR SaveItems:" + e.Message);
+                throw;
             }
             finally
             {
