@@ -70,4 +70,15 @@ public class XmlDataManagerTests : IDisposable
         Assert.ThrowsAny<Exception>(() => m.Add(new Note { Key = "en", Text = "Hej 😀".Substring(0, 5) }, true));
         Assert.Equal(stored, File.ReadAllText(path));
     }
+
+    [Fact]
+    public void File_that_failed_to_load_is_not_overwritten()
+    {
+        string stored = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<ArrayOfNote>\n  <Note Key=\"sv\"><Text>Hej</Text>\n";
+        File.WriteAllText(path, stored);
+
+        var m = new XmlDataManager<Note>(path);
+        Assert.ThrowsAny<Exception>(() => m.Add(new Note { Key = "en", Text = "Hi" }, true));
+        Assert.Equal(stored, File.ReadAllText(path));
+    }
 }

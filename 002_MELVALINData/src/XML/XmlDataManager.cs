@@ -114,6 +114,7 @@ namespace MELVALIN.Data.XML
             }
         }
         private CustomType[] _Items= new CustomType[0];                
+        private bool _LoadFailed = false;
         /// <summary>
         /// Loads at once, so this constructor needs a current HTTP request for the cache.
         /// </summary>
@@ -202,7 +203,8 @@ namespace MELVALIN.Data.XML
                             catch (UnauthorizedAccessException e)
                             {
                                 // Access denied is rethrown. Other read or parse errors only
-                                // return false, with Items left unchanged.
+                                // return false, with Items left unchanged, and SaveItems does not
+                                // overwrite the file until a load succeeds.
                                 ret = false;
                                 Debug.WriteLine(e.Message, ">>##Error DataManager");
                                 throw new Exception(">>##Error DataManager" + e.Message, e);
@@ -253,6 +255,7 @@ namespace MELVALIN.Data.XML
                     cache.Remove(Path);
                 }
             }
+            _LoadFailed = !ret;
             return ret;
         }
         /// <summary>
@@ -260,6 +263,7 @@ namespace MELVALIN.Data.XML
         /// </summary>
         public void SaveItems()
         {
+            if (_LoadFailed) throw new Exception(">>##Error DataManager: " + Path + " could not be loaded and is not overwritten");
             XmlSerializer mySerializer = new XmlSerializer(typeof(CustomType[]));
             // The items are serialized into memory first, so the file is only rewritten once that
             // succeeded. Errors are logged and passed on to the caller.
