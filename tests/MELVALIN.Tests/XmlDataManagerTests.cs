@@ -81,4 +81,21 @@ public class XmlDataManagerTests : IDisposable
         Assert.ThrowsAny<Exception>(() => m.Add(new Note { Key = "en", Text = "Hi" }, true));
         Assert.Equal(stored, File.ReadAllText(path));
     }
+
+    [Fact]
+    public void Managers_of_the_same_file_save_at_the_same_time()
+    {
+        var a = new XmlDataManager<Note>(path);
+        var b = new XmlDataManager<Note>(path);
+        a.Add(new Note { Key = "a", Text = new string('a', 100000) });
+        b.Add(new Note { Key = "b", Text = new string('b', 100000) });
+
+        Exception failure = null;
+        ThreadStart save = () => { try { for (int i = 0; i < 50; i++) { a.SaveItems(); b.SaveItems(); } } catch (Exception e) { failure = e; } };
+        var other = new Thread(save);
+        other.Start();
+        save();
+        other.Join();
+        Assert.Null(failure);
+    }
 }

@@ -159,9 +159,9 @@ namespace MELVALIN.Data.XML
                     if (System.IO.File.Exists(Path))
                     {
                         #region Thread Lock
-                        // The lock is on this manager object only. Other managers reading the same
-                        // path are not serialized against it.
-                        System.Threading.Monitor.Enter(this);
+                        // The lock is on the interned path, so all managers of the same file, of
+                        // any item type, are serialized against each other.
+                        System.Threading.Monitor.Enter(string.Intern(Path));
                         try
                         {
                             #region XmlReader
@@ -219,7 +219,7 @@ namespace MELVALIN.Data.XML
                         finally
                         {
                             // Ensure that the lock is released.
-                            System.Threading.Monitor.Exit(this);
+                            System.Threading.Monitor.Exit(string.Intern(Path));
                         }
                         #endregion
                     }
@@ -271,7 +271,7 @@ namespace MELVALIN.Data.XML
             TextWriter textWriter = new StreamWriter(buffer);
             try
             {
-                System.Threading.Monitor.Enter(this);
+                System.Threading.Monitor.Enter(string.Intern(Path));
                 try
                 {
                     mySerializer.Serialize(textWriter, this.Items);
@@ -281,7 +281,7 @@ namespace MELVALIN.Data.XML
                 finally
                 {
                     // Ensure that the lock is released.
-                    System.Threading.Monitor.Exit(this);
+                    System.Threading.Monitor.Exit(string.Intern(Path));
                 }
             }
             catch (Exception e)
@@ -325,7 +325,7 @@ namespace MELVALIN.Data.XML
             {
                 try
                 {
-                    System.Threading.Monitor.Enter(this);
+                    System.Threading.Monitor.Enter(string.Intern(Path));
                      
                     // Copies into an array one longer. With 3 items, the new one lands at index 3.
                     // Duplicate keys are not checked.
@@ -339,7 +339,7 @@ namespace MELVALIN.Data.XML
                 finally
                 {
                     // Ensure that the lock is released.
-                    System.Threading.Monitor.Exit(this);
+                    System.Threading.Monitor.Exit(string.Intern(Path));
                 }
             }
         }
@@ -363,7 +363,7 @@ namespace MELVALIN.Data.XML
             {
                 try
                 {
-                    System.Threading.Monitor.Enter(this);
+                    System.Threading.Monitor.Enter(string.Intern(Path));
 
                     // Array.IndexOf uses Equals, so only the first matching element is removed.
                     int removeIndex = Array.IndexOf(Items, newObject);
@@ -387,7 +387,7 @@ namespace MELVALIN.Data.XML
                 finally
                 {
                     // Ensure that the lock is released.
-                    System.Threading.Monitor.Exit(this);
+                    System.Threading.Monitor.Exit(string.Intern(Path));
                 }
             }
         }
