@@ -453,8 +453,8 @@ namespace MELVALIN.Data.DataBase
         /// </summary>
         static string GetDataTypeForDatabase(Type t)
         {
-            // decimal maps to plain "decimal", which SQL Server reads as decimal(18,0), so
-            // fractional digits are dropped.
+            // decimal gets an explicit scale, because plain "decimal" is read by SQL Server as
+            // decimal(18,0) and would drop the fractional digits.
             string val = "varchar(max)";
             if (t == typeof(string))
             {
@@ -462,7 +462,11 @@ namespace MELVALIN.Data.DataBase
             }
             else if (t == typeof(decimal))
             {
-                val = "decimal";
+                val = "decimal(38,10)";
+            }
+            else if (t == typeof(double) || t == typeof(float))
+            {
+                val = "float";
             }
             else if (t == typeof(int))
             {
