@@ -18,7 +18,7 @@ namespace MELVALIN.Web.ServerControls
         public ExtendedRepeater()
         {
             // Any value below -1 means "not computed yet". A value of -1 or above is kept until
-            // DataItemCount is set again, even if DataSource later changes.
+            // DataItemCount is set again or the repeater is bound to data again.
             _DataItemCount = -2;
         }
 
@@ -107,6 +107,7 @@ namespace MELVALIN.Web.ServerControls
                 data = rows;
             }
             _BoundData = data;
+            _DataItemCount = -2;
             return data;
         }
         protected override void OnItemCreated(RepeaterItemEventArgs e)
