@@ -553,31 +553,32 @@ namespace Ixnerix.BusinessLogic
             // if count is 1, then just move it to a different date.
             cEvent.dateStart = date.Date;
             cEvent.dateEnd = date.Date;
-            if (cEvent.tblRequestEventMapping != null && cEvent.tblRequestEventMapping.Count() > 0)
-            {
-                List<tblRequestEventMapping> deletemappinglist = cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
-                // With Count 1 every request mapping is deleted, and mappings for userId are added
-                // to the list twice. The second DeleteRequestEventMapping call on the same mapping
-                // therefore depends on how that method handles a mapping that is already gone.
-                if (cEvent.Count == 1)
-                {
-                    deletemappinglist.AddRange(cEvent.tblRequestEventMapping);
-                }
-                if (deletemappinglist != null)
-                {
-                    foreach (tblRequestEventMapping map in deletemappinglist)
-                    {
-                        if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
-                        {
-                            CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + eventId);
-                        }
-                    }
-                }
-            }
             if (CheckEventRequirements(cEvent, ref doubleBookingText))
             {
                 if (!IsDoubledBooked(cEvent, ref overstaffedText, ref doubleBookingText) || !doubleBookCheck)
                 {
+                    // The mappings are deleted only once the checks have passed, so a refused
+                    // move keeps its requests.
+                    if (cEvent.tblRequestEventMapping != null && cEvent.tblRequestEventMapping.Count() > 0)
+                    {
+                        List<tblRequestEventMapping> deletemappinglist = cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
+                        // With Count 1 every request mapping is deleted: the other users'
+                        // mappings are added to userId's, so each mapping is deleted once.
+                        if (cEvent.Count == 1)
+                        {
+                            deletemappinglist.AddRange(cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId != userId));
+                        }
+                        if (deletemappinglist != null)
+                        {
+                            foreach (tblRequestEventMapping map in deletemappinglist)
+                            {
+                                if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
+                                {
+                                    CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + eventId);
+                                }
+                            }
+                        }
+                    }
                     if (EventDB.Instance.EventMove(cEvent.pkId, date, userId))
                     {
                         return cEvent.pkId;

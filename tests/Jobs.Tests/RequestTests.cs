@@ -125,6 +125,22 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AJobRequestMovedOntoABusyDayIsRefusedAndKeepsItsRequest()
+        {
+            var b0 = Company.LogIn();
+            var (_, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            var (b, _) = Schema("Förfrågan flytt", "", eva);
+            string typeId = Id("SELECT fkEventTypeId FROM tblEvent WHERE pkId = @e", ("@e", NewShift(b, eva, Thursday, "08:00", "16:00")));
+            string eventId = (string)b.PageMethod("Ajax/V2/JobbRequest.aspx/CreateJobRequestEvent", new { date = Thursday, eventTypeId = typeId, day = 0, eventCount = 1 });
+            Assert.Equal("ok", b.PageMethod("Ajax/V2/JobbRequest.aspx/SendJobRequestBulk", new { userIds = new[] { eva }, eventId, timeToSendSms = 0, sendSms = false, sendEmail = false }));
+
+            Assert.NotEqual("ok", b.PageMethod(Proxy + "MoveEvent", new { date = Thursday, eventId, userId = eva, isStaffNeeds = false, isWorkRequest = true, doubleBookCheck = true }));
+            Assert.NotNull(Db.Row("SELECT pkId FROM tblRequestEventMapping WHERE fkEventId = @e AND fkUserId = @u", ("@e", eventId), ("@u", eva)));
+            Assert.Equal("ok", b.PageMethod(Proxy + "MoveEvent", new { date = Saturday, eventId, userId = eva, isStaffNeeds = false, isWorkRequest = true, doubleBookCheck = true }));
+            Assert.Null(Db.Row("SELECT pkId FROM tblRequestEventMapping WHERE fkEventId = @e", ("@e", eventId)));     // a move that is made clears them
+        }
+
+        [Fact]
         public void EmployeeGivesAShiftToAColleagueWhoAcceptsIt()
         {
             var b0 = Company.LogIn();
