@@ -647,25 +647,27 @@ namespace Ixnerix.BusinessLogic
                 }
                 // if count is 1, then just move it to a another user.
                 currEvent.FkSchemaId = schemaId;
-                if (currEvent.tblRequestEventMapping != null && currEvent.tblRequestEventMapping.Any())
-                {
-                    List<tblRequestEventMapping> deletemappinglist = currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
-                    if (currEvent.Count == 1)
-                    {
-                        // With Count 1 every mapping is removed, and mappings for userId appear in
-                        // the list twice.
-                        deletemappinglist.AddRange(currEvent.tblRequestEventMapping);
-                    }
-                    foreach (tblRequestEventMapping map in deletemappinglist)
-                    {
-                        if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
-                        {
-                            CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + currEvent.pkId);
-                        }
-                    }
-                }
                 if (IsNotOverstaffed(currEvent, ref errorText, ref overstaffedText) || overbemannedSchema)
                 {
+                    // The mappings are deleted only once the overstaff check has passed, so a
+                    // refused move keeps its requests.
+                    if (currEvent.tblRequestEventMapping != null && currEvent.tblRequestEventMapping.Any())
+                    {
+                        List<tblRequestEventMapping> deletemappinglist = currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
+                        if (currEvent.Count == 1)
+                        {
+                            // With Count 1 every mapping is removed: the other users' mappings
+                            // are added to userId's, so each mapping is deleted once.
+                            deletemappinglist.AddRange(currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId != userId));
+                        }
+                        foreach (tblRequestEventMapping map in deletemappinglist)
+                        {
+                            if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
+                            {
+                                CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + currEvent.pkId);
+                            }
+                        }
+                    }
                     return EventDB.Instance.EventMoveToAnotherSchema(currEvent.pkId, schemaId);
                 }
                 return false;
