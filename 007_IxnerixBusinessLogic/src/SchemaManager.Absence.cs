@@ -669,12 +669,12 @@ namespace Ixnerix.BusinessLogic
         /// <param name="pkUserId">The user pkId <see cref="string"/>.</param>
         /// <param name="eventId">The event pkId <see cref="string"/>.</param>
         /// <param name="companyId">The companyId <see cref="string"/>.</param>
-        /// <param name="amountOfRows">Amount of rows to fetch. <see cref="int"/>.</param>
+        /// <param name="amountOfRows">Amount of rows to fetch, 0 for all. <see cref="int"/>.</param>
         /// <returns>An <see cref="int"/> with value in minutes.</returns>
-        private static int ReturnOvertimeToUser(string pkUserId, string eventId, string companyId, int amountOfRows = 50)
+        private static int ReturnOvertimeToUser(string pkUserId, string eventId, string companyId, int amountOfRows = 0)
         {
-            // Only the latest amountOfRows rows for the company are read before filtering by user,
-            // so older entries for this event fall outside the sum.
+            // All the company's rows are read before filtering by user, so an entry for this
+            // event is found however many newer entries the company has.
             var overtimeList =
                 um.ListOvertimeByCompanyId(companyId, amountOfRows)
                   .Where(o => o.overtimeHistoryUserId == pkUserId)

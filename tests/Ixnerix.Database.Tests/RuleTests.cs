@@ -75,6 +75,20 @@ namespace Ixnerix.Database.Tests
         }
 
         [Fact]
+        public void AnAbsencesEarlierKomptidIsFoundBehindFiftyNewerEntries()
+        {
+            var s = new Seed();
+            var ev = s.AddEvent(s.Anna, DateTime.Today.AddHours(8), DateTime.Today.AddHours(17));
+            var users = UserManager.Instance;
+            Assert.True(users.CreateOrUpdateOvertime(s.Anna, ev, -60, s.Anna, (int)Constants.OvertimeTrigger.Kompledighet));
+            for (int i = 0; i < 50; i++)
+                Assert.True(users.CreateOrUpdateOvertime(s.Bo, "", 10, s.Bo, (int)Constants.OvertimeTrigger.Ändrat));
+
+            var returned = typeof(Ixnerix.BusinessLogic.SchemaManager).GetMethod("ReturnOvertimeToUser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.Equal(-60, returned.Invoke(null, new object[] { s.Anna, ev, s.CompanyId, Type.Missing }));
+        }
+
+        [Fact]
         public void EasterHolidaysAreMappedToTheBigHolidayRules()
         {
             var s = new Seed();
