@@ -250,6 +250,23 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AKomptidAbsenceSavedAgainIsChargedOnceHoweverManyNewerOvertimeEntries()
+        {
+            var b0 = Company.LogIn();
+            var (_, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            var (b, _) = Schema("Kompledig", "", eva);
+            string shift = NewShift(b, eva, Thursday, "08:00", "16:00");
+            Assert.Equal("ok", b.PageMethod(Proxy + "AddAbsence", new { dataObj = Absence(shift, eva, Thursday, "9", "Kompledig") }));
+            Assert.Equal(-480, Db.Row("SELECT saldo FROM tblOvertime WHERE fkUserId = @u", ("@u", eva))[0]);
+            for (int i = 0; i < 50; i++)      // the company's overtime history grows past 50 newer entries
+                Db.Execute("INSERT INTO tblOvertimeHistory (fkOvertimeId, fkUserId, fkEventId, saldo, createdDate, createdBy, modifiedDate, modifiedBy, fkTriggerId) " +
+                    "SELECT pkId, fkUserId, '', 0, @d, fkUserId, @d, fkUserId, 3 FROM tblOvertime WHERE fkUserId = @u", ("@u", eva), ("@d", DateTime.Now.AddSeconds(1)));
+
+            Assert.Equal("ok", b.PageMethod(Proxy + "AddAbsence", new { dataObj = Absence(shift, eva, Thursday, "9", "Kompledig") }));
+            Assert.Equal(-480, Db.Row("SELECT saldo FROM tblOvertime WHERE fkUserId = @u", ("@u", eva))[0]);
+        }
+
+        [Fact]
         public void EmployeeAddsAWishThatTheWishScheduleShows()
         {
             var b0 = Company.LogIn();

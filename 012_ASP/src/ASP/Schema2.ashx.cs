@@ -456,10 +456,10 @@
 			return 0;
 		}
 
-        private static int ReturnOvertimeToUser(string pkUserId, string eventId, int amountOfRows = 50) //50 records should be enough to return upon save of records, *edit if all elements are to be viewed!!!* 
+        private static int ReturnOvertimeToUser(string pkUserId, string eventId, int amountOfRows = 0) //0 reads all records of the company
         {
-            // Only the newest rows returned for the current company are searched, so older
-            // overtime entries for this event are not included in the sum.
+            // All rows of the current company are searched, so an older overtime entry for this
+            // event is included in the sum however many newer entries there are.
             List<ListOvertimeByCompanyId_Result> list = um.ListOvertimeByCompanyId(IxbeDex.CurrentCompany.GetCompany().pkId, amountOfRows).Where(r=>r.fkUserId == pkUserId && r.fkEventId == eventId).ToList();
             int x = 0;
 
