@@ -376,7 +376,7 @@ namespace Ixnerix.BusinessLogic
                                                     if (string.IsNullOrEmpty(errorMessage))
                                                     {
                                                         //Do not display error message if operation is successfull
-                                                        string text_suc = nEventStart.ToShortDateString() + " " + eve.tblEventType.DisplayDateLableAndName;
+                                                        string text_suc = nEventStart.ToShortDateString() + " " + (eve.tblEventType != null ? eve.tblEventType.DisplayDateLableAndName : "");
                                                         text_suc += " - " + eve.tblUsers.FullName;
                                                         rslist.Add(new string[] { text_suc, "false" });
                                                     }
