@@ -376,7 +376,7 @@ namespace Ixnerix.BusinessLogic
                                                     if (string.IsNullOrEmpty(errorMessage))
                                                     {
                                                         //Do not display error message if operation is successfull
-                                                        string text_suc = nEventStart.ToShortDateString() + " " + eve.tblEventType.DisplayDateLableAndName;
+                                                        string text_suc = nEventStart.ToShortDateString() + " " + (eve.tblEventType != null ? eve.tblEventType.DisplayDateLableAndName : "");
                                                         text_suc += " - " + eve.tblUsers.FullName;
                                                         rslist.Add(new string[] { text_suc, "false" });
                                                     }
@@ -553,31 +553,32 @@ namespace Ixnerix.BusinessLogic
             // if count is 1, then just move it to a different date.
             cEvent.dateStart = date.Date;
             cEvent.dateEnd = date.Date;
-            if (cEvent.tblRequestEventMapping != null && cEvent.tblRequestEventMapping.Count() > 0)
-            {
-                List<tblRequestEventMapping> deletemappinglist = cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
-                // With Count 1 every request mapping is deleted, and mappings for userId are added
-                // to the list twice. The second DeleteRequestEventMapping call on the same mapping
-                // therefore depends on how that method handles a mapping that is already gone.
-                if (cEvent.Count == 1)
-                {
-                    deletemappinglist.AddRange(cEvent.tblRequestEventMapping);
-                }
-                if (deletemappinglist != null)
-                {
-                    foreach (tblRequestEventMapping map in deletemappinglist)
-                    {
-                        if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
-                        {
-                            CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + eventId);
-                        }
-                    }
-                }
-            }
             if (CheckEventRequirements(cEvent, ref doubleBookingText))
             {
                 if (!IsDoubledBooked(cEvent, ref overstaffedText, ref doubleBookingText) || !doubleBookCheck)
                 {
+                    // The mappings are deleted only once the checks have passed, so a refused
+                    // move keeps its requests.
+                    if (cEvent.tblRequestEventMapping != null && cEvent.tblRequestEventMapping.Count() > 0)
+                    {
+                        List<tblRequestEventMapping> deletemappinglist = cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
+                        // With Count 1 every request mapping is deleted: the other users'
+                        // mappings are added to userId's, so each mapping is deleted once.
+                        if (cEvent.Count == 1)
+                        {
+                            deletemappinglist.AddRange(cEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId != userId));
+                        }
+                        if (deletemappinglist != null)
+                        {
+                            foreach (tblRequestEventMapping map in deletemappinglist)
+                            {
+                                if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
+                                {
+                                    CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + eventId);
+                                }
+                            }
+                        }
+                    }
                     if (EventDB.Instance.EventMove(cEvent.pkId, date, userId))
                     {
                         return cEvent.pkId;
@@ -646,25 +647,27 @@ namespace Ixnerix.BusinessLogic
                 }
                 // if count is 1, then just move it to a another user.
                 currEvent.FkSchemaId = schemaId;
-                if (currEvent.tblRequestEventMapping != null && currEvent.tblRequestEventMapping.Any())
-                {
-                    List<tblRequestEventMapping> deletemappinglist = currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
-                    if (currEvent.Count == 1)
-                    {
-                        // With Count 1 every mapping is removed, and mappings for userId appear in
-                        // the list twice.
-                        deletemappinglist.AddRange(currEvent.tblRequestEventMapping);
-                    }
-                    foreach (tblRequestEventMapping map in deletemappinglist)
-                    {
-                        if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
-                        {
-                            CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + currEvent.pkId);
-                        }
-                    }
-                }
                 if (IsNotOverstaffed(currEvent, ref errorText, ref overstaffedText) || overbemannedSchema)
                 {
+                    // The mappings are deleted only once the overstaff check has passed, so a
+                    // refused move keeps its requests.
+                    if (currEvent.tblRequestEventMapping != null && currEvent.tblRequestEventMapping.Any())
+                    {
+                        List<tblRequestEventMapping> deletemappinglist = currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId == userId).ToList();
+                        if (currEvent.Count == 1)
+                        {
+                            // With Count 1 every mapping is removed: the other users' mappings
+                            // are added to userId's, so each mapping is deleted once.
+                            deletemappinglist.AddRange(currEvent.tblRequestEventMapping.Where(x => x.tblUsers.pkId != userId));
+                        }
+                        foreach (tblRequestEventMapping map in deletemappinglist)
+                        {
+                            if (RequestEventMappingDB.Instance.DeleteRequestEventMapping(map))
+                            {
+                                CacheManager.DeleteCacheStartsWith("RetriveEventWithRequestMapping_" + Util.CompanyId() + "_" + currEvent.pkId);
+                            }
+                        }
+                    }
                     return EventDB.Instance.EventMoveToAnotherSchema(currEvent.pkId, schemaId);
                 }
                 return false;

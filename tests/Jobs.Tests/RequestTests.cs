@@ -125,6 +125,22 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void AJobRequestMovedOntoABusyDayIsRefusedAndKeepsItsRequest()
+        {
+            var b0 = Company.LogIn();
+            var (_, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            var (b, _) = Schema("Förfrågan flytt", "", eva);
+            string typeId = Id("SELECT fkEventTypeId FROM tblEvent WHERE pkId = @e", ("@e", NewShift(b, eva, Thursday, "08:00", "16:00")));
+            string eventId = (string)b.PageMethod("Ajax/V2/JobbRequest.aspx/CreateJobRequestEvent", new { date = Thursday, eventTypeId = typeId, day = 0, eventCount = 1 });
+            Assert.Equal("ok", b.PageMethod("Ajax/V2/JobbRequest.aspx/SendJobRequestBulk", new { userIds = new[] { eva }, eventId, timeToSendSms = 0, sendSms = false, sendEmail = false }));
+
+            Assert.NotEqual("ok", b.PageMethod(Proxy + "MoveEvent", new { date = Thursday, eventId, userId = eva, isStaffNeeds = false, isWorkRequest = true, doubleBookCheck = true }));
+            Assert.NotNull(Db.Row("SELECT pkId FROM tblRequestEventMapping WHERE fkEventId = @e AND fkUserId = @u", ("@e", eventId), ("@u", eva)));
+            Assert.Equal("ok", b.PageMethod(Proxy + "MoveEvent", new { date = Saturday, eventId, userId = eva, isStaffNeeds = false, isWorkRequest = true, doubleBookCheck = true }));
+            Assert.Null(Db.Row("SELECT pkId FROM tblRequestEventMapping WHERE fkEventId = @e", ("@e", eventId)));     // a move that is made clears them
+        }
+
+        [Fact]
         public void EmployeeGivesAShiftToAColleagueWhoAcceptsIt()
         {
             var b0 = Company.LogIn();
@@ -231,6 +247,23 @@ namespace Jobs.Tests
             Assert.Equal("ok", b.PageMethod(Proxy + "CreateAbsenceEvent", new { dataObj = Absence("", eva, Saturday, "1", "VAB") }));
             Assert.Equal(1, Db.Row("SELECT a.fkAbsenceId FROM tblEvent e JOIN tblEventAbsence a ON a.fkEventId = e.pkId WHERE e.fkUserId = @u AND e.dateStart = @d AND e.fkSchemaId = @s",
                 ("@u", eva), ("@d", DateTime.Parse(Saturday)), ("@s", schemaId))[0]);
+        }
+
+        [Fact]
+        public void AKomptidAbsenceSavedAgainIsChargedOnceHoweverManyNewerOvertimeEntries()
+        {
+            var b0 = Company.LogIn();
+            var (_, eva) = StaffNeedTests.Employee(b0, "Eva", "0709876543");
+            var (b, _) = Schema("Kompledig", "", eva);
+            string shift = NewShift(b, eva, Thursday, "08:00", "16:00");
+            Assert.Equal("ok", b.PageMethod(Proxy + "AddAbsence", new { dataObj = Absence(shift, eva, Thursday, "9", "Kompledig") }));
+            Assert.Equal(-480, Db.Row("SELECT saldo FROM tblOvertime WHERE fkUserId = @u", ("@u", eva))[0]);
+            for (int i = 0; i < 50; i++)      // the company's overtime history grows past 50 newer entries
+                Db.Execute("INSERT INTO tblOvertimeHistory (fkOvertimeId, fkUserId, fkEventId, saldo, createdDate, createdBy, modifiedDate, modifiedBy, fkTriggerId) " +
+                    "SELECT pkId, fkUserId, '', 0, @d, fkUserId, @d, fkUserId, 3 FROM tblOvertime WHERE fkUserId = @u", ("@u", eva), ("@d", DateTime.Now.AddSeconds(1)));
+
+            Assert.Equal("ok", b.PageMethod(Proxy + "AddAbsence", new { dataObj = Absence(shift, eva, Thursday, "9", "Kompledig") }));
+            Assert.Equal(-480, Db.Row("SELECT saldo FROM tblOvertime WHERE fkUserId = @u", ("@u", eva))[0]);
         }
 
         [Fact]
