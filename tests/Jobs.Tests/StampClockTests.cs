@@ -68,12 +68,12 @@ namespace Jobs.Tests
         }
 
         /// <summary>The employee clocks in (on the given shift, if any); returns his browser and the stamp's id.</summary>
-        static (Browser e, string staffTimeId) ClockIn(string employee, string employeeId, string schemaId, string eventId = "-1")
+        static (Browser e, string staffTimeId) ClockIn(string employee, string employeeId, string schemaId, string eventId = "-1", int reason = 0)
         {
             var e = JobTests.LogIn(employee, TimeReportTests.EmployeePassword);
             Assert.Equal("ok", e.PageMethod(Clock + "LoginStaffTimerEventExtended", new
             {
-                userid = employeeId, timeDesired = "--:--", coment = "", reason = 0, logout = false, eventId, schemaId,
+                userid = employeeId, timeDesired = "--:--", coment = "", reason, logout = false, eventId, schemaId,
                 dateLogout = "", forgotToLogInDesired = "", forgotToLogOutDesired = ""
             }));
             return (e, ScheduleTests.Id("SELECT pkId FROM tblStaffTime WHERE fkUserId = @u", ("@u", employeeId)));
@@ -143,6 +143,25 @@ namespace Jobs.Tests
             var stampOut = (DateTime)Db.Row("SELECT DateOut FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0];
             Assert.Contains("har stämplat ut tidigt (" + stampOut.ToString("HH:mm") + ")",
                 (string)Db.Row("SELECT Subject FROM tblLog WHERE fkCompanyId = @c AND Subject LIKE '%ut tidigt%'", ("@c", companyId))[0]);
+        }
+
+        [Fact]
+        public void AStampInAndAStampOutOutsideTheShiftAddTheirOvertimeClassesOverTheirOwnTimes()
+        {
+            var (admin, _, employee, employeeId, schemaId) = TimeReportTests.CompanyWithEmployee();
+            string eventId = AttestTests.Shift(admin, schemaId, employeeId, DateTime.Today, "00:00", "23:55");
+            var (e, staffTimeId) = ClockIn(employee, employeeId, schemaId, eventId, 19);     // "Inloggad på inaktivt schema": paid overtime
+            var stampIn = (DateTime)Db.Row("SELECT DateIn FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0];
+            Db.Execute("UPDATE tblStaffTime SET DateIn = DATEADD(hour, -2, DateIn) WHERE pkId = @id", ("@id", staffTimeId));
+            Assert.Equal("ok", e.PageMethod(Clock + "LogoutStaffTimerEventExtended", new
+            {
+                userid = employeeId, timeDesired = "--:--", coment = "", reason = 20, logout = false, eventId = "", schemaId, dateLogout = ""      // "Stämplat ut sent, öka komp"
+            }));
+            var stampOut = (DateTime)Db.Row("SELECT DateOut FROM tblStaffTime WHERE pkId = @id", ("@id", staffTimeId))[0];
+
+            string sql = "SELECT c.StartTime, c.EndTime FROM tblEventClass c JOIN tblEvent e ON e.fkEventTypeId = c.fkEventTypeId WHERE e.pkId = @e AND c.fkEventClassTypeId = @t";
+            Assert.Equal(new object[] { new TimeSpan(stampIn.Hour, stampIn.Minute, 0), TimeSpan.Zero }, Db.Row(sql, ("@e", eventId), ("@t", 3)));              // "Övertid betalning", stamp-in to shift start
+            Assert.Equal(new object[] { new TimeSpan(23, 55, 0), new TimeSpan(stampOut.Hour, stampOut.Minute, 0) }, Db.Row(sql, ("@e", eventId), ("@t", 5)));   // "Övertid komptid", shift end to stamp-out
         }
     }
 }

@@ -209,7 +209,7 @@ namespace Ixnerix.BusinessLogic.StaffTimer
 
                 if (reason == (int)FlexGlidtidEnum.ManualLoginAdmin || reason == (int)FlexGlidtidEnum.ManualPassWithLogin || reason == (int)FlexGlidtidEnum.ManualPassLoggedIn)
                     typeNr = 5; // "Jobba" or "Beredskap"
-                else if (reason == (int)FlexGlidtidEnum.ManualLogoutLoggedInAdmin || reason == (int)FlexGlidtidEnum.ManualPassWithLogout)
+                else if (reason == (int)FlexGlidtidEnum.ManualLogoutLoggedInAdmin || reason == (int)FlexGlidtidEnum.ManualPassWithLogout || reason == (int)FlexGlidtidEnum.ManualPassLoggedInWithInactiveSchema)
                     typeNr = 3; // Vanlig  eller Ful arbetstid
 
                 tblEvent evt = SchemaManager.Instance.RetriveEventWithEventType(eventId);
@@ -223,7 +223,7 @@ namespace Ixnerix.BusinessLogic.StaffTimer
                 // For logins, the range runs from clock-in to the scheduled start; otherwise from
                 // the scheduled end to clock-out. Missing values fall back to the current time of
                 // day.
-                if (reason == (int)FlexGlidtidEnum.ManualLoginAdmin || reason == (int)FlexGlidtidEnum.ManualPassWithLogin || reason == (int)FlexGlidtidEnum.ManualPassLoggedIn)
+                if (reason == (int)FlexGlidtidEnum.ManualLoginAdmin || reason == (int)FlexGlidtidEnum.ManualPassLoggedInWithInactiveSchema || reason == (int)FlexGlidtidEnum.ManualPassLoggedIn)
                 {
                     if (item.DateIn.HasValue)
                         logTime = item.DateIn.Value.TimeOfDay;
