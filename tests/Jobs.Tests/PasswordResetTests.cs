@@ -33,6 +33,7 @@ namespace Jobs.Tests
             Assert.Equal("Länk för att uppdatera lösenord skickad.", answer["Msg"]);
             string mail = Directory.GetFiles(Path.Combine(outside, "mail"), "*.eml").Select(File.ReadAllText)
                 .Single(m => m.Contains("X-Envelope-To: " + userName + "@example.se"));
+            Assert.Contains("Subject: =?utf-8?Q?=C3=85terst=C3=A4llning=20av=20l=C3=B6senord?=", mail);     // "Återställning av lösenord"
             string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n", RegexOptions.None)[1].Trim()));
             Assert.Contains("Användarnamn: " + userName, body);
             string shortLink = Regex.Match(body, "http://127\\.0\\.0\\.1:\\d+/\\S+").Value;

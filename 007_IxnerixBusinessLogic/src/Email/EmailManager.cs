@@ -87,7 +87,10 @@ namespace Ixnerix.BusinessLogic.Email
                 {
                     if (staticFooter)
                     {
-                        subject = senderName;
+                        // The body ends in its own fixed greeting, so no footer is added; the
+                        // fixed name is the subject only of a message that has none.
+                        if (string.IsNullOrEmpty(subject))
+                            subject = senderName;
 
                     }
                     else
