@@ -138,8 +138,7 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
     public string GetTotal()
     {
         decimal theTotalTime = 0.0m;
-        string actProjectIds = "";
-        string projectIds = "";
+        var seenPairs = new HashSet<Tuple<string, string>>();
      
         foreach (ListEventsForCustomerByDate e in EventList)
         {
@@ -148,16 +147,13 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
             string projectName = e.projectName;
             string activityName = e.activityName;
 
-            if (!actProjectIds.Contains(activityId) || !projectIds.Contains(projectId))
+            if (seenPairs.Add(Tuple.Create(activityId, projectId)))
             {
                 string hour = GetMonthTotalByProjectActivityIdAndProjectId(e.activityId, e.projectId);
                 string rate = GetRateByProjectActivityId(e.activityId, e.projectId);
                 string min = GetSumFromHourAndRate(hour, rate);
                 decimal decimalMin = Convert.ToDecimal(min);
                 theTotalTime = theTotalTime + decimalMin;
-
-                actProjectIds = actProjectIds + e.activityId + ", ";
-                projectIds = projectIds + e.projectId + ", ";
             }
         }
         return string.Format("{0,0:N2}", theTotalTime);

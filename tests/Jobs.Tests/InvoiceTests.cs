@@ -106,6 +106,30 @@ namespace Jobs.Tests
             Assert.Contains("Summa 4 800,00 Moms 25 % 1 200,00 Att betala 6 000,00", basis);
         }
 
+        /// <summary>In the schedule's basis a shift without activity, after a shift on one of the project's activities, counts in the sum at the project's rate.</summary>
+        [Fact]
+        public void InvoiceBasisFromTheScheduleCountsAShiftWithoutActivityAfterAnActivityShift()
+        {
+            Company.EnableModule("8");
+            var b = Company.LogIn();
+            var (name, customerId, projectId) = CustomerWithProject(b, "74", "Städning", "600");
+            b.Get("aktiviteter.aspx").Post(("btnAdd", "btnAdd"));
+            b.Post(("tbActivityName", "Fönster"), ("tbActivityCode", "A4"), ("tbRate", "500"), ("hfProject", projectId), ("hfId", ""), ("btnUpdate", "btnUpdate"));
+            string activityId = (string)Db.Row("SELECT pkId FROM tblProjectActivity WHERE fkProjectId = @p", ("@p", projectId))[0];
+            ScheduleTests.NewSchema(b, Company.Id, name, Company.AdminId);
+            Assert.True((bool)b.PageMethod(ScheduleTests.Proxy + "SetUsersOnSchema", new { newUsers = new[] { Company.AdminId } }));
+            string monday = DateTime.Parse(ScheduleTests.Monday).AddDays(14).ToString("yyyy-MM-dd"), tuesday = DateTime.Parse(monday).AddDays(1).ToString("yyyy-MM-dd");   // a week of its own: the admin's other shifts stay apart
+            foreach (var (date, shiftName, accountable) in new[] { (monday, "Fönster", "A_" + activityId), (tuesday, "Städning", "P_" + projectId) })
+            {
+                var shift = ScheduleTests.Shift(Company.AdminId, date, "08:00", "16:00", shiftName);
+                shift["hfAccountable"] = accountable;
+                Assert.StartsWith("ok_", (string)b.PageMethod(ScheduleTests.Proxy + "CreateOrUpdateEvent", new { eventInfo = shift }));
+            }
+
+            string basis = b.Get("Ajax/invoiceInfo/projectSummary.aspx?c=" + customerId + "&sd=" + monday + "&ed=" + tuesday).Text.Replace('\u00a0', ' ');
+            Assert.Contains("Summa 8 800,00", basis);      // 8 h at 500 and 8 h at 600
+        }
+
         [Fact]
         public void TrialCompanyIsRefusedTheInvoicingModule()
         {
