@@ -167,7 +167,7 @@ public partial class Ajax_invoiceInfo_projectSummary : System.Web.UI.Page
 
         
 
-        if (rate != null && rate != "0,00")
+        if (rate != null && decimal.Parse(rate, System.Globalization.CultureInfo.InvariantCulture) != 0)
         {
             int h = Convert.ToInt32(hours);
             decimal r = Convert.ToDecimal(rate);
