@@ -72,16 +72,16 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
         List<tblTimeReportEvent> temp = new List<tblTimeReportEvent>();
 
         temp = TimeReportManager.Instance.GetTimeReportUserListByCompany(monthstart, monthend, IxbeDex.CurrentUser.CompanyId);
-        elist = temp.Where(e => e.tblCustomer.pkId == customerid && (e.totalHours != 0 || e.totalHours == null)).OrderBy(e => e.tblProject.projectName).ToList();
+        elist = temp.Where(e => e.tblCustomer != null && e.tblCustomer.pkId == customerid && (e.totalHours != 0 || e.totalHours == null)).OrderBy(e => e.tblProject != null ? e.tblProject.projectName : "").ToList();
 
         var result = elist.Select(evt => new
         {
             date = evt.date.Value.ToString("yyyy-MM-dd"),
             eventid = evt.pkId,
             userid = evt.tblUsers.pkId,
-            totalhours = GlobalFunctions.MinutesToHours(evt.totalHours.Value),
-            starttime = evt.startTime.Value.ToString("HH:mm"),
-            endtime = evt.endTime.Value.ToString("HH:mm"),
+            totalhours = GlobalFunctions.MinutesToHours(evt.totalHours ?? 0),
+            starttime = evt.startTime.HasValue ? evt.startTime.Value.ToString("HH:mm") : "",
+            endtime = evt.endTime.HasValue ? evt.endTime.Value.ToString("HH:mm") : "",
             ProjectName = evt.tblCustomer.AccountableText
         }).ToList();
 

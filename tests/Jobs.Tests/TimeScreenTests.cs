@@ -182,6 +182,24 @@ namespace Jobs.Tests
             Assert.Contains(rows, r => (string)((Dictionary<string, object>)r)["ProjectName"] == "Frånvaro: Semester");
         }
 
+        /// <summary>The month's rows of one customer (userStats' GetProjectsbyCustomerId): a row reported in hours, beside an absence of the month.</summary>
+        [Fact]
+        public void CustomersMonthListsARowReportedInHoursBesideAnAbsence()
+        {
+            var admin = Company.LogIn();
+            var customer = new { customerName = "Månadskund " + Guid.NewGuid().ToString("N").Substring(0, 6), adress = "", zipCode = "", city = "", telephone = "", email = "", customerNr = "" };
+            string customerId = (string)admin.PageMethod(UpdateDb + "AddCustomer", customer);
+            string projectId = (string)admin.PageMethod(UpdateDb + "AddProjectSimple", new { fkCustomerId = customerId, projectName = "Flytt" });
+            string absence = Regex.Match(admin.Get("tidrapport.aspx?d=2031-05-05").Html, "<option value=\"(F_[^\"]+)\">Frånvaro: Semester<").Groups[1].Value;
+            foreach (var (cpa, hours) in new[] { ("P_" + projectId, "8.00"), (absence, "4.00") })
+                Assert.Equal("ok", ((Dictionary<string, object>)admin.PageMethod(UpdateDb + "AddWeekReportEvent", new { eventId = "", date = "2031-05-05", startTime = "", endTime = "", totalTime = hours, CPA = cpa }))["status"]);
+
+            var rows = (object[])admin.PageMethod("Ajax/tidrapport/userStats.aspx/GetProjectsbyCustomerId", new { customerid = customerId, date = "2031-05-05" });
+
+            var row = (Dictionary<string, object>)Assert.Single(rows);
+            Assert.Equal(new object[] { "2031-05-05", "8", "", "" }, new[] { row["date"], row["totalhours"], row["starttime"], row["endtime"] });
+        }
+
         [Fact]
         public void QuickAddedActivityIsLinkedToItsProject()
         {
