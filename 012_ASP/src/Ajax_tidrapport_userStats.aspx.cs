@@ -52,7 +52,7 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
             totalhours = GlobalFunctions.MinutesToHours(evt.totalHours ?? 0),
             starttime = evt.startTime.HasValue ? evt.startTime.Value.ToString("HH:mm") : "",
             endtime = evt.endTime.HasValue ? evt.endTime.Value.ToString("HH:mm") : "",
-            ProjectName = evt.tblCustomer != null ? evt.tblCustomer.AccountableText : "Frånvaro: " + evt.tblAbsence.absenceName
+            ProjectName = evt.tblCustomer != null ? evt.tblCustomer.customerNr + " " + evt.tblCustomer.customerName + (evt.tblProject != null ? " - " + evt.tblProject.projectCode + " " + evt.tblProject.projectName : "") + (evt.tblProjectActivity != null ? " - " + evt.tblProjectActivity.activityCode + " " + evt.tblProjectActivity.activityName : "") : "Frånvaro: " + evt.tblAbsence.absenceName
         }).ToList();
 
         return result;
@@ -82,7 +82,7 @@ public partial class Ajax_tidrapport_userStats : System.Web.UI.Page, IRequiresSe
             totalhours = GlobalFunctions.MinutesToHours(evt.totalHours ?? 0),
             starttime = evt.startTime.HasValue ? evt.startTime.Value.ToString("HH:mm") : "",
             endtime = evt.endTime.HasValue ? evt.endTime.Value.ToString("HH:mm") : "",
-            ProjectName = evt.tblCustomer.AccountableText
+            ProjectName = evt.tblProject != null ? evt.tblProject.projectName : ""
         }).ToList();
 
         return result;

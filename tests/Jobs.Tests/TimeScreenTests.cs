@@ -182,7 +182,7 @@ namespace Jobs.Tests
             Assert.Contains(rows, r => (string)((Dictionary<string, object>)r)["ProjectName"] == "Frånvaro: Semester");
         }
 
-        /// <summary>The month's rows of one customer (userStats' GetProjectsbyCustomerId): a row reported in hours, beside an absence of the month.</summary>
+        /// <summary>The month's rows of one customer (userStats' GetProjectsbyCustomerId): a row reported in hours on a project, with the project's name, beside an absence of the month.</summary>
         [Fact]
         public void CustomersMonthListsARowReportedInHoursBesideAnAbsence()
         {
@@ -197,7 +197,23 @@ namespace Jobs.Tests
             var rows = (object[])admin.PageMethod("Ajax/tidrapport/userStats.aspx/GetProjectsbyCustomerId", new { customerid = customerId, date = "2031-05-05" });
 
             var row = (Dictionary<string, object>)Assert.Single(rows);
-            Assert.Equal(new object[] { "2031-05-05", "8", "", "" }, new[] { row["date"], row["totalhours"], row["starttime"], row["endtime"] });
+            Assert.Equal(new object[] { "2031-05-05", "8", "", "", "Flytt" }, new[] { row["date"], row["totalhours"], row["starttime"], row["endtime"], row["ProjectName"] });
+        }
+
+        /// <summary>In the user's month a row reported on the customer alone shows the customer, not the project of another row.</summary>
+        [Fact]
+        public void UsersMonthShowsARowOnTheCustomerAloneWithoutAProject()
+        {
+            var admin = Company.LogIn();
+            string name = "Radkund " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string customerId = (string)admin.PageMethod(UpdateDb + "AddCustomer", new { customerName = name, adress = "", zipCode = "", city = "", telephone = "", email = "", customerNr = "K-9" });
+            string projectId = (string)admin.PageMethod(UpdateDb + "AddProjectSimple", new { fkCustomerId = customerId, projectName = "Städ" });
+            foreach (var (cpa, hours) in new[] { ("P_" + projectId, "2.00"), ("C_" + customerId, "3.00") })
+                admin.PageMethod(UpdateDb + "AddWeekReportEvent", new { eventId = "", date = "2031-06-02", startTime = "", endTime = "", totalTime = hours, CPA = cpa });
+
+            var rows = (object[])admin.PageMethod("Ajax/tidrapport/userStats.aspx/GetProjectsAndTimeByUserId", new { userid = Company.AdminId, date = "2031-06-02" });
+
+            Assert.Contains(rows, r => (string)((Dictionary<string, object>)r)["totalhours"] == "3" && (string)((Dictionary<string, object>)r)["ProjectName"] == "K-9 " + name);
         }
 
         [Fact]
