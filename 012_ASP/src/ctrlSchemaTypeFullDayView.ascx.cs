@@ -135,9 +135,8 @@ public partial class ctrl_schema_ctrlSchemaTypeFullDayView : System.Web.UI.UserC
         List<tblEvent> inner = null;
         List<tblEvent> result = null;
 
-        // Checks day indexes 0 to 5, so six days; what they map to is up to
-        // GetDayOfWeekFromDayIndex.
-        for (int i = 0; i < 6; i++)
+        // Checks day indexes 0 to 6, Sunday to Saturday as GetDayOfWeekFromDayIndex maps them.
+        for (int i = 0; i < 7; i++)
         {
             DayOfWeek currDay = Ixnerix.Common.Util.GetDayOfWeekFromDayIndex(i);
             if (stationUnits != null)

@@ -134,5 +134,25 @@ namespace Jobs.Tests
             Assert.Null(Db.Row("SELECT pkId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
             Assert.Null(b.PageMethod(Proxy + "GetEventsForUserAndDates", new { userId = adminId, startdate = Monday, enddate = sunday }));
         }
+
+        /// <summary>"Dagsvy" (ctrlSchemaTypeFullDayView) has a row for each shift of the week's busiest day, here the Saturday.</summary>
+        [Fact]
+        public void DayViewHasARowForEachShiftOfTheBusiestDayASaturday()
+        {
+            var (b, companyId, adminId) = Admin();
+            string anna = Id("SELECT pkId FROM tblUsers WHERE fkCompanyId = @c AND UserLevel = 100 ORDER BY UserName", ("@c", companyId));
+            string schemaId = NewSchema(b, companyId, "Helg", adminId);
+            Assert.True((bool)b.PageMethod(Proxy + "SetUsersOnSchema", new { newUsers = new[] { anna, adminId } }));
+            var station = Db.Row("SELECT t.pkId, t.name FROM tblStation t JOIN tblSchema s ON s.fkStationId = t.pkId WHERE s.pkId = @s", ("@s", schemaId));
+            b.Get("Stationer.aspx?sk=" + station[0]);                     // the station in the company's unit, all day
+            b.Post(("tbName", (string)station[1]), ("cb_" + Id("SELECT pkId FROM tblUnit WHERE fkCompanyId = @c", ("@c", companyId)), "on"), ("tpStart_hf", "00:00"), ("tpEnd_hf", "23:59"), ("btnUpdate", "btnUpdate"));
+            string saturday = DateTime.Parse(Monday).AddDays(5).ToString("yyyy-MM-dd");
+            foreach (var (userId, date) in new[] { (adminId, Monday), (anna, saturday), (adminId, saturday) })
+                Assert.StartsWith("ok_", (string)b.PageMethod(Proxy + "CreateOrUpdateEvent", new { eventInfo = Shift(userId, date, "08:00", "16:00", "Dag") }));
+
+            b.Get("veckoschema.aspx?d=" + Monday);                       // the schedule menu's "Dagsvy"
+
+            Assert.True(Regex.Matches(b.Html, "<tr style=\"background").Count == 2, b.Text);
+        }
     }
 }
