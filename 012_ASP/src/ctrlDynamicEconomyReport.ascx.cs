@@ -116,8 +116,8 @@ public partial class ctrl_reports_ctrlDynamicEconomyReport : System.Web.UI.UserC
     public Dictionary<string, string> GetCustomerSort()
     {
         // Only customers that have at least one event in the period are listed, plus "Övrigt".
-        // customerName is the key, so two customers with the same name make ToDictionary throw.
-        return CustomerList.Where(c => c.pkId == "Övrigt" || EventList.Any(e => e.tblEventType.CustomerId == c.pkId)).ToDictionary(c => c.customerName, c => c.pkId);
+        // The id is the key and the name the value, so two customers with the same name keep an entry each.
+        return CustomerList.Where(c => c.pkId == "Övrigt" || EventList.Any(e => e.tblEventType.CustomerId == c.pkId)).ToDictionary(c => c.pkId, c => c.customerName);
     }
 
     public List<tblEvent> GetEventsBySortGroup(string tempSortGroup)
