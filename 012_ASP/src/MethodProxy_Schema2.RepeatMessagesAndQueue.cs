@@ -541,7 +541,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             int.TryParse(interval, out _interval);
             int times = 0;
             int sum = 0;
-            while (times < _repeatTimes)
+            while (times < _repeatTimes && days.Contains(true))
             {
                 DateTime tempDate = dayStartDate.AddDays(sum);
                 if (days[(int)tempDate.DayOfWeek])

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using static Jobs.Tests.ScheduleTests;
 
@@ -57,6 +58,20 @@ namespace Jobs.Tests
             var message = (System.Collections.Generic.Dictionary<string, object>)Assert.Single((object[])week["messages"]);
             Assert.Equal(new object[] { Day(monday.AddDays(2)), "Inventering hela dagen" }, new[] { message["d"], message["message"] });
             Assert.Contains("Inventering hela dagen", b.Get("Ajax/V2/EventMessage.aspx?date=" + Day(monday.AddDays(2)) + "&mId=" + message["id"]).Html);
+        }
+
+        /// <summary>The days of the week (yyyy-MM-dd) on which the schema shows a message, from Monday on.</summary>
+        static string[] MessageDays(Browser b, DateTime monday, int days) => ((object[])((System.Collections.Generic.Dictionary<string, object>)b.PageMethod(Proxy + "GetEventsFromDate",
+            new { startdate = Day(monday), days, skipRollOut = "", imageLinkStyle = "" }))["messages"]).Select(m => (string)((System.Collections.Generic.Dictionary<string, object>)m)["d"]).OrderBy(d => d).ToArray();
+
+        [Fact]
+        public void ARepeatingDayMessageWithNoDayTickedIsWrittenOnItsOwnDay()
+        {
+            var (b, _, _, monday) = Schema();
+            Assert.NotNull(b.PageMethod(Proxy + "CreateMessage", new { message = "Städdag", date = Day(monday), repeatFrequency = "1", startDate = Day(monday),
+                endDate = "", days = new bool[7], eventId = "", interval = "1", repeatTimes = "3" }));
+
+            Assert.Equal(new[] { Day(monday) }, MessageDays(b, monday, 21));
         }
 
         [Fact]
