@@ -417,6 +417,8 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
 
 
                 }
+                else
+                    return "Okänt fel 99823";
             }
             else
             {    // Pass (exisiterande event tid skall ändras)
