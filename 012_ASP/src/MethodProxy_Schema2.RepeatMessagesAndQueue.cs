@@ -488,7 +488,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             string userID = ((tblUsers)IxbeDex.CurrentUser.User).pkId;
             string schemaId = CurrentState.CurrentSchema.pkId;
             MessageReturnObject returnObject = new MessageReturnObject();
-            List<DateTime> dates = CreateDateList(date, days, startDate, interval, repeatTimes);
+            List<DateTime> dates = CreateDateList(date, days, startDate, endDate, interval, repeatTimes);
             SchemaMessageManager.CreateMessages(date, message, dates, userID, schemaId);
             returnObject.Message = message;
             return returnObject;
@@ -526,7 +526,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
         return returnObject;
     }
 
-    public static List<DateTime> CreateDateList(string date, bool[] days, string startDate, string interval, string repeatTimes)
+    public static List<DateTime> CreateDateList(string date, bool[] days, string startDate, string endDate, string interval, string repeatTimes)
     {
         try
         {
@@ -537,11 +537,13 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
             DateTime.TryParse(date, out msgDate);
             int _repeatTimes;
             int.TryParse(repeatTimes, out _repeatTimes);
+            DateTime dayEndDate;
+            DateTime.TryParse(endDate, out dayEndDate);
             int _interval;
             int.TryParse(interval, out _interval);
             int times = 0;
             int sum = 0;
-            while (times < _repeatTimes && days.Contains(true))
+            while ((_repeatTimes > 0 ? times < _repeatTimes : dayStartDate.AddDays(sum) <= dayEndDate) && days.Contains(true))
             {
                 DateTime tempDate = dayStartDate.AddDays(sum);
                 if (days[(int)tempDate.DayOfWeek])
@@ -550,7 +552,7 @@ public partial class MethodProxy_Schema2 : System.Web.UI.Page, System.Web.Sessio
                     times++;
                 }
                 if ((int)tempDate.DayOfWeek == 0)
-                    sum += ((_interval - 1) * 7);
+                    sum += ((Math.Max(_interval, 1) - 1) * 7);
                 sum++;
             }
             dates.Remove(msgDate);

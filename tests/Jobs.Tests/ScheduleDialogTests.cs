@@ -65,6 +65,18 @@ namespace Jobs.Tests
             new { startdate = Day(monday), days, skipRollOut = "", imageLinkStyle = "" }))["messages"]).Select(m => (string)((System.Collections.Generic.Dictionary<string, object>)m)["d"]).OrderBy(d => d).ToArray();
 
         [Fact]
+        public void ARepeatingDayMessageWithAnEndDateIsWrittenOnTheTickedDaysUpToIt()
+        {
+            var (b, _, _, monday) = Schema();
+            var days = new bool[7];
+            days[1] = days[3] = true;     // Mån, Ons
+            Assert.NotNull(b.PageMethod(Proxy + "CreateMessage", new { message = "Städdag", date = Day(monday), repeatFrequency = "1", startDate = Day(monday),
+                endDate = Day(monday.AddDays(13)), days, eventId = "", interval = "1", repeatTimes = "" }));
+
+            Assert.Equal(new[] { Day(monday), Day(monday.AddDays(2)), Day(monday.AddDays(7)), Day(monday.AddDays(9)) }, MessageDays(b, monday, 21));
+        }
+
+        [Fact]
         public void ARepeatingDayMessageWithNoDayTickedIsWrittenOnItsOwnDay()
         {
             var (b, _, _, monday) = Schema();
