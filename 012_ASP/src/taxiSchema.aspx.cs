@@ -192,7 +192,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
             if (!string.IsNullOrEmpty(doubelBookingText))
               return doubelBookingText;
 
-            return "ok";
+            return "Okänt fel 99823";
           }
           
 
@@ -206,7 +206,7 @@ public partial class taxi_taxiSchema : System.Web.UI.Page
             if (!string.IsNullOrEmpty(doubelBookingText))
               return doubelBookingText;
 
-            return "ok";
+            return "Okänt fel 99823";
           }
 
         }

@@ -394,7 +394,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
                         }
 
                         if (string.IsNullOrEmpty(debug))
-                            return "ok";
+                            return "Okänt fel 99823";
                         else
                             return debug;
                     }
@@ -404,7 +404,7 @@ public partial class Ajax_taxicontextmenu_updateDB : System.Web.UI.Page
                         if (!sm.UpdateEventChangeEventTypeForBookableItemEvent(newEvent, response, ref debug))
                         {
                             if (string.IsNullOrEmpty(debug))
-                                return "ok";
+                                return "Okänt fel 99823";
                             else
                                 return debug;
                         }
