@@ -594,9 +594,9 @@ namespace Ixnerix.BusinessLogic
             {
                 // errorText is filled by IsNotOverstaffed and is not returned to the caller.
                 string errorText = "";
-                // This value is read from the source schema, not the target. When it is true, the
-                // overstaff result is ignored.
-                bool overbemannedSchema = GetSchema(currEvent.FkSchemaId).OverbemannaSchema;
+                // This value is read from the target schema. When it is true, the overstaff result
+                // is ignored.
+                bool overbemannedSchema = GetSchema(schemaId).OverbemannaSchema;
                 DeleteCacheEvent();
                 currEvent.tblUsersReference.EntityKey = new EntityKey("IxnerixEntities.tblUsers", "pkId", userId);
                 if (currEvent.Count > 1)

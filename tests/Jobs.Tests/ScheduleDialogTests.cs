@@ -184,12 +184,15 @@ namespace Jobs.Tests
         [Fact]
         public void MoveAShiftToAnotherSchema()
         {
-            var (b, fromSchema, userId, monday) = Schema(overstaff: true);     // the source schema's overstaffing lets the shift go without a need
+            var (b, fromSchema, userId, monday) = Schema(overstaff: true);
             string eventId = NewShift(b, userId, monday.AddDays(3), "08:00", "16:00");
-            string toSchema = NewSchema(b, Company.Id, "Dialog mål " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
+            string fullSchema = NewSchema(b, Company.Id, "Dialog full " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId);
+            string toSchema = NewSchema(b, Company.Id, "Dialog mål " + Guid.NewGuid().ToString("N").Substring(0, 8), Company.AdminId, overstaff: true);     // the target's overstaffing lets the shift go without a need
             b.SetCookie("SelectedSchema", fromSchema);
             Assert.Contains(toSchema, b.Get("Ajax/V2/MoveEventToSchema.aspx?eid=" + eventId + "&uid=" + userId).Html);   // the drop-down offers it
 
+            Assert.NotEqual("ok", (string)b.PageMethod(Proxy + "SwitchEventToSchema", new { eventId, schemaId = fullSchema }));   // a target without overstaffing and no need refuses it
+            Assert.Equal(fromSchema, Id("SELECT fkSchemaId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
             Assert.Equal("ok", (string)b.PageMethod(Proxy + "SwitchEventToSchema", new { eventId, schemaId = toSchema }));
             Assert.Equal(toSchema, Id("SELECT fkSchemaId FROM tblEvent WHERE pkId = @id", ("@id", eventId)));
         }
