@@ -1550,7 +1550,7 @@ namespace Ixnerix.DataAccessLayer
             {
                 using (IxnerixEntities context = IxnerixEntitiesFactory.CreateIxnerixEntities())
                 {
-                    context.pEventChangeEventType(eventTypeId, schemaId);
+                    context.pEventTypeUpdateSchemaFKIds(eventTypeId, schemaId);
                 }
             }
             catch (Exception exc)
